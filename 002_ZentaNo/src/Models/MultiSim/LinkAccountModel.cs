@@ -1,0 +1,7 @@
+namespace ZentaNo.Models
+{
+    public class LinkAccountModel
+    {
+        public string Result { get; set; }
+    }
+}

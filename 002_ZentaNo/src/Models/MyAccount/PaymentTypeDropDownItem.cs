@@ -1,0 +1,7 @@
+namespace ZentaNo.Models
+{
+    public class PaymentTypeDropDownItem:DropDownItem
+    {
+        public PaymentType PaymentType { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZentaNo.Models
+{
+    public class PrirodexUser
+    {
+        public PrirodexUser()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using MvvmCross.Core.ViewModels;
+
+namespace ZentaNo.ViewModels
+{
+    public class GenericContainerViewModel : MvxViewModel
+    {
+    }
+}

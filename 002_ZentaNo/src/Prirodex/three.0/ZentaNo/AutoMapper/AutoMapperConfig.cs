@@ -1,0 +1,66 @@
+using AutoMapper;
+using ZentaNo.Responses;
+
+namespace ZentaNo.AutoMapper
+{
+    /*
+     * 
+     * Automapper configuration for mapping various DTO responses to
+     * internal Controller objects.
+     * 
+     */
+    public static partial class AutoMapperConfig
+    {
+        /*
+         * 
+         * Maps GetCustomerAssociatedAccountResponse to AssociatedAccountController
+         * 
+         */
+        public static IMappingExpression<GetCustomerAssociatedAccountResponse.AssociatedAccount, AssociatedAccountController>
+            MapGetCustomerAssociatedAccountResponse(IMappingExpression<GetCustomerAssociatedAccountResponse.AssociatedAccount, AssociatedAccountController> map)
+        {
+            map.ForMember(opt => opt.UserId, opt => opt.MapFrom(src => src.UserId))
+                .ForMember(opt => opt.Username, opt => opt.MapFrom(src => src.Username))
+                .ForMember(opt => opt.DocumentNumber, opt => opt.MapFrom(src => src.DocumentNumber))
+                .ForMember(opt => opt.CustomerName, opt => opt.MapFrom(src => src.CustomerName))
+                .ForMember(opt => opt.CustomerType, opt => opt.MapFrom(src => src.CustomerType))
+                .ForMember(opt => opt.CustomerSubType, opt => opt.MapFrom(src => src.CustomerSubType))
+                .ForMember(opt => opt.CrmFinancialAccountId, opt => opt.MapFrom(src => src.CrmFinancialAccountID))
+                .ForMember(opt => opt.BanNumber, opt => opt.MapFrom(src => src.BanNumber))
+                .ForMember(opt => opt.BanName, opt => opt.MapFrom(src => src.BanName))
+                .ForMember(opt => opt.BanDescription, opt => opt.MapFrom(src => src.BanDescription))
+                .ForMember(opt => opt.Source, opt => opt.MapFrom(src => src.Source))
+                .ForMember(opt => opt.DomainIndicator, opt => opt.MapFrom(src => src.DomainIndicator))
+                .ForMember(opt => opt.FriendlyName, opt => opt.MapFrom(src => src.FriendlyName))
+                .ForMember(opt => opt.Hidden, opt => opt.MapFrom(src => src.Hidden))
+                .ForMember(opt => opt.BanStatus, opt => opt.MapFrom(src => src.BanStatus))
+                .ForMember(opt => opt.Role, opt => opt.MapFrom(src => src.Role))
+                .ForMember(opt => opt.CustomerApprovalRequired, opt => opt.MapFrom(src => src.CustomerApprovalRequired))
+                .ForMember(opt => opt.ServiceId, opt => opt.MapFrom(src => src.ServiceId))
+                .ForMember(opt => opt.CrmContactId, opt => opt.MapFrom(src => src.CrmContactId))
+                .ForMember(opt => opt.FnCrmDateUpdated, opt => opt.MapFrom(src => src.FnCrmDateUpdated));
+            return map;
+        }
+
+        /*
+         * 
+         * Maps GetCustomerAssociatedServicesResponse.AssociatedServices objects to
+         * AssociatedServicesController.
+         * 
+         */
+        public static IMappingExpression<GetCustomerAssociatedServicesResponse.AssociatedServices, AssociatedServicesController>
+            MapGetCustomerAssociatedServicesResponse(IMappingExpression<GetCustomerAssociatedServicesResponse.AssociatedServices, AssociatedServicesController> map)
+        {
+            map.ForMember(opt => opt.FriendlyName, opt => opt.MapFrom(src => src.FriendlyName))
+                .ForMember(opt => opt.ProductName, opt => opt.MapFrom(src => src.ProductName))
+                .ForMember(opt => opt.CrmContactId, opt => opt.MapFrom(src => src.CrmContactId))
+                .ForMember(opt => opt.CrmCustomerId, opt => opt.MapFrom(src => src.CrmCustomerId))
+                .ForMember(opt => opt.Source, opt => opt.MapFrom(src => src.Source))
+                .ForMember(opt => opt.ProductId, opt => opt.MapFrom(src => src.ProductId))
+                .ForMember(opt => opt.ProductType, opt => opt.ResolveUsing<ProductTypeToEnumResolver>().FromMember(src => src.ProductTypeIndicator))
+                .ForMember(opt => opt.PlanType, opt => opt.ResolveUsing<PlanTypeToEnumResolver>().FromMember(src => src.PlanType));
+
+            return map;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZentaNo.Utils
+{
+    public class Color
+    {
+        string Hex { get; set; }
+    }
+}

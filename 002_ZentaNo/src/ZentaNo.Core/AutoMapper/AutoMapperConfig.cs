@@ -1,0 +1,83 @@
+using System;
+using System.Reflection;
+using ZentaNo.Models;
+using ZentaNo.Responses;
+using ZentaNo.ViewModels;
+using AutoMapper;
+using ZentaNo.Responses.GetCustomerAccountDetail;
+using MvvmCross.Platform;
+using MvvmCross.Platform.Platform;
+using ZentaNo.Utils;
+
+namespace ZentaNo.AutoMapper
+{
+    public static class AutoMapperConfig
+    {
+        #region Configuration
+        public static void CreateMappings()
+        {
+            var assembly = typeof(PrirodexUser).GetTypeInfo().Assembly;
+
+            AlviRelAgent.Logging.Log($"PrirodexUser assembly: {assembly.FullName}");
+
+            foreach (var file in EmbeddedFilesUtility.GetEmbeddedFilesBlocking(assembly))
+            {
+                var info = file.ToLower();                
+
+                AlviRelAgent.Logging.Log($"File path: {info}");
+            }
+
+
+            System.IO.Stream stream = assembly.GetManifestResourceStream("ZentaNo.DataMappings.CreateMenuItems.json");
+            string file_contents = "";
+            using (var reader = new System.IO.StreamReader(stream))
+            {
+                file_contents = reader.ReadToEnd();
+            }
+
+            var embeddedFile = EmbeddedFilesUtility.GetEmbeddedFileBlocking(assembly, EmbeddedFilesUtility.MENU_ITEMS_FILENAME);
+
+
+            var objConfig = new MapperConfiguration(cfg => {
+                cfg.CreateMap<MenuItem, MenuItemViewModel>()
+                    .ConvertUsing<MenuItemToVMConverter>();
+
+                cfg.CreateMap<GetCustomerCasesDetailResponse.GetCustomerCasesDetailResponsePayload, GetCustomerCasesDetailResponse.GetCustomerCasesDetailResponsePayload>();
+
+                cfg.CreateMap<GetCustomerCasesDetailResponse.GetCustomerCasesDetailResponsePayload, CaseResponse>()
+                .ForMember(dest => dest.Cases, opts => opts.MapFrom(src => src.Cases))
+                .ForMember(dest => dest.ActionItems, opts => opts.MapFrom(src => src.ActionItems))
+                .ForMember(dest => dest.NumberOfCases, opts => opts.MapFrom(src => int.Parse(src.TotalNumberOfRecords)));
+
+                cfg.CreateMap<GetCustomerCasesDetailResponse.Case, CaseResponse.Case>()
+                .ForMember(dest => dest.ConditionsCommunicated, opts => opts.MapFrom(src => src.ConditionsCommunicated))
+                .ForMember(dest => dest.AppointmentRequired, opts => opts.MapFrom(src => src.AppointmentRequired))
+                .ForMember(dest => dest.BulkFaultIndicator, opts => opts.MapFrom(src => src.BulkFaultIndicator))
+                .ForMember(dest => dest.ContactNumber, opts => opts.MapFrom(src => src.ContactNumber))
+                .ForMember(dest => dest.Priority, opts => opts.MapFrom(src => src.Priority))
+                .ForMember(dest => dest.PriorityDescription, opts => opts.MapFrom(src => src.PriorityDescription))
+                .ForMember(dest => dest.Urgency, opts => opts.MapFrom(src => src.Urgency))
+                .ForMember(dest => dest.UrgencyDescription, opts => opts.MapFrom(src => src.UrgencyDescription))
+                .ForMember(dest => dest.Severity, opts => opts.MapFrom(src => src.Severity))
+                .ForMember(dest => dest.ContactMediaType, opts => opts.MapFrom(src => src.ContactMediaType))
+                .ForMember(dest => dest.ContactMediaValue, opts => opts.MapFrom(src => src.ContactMediaValue))
+                .ForMember(dest => dest.AlternativeContactMediaType, opts => opts.MapFrom(src => src.AlternativeContactMediaType))
+                .ForMember(dest => dest.AlternativeContactMediaValue, opts => opts.MapFrom(src => src.AlternativeContactMediaValue))
+                .ForMember(dest => dest.CrmContactId, opts => opts.MapFrom(src => src.CrmContactId))
+                .ForMember(dest => dest.SourceSystem, opts => opts.MapFrom(src => src.SourceSystem))
+                .ForMember(dest => dest.CallOutChargeCounter, opts => opts.MapFrom(src => src.CallOutChargeCounter))
+                .ForMember(dest => dest.CustomerExpectedTimeOfRepair, opts => opts.MapFrom(src => src.CustomerExpectedTimeOfRepair))
+                .ForMember(dest => dest.CaseCategory, opts => opts.MapFrom(src => src.CaseCategory))
+                .ForMember(dest => dest.CaseIcon, opts => opts.MapFrom(src => src.CaseIcon))
+                .ForMember(dest => dest.CaseTypeIndicator, opts => opts.MapFrom(src => src.CaseTypeIndicator))
+                .ForMember(dest => dest.CaseType, opts => opts.Ignore());
+            });
+
+            Mvx.Resolve<IMvxTrace>().Trace(MvxTraceLevel.Diagnostic, "TEst", () => Mvx.Resolve<IMvxJsonConverter>().SerializeObject(objConfig.Configuration));
+        }
+
+      
+
+        #endregion
+    }
+}

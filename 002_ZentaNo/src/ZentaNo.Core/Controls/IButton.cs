@@ -1,0 +1,9 @@
+using ZentaNo.ViewModels;
+
+namespace ZentaNo.Controls
+{
+    public interface IButton : IControl
+    {
+        string Link { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZentaNo.Controls
+{
+    public interface IButtonImage : IButton
+    {
+        IImage Image { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace ZentaNo.Controls
+{
+    public interface ILaunchPanel : IView
+    {
+        List<ILaunchPanelIcon> Icons { get; set; }
+    }
+}

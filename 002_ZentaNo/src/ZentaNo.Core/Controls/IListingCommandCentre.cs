@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace ZentaNo.Controls
+{
+    public interface IListingCommandCentre: IListing
+    {
+        List<IListItemCommandCentre> Items { get; set; }
+    }
+}

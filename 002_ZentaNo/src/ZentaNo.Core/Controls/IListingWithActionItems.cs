@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace ZentaNo.Controls
+{
+    public interface IListingWithActionItems: IListing
+    {
+        List<IListItemActionItem> Items { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using ZentaNo.ViewModels;
+
+namespace ZentaNo.Controls
+{
+    public interface IStickyFooterButton: IControl, IButton
+    {
+        IImage Icon { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZentaNo.Controls
+{
+    public interface ITextField: IControl
+    {
+        string Value { get; set; }
+        string Mask { get; set; }
+    }
+}

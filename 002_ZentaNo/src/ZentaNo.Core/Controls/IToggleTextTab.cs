@@ -1,0 +1,8 @@
+namespace ZentaNo.Controls
+{
+    public interface IToggleTextTab: IControl
+    {
+        string LeftText { get; set; }
+        string RightText { get; set; }
+    }
+}

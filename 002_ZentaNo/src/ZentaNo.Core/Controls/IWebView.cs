@@ -1,0 +1,9 @@
+using ZentaNo.Models;
+
+namespace ZentaNo.Controls
+{
+    public interface IWebView: IView
+    {
+        string Url { get; set; }
+    }
+}

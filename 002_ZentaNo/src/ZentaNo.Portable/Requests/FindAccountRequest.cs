@@ -1,0 +1,7 @@
+namespace ZentaNo.Requests
+{
+    class FindAccountRequest
+    {
+        public string SearchPhrase { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZentaNo.Responses
+{
+	public class DeregisterResponse:BaseResponse
+	{
+		public DeregisterResponse ()
+		{
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace ZentaNo.Responses
+{
+    public class GetProfileResponse
+    {
+        public MyProfileResponse MyProfileResponse { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZentaNo.Responses
+{
+	public class ResendForgotPasswordOTPResponse:BaseResponse
+	{
+		public ResendForgotPasswordOTPResponse ()
+		{
+		}
+	}
+}

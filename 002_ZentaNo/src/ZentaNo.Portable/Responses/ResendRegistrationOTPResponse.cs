@@ -1,0 +1,9 @@
+namespace ZentaNo.Responses
+{
+	public class ResendRegistrationOTPResponse:BaseResponse
+	{
+		public ResendRegistrationOTPResponse ()
+		{
+		}
+	}
+}

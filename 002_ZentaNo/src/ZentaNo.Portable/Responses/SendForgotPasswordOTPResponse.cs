@@ -1,0 +1,9 @@
+namespace ZentaNo.Responses
+{
+	public class SendForgotPasswordOTPResponse:BaseResponse
+	{
+		public SendForgotPasswordOTPResponse ()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace ZentaNo.Responses
+{
+	public class SendRegistrationOTPResponse:BaseResponse
+	{
+		public SendRegistrationOTPResponse ()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace ZentaNo.Responses
+{
+	public class VerifyForgotPasswordOTPResponse:BaseResponse
+	{
+		public VerifyForgotPasswordOTPResponse ()
+		{
+		}
+	}
+}

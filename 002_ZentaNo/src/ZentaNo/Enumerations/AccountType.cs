@@ -1,0 +1,12 @@
+namespace ZentaNo.Enumerations
+{
+    public enum AccountType
+    {
+        None,
+        Mobile,
+        Business,
+        FixedLine,
+        FixedLineLookAlike,
+        FixedLineAndMobile
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZentaNo.Enumerations
+{
+    public enum BillableVASServiceStatus
+    {
+        Active,
+        Inactive
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZentaNo.Enumerations
+{
+    public enum CommandCentreColumn
+    {
+        TopUp,
+        Subscription,
+        Manage
+    }
+}

@@ -1,0 +1,42 @@
+namespace ZentaNo.Enumerations
+{
+    public enum CommandCentreMenuItemType
+    {
+        Unknown,
+        RedeemVoucher,
+        Airtime,
+        Minutes,
+        DataBundles,
+        SMSMMSBundles,
+        WiFiBundles,
+        ContentServices,
+        Upgrade,
+        SubscriptionDetails,
+        DeviceDetails,
+        ViewPUK,
+        BlacklistDeviceSIM,
+        ManageMultiSIM,
+        InternationalRoaming,
+        SetYourUsageNotification,
+        SetYourSpendLimit,
+        TransferAirtime,
+        TransferData,
+        transferdatastep1,
+        Help,
+        FixedLineBundles,
+        LetsHelpYouMove,
+        FixedLineLookAlikeBundles,
+        LogAnIssue,
+        ProtectionOfYourMobileNumber,
+        Login,
+        FreeMe,
+        NoCommandCentreItems,
+        ProceedToLogin,
+        LitBundles,
+        OnTheGo,
+        GPRSbundles,
+        CommandCentreType,
+        OutOfBundle,
+        EmergencyTopUp
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZentaNo.Enumerations
+{
+    public enum ConnectionType
+    {
+        Cellular,
+        WiFi,
+        Desktop,
+        Wimax,
+        Other
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZentaNo.Enumerations
+{
+    public enum CurrentTab
+    {
+        LoggedIn,
+        ONNET,
+        LoggedOut,
+        Unknown
+    }
+}

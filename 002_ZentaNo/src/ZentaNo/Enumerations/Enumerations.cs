@@ -1,0 +1,10 @@
+namespace ZentaNo.Enumerations
+{
+    public enum AccountSettingsTab
+    {
+        PersonalDetails,
+        BillingAddress,
+        PhysicalAddress,
+        ContactDetails
+    }
+}

@@ -1,0 +1,40 @@
+namespace ZentaNo.Enumerations
+{
+    public enum FeasibilityMatrixItem
+    {
+        Unknown,
+        CC_BlacklistSim,
+        CC_InternationalRoaming,
+        CC_MobileTopup,
+        CC_MultiSim,
+        CC_Puk,
+        CC_RedeemVoucher,
+        CC_SpendLimit,
+        CC_SubscriptionContentServices,
+        CC_TransferAirtime,
+        CC_TransferData,
+        CC_TransferData_Step1,
+        CC_IspTopup,
+        CC_FLLATopup,
+        CC_LogaFault,
+        CC_OutOfBundle,
+        CC_Vas,
+        CC_EmergencyTopUp,
+        CC_MoveLine,
+        Prod_FindWifiHotspot,
+        Prod_SmsMonthlyUsageBundles,
+        Prod_SmsUsage,
+        Prod_SmsUsageHistory,
+        Prod_UpgradeCheck,
+        Prod_VoiceMonthlyUsage,
+        Prod_VoiceUsage,
+        Prod_VoiceUsageHistory,
+        Prod_WifiUsageHistory,
+        Prod_WifiMonthlyUsageBundles,
+        Prod_WifiUsage,
+        Prod_DataMonthlyUsageBundles,
+        Prod_DataUsage,
+        Prod_DataUsageHistory,
+        Profile_ManageSecurity
+    }
+}

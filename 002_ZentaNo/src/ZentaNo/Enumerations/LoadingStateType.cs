@@ -1,0 +1,10 @@
+namespace ZentaNo.Enumerations
+{
+    public enum LoadingStateType
+    {
+        Resting,
+        Fetching,
+        CompletedSuccess,
+        CompletedFailed
+    }
+}

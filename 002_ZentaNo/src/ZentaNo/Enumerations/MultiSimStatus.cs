@@ -1,0 +1,10 @@
+namespace ZentaNo.Enumerations
+{
+    public enum MultiSimStatus
+    {
+        Active,
+        NotActive,
+        Pending,
+        Unknown
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZentaNo.Enumerations
+{
+    public enum OS
+    {
+        Other,
+        Android,
+        Ios
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZentaNo.Enumerations
+{
+    public enum PlanType
+    {
+        Unknown,
+        Postpaid,
+        Hybrid,
+        Prepaid
+    }
+}

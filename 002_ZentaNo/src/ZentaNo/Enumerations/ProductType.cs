@@ -1,0 +1,11 @@
+namespace ZentaNo.Enumerations
+{
+    public enum ProductType
+    {
+        Unknown,
+        Mobile,
+        FixedLine,
+        FixedLineLookALike,
+        ISP
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZentaNo.Enumerations
+{
+    public enum PurchaseType
+    {
+        PayBill,
+        PurchaseBundle,
+        ISPTopUp,
+        FLLATopup,
+        GetAirtime
+    }
+}

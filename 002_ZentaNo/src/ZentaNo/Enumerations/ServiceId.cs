@@ -1,0 +1,14 @@
+namespace ZentaNo.Enumerations
+{
+    public enum ServiceId
+    {
+        AccessUserName,
+        EmailLogin,
+        UBIAcessUserName,
+        PrimaryEmailLogin,
+        WebHostingLogin,
+        MailingListName,
+        DropBoxLogin,
+        EmailDomainLogin
+    }
+}

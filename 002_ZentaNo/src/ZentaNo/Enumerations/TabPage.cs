@@ -1,0 +1,11 @@
+namespace ZentaNo.Enumerations
+{
+    public enum TabPage
+    {
+        MultiAccountTab,
+        AccountTotal,
+        CurrentBill,
+        PaymentHistory,
+        AccountSettings
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZentaNo.Enumerations
+{
+    public enum UsageHistoryType
+    {
+        Data,
+        SMS,
+        Wifi,
+        Voice,
+        None
+    }
+}

@@ -1,0 +1,31 @@
+namespace ZentaNo.Enumerations
+{
+    public enum WebViewLink
+    {
+        UnderstandingYourBillMobile,
+        UnderstandingYourBillHome,
+        UnderstandingYourBillBusiness,
+        ChatToAgent,
+        Community,
+        FindAStore,
+        CheckCoverage,
+        WiFiHotspots,
+        ViewInternationalRoamingStatus,
+        TermsAndConditions,
+        DeviceSupportUrl,
+        CustomUrl,
+        BuyMinutes,
+        EmailUs,
+        PhoneUs,
+        Shop,
+        CancelService,
+        SupportandDownloads,
+        Accounts,
+        DeviceSetup,
+        LogAFault,
+        Top10journeys,
+        Fixed,
+        Mobile,
+        AdvertGiph
+    }
+}

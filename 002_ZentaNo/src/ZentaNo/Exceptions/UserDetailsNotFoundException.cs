@@ -1,0 +1,9 @@
+namespace ZentaNo.Exceptions
+{
+	public class UserDetailsNotFoundException : WebServiceException
+	{
+		public UserDetailsNotFoundException()
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System.Net;
+
+namespace ZentaNo.Helpers
+{
+    public interface ICookieContainerCache
+    {
+        void SetCookieContainer(CookieContainer cookieContainer);
+
+        CookieContainer GetCookieContainer();
+    }
+}

@@ -1,0 +1,11 @@
+using MvvmCross.Core.ViewModels;
+
+namespace ZentaNo.Helpers
+{
+    public interface ISharedInboxMessageCountHelper
+    {
+        int UnreadMessages { get; }
+
+        MvxAsyncCommand<string> RefreshMessageCountCommand { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZentaNo.Interfaces
+{
+    public interface IAnalyticsTracker
+    {
+        void TrackView(string title);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZentaNo.Interfaces
+{
+    interface IIsUnlimited
+    {
+        bool IsUnlimited { get; set; }
+    }
+}

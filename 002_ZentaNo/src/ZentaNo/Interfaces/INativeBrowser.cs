@@ -1,0 +1,7 @@
+namespace ZentaNo.Interfaces
+{
+    public interface INativeBrowser
+    {
+        void OpenUrl(string url);
+    }
+}

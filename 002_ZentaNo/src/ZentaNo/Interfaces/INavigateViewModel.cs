@@ -1,0 +1,9 @@
+using MvvmCross.Core.ViewModels;
+
+namespace ZentaNo.Interfaces
+{
+    public interface INavigateViewModel
+    {
+        void NavigateTo<TViewModel>() where TViewModel : IMvxViewModel;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZentaNo.Interfaces
+{
+    public interface IPhoneInteraction
+    {
+        void MakePhoneCall(string number);
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZentaNo.Models
+{
+	public enum PaymentType
+	{
+		CreditCard,
+		PrirodexAccount
+	}
+}

@@ -1,0 +1,9 @@
+namespace ZentaNo.Navigation
+{
+	public enum BackNavigation
+	{
+		Back,
+		CloseProcess,
+		RestartProcess
+	}
+}

@@ -1,0 +1,14 @@
+using ZentaNo.Enumerations;
+
+namespace ZentaNo.Navigation
+{
+    public class ProductPukNavigation : ProductBaseNavigation
+    {
+        public string PukNumber { get; set; }
+
+        public ProductPukNavigation()
+        {
+            
+        }
+    }
+}

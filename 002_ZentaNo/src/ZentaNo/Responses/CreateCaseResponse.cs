@@ -1,0 +1,14 @@
+using Newtonsoft.Json;
+
+namespace ZentaNo.Responses
+{
+    public class CreateCaseResponse : BaseResponse
+    {
+        [JsonProperty("payload")]
+        public string CaseId
+        {
+            get;
+            set;
+        }
+    }
+}

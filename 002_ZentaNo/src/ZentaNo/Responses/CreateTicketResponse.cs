@@ -1,0 +1,14 @@
+using Newtonsoft.Json;
+
+namespace ZentaNo.Responses
+{
+	public class CreateTicketResponse : BaseResponse
+	{
+		[JsonProperty("payload")]
+        public string clientReference
+		{
+			get;
+			set;
+		}
+	}
+}

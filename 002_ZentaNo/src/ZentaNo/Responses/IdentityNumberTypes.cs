@@ -1,0 +1,9 @@
+namespace ZentaNo.Responses
+{
+	public enum IdentityNumberType
+	{
+		SAID,
+		Passport,
+		Refugee
+	}
+}

@@ -1,0 +1,24 @@
+using Newtonsoft.Json;
+
+namespace ZentaNo.Responses
+{
+    public class InitiateQueryTransferableResourcesResponse : BaseResponse
+    {
+        [JsonProperty("payload")]
+        public OTPMessage Payload
+        {
+            get;
+            set;
+        }
+
+        public class OTPMessage
+        {
+            [JsonProperty("sendOTP")]
+            public string Message
+            {
+                get;
+                set;
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Newtonsoft.Json;
+
+namespace ZentaNo.Responses
+{
+    public class SetPermanentSpendLimitResponse : BaseResponse
+    {
+    }
+}

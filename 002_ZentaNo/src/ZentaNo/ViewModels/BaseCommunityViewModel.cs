@@ -1,0 +1,20 @@
+using MvvmCross.Core.ViewModels;
+using ZentaNo.Enumerations;
+
+namespace ZentaNo.ViewModels
+{
+	public abstract class BaseCommunityViewModel : BaseValidationViewModel
+	{
+		protected BaseCommunityViewModel ()
+		{
+		}
+		private IMvxCommand _gotoCommunityCommand;
+		public IMvxCommand GotoCommunityCommand 
+		{ 
+			get { return _gotoCommunityCommand ?? (_gotoCommunityCommand = new MvxCommand (() =>{
+						ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.Community, goBack = GenericWebViewGoBack.JustPopMe});
+					}));}
+		}
+	}
+
+}

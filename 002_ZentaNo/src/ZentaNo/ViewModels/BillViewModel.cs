@@ -1,0 +1,13 @@
+using ZentaNo.Helpers;
+
+namespace ZentaNo.ViewModels
+{
+    public enum BillItemStatus {
+        [FriendlyName ("TOTAL DUE")]
+        Due,
+        [FriendlyName ("SETTLED")]
+		Settled,
+        [FriendlyName ("UNKNOWN")]
+		Unknown		
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZentaNo.ViewModels
+{
+	public enum InboxMessageStatus
+	{
+		New,
+		Read
+	}
+}

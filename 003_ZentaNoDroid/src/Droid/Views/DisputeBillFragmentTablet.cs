@@ -1,0 +1,22 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+
+using MvvmCross.Droid.Shared.Attributes;
+
+using ZentaNo.ViewModels;
+
+namespace ZentaNo.Droid.Views
+{
+	[MvxFragment (typeof (GenericContainerViewModel), Resource.Id.content_frame, false)]
+	[Register ("zentano.droid.views.DisputeBillFragmentTablet")]
+	public class DisputeBillFragmentTablet : BaseFragment<DisputeBillViewModel>
+	{
+		protected override int FragmentId { get { return Resource.Layout.DisputeBillFragment; } }
+	}
+
+}

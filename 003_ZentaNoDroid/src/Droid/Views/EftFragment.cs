@@ -1,0 +1,40 @@
+using Android.OS;
+using Android.Runtime;
+using Android.Support.V4.App;
+using Android.Text;
+using Android.Text.Style;
+using Android.Views;
+using MvvmCross.Droid.Shared.Attributes;
+using ZentaNo.Core.Logging;
+using Telkomdroid.EventArgs;
+using ZentaNo.Droid.Interface;
+using ZentaNo.ViewModels;
+using Button = Android.Widget.Button;
+
+namespace ZentaNo.Droid.Views
+{
+    [MvxFragment(typeof(GenericContainerTwoPanelViewModel), Resource.Id.NavigationListView)]
+    [Register("zentano.droid.views.EftFragmentTablet")]
+    public class EftFragmentTablet : BaseFragment<EFTDetailsViewModel>
+    {
+        string _eftRef;
+
+        public EftFragmentTablet(string eftRef) : base()
+        {
+            _eftRef = eftRef;
+        }
+    
+        protected override int FragmentId => Resource.Layout.eft_fragment;
+
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+
+
+            var view = base.OnCreateView(inflater, container, savedInstanceState);
+            var eftReferenceTextView = view.FindViewById<Controls.PrirodexTextView>(Resource.Id.EftReferenceTextView);
+            eftReferenceTextView.Text = _eftRef;
+            return view;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Android.OS;
+using Android.Views;
+using ZentaNo.ViewModels;
+using Android.App;
+using Android.Runtime;
+
+namespace ZentaNo.Droid.Views
+{
+    [Register("zentano.droid.views.CommandCentreSubscriptionFragment")]
+    public class CommandCentreSubscriptionFragment : BaseFragment
+    {
+        protected override int FragmentId
+        {
+            get
+            {
+                return Resource.Layout.CommandCentreSubscriptionFragment;
+            }
+        }
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            ViewModel = ViewModel ?? (Activity as CommandCentreContainerActivity).ViewModel;
+            return base.OnCreateView(inflater, container, savedInstanceState); 
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Widget;
+using ZentaNo.Droid.Helpers;
+using ZentaNo.ViewModels;
+ 
+namespace ZentaNo.Droid.Views
+{
+    [Activity(ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = Android.Views.SoftInput.AdjustResize | Android.Views.SoftInput.StateHidden, Theme = "@style/AppTheme", Name = "zentano.droid.views.DeregisterActivity")]
+    public class DeregisterActivity : BaseActivity<DeregisterViewModel>
+    {
+        protected override int ContentLayoutId => Resource.Layout.activity_de_register;
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+
+            var text = FindViewById<TextView>(Resource.Id.deregister_text);
+            var content = text.Text;
+            var styled = StyleTextHelper.StyleText(this, content, 67, content.Length, Resource.Color.white, false, true);
+            text.SetText(styled, TextView.BufferType.Spannable);
+        }
+    }
+}

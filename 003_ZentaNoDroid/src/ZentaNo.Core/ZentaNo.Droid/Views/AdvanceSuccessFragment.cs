@@ -1,0 +1,21 @@
+using ZentaNo.Core.Shared;
+using ZentaNo.Droid.Helpers;
+using ZentaNo.ViewModels;
+using Android.Runtime;
+using Android.Support.V4.App;
+using MvvmCross.Droid.Shared.Attributes;
+using Android.Support.V7.Widget;
+using ZentaNo.Services;
+using Android.Text;
+using Android.Text.Method;
+
+namespace ZentaNo.Droid.Views
+{
+    [MvxFragment(typeof(CommandCentreViewModel), Resource.Id.content_frame, false)]
+    [MvxFragment(typeof(GenericContainerViewModel), Resource.Id.generic_container, false)]
+    [Register("zentano.droid.views.AdvanceSuccessFragmentTablet")]
+    public class AdvanceSuccessFragmentTablet : BaseFragment<AdvanceTopUpSuccessViewModel>
+    {
+        protected override int FragmentId => Resource.Layout.AdvanceSuccessView;
+    }
+}

@@ -1,0 +1,24 @@
+using ZentaNo.Core.Shared;
+using ZentaNo.Droid.Helpers;
+using ZentaNo.ViewModels;
+using Android.Runtime;
+using Android.Support.V4.App;
+using MvvmCross.Droid.Shared.Attributes;
+using Android.Support.V7.Widget;
+using Android.Support.V7.App;
+using Android.Views;
+using Android.Widget;
+using MvvmCross.Droid.Support.V7.RecyclerView;
+using ZentaNo.Services;
+using Android.Text;
+using Android.Text.Method;
+
+namespace ZentaNo.Droid.Views
+{
+	[MvxFragment(typeof(CommandCentreViewModel), Resource.Id.content_frame, false)]
+    [Register("zentano.droid.views.NoCommandCentreItemsFragmentTablet")]
+    public class NoCommandCentreItemsFragmentTablet : BaseFragment<NoCommandCentreItemsViewModel>
+    {
+        protected override int FragmentId => Resource.Layout.NoCommandCentreItemsView;
+    }
+}

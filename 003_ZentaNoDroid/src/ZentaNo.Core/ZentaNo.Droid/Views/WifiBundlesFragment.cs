@@ -1,0 +1,22 @@
+using ZentaNo.Core.Shared;
+using ZentaNo.Droid.Helpers;
+using ZentaNo.ViewModels;
+using Android.Runtime;
+using Android.Support.V4.App;
+using MvvmCross.Droid.Shared.Attributes;
+using Android.Support.V7.Widget;
+using ZentaNo.Services;
+using Android.Text;
+using Android.Text.Method;
+using MvvmCross.Droid.Support.V7.RecyclerView;
+using MvvmCross.Binding.Droid.BindingContext;
+
+namespace ZentaNo.Droid.Views
+{
+    [MvxFragment(typeof(CommandCentreViewModel), Resource.Id.content_frame, false)]
+    [Register("zentano.droid.views.WifiBundlesFragmentTablet")]
+    public class WifiBundlesFragmentTablet : BaseFragment<WifiBundlesViewModel>
+    {
+        protected override int FragmentId => Resource.Layout.WifiBundlesView;
+    }
+}

@@ -1,0 +1,18 @@
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using MvvmCross.Droid.Shared.Attributes;
+using MvvmCross.Platform;
+using ZentaNo.Interfaces;
+using ZentaNo.ViewModels;
+
+namespace ZentaNo.Droid.Views
+{
+    [MvxFragment(typeof(GenericContainerViewModel), Resource.Id.GenericFragmentContainer, true)]
+	[Register("zentano.droid.views.AccountSettingsFragment")]
+    public class AccountSettingsFragment : BaseFragment<AccountSettingsViewModel>
+    {
+        protected override int FragmentId => Resource.Layout.AccountSettingsView;
+        protected override bool CanBindHud => false;
+    }
+}

@@ -1,0 +1,17 @@
+using Android.Gms.Maps;
+using Android.Gms.Maps.Model;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using MvvmCross.Droid.Shared.Attributes;
+using ZentaNo.ViewModels;
+
+namespace ZentaNo.Droid.Views
+{
+    [Register("zentano.droid.views.AccountSettingsPhysicalAddressFragmentTablet")]
+    [MvxFragment(typeof(AccountSettingsViewModel), Resource.Id.content_frame, false)]
+    public class AccountSettingsPhysicalAddressFragmentTablet : BaseFragment<AccountSettingsPhysicalAddressViewModel>
+    {
+        protected override int FragmentId => Resource.Layout.accountsettings_physicaladdress_fragment_tablets;
+    }
+}

@@ -1,0 +1,16 @@
+using Android.OS;
+using Android.Views;
+using MvvmCross.Droid.Shared.Attributes;
+using ZentaNo.ViewModels;
+
+namespace ZentaNo.Droid.Views
+{
+    [Android.Runtime.Register("zentano.droid.views.GetHelpFragment")]
+    [MvxFragment(typeof(ONNETTabViewModel), Resource.Id.rhsFrame, false)]
+    [MvxFragment(typeof(LoggedInTabViewModel), Resource.Id.rhsFrame, false)]
+    public class GetHelpFragment
+        : BaseFragment<GetHelpViewModel>
+    {
+        protected override int FragmentId { get { return Resource.Layout.GetHelpView; } }
+    }
+}

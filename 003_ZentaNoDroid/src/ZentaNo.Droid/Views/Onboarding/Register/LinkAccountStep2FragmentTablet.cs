@@ -1,0 +1,11 @@
+using ZentaNo.ViewModels;
+
+namespace ZentaNo.Droid.Views
+{
+    [MvvmCross.Droid.Shared.Attributes.MvxFragment(typeof(GenericContainerViewModel), Resource.Id.fl_forgotten_credentials, true)]
+    [Android.Runtime.Register("zentano.droid.views.LinkAccountStep2FragmentTablet")]
+    public class LinkAccountStep2FragmentTablet : BaseFragment<LinkAccountStep2ViewModel>
+    {
+        protected override int FragmentId { get { return Resource.Layout.fragment_link_account_step2_tablet; } }
+    }
+}

@@ -1,0 +1,28 @@
+using Android.App;
+using Android.Content;
+using Android.Graphics;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using MvvmCross.Droid.Shared.Attributes;
+using ZentaNo.Core.Platform.Resources;
+using ZentaNo.Core.Services;
+using ZentaNo.Droid.Controls;
+using ZentaNo.Droid.Extensions;
+using ZentaNo.Droid.Resources;
+using ZentaNo.ViewModels;
+using ZentaNo.ViewModels.MyProducts.CommandCentre.TopUp;
+using ZentaNo.ViewModels.MyServicesHome;
+
+namespace ZentaNo.Droid.Views.Products.Tablet.CommandCentre.TopUp
+{
+    [MvxFragment(typeof(CommandCentreViewModel), Resource.Id.innercontent, false)]
+    [Register("zentano.droid.views.GPRSBundlesFragmentTablet")]
+    public class GPRSBundlesFragmentTablet : BaseFragment<GPRSBundlesViewModels>
+    {
+        protected override int FragmentId
+        {
+            get { return 2130968943; }
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using Firebase.Analytics;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Droid.Shared.Attributes;
+using MvvmCross.Platform;
+using ZentaNo.Core.Platform.Resources;
+using ZentaNo.Core.Services;
+using ZentaNo.Droid.Controls;
+using ZentaNo.Droid.ModalPopups;
+using ZentaNo.Resources.Track;
+using ZentaNo.ViewModels;
+namespace ZentaNo.Droid.Views
+{
+	[MvxFragment(typeof(GenericContainerTwoPanelViewModel), Resource.Id.innercontent, false)]
+     [Register("zentano.droid.views.TrackMenuFragmentTablet")]
+    public class TrackMenuFragmentTablet : BaseFragment<TrackViewModel>
+    {
+
+		protected override int FragmentId
+		{
+			get
+			{
+				return 2130969016;
+			}
+		}
+
+		protected override bool CanBindHud
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		public override void OnCreate(Bundle savedInstanceState)
+		{
+			base.OnCreate(savedInstanceState);
+            FragmentManager.BeginTransaction().Replace(NavigationFrame, new StaticLeftSideFragmentTablet("track"), "track").Commit();
+
+        }
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+         
+
+            var rootView = base.OnCreateView(inflater, container, savedInstanceState);
+
+			HasOptionsMenu = true;
+
+            return rootView;
+        }
+
+		public override void OnResume()
+		{
+			base.OnResume();
+
+			ViewModel.InForeGround = true;
+		}
+
+        public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
+		{
+			menu?.Clear();
+
+			inflater.Inflate(Resource.Menu.toolbar_refresh_menu, menu);
+
+			base.OnCreateOptionsMenu(menu, inflater);
+		}
+
+		public override bool OnOptionsItemSelected(IMenuItem item)
+		{
+			ViewModel.RefreshCommand.Execute();
+
+			return base.OnOptionsItemSelected(item);
+		}
+    }
+}

@@ -1,0 +1,42 @@
+using Android.App;
+using Android.Content;
+using Android.Graphics;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Droid.Shared.Attributes;
+using MvvmCross.Platform;
+using ZentaNo.Core.Platform.Resources;
+using ZentaNo.Core.Services;
+using ZentaNo.Droid.Controls;
+using ZentaNo.Droid.ModalPopups;
+using ZentaNo.Resources.Tracking;
+using ZentaNo.ViewModels;
+using Android.Support.V4.Content;
+using Android.Views.InputMethods;
+
+namespace ZentaNo.Droid.Views
+{
+    [MvxFragment(typeof(TaskGenericContainerViewModel), Resource.Id.maincontent, false)]
+	[Register("zentano.droid.views.TrackSearchLandingFragment")]
+	public class TrackSearchLandingFragment : BaseFragment<TrackSearchViewModel>
+	{
+		protected override int FragmentId {
+			get {
+				return Resource.Layout.tracksearchlanding;
+			}
+		}
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            var rootView = base.OnCreateView(inflater, container, savedInstanceState);
+
+            var inputMethodManager = this.Activity.GetSystemService(Context.InputMethodService) as InputMethodManager;
+            inputMethodManager.HideSoftInputFromWindow(rootView.WindowToken, HideSoftInputFlags.None);
+
+            return rootView;
+        }
+    }
+
+}

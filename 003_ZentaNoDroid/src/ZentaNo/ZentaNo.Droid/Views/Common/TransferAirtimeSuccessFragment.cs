@@ -1,0 +1,18 @@
+using Android.Views;
+using MvvmCross.Droid.Shared.Attributes;
+using ZentaNo.ViewModels;
+
+namespace ZentaNo.Droid.Views
+{
+    [MvxFragment(typeof(GenericContainerViewModel), Resource.Id.genericContainer, true)]
+    public class TransferAirtimeSuccessFragment : BaseFragment<TransferAirtimeSuccessViewModel>
+    {
+        protected override int FragmentId
+        {
+            get
+            {
+                return Resource.Layout.fragment_transfer_airtime_success;
+            }
+        }
+    }
+}

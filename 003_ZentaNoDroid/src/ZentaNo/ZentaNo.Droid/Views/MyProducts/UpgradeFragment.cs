@@ -1,0 +1,17 @@
+using MvvmCross.Droid.Shared.Attributes;
+using ZentaNo.ViewModels;
+
+namespace ZentaNo.Droid.Views
+{
+    [MvxFragment(typeof(GenericContainerViewModel), Resource.Id.genericContainer, false)]
+    public class UpgradeFragment : BaseFragment<UpgradeViewModel>
+    {
+        protected override int FragmentId
+        {
+            get
+            {
+                return Resource.Layout.fragment_upgrade;
+            }
+        }
+    }
+}
