@@ -5,15 +5,15 @@ using AutoMapper;
 using ZentaNo.Enumerations;
 using ZentaNo.Responses;
 using ZentaNo.ViewModels;
-using ZentaNo.Enumerations.ContentServicesEnumerations;
+using static ZentaNo.Enumerations.ContentServicesEnumerations;
 
 namespace ZentaNo.AutoMapper
 {
 	public class HyphenToZero : ITypeConverter<string, int>
 	{
-		public int Convert (ResolutionContext context)
+		public int Convert (string source, int destination, ResolutionContext context)
 		{
-			var output = context.SourceValue as string;
+			var output = source;
 			if (output == "-") {
 				return 0;
 			}

@@ -6,7 +6,6 @@ using ZentaNo.Interfaces;
 using ZentaNo.Managers;
 using ZentaNo.Models;
 using ZentaNo.Navigation;
-using ZentaNo.Processes;
 using ZentaNo.Responses;
 using ZentaNo.Services;
 using ZentaNo.Utils;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using MvvmCross.Core.ViewModels;
-using ZentaNo.Helpers.GoogleMapsHelpers;
+using static ZentaNo.Helpers.GoogleMapsHelpers;
 
 namespace ZentaNo.Models
 {

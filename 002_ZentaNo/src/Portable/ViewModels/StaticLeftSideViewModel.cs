@@ -2,7 +2,6 @@ using MvvmCross.Core.ViewModels;
 using ZentaNo.Exceptions;
 using ZentaNo.Managers;
 using ZentaNo.Models;
-using ZentaNo.Resources;
 using ZentaNo.Responses;
 using ZentaNo.ViewModels;
 

@@ -10,7 +10,6 @@ using Newtonsoft.Json.Linq;
 using ZentaNo.Enumerations;
 using System.Net;
 using System.Net.Http;
-using ZentaNo.Pogo;
 using Akavache;
 using System.Reactive.Linq;
 using ZentaNo.Navigation;

@@ -7,11 +7,9 @@ namespace ZentaNo.AutoMapper
 {
     public class MenuItemToVMConverter : ITypeConverter<ZentaNo.Responses.MenuItem, ZentaNo.ViewModels.MenuItemViewModel>
     {
-        public MenuItemViewModel Convert(ResolutionContext context)
+        public MenuItemViewModel Convert(MenuItem source, MenuItemViewModel existing, ResolutionContext context)
         {
-            var source = context.SourceValue as MenuItem;
-
-            int device_scale = (int)context.Options.Items["device_scale"];
+            int device_scale = (int)context.Items["device_scale"];
 
             string imageURL = source.Icon1Url;
             if (device_scale == 2)

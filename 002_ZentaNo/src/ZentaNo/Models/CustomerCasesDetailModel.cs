@@ -86,6 +86,8 @@ namespace ZentaNo.Models
 
             public string CaseTypeIndicator { get; set; }
 
+            public CaseType CaseType { get; set; }
+
             public int CallOutChargeCounter { get; set; }
 
             public string ConditionsCommunicated { get; set; }
@@ -93,6 +95,8 @@ namespace ZentaNo.Models
             public string AppointmentRequired { get; set; }
 
             public string BulkFaultIndicator { get; set; }
+
+            public string ContactNumber { get; set; }
 
             public string CustomerExpectedTimeOfRepair { get; set; }
 

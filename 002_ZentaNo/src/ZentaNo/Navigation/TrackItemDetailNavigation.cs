@@ -138,7 +138,7 @@ namespace ZentaNo.Navigation
             {
                 switch (TrackType)
                 {
-                    case TrackingItemType.Problems:
+                    case TrackingItemType.ProblemTrackingHistory:
                         return "ico_track_problem_tracking.png";
                     case TrackingItemType.YourOrders:
                         return "ico_track_your_orders.png";

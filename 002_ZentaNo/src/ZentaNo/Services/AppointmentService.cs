@@ -23,7 +23,7 @@ namespace ZentaNo.Services
             parameters.Add("action", request.ActionName);
             parameters.Add("dn", request.PhoneNumber);
 
-            if (request.Action == AppointmentRequestType.Inquire)
+            if (request.Action == AppointmentRequestType.List)
             {
                 parameters.Add("fromdate", request.FromDate.ToString("s"));
                 parameters.Add("todate", request.ToDate.ToString("s"));

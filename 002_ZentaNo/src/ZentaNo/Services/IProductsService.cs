@@ -33,7 +33,7 @@ namespace ZentaNo.Services
 		Task<RequestSubscriberOptOutResponse> RequestSubscriberOptOutAsync(string subscriberMsisdn, string partnerMsisdn, string partnerId, string tokenId, string viewName);
 		Task<RequestUpdateDoubleOptInStatusResponse> RequestUpdateDoubleOptInStatusAsync (string transactionId, string subscriberMSISDN, string partnerID, string subscriberResponse, string tokenId, string viewName);
 		Task<RequestUpdateDoubleOptInStatusResponse> RequestUpdateDoubleOptInStatusAcceptAsync (string transactionId, string subscriberMSISDN, string subscriberResponse, string tokenId, string viewName);
-		Task<CheckCoverageResponse> CheckAddressCoverageAsync(string toAddress, GoogleMapsHelpers.LatLong latLong, string viewName, string amid);
+		Task<CheckCoverageResponse> CheckAddressCoverageAsync(string toAddress, GoogleMapsHelpers.LatLong latLong, string viewName, string amid = null);
 		Task<GetProductResponse>GetProductAsync(string productId, string viewName);
 		Task<GetISPRechargeEligibilityResponse>GetISPRechargeEligibilityAsync(string ispAccessUserName, DateTime startDate, string viewName);
 		Task<FeasibilityMatrixResponse>GetFeasibilityMatrixAsync(string msisdn, ProductType productType, PlanType planType, string viewName);

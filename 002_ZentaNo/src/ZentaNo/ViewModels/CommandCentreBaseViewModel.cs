@@ -7,7 +7,6 @@ using ZentaNo.Models;
 using ZentaNo.Navigation;
 using ZentaNo.Responses;
 using ZentaNo.Helpers;
-using Prirodex;
 using ZentaNo.Enumerations;
 using MvvmCross.Platform;
 using Xamarin.Auth;

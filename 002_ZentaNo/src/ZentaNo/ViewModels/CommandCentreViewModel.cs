@@ -19,9 +19,7 @@ using ZentaNo.Requests;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.Manage;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.TransfereData;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.TopUp;
-using ZentaNo.ViewModels.MyProducts.HomeServices.Manage;
 using System.Reactive.Subjects;
-using ZentaNo.RestServices;
 
 // ReSharper disable once CheckNamespace
 namespace ZentaNo.ViewModels

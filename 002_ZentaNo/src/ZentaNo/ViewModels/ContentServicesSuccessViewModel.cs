@@ -9,8 +9,6 @@ using ZentaNo.Models;
 using AutoMapper;
 using ZentaNo.Services;
 using MvvmCross.Platform.Exceptions;
-using ZentaNo.AppSettings;
-using ZentaNo.Responses.Mapping;
 using ZentaNo.Requests;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.TransfereData;
 

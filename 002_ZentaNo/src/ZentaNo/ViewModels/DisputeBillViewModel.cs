@@ -14,7 +14,6 @@ using ZentaNo.Responses;
 using ZentaNo.Exceptions;
 using ZentaNo.Enumerations;
 using ZentaNo.Helpers;
-using ZentaNo.BusinessDelegate;
 
 namespace ZentaNo.ViewModels
 {

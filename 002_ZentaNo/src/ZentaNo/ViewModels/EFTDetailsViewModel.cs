@@ -4,7 +4,6 @@ using Mvx = MvvmCross.Platform.Mvx;
 using ZentaNo.Models;
 using ZentaNo.Managers;
 using MvvmCross.Core.ViewModels;
-using ZentaNo.BusinessDelegate;
 
 namespace ZentaNo.ViewModels
 {

@@ -8,7 +8,6 @@ using ZentaNo.Models;
 using ZentaNo.Responses;
 using ZentaNo.Enumerations;
 using MvvmValidation;
-using ZentaNo.Resources;
 using ZentaNo.Requests;
 #if __IOS__
 using ZentaNo.iOS.Helpers;

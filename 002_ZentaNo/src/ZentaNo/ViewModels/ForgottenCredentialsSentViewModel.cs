@@ -2,7 +2,6 @@ using MvvmValidation;
 using ZentaNo.Models;
 using System.Windows.Input;
 using MvvmCross.Core.ViewModels;
-using ZentaNo.BusinessDelegate;
 
 namespace ZentaNo.ViewModels
 {

@@ -11,7 +11,6 @@ using ZentaNo.ViewModels;
 using System.Threading.Tasks;
 using MvvmCross.Core.ViewModels;
 using System;
-using ZentaNo.BusinessDelegate;
 
 namespace ZentaNo.ViewModels
 {

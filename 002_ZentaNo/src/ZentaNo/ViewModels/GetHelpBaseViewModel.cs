@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using MvvmCross.Core.ViewModels;
 using ZentaNo.Enumerations;
-using ZentaNo.ViewModels.Tutorial;
 
 namespace ZentaNo.ViewModels
 {

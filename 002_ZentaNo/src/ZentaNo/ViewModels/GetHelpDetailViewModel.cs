@@ -2,7 +2,6 @@ using MvvmCross.Core.ViewModels;
 using System;
 using System.Linq;
 using ZentaNo.Enumerations;
-using ZentaNo.ViewModels.Tutorial;
 using ZentaNo.Managers;
 using MvvmCross.Platform;
 using ZentaNo.Exceptions;

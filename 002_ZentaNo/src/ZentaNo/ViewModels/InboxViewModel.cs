@@ -201,7 +201,7 @@ namespace ZentaNo.ViewModels
 
         private void MarkMessageAsRead(InboxMessageViewModel message)
         {
-            if (message.Status == InboxMessageStatus.Unread)
+            if (message.Status == InboxMessageStatus.New)
             {
                 var existing = UserSettings.GetStringSetting("ReadMessageIDs");
                 UserSettings.SetStringSetting("ReadMessageIDs", existing == null ? message.MessageID : existing + "," + message.MessageID);

@@ -8,7 +8,6 @@ using ZentaNo.Helpers;
 using ZentaNo.Managers;
 using System.Net;
 using ZentaNo.Models;
-using ZentaNo.Services.Models;
 using ZentaNo.Exceptions;
 
 namespace ZentaNo.ViewModels

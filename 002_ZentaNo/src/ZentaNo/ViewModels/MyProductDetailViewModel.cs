@@ -59,8 +59,8 @@ namespace ZentaNo.ViewModels
                 var unit = DataSizeFormatter.GetLargestUnitOfMeasurement(productDetail.RemainingAmount);
 
                 Measure = unit.ToString();
-                TotalAmount = DataSizeFormatter.GetFormattedDataSize(productDetail.TotalAmount, decimalPlaces: 1, suppliedDataSize: unit);
-                RemainingAmount = DataSizeFormatter.GetFormattedDataSize(productDetail.RemainingAmount, decimalPlaces: 1, suppliedDataSize: unit);
+                TotalAmount = DataSizeFormatter.GetFormattedDataSize(productDetail.TotalAmount, decimalPlaces: 1, maxEndingSize: unit);
+                RemainingAmount = DataSizeFormatter.GetFormattedDataSize(productDetail.RemainingAmount, decimalPlaces: 1, maxEndingSize: unit);
             }
             else
             {

@@ -3,10 +3,8 @@ using System;
 using ZentaNo.Enumerations;
 using ZentaNo.Managers;
 using ZentaNo.Models;
-using Prirodex.Responses.SettingsResponse;
 using ZentaNo.Responses;
 using ZentaNo.Helpers;
-using Prirodex;
 
 namespace ZentaNo.ViewModels
 {

@@ -7,7 +7,6 @@ using ZentaNo.Models;
 using MvvmValidation;
 using System.Linq.Expressions;
 using ZentaNo.Exceptions;
-using ZentaNo.Settings;
 using ZentaNo.Enumerations;
 
 namespace ZentaNo.ViewModels
@@ -314,7 +313,7 @@ namespace ZentaNo.ViewModels
 							await UserAccountManager.GetRegistrationOTPAsync(EmailAddress, FirstName, Surname,
 																			 SelectedIdType.Tag, IdPassportNumber, Password, 
 																			 HearFromPrirodex, TelephoneNumber,
-																			 validateCellNumber: true, requestedBy: nameof(RegisterStep1ViewModel));
+																			 tcsAccepted: true, viewName: nameof(RegisterStep1ViewModel));
 							// save profile details
 							SettingsManager.SetProfile(new MyProfile() { FirstName = FirstName, LastName = Surname, UserName = EmailAddress });
 

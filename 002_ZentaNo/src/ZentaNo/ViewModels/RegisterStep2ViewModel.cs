@@ -7,7 +7,6 @@ using ZentaNo.Models;
 using MvvmValidation;
 using System.Linq;
 using ZentaNo.Exceptions;
-using ZentaNo.Settings;
 
 namespace ZentaNo.ViewModels
 {
@@ -79,7 +78,7 @@ namespace ZentaNo.ViewModels
 						{	
 							IsBusy = true;
 
-							await UserAccountManager.VerifyRegistrationOTPAsync(OTP, Username, requestedBy: nameof(RegisterStep2ViewModel));
+							await UserAccountManager.VerifyRegistrationOTPAsync(OTP, Username, viewName: nameof(RegisterStep2ViewModel));
 
 							await LogUserInAsync();
 
@@ -139,7 +138,7 @@ namespace ZentaNo.ViewModels
 					{
 						IsBusy = true;
 
-						var resendMessage = await UserAccountManager.ResendRegistrationOTPAsync(Username, requestedBy: nameof(RegisterStep2ViewModel));
+						var resendMessage = await UserAccountManager.ResendRegistrationOTPAsync(Username, viewName: nameof(RegisterStep2ViewModel));
 
 						if (!string.IsNullOrWhiteSpace(resendMessage))
 						{

@@ -2,31 +2,15 @@ using System;
 using System.Linq;
 using System.Windows.Input;
 using MvvmCross.Platform.Platform;
-using ZentaNo.Data_Repositories.Interfaces;
 using ZentaNo.Enumerations;
-using ZentaNo.ApiEntities.Data_Contracts;
-using ZentaNo.Services.Interfaces;
 using MvvmCross.Core.ViewModels;
-using ZentaNo.Services.Abstract;
 using ZentaNo.Models;
-using ZentaNo.Models.User;
 using System.Collections.ObjectModel;
-using ZentaNo.Data_Repositories;
-using ZentaNo.Messages;
 using Xamarin.Auth;
-using ZentaNo.Types;
-using ZentaNo.Common;
 using Newtonsoft.Json;
 using ZentaNo.Navigation;
-using ZentaNo.Caching_Static_Data;
-using ApiEntities.Data_Contracts;
-using ZentaNo.Common.Exceptions;
 using MvvmValidation;
-using ZentaNo.Common.Validators;
 using ZentaNo.Services;
-using ZentaNo.Caching;
-using ZentaNo.ApiEntities;
-using ZentaNo.Constants;
 
 namespace ZentaNo.ViewModels
 {

@@ -16,10 +16,8 @@ using ZentaNo.Navigation;
 using ZentaNo.Enumerations;
 
 
-using Prirodex;
 using ZentaNo.Exceptions;
 using Newtonsoft.Json;
-using ZentaNo.ProductAPIV1;
 using Akavache;
 
 namespace ZentaNo.ViewModels

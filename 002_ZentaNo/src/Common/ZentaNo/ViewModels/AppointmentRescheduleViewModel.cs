@@ -7,7 +7,7 @@ using MvvmCross.Core.ViewModels;
 using MvvmValidation;
 using ZentaNo.Exceptions;
 using ZentaNo.Interfaces;
-using ZentaNo.Models.RescheduleAppointments;
+using static ZentaNo.Models.RescheduleAppointments;
 using ZentaNo.Managers;
 
 namespace ZentaNo.ViewModels

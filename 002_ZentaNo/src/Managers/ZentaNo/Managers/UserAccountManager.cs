@@ -101,7 +101,7 @@ namespace ZentaNo.Managers
       }
       else
       {
-        foreach (var cookie in allCookies)
+        foreach (Cookie cookie in allCookies)
         {
           var uri = new Uri((cookie.HttpOnly ? "http://" : "https://") + cookie.Domain);
           cookieContainer.Add(uri, cookie);

@@ -1,5 +1,4 @@
 using System;
-using ZentaNo.ApiInterfaces;
 using System.Threading.Tasks;
 using ZentaNo.Responses;
 using ZentaNo.Helpers;
@@ -225,7 +224,7 @@ namespace ZentaNo.Services
 			return await RestService.PostAsync<InitiateTransferAirtimeResponse>(INITIATE_TRANSFER_AIRTIME_PROTECTED, true, data, null, 0, viewName).ConfigureAwait(false);
 		}
 
-		public async Task<InitiateQueryTransferableResourcesResponse> InitiateQueryTransferableResourcesResponseAsync(string requestorMsdisdn, string donorMsdisdn, string recipentMsdisdn, double amount, string viewName)
+		public async Task<InitiateQueryTransferableResourcesResponse> InitiateQueryTransferableResourcesAsync(string requestorMsdisdn, string donorMsdisdn, string recipentMsdisdn, int amount, string viewName)
 		{
 			var data = new Dictionary<string, object>();
 			data.Add("requestor", requestorMsdisdn);
@@ -261,7 +260,7 @@ namespace ZentaNo.Services
 			return await RestService.PostAsync<CompleteTransferAirtimeResponse>(INITIATE_TRANSFER_AIRTIME_PUBLIC, false, data, null, 0, viewName).ConfigureAwait(false);
 		}
 
-		public async Task<CompleteQueryTransferableResourcesResponse> InitiateQueryTransferableResourcesPublicAsync(string requestorMsdisdn, string donorMsdisdn, string recipentMsdisdn, double amount, string viewName)
+		public async Task<CompleteQueryTransferableResourcesResponse> InitiateQueryTransferableResourcesPublicAsync(string requestorMsdisdn, string donorMsdisdn, string recipentMsdisdn, int amount, string viewName)
 		{
 			var data = new Dictionary<string, object>();
 			data.Add("requestor", requestorMsdisdn);

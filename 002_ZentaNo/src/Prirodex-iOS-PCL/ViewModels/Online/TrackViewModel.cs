@@ -12,7 +12,6 @@ using System.Linq;
 using ZentaNo.Responses;
 using Newtonsoft.Json;
 using ZentaNo.Navigation;
-using ZentaNo.Util;
 
 namespace ZentaNo.ViewModels
 {

@@ -2,11 +2,8 @@ using Newtonsoft.Json;
 using PCLCrypto;
 using ZentaNo.Models;
 using System.Net.Http;
-using ZentaNo.Requests.Account;
-using ZentaNo.Responses.Account;
 using ZentaNo.Enumerations;
 using ZentaNo.Managers;
-using ZentaNo.Services.Rest;
 using ZentaNo.Navigation;
 using MvvmCross.Core.ViewModels;
 

@@ -5,11 +5,8 @@ using ZentaNo.Models;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Linq;
-using ZentaNo.Requests.Account;
-using ZentaNo.Responses.Account;
 using ZentaNo.Enumerations;
 using ZentaNo.Managers;
-using ZentaNo.Services.Rest;
 using MvvmCross.Platform;
 using MvvmCross.Core.ViewModels;
 

@@ -41,7 +41,7 @@ namespace ZentaNo.ViewModels
 				IsBusy = true;
 				var response = await UserAccountManager.GetAssociatedServicesAsync("LinkAccountStep4ViewModel", "GetLinkedAccountsAsync").ConfigureAwait(false);
 
-				LinkAccountItems = AutoMapper.Mapper.Map<List<LinkAccountItemViewModel>>(response);
+				LinkAccountItems = global::AutoMapper.Mapper.Map<List<LinkAccountItemViewModel>>(response);
 				IsAccountsLoaded = true;
 
 				if (AccountLoaded != null)

@@ -8,8 +8,6 @@ using ZentaNo.Helpers;
 using ZentaNo.Managers;
 using ZentaNo.Navigation;
 using ZentaNo.Responses;
-using ZentaNo.Resx;
-using ZentaNo.Shared;
 using ZentaNo.Exceptions;
 using System.Net;
 using ZentaNo.Requests;

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using ZentaNo.Helper;
 
 namespace ZentaNo.Responses
 

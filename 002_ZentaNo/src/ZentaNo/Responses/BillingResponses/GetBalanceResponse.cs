@@ -2,7 +2,6 @@ using MvvmCross.Core.ViewModels;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using ZentaNo.Helper;
 
 namespace ZentaNo.Responses
 {

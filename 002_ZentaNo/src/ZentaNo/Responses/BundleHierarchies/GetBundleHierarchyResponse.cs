@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using ZentaNo.Helper;
 
 namespace ZentaNo.Responses
 {

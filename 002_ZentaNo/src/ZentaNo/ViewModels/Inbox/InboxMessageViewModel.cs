@@ -8,15 +8,11 @@ using ZentaNo.Services;
 using ZentaNo.Navigation;
 using MvvmValidation;
 using MvvmCross.Platform;
-using Prirodex;
 using Xamarin.Auth;
 using Newtonsoft.Json;
-using ZentaNo.Validators;
-using Prirodex.ViewModels;
 using PCLCrypto;
 using AutoMapper;
 using ZentaNo.Helpers;
-using PrirodexValidators;
 
 namespace ZentaNo.ViewModels
 {

@@ -1,6 +1,5 @@
 using System;
 using MvvmCross.Platform;
-using Prirodex;
 using ZentaNo.Interfaces;
 using System.Linq;
 using ZentaNo.Services;
@@ -11,7 +10,6 @@ using MvvmCross.Core.ViewModels;
 using System.Reactive.Linq;
 using MvvmValidation;
 using ZentaNo.Navigation;
-using ZentaNo.Validators;
 
 namespace ZentaNo.ViewModels
 {

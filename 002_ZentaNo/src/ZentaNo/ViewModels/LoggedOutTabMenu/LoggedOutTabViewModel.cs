@@ -1,6 +1,4 @@
 using System;
-using Prirodex;
-using Prirodex.ViewModels;
 using ZentaNo.Interfaces;
 using ZentaNo.Managers;
 using ZentaNo.Enumerations;

@@ -4,13 +4,10 @@ using ZentaNo.Enumerations;
 using ZentaNo.Managers;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
-using ZentaNo.Validators;
 using System.ComponentModel.DataAnnotations;
 using System.Reactive;
 using System.Reactive.Linq;
-using Prirodex.ViewModels;
 using ZentaNo.Interfaces;
-using ZentaNo.Models.API;
 using ZentaNo.Navigation;
 
 namespace ZentaNo.ViewModels

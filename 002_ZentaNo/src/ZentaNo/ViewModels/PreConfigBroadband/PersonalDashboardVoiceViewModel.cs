@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using MvvmCross.Core.ViewModels;
 using Newtonsoft.Json;
 using Xamarin.Auth;
-using ZentaNo.Constants;
 using ZentaNo.Enumerations;
 using ZentaNo.Models;
 using ZentaNo.Interfaces;

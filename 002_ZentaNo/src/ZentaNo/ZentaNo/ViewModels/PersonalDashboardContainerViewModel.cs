@@ -571,7 +571,7 @@ namespace ZentaNo.ViewModels
             {
                 if (this.InForeGround)
                 {
-                    ShowWebServiceAPErrorModalPopup(wsapex, true);
+                    ShowWebServiceErrorModalPopup(wsapex);
                 }
             }
             catch (WebServiceException wsex)

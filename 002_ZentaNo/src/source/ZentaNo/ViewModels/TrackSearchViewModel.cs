@@ -8,7 +8,7 @@ using ZentaNo.Helpers;
 using ZentaNo.Managers;
 using ZentaNo.Models;
 using ZentaNo.Navigation;
-using ZentaNo.Responses.GetCustomerOrdersDetailResponse;
+using static ZentaNo.Responses.GetCustomerOrdersDetailResponse;
 using MvvmCross.Core.ViewModels;
 using MvvmValidation;
 using Newtonsoft.Json;

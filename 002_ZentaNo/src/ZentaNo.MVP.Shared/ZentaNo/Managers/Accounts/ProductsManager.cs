@@ -7,23 +7,18 @@ using System.Globalization;
 using ZentaNo.Enumerations;
 using ZentaNo.Extensions;
 using ZentaNo.Helpers;
-using ZentaNo.Helpers.GoogleMapsHelpers;
+using static ZentaNo.Helpers.GoogleMapsHelpers;
 using ZentaNo.Models;
 using ZentaNo.Responses;
 using ZentaNo.Services;
 using ZentaNo.ViewModels;
 using System.Collections.ObjectModel;
-using ZentaNo.Responses.GetCustomerOffers;
 using Akavache;
 using Newtonsoft.Json;
 using AutoMapper;
-using ZentaNo.Responses.TransferData;
 using static ZentaNo.Responses.GetEligibleBundlesResponse;
-using ZentaNo.Responses.TransferResource;
-using ZentaNo.Responses.GetProducts;
-using ZentaNo.Helpers.DataSizeFormatter;
+using static ZentaNo.Helpers.DataSizeFormatter;
 using ZentaNo.Interfaces;
-using ZentaNo.Responses.GetISPRechargeEligibility;
 
 namespace ZentaNo.Managers
 {
@@ -105,7 +100,7 @@ namespace ZentaNo.Managers
 
 			CheckServiceResponse(result);
 
-			return AutoMapper.Mapper.Map<List<ContentServicesViewModel>>(result.Payload.Type);
+			return global::AutoMapper.Mapper.Map<List<ContentServicesViewModel>>(result.Payload.Type);
 		}
 
 		public async Task<AccountDetailsModel> GetAccountDetailsAsync(string productId, string viewName)

@@ -99,6 +99,8 @@ namespace ZentaNo.Responses
 
             [JsonProperty("bulkFaultIndicator")] public string BulkFaultIndicator { get; set; }
 
+            [JsonProperty("contactNumber")] public string ContactNumber { get; set; }
+
             [JsonProperty("customerExpectedTimeOfRepair")]
             public string CustomerExpectedTimeOfRepair { get; set; }
 

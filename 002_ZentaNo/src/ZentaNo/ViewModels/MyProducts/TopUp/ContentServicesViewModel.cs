@@ -4,15 +4,13 @@ using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using MvvmValidation;
 using ZentaNo.Enumerations;
-using ZentaNo.Enumerations.ContentServicesEnumerations;
+using static ZentaNo.Enumerations.ContentServicesEnumerations;
 using ZentaNo.Exceptions;
 using ZentaNo.Helpers;
-using ZentaNo.Helpers.MvxInterfaces;
 using ZentaNo.Managers;
 using ZentaNo.Models;
 using ZentaNo.Responses;
 using ZentaNo.Services;
-using ZentaNo.Services.SessionStorage;
 using ZentaNo.ViewModels.MyProducts.CommandCentre;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.Subscription;
 

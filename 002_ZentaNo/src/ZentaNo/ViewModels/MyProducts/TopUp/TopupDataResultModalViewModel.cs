@@ -5,8 +5,6 @@ using ZentaNo.Managers;
 using ZentaNo.Responses;
 using ZentaNo.Helpers;
 using ZentaNo.Services;
-using ZentaNo.Common.Logging;
-using ZentaNo.ViewModels.MyProducts.Dashboard;
 
 namespace ZentaNo.ViewModels.MyProducts.CommandCentre.TopUp
 {

@@ -147,7 +147,7 @@ namespace ZentaNo.ViewModels
 									try {
 										IsBusy = true;
 										switch (LimitTypeToSet) {
-										case SetSpendLimit.Additional:
+										case SetSpendLimit.Month:
 											await ProductsManager.SetAdditionalSpendLimitAsync (PlanNumber, double.Parse (SelectedMaxSpendAmount.Tag), GetType ().Name);
 											ShowViewModel<SetSpendLimitSuccessViewModel> ();
 											break;

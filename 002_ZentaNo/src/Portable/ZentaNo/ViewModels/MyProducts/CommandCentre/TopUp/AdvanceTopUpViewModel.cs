@@ -6,7 +6,6 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using MvvmCross.Core.ViewModels;
 using ZentaNo.Managers;
-using ZentaNo.AppSettings;
 using ZentaNo.Responses;
 using System.Collections.Generic;
 using ZentaNo.Navigation;
@@ -17,7 +16,6 @@ using System.Linq;
 using ZentaNo.Requests;
 using System.Threading.Tasks;
 using AutoMapper;
-using ZentaNo.Responses.Mapping;
 
 namespace ZentaNo.ViewModels.MyProducts.CommandCentre.TopUp
 {

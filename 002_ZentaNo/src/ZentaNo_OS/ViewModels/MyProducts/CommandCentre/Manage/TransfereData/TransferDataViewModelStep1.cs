@@ -3,10 +3,8 @@ using MvvmValidation;
 using ZentaNo.Enumerations;
 using ZentaNo.Exceptions;
 using ZentaNo.Helpers;
-using ZentaNo.Localization;
 using ZentaNo.Managers;
 using ZentaNo.Models;
-using ZentaNo.Models.MyProducts.Shared.Transactions;
 using ZentaNo.Navigation;
 using System.Collections.ObjectModel;
 

@@ -5,16 +5,13 @@ using MvvmCross.Core.ViewModels;
 using MvvmCross.Localization;
 using System.Threading.Tasks;
 using MvvmCross.Platform;
-using Telkomsel.Diagnostics.LogEvent;
 using ZentaNo.Enumerations;
-using ZentaNo.Enumerations.Analytics;
 using ZentaNo.Exceptions;
 using ZentaNo.Helpers;
 using ZentaNo.Managers;
 using ZentaNo.Models;
 using ZentaNo.ViewModels;
 using System.Collections.ObjectModel;
-using ZentaNo.ViewModels.MyProducts.CommandCentre.CommandCentreItems.Subscription;
 
 namespace ZentaNo.ViewModels.MyProducts.CommandCentre.Subscription
 {
@@ -61,8 +58,8 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.Subscription
 			     
         }
 
-		private ObservableCollection<ZentaNo.ViewModels.MyProducts.CommandCentre.Subscription.ContentServicesViewModel> _contentServices = new ObservableCollection<ContentServicesViewModel>();
-		public ObservableCollection<ZentaNo.ViewModels.MyProducts.CommandCentre.Subscription.ContentServicesViewModel> ContentServices
+		private ObservableCollection<ContentServicesViewModel> _contentServices = new ObservableCollection<ContentServicesViewModel>();
+		public ObservableCollection<ContentServicesViewModel> ContentServices
 		{
 			get { return _contentServices; }
 			set { SetProperty(ref _contentServices, value); }

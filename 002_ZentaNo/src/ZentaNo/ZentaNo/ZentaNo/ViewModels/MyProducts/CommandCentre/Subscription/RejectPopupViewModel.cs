@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
-using ZentaNo.Enumerations.ContentServicesEnumerations;
+using static ZentaNo.Enumerations.ContentServicesEnumerations;
 using ZentaNo.Exceptions;
 using ZentaNo.Extensions;
 using ZentaNo.Managers;
@@ -311,7 +311,7 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.Subscription
                 //Update the subscriber response
                 await ProductManager.RequestUpdateDoubleOptInStatusAsync(SubscriberMSISDN, TransactionId, PartnerId, SubscriberResponse, TokenId, "RejectPopupViewModel");
                 ShowViewModel<ContentSubscriptionsOverviewViewModel>(new { SubscriberMSISDN = SubscriberMSISDN, TransactionId = TransactionId, PartnerId = PartnerId, SubscriberResponse = SubscriberResponse, TokenId = TokenId });
-                InvokeOnMainThread(() => ShowModalPopup("Success", "Successfully, Rejected the service!", action: null, forgetSelectedProvince: true));
+                InvokeOnMainThread(() => ShowModalPopup("Success", "Successfully, Rejected the service!", showBottomClose: true));
             }
             catch (NotConnectedException ex)
             {

@@ -2,7 +2,6 @@ using System.Linq.Expressions;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Localization;
 using ZentaNo.Enumerations;
-using ZentaNo.Enumerations.Analytics;
 using ZentaNo.Helpers;
 
 namespace ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.OutOfBundleBehaviour

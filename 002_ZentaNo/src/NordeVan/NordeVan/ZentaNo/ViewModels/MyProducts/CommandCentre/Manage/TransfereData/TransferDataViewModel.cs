@@ -1,14 +1,11 @@
 using System;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
-using Telkomsel.Diagnostics.LogEvent;
-using ZentaNo.Conversion.ResponseMappers.Shared;
 using ZentaNo.Enumerations;
 using ZentaNo.Exceptions;
 using ZentaNo.Helpers;
 using ZentaNo.Managers;
 using ZentaNo.Models;
-using ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.SpendLimit;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Linq;
@@ -107,7 +104,7 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.TransfereData
 				}
 				catch (AccountLockedException)
 				{
-					ShowViewModel<ZentaNo.ViewModels.MyProducts.CommandCentre.AccountBlocking.AccountLockedViewModel>();
+					ShowViewModel<ZentaNo.ViewModels.AccountLockedViewModel>();
 				}
 				catch (System.Threading.Tasks.TaskCanceledException ex)
 				{

@@ -1,0 +1,6 @@
+namespace ZentaNo.Controls
+{
+    public interface IView
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZentaNo.Responses
+{
+    public class GetYouTubeVideoListResponse
+    {
+    }
+}

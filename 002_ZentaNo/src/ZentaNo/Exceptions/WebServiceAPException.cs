@@ -1,0 +1,9 @@
+namespace ZentaNo.Exceptions
+{
+	public class WebServiceAPException : WebServiceException
+	{
+		public WebServiceAPException(string message) : base(message)
+		{
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace ZentaNo.Interfaces
+{
+	public class ConnectivityChangedEventArgs : EventArgs
+	{
+	}
+}

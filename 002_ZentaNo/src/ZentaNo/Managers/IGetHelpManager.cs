@@ -1,0 +1,6 @@
+namespace ZentaNo.Managers
+{
+	public interface IGetHelpManager
+	{
+	}
+}

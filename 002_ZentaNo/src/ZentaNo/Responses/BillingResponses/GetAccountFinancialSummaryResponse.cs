@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace ZentaNo.Responses
+{
+    public class GetAccountFinancialSummaryResponse : BaseResponse
+    {
+        [JsonProperty("payload")]
+        public GetAccountFinancialSummaryPayload Payload { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for MvvmCross 4.x (MvvmCross.Core.ViewModels): the app object the setup creates and initializes.
+namespace MvvmCross.Core.ViewModels
+{
+    public interface IMvxApplication
+    {
+        void Initialize();
+    }
+}
