@@ -7,6 +7,8 @@ namespace ZentaNo.Enumerations
         Business,
         FixedLine,
         FixedLineLookAlike,
-        FixedLineAndMobile
+        FixedLineAndMobile,
+        Home = FixedLine,
+        Select = None
     }
 }

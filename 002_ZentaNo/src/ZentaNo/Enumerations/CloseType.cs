@@ -10,6 +10,7 @@ namespace ZentaNo.Enumerations
         CloseSyntheticModal,
         CloseLogAnIssueJourney,
         CloseModalViewController,
-        PopAccountSettings
+        PopAccountSettings,
+        HIT1 = PopToCommandCentre
     }
 }

@@ -5,6 +5,9 @@ namespace ZentaNo.Enumerations
         Resting,
         Fetching,
         CompletedSuccess,
-        CompletedFailed
+        CompletedFailed,
+        NotLoaded = Resting,
+        Busy = Fetching,
+        Loaded = CompletedSuccess
     }
 }

@@ -6,6 +6,8 @@ namespace ZentaNo.Enumerations
         Mobile,
         FixedLine,
         FixedLineLookALike,
-        ISP
+        ISP,
+        Broadband = ISP,
+        Prirodex = FixedLine
     }
 }

@@ -6,6 +6,9 @@ namespace ZentaNo.Enumerations
         PurchaseBundle,
         ISPTopUp,
         FLLATopup,
-        GetAirtime
+        GetAirtime,
+        BuyBundles = PurchaseBundle,
+        TopUp = ISPTopUp,
+        OtherNumber = GetAirtime
     }
 }

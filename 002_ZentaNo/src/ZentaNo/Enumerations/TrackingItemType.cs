@@ -4,6 +4,12 @@ namespace ZentaNo.Enumerations
     {
         ProblemTrackingHistory,
         YourOrders,
-        Appointments
+        Appointments,
+        InProgress,
+        Completed,
+        ReadyForService,
+        First,
+        MID,
+        Survey
     }
 }

@@ -6,6 +6,22 @@ namespace ZentaNo.Enumerations
         SMS,
         Wifi,
         Voice,
-        None
+        None,
+        TalkTime,
+        Airtime,
+        DataAmount,
+        SmsAmount,
+        VoiceAmount,
+        VoiceUsage,
+        ONNET,
+        VAS,
+        MobileData,
+        MobileVoice,
+        HomeVoice,
+        Analytic,
+        Internet,
+        Call,
+        Local,
+        Video
     }
 }

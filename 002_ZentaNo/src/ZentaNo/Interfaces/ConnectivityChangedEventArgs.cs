@@ -4,5 +4,6 @@ namespace ZentaNo.Interfaces
 {
 	public class ConnectivityChangedEventArgs : EventArgs
 	{
+		public bool IsConnected { get; set; }
 	}
 }

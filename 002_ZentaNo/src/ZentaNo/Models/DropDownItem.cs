@@ -4,6 +4,7 @@ namespace ZentaNo.Models
 {
     public class DropDownItem
     {
+        public const int DEFAULT_VALUE_ID = -1;
         public int Id { get; set; }
         public string Title { get; set; }
         public string Tag { get; set; }

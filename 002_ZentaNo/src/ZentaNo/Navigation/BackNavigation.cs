@@ -4,6 +4,8 @@ namespace ZentaNo.Navigation
 	{
 		Back,
 		CloseProcess,
-		RestartProcess
+		RestartProcess,
+		ActivityBack = CloseProcess,
+		ReturnToRoot = RestartProcess
 	}
 }

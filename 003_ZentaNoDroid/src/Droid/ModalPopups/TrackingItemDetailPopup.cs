@@ -148,13 +148,13 @@ namespace ZentaNo.Droid.ModalPopups
 
 			switch (this.ViewModel.TrackType)
 			{
-				case TrackingItemType.ProblemTracking:
+				case TrackingItemType.ProblemTrackingHistory:
 					this.ProblemTrackingHistoryAndOrders();
 					break;
 				case TrackingItemType.YourOrders:
 					this.ProblemTrackingHistoryAndOrders();
 					break;
-				case TrackingItemType.Appointment:
+				case TrackingItemType.Appointments:
 					this.AppointmentDetails();
 					break;
 				default:
@@ -279,11 +279,11 @@ namespace ZentaNo.Droid.ModalPopups
 		{
 			switch (type)
 			{
-				case TrackingItemType.ProblemTracking:
+				case TrackingItemType.ProblemTrackingHistory:
 					return Resource.Layout.TrackingItemDetailView;
 				case TrackingItemType.YourOrders:
 					return Resource.Layout.TrackingItemDetailView;
-				case TrackingItemType.Appointment:
+				case TrackingItemType.Appointments:
 					return Resource.Layout.TrackingItemAppointmentDetailView;
 				default:
 					throw new ArgumentOutOfRangeException("type", $"No matching tracking type [{type}]");

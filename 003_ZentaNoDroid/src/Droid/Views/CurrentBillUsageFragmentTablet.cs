@@ -60,7 +60,7 @@ namespace ZentaNo.Droid.Views
             }
         }
 
-        public void OnCurrentItemChanged(CenteringHorizontalScrollView source, int currentItem)
+        public void OnCurrentItemChanged(View source, int currentItem)
         {
             ScrollItemChanged();
         }
@@ -103,13 +103,16 @@ namespace ZentaNo.Droid.Views
             {
                 var dataFormatter = MvvmCross.Platform.Mvx.Resolve<IDataSizeFormatter>();
                 ChartDonut tmpChart = _horizontalScrollView.ViewGroupParent.GetChildAt(0) as ChartDonut;
-                tmpChart.UnitAmount = dataFormatter.GetLargestDataSizeAndUnitOfMeasurement(out _dataAmount, tmpChart.UsedAmount, DataSizeFormatter.DataSizes.kB, DataSizeFormatter.DataSizes.GB).ToString();
+                _dataAmount = tmpChart.UsedAmount;
+                tmpChart.UnitAmount = dataFormatter.GetLargestDataSizeAndUnitOfMeasurement(ref _dataAmount, 0, DataSizeFormatter.DataSizes.KB, DataSizeFormatter.DataSizes.GB).ToString();
                 tmpChart.UsedAmount = _dataAmount;
                 tmpChart = _horizontalScrollView.ViewGroupParent.GetChildAt(1) as ChartDonut;
-                tmpChart.UnitAmount = dataFormatter.GetLargestDataSizeAndUnitOfMeasurement(out _dataAmount, tmpChart.UsedAmount, DataSizeFormatter.DataSizes.kB, DataSizeFormatter.DataSizes.GB).ToString();
+                _dataAmount = tmpChart.UsedAmount;
+                tmpChart.UnitAmount = dataFormatter.GetLargestDataSizeAndUnitOfMeasurement(ref _dataAmount, 0, DataSizeFormatter.DataSizes.KB, DataSizeFormatter.DataSizes.GB).ToString();
                 tmpChart.UsedAmount = _dataAmount;
                 tmpChart = _horizontalScrollView.ViewGroupParent.GetChildAt(2) as ChartDonut;
-                tmpChart.UnitAmount = dataFormatter.GetLargestDataSizeAndUnitOfMeasurement(out _dataAmount, tmpChart.UsedAmount, DataSizeFormatter.DataSizes.kB, DataSizeFormatter.DataSizes.GB).ToString();
+                _dataAmount = tmpChart.UsedAmount;
+                tmpChart.UnitAmount = dataFormatter.GetLargestDataSizeAndUnitOfMeasurement(ref _dataAmount, 0, DataSizeFormatter.DataSizes.KB, DataSizeFormatter.DataSizes.GB).ToString();
                 tmpChart.UsedAmount = _dataAmount;
             }
         }

@@ -14,16 +14,12 @@ using Android.Widget;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Droid.Shared.Attributes;
-using ZentaNo.Core.Interfaces.Services;
-using ZentaNo.Core.Services;
-using ZentaNo.Core.Utilities;
 using ZentaNo.Droid.Controls;
 using ZentaNo.Droid.Converters;
 using ZentaNo.Droid.Helpers;
 using ZentaNo.Enumerations;
 using ZentaNo.Models;
 using ZentaNo.ViewModels;
-using ZentaNo.Droid.Utilities;
 using MvvmCross.Droid.Support.V7.AppCompat.Widget;
 using MvvmCross.Droid.Support.V7.RecyclerView;
 using MvvmCross.Droid.Support.V4;
@@ -75,20 +71,20 @@ namespace ZentaNo.Droid.Views
 
                     _carousel.Adapter = adapter;
 
-                    if(ViewModel.ChartModel.Any(x => x.UsageHistoryType == UsageHistoryType.MOBILEDATA))
+                    if(ViewModel.ChartModel.Any(x => x.UsageHistoryType == UsageHistoryType.MobileData))
                     {
                         _carousel.SetCurrentItem(ViewModel.ChartModel.IndexOf(
-                            ViewModel.ChartModel.FirstOrDefault(x => x.UsageHistoryType == UsageHistoryType.MOBILEDATA)), true);    
+                            ViewModel.ChartModel.FirstOrDefault(x => x.UsageHistoryType == UsageHistoryType.MobileData)), true);    
                     }
                     else if(ViewModel.ChartModel.Any(x => x.UsageHistoryType == UsageHistoryType.ONNET))
                     {
                         _carousel.SetCurrentItem(ViewModel.ChartModel.IndexOf(
                             ViewModel.ChartModel.FirstOrDefault(x => x.UsageHistoryType == UsageHistoryType.ONNET)), true);    
                     }
-                    else if(ViewModel.ChartModel.Any(x => x.UsageHistoryType == UsageHistoryType.VOICE))
+                    else if(ViewModel.ChartModel.Any(x => x.UsageHistoryType == UsageHistoryType.Voice))
                     {
                         _carousel.SetCurrentItem(ViewModel.ChartModel.IndexOf(
-                            ViewModel.ChartModel.FirstOrDefault(x => x.UsageHistoryType == UsageHistoryType.VOICE)), true);    
+                            ViewModel.ChartModel.FirstOrDefault(x => x.UsageHistoryType == UsageHistoryType.Voice)), true);    
                     }
                     else if(ViewModel.ChartModel.Any(x => x.UsageHistoryType == UsageHistoryType.VAS))
                     {

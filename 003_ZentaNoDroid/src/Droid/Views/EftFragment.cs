@@ -5,9 +5,6 @@ using Android.Text;
 using Android.Text.Style;
 using Android.Views;
 using MvvmCross.Droid.Shared.Attributes;
-using ZentaNo.Core.Logging;
-using Telkomdroid.EventArgs;
-using ZentaNo.Droid.Interface;
 using ZentaNo.ViewModels;
 using Button = Android.Widget.Button;
 

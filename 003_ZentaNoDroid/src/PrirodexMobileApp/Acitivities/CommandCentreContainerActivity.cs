@@ -32,7 +32,7 @@ namespace ZentaNo.Droid.Views
                     CreateChildFragmetViews());
 
                 tabLayout.SetupWithViewPager(viewPager);                
-                viewPager.SetCurrentItem(ViewModel.Index,true);                
+                viewPager.SetCurrentItem((int)ViewModel.Index,true);                
             }
 
             var backButton = FindViewById<ImageView>(Resource.Id.command_centre_back_arrow);

@@ -17,7 +17,6 @@ using ZentaNo.Helpers;
 using MvvmCross.Plugins.Color;
 using ZentaNo.Services;
 using Android.Text;
-using ZentaNo.Shared.Services.Interface;
 using ZentaNo.Droid.Controls;
 using MvvmCross.Plugins.Visibility;
 

@@ -10,11 +10,9 @@ using Android.Util;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
-using Refractored.Controls;
 using ZentaNo.Enumerations;
 using ZentaNo.Interfaces;
 using ZentaNo.Models;
-using ZentaNo.Services.OnDemand.Extensions;
 using MvvmCross.Platform;
 using static ZentaNo.Helpers.DataSizeFormatter;
 
@@ -268,7 +266,7 @@ namespace ZentaNo.Droid.Controls
         {
             switch (ItemsSource?.ContentType)
             {
-                case UsageHistoryType.Sms:
+                case UsageHistoryType.SMS:
                     return DataSizeFormatter.ToPrettyByteSize(historyMonthData.UsageAmount, 0, DataSizes.MB, DataSizes.MB, true);
                 case UsageHistoryType.Voice:
                     return historyMonthData.UsageAmount.ToString();
@@ -285,7 +283,7 @@ namespace ZentaNo.Droid.Controls
         {
             switch (ItemsSource?.ContentType)
             {
-                case UsageHistoryType.Sms:
+                case UsageHistoryType.SMS:
                     return Resource.Drawable.small_sms_icon_white_small;
                 case UsageHistoryType.Voice:
                     return Resource.Drawable.small_voice_icon_white_small;

@@ -4,7 +4,7 @@ using Android.Runtime;
 using Android.Webkit;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Droid.Platform;
-using ZentaNo.Droid.Controls.PrirodexHud;
+using static ZentaNo.Droid.Controls.PrirodexHud;
 
 namespace ZentaNo.Droid.Helpers
 {

@@ -12,7 +12,6 @@ using MvvmCross.Binding.Droid.Views;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Droid.Platform;
 using System;
-using ZentaNo.Core.Interfaces;
 using ZentaNo.Droid.Controls;
 using ZentaNo.ViewModels;
 

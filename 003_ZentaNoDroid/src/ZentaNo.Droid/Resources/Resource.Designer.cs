@@ -13,7 +13,7 @@ namespace ZentaNo.Droid {
 			}
 		}
 		
-		public class Integer {
+		public partial class Integer {
 			
 			// aapt resource value: 0x7f080004
 			public const int abc_config_activityDefaultDur = 2131230724;
@@ -102,7 +102,7 @@ namespace ZentaNo.Droid {
 			}
 		}
 		
-		public class Layout {
+		public partial class Layout {
 			
 			// aapt resource value: 0x7f040000
 			public const int abc_action_bar_title_item = 2130968576;
@@ -1459,7 +1459,7 @@ namespace ZentaNo.Droid {
 			}
 		}
 		
-		public class Menu {
+		public partial class Menu {
 			
 			// aapt resource value: 0x7f100000
 			public const int menu_account_landing = 2131755008;
@@ -1487,7 +1487,7 @@ namespace ZentaNo.Droid {
 			}
 		}
 		
-		public class Mipmap {
+		public partial class Mipmap {
 			
 			// aapt resource value: 0x7f030000
 			public const int prirodex_app_icon = 2130903040;

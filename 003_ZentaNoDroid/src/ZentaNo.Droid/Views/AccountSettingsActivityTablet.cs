@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using MvvmCross.Droid.Support.V7.AppCompat;
 using ZentaNo.Droid.Controls;
-using ZentaNo.Messages;
 using ZentaNo.ViewModels;
 
 namespace ZentaNo.Droid.Views

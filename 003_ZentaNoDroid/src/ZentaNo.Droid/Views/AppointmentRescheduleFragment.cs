@@ -10,8 +10,6 @@ using MvvmCross.Droid.Shared.Caching;
 using ZentaNo.ViewModels;
 using MvvmCross.Platform;
 using MvvmCross.Core.Platform;
-using ZentaNo.Droid.Helpers.Bindings;
-using ZentaNo.Core.Resources;
 
 namespace ZentaNo.Droid.Views
 {

@@ -5,9 +5,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using MvvmCross.Droid.Shared.Attributes;
-using ZentaNo.Core.Platform.Resources;
-using ZentaNo.Core.Services;
-using ZentaNo.Droid.Resources;
 using ZentaNo.ViewModels;
 
 namespace ZentaNo.Droid.Views

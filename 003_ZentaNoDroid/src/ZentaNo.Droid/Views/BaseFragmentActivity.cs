@@ -40,7 +40,7 @@ namespace ZentaNo.Droid.Views
             base.OnViewModelSet();
             if (ViewModel != null)
             {
-                var trackingTitle = ((BaseViewModel)ViewModel).GoogleAnalyticsTitle;
+                var trackingTitle = (ViewModel as BaseViewModel).GoogleAnalyticsTitle;
 
                 if (!string.IsNullOrEmpty(trackingTitle))
                 {

@@ -84,11 +84,11 @@ namespace ZentaNo.Droid.Views
 
             int grandChildIndex = 0;
 
-            var inflater = (LayoutInflater)Context.GetSystemService(Context.LayoutInflaterService);
+            var inflater = (LayoutInflater)Context.GetSystemService(Android.Content.Context.LayoutInflaterService);
 
             var grandChild1 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_coloured, null);
             var PrirodexTextView = (PrirodexTextView)grandChild1.GetChildAt(0);
-            PrirodexTextView.SetText("Previous Invoice", TextView.BufferType.Normal);
+            PrirodexTextView.SetText("Previous Invoice", Android.Widget.TextView.BufferType.Normal);
             var TextView = grandChild1.GetChildAt(1) as TextView;
             TextView.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().PrevOutstandingBalanceAmt);
             _linLay.AddView(grandChild1, grandChildIndex++);
@@ -142,12 +142,12 @@ namespace ZentaNo.Droid.Views
 
             int grandChildIndex = 0;
 
-            var inflater = (LayoutInflater)Context.GetSystemService(Context.LayoutInflaterService);
+            var inflater = (LayoutInflater)Context.GetSystemService(Android.Content.Context.LayoutInflaterService);
 
 
             var grandChild1 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_coloured, null);
             var PrirodexTextView = (PrirodexTextView)grandChild1.GetChildAt(0);
-            PrirodexTextView.SetText("Previous Invoice", TextView.BufferType.Normal);
+            PrirodexTextView.SetText("Previous Invoice", Android.Widget.TextView.BufferType.Normal);
             var TextView = grandChild1.GetChildAt(1) as TextView;
             TextView.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().PrevOutstandingBalanceAmt);
             _linLay.AddView(grandChild1, grandChildIndex++);

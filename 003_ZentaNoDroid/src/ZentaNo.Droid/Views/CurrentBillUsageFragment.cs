@@ -57,7 +57,7 @@ namespace ZentaNo.Droid.Views
             }
         }
 
-        public void OnCurrentItemChanged(CenteringHorizontalScrollView source, int currentItem)
+        public void OnCurrentItemChanged(View source, int currentItem)
         {
             ScrollItemChanged();
         }

@@ -42,7 +42,7 @@ namespace ZentaNo.Droid.Views
             return view;
         }
 
-        public DashboardNavigationFragmentTablet(bool isOnnet, string loginMessage) 
+        public DashboardNavigationFragmentTablet(bool isOnnet, string loginMessage = "") 
         {
             this.ViewModel = new DashboardNavigationViewModel(isOnnet, loginMessage);
         }

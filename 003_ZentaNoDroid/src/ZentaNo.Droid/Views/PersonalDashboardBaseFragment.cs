@@ -1,6 +1,5 @@
 using Android.OS;
 using Android.Widget;
-using ZentaNo.Core.Manager;
 using ZentaNo.Interfaces;
 using ZentaNo.Droid.Adapters;
 using Android.Support.V4.Content;
@@ -17,7 +16,6 @@ using ZentaNo.ViewModels;
 using MvvmCross.Core.ViewModels;
 using ZentaNo.Droid.ModalPopups;
 using Android.Content;
-using ZentaNo.Core.Api.AKAMAI.OneConnectreuseidenitfyservice;
 using ZentaNo.Droid.Controls;
 using Android.Support.Design.Widget;
 using ZentaNo.Droid.Helpers;

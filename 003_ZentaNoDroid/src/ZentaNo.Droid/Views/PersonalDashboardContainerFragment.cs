@@ -11,14 +11,10 @@ using Android.Views;
 using Android.Widget;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Droid.Shared.Attributes;
-using ZentaNo.Core.Api.AKAMAI.OneConnectreuseidenitfyservice;
-using ZentaNo.Core.ProductStatusManager;
-using ZentaNo.Core.Utils;
 using ZentaNo.Droid.Adapters;
 using ZentaNo.Droid.ModalPopups;
 using ZentaNo.ViewModels;
 using MvvmCross.Platform;
-using ZentaNo.Core.Manager;
 using static ZentaNo.Droid.Adapters.WrapContentViewPagerFragmentAdapter;
 
 namespace ZentaNo.Droid.Views

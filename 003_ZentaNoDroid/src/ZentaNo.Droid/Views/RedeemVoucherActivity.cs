@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content.PM;
 using Android.OS;
 using Android.Views;
-using ZentaNo.ApiServices.Voucher;
 using ZentaNo.Droid.Helpers;
 using ZentaNo.ViewModels;
 

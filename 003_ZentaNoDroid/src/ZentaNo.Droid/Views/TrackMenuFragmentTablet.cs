@@ -7,11 +7,8 @@ using Firebase.Analytics;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Droid.Shared.Attributes;
 using MvvmCross.Platform;
-using ZentaNo.Core.Platform.Resources;
-using ZentaNo.Core.Services;
 using ZentaNo.Droid.Controls;
 using ZentaNo.Droid.ModalPopups;
-using ZentaNo.Resources.Track;
 using ZentaNo.ViewModels;
 namespace ZentaNo.Droid.Views
 {

@@ -7,11 +7,7 @@ using Android.Runtime;
 using Android.Views;
 using MvvmCross.Droid.Shared.Attributes;
 using MvvmCross.Droid.Views;
-using ZentaNo.Core.Services;
-using ZentaNo.Core.Platform.Resources;
-using ZentaNo.Core.Platform.Strings.App;
 using ZentaNo.Droid.Controls;
-using ZentaNo.Resources.Image;
 using ZentaNo.ViewModels;
 
 namespace ZentaNo.Droid.Views

@@ -21,23 +21,8 @@ using MvvmCross.Droid.Support.V7.RecyclerView.ItemTemplates;
 using MvvmCross.Platform;
 using ZentaNo.Droid.Interfaces;
 using ZentaNo.Droid.ModalPopups;
-using ZentaNo.Droid.Resources;
 using ZentaNo.ViewModels;
-using ZentaNo.Core.Services;
-using ZentaNo.Core.Platform.Resources;
-using ZentaNo.Constants.Strings.General;
-using ZentaNo.Droid.Extensions;
-using ZentaNo.Core.Models.Tracking;
-using ZentaNo.Resources.Tracking;
 using ZentaNo.Droid.Controls;
-using ZentaNo.Core.Command;
-using ZentaNo.Core.Platform.Strings.Media;
-using ZentaNo.Resources.Merchant;
-using ZentaNo.Resources.Common;
-using ZentaNo.Resources.Engagementcentre;
-using ZentaNo.Resources.Packages;
-using ZentaNo.Resources.TrackingSearchResult;
-using ZentaNo.Resources.Collaboration;
 
 namespace ZentaNo.Droid.Views
 {

@@ -7,12 +7,9 @@ using Android.Widget;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Droid.Shared.Attributes;
 using MvvmCross.Platform;
-using ZentaNo.Core.Platform.Resources;
-using ZentaNo.Core.Services;
 using ZentaNo.Droid.Controls;
 using ZentaNo.Droid.ModalPopups;
 using ZentaNo.Enumerations;
-using ZentaNo.Resources.TrackingSearchResult;
 using ZentaNo.ViewModels;
 using Android.Support.V4.Content;
 

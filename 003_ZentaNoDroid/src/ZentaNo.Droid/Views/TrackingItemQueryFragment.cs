@@ -8,18 +8,12 @@ using MvvmCross.Droid.Support.V7.RecyclerView;
 using MvvmCross.Droid.Support.V7.RecyclerView.ItemTemplates;
 using MvvmCross.Droid.Shared.Attributes;
 using MvvmCross.Platform;
-using ZentaNo.Core.Platform.Resources;
 using ZentaNo.Droid.Controls;
 using ZentaNo.Droid.Interfaces;
-using ZentaNo.Droid.Resources;
-using ZentaNo.Resources.TrackingQuery;
 using ZentaNo.ViewModels;
 using Android.Support.V4.Content;
-using ZentaNo.Core.Platform.Strings.Controls;
 using Android.Graphics;
 using Android.Content;
-using ZentaNo.Core.Services;
-using ZentaNo.Core.Models.Merchant;
 
 namespace ZentaNo.Droid.Views
 {

@@ -8,7 +8,6 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Droid.Shared.Attributes;
 using MvvmCross.Droid.Support.V4;
-using ZentaNo.Phone.Droid.Converters;
 using ZentaNo.Droid.Converters;
 using ZentaNo.Droid.Helpers;
 using ZentaNo.ViewModels;

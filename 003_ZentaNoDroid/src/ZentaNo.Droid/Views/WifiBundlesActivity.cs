@@ -1,7 +1,6 @@
 using Android.App;
 using Android.Content.PM;
 using Android.OS;
-using ZentaNo.Core.Utils;
 using ZentaNo.ViewModels;
 using Android.Support.V4.View;
 

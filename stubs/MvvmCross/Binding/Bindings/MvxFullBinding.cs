@@ -27,6 +27,12 @@ namespace MvvmCross.Binding.Bindings
         public MvxFullBinding(object target, MvxBindingDescription description)
         {
             _description = description;
+            if (target == null)
+            {
+                MvxBindingLog.Error("Cannot bind a null target ({0})", description);
+                return;
+            }
+
             var targetName = description.TargetName ?? MvxBindingSingletons.BindingNames.DefaultFor(target.GetType());
             if (targetName == null)
             {

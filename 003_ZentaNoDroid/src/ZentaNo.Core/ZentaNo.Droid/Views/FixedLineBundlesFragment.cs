@@ -1,4 +1,3 @@
-using ZentaNo.Core.Shared;
 using ZentaNo.Droid.Helpers;
 using ZentaNo.ViewModels;
 using Android.Runtime;

@@ -3,7 +3,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
-using ZentaNo.Core.Shared;
 using ZentaNo.Droid.Controls;
 using ZentaNo.Droid.Helpers;
 using ZentaNo.Services;

@@ -88,7 +88,7 @@ namespace ZentaNo.Droid.ModalPopups
             var set = this.CreateBindingSet<PayBillFinalPopUp, PayBillFinalViewModel>();
 
             set.Bind(Title).To(vm => vm.Title).OneWay();
-            set.Bind(HappySadImage).For("Bitmap").To(vm => vm.PaymentResult).WithConversion(new HappySadValueConverter(), null);
+            set.Bind(HappySadImage).For("Bitmap").To(vm => vm.PaymentResult).WithConversion(new SucessFailureImageValueConverter(), null);
             set.Bind(PurchaseDescription).To(vm => vm.Description);
             set.Bind(PurchaseDescriptionAlternative).To(vm => vm.SubTitle);
             set.Bind(PurchaseDescription).For("Visible").To(vm => vm.PaymentResult);

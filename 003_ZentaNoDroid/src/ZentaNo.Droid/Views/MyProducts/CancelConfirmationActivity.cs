@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using MvvmCross.Droid.Shared.Attributes;
 using MvvmCross.Platform;
-using ZentaNo.Droid.Services;
 using ZentaNo.ViewModels;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.Subscription;
 using Fragment = Android.Support.V4.App.Fragment;

@@ -16,7 +16,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
-using ZentaNo.Droid.Extensions;
 using Class = Java.Lang.Class;
 using ITextWatcher = Android.Text.ITextWatcher;
 using LayoutTransition = Android.Animation.LayoutTransition;

@@ -15,7 +15,7 @@ namespace ZentaNo.Droid.Converters
     {
         protected override MvxVisibility Convert(ObservableCollection<CommandCentreMenuItemViewModel> value, object parameter, CultureInfo culture)
         {
-            if (value?.Count == 1 && value[0].CommandCentreMenuItemType == CommandCentreMenuItemType.NoQuickLinks)
+            if (value?.Count == 1 && value[0].CommandCentreMenuItemType == CommandCentreMenuItemType.NoCommandCentreItems)
             {
                 return MvxVisibility.Visible;
             }

@@ -277,7 +277,7 @@ namespace ZentaNo.Droid.Controls
                 case UsageHistoryType.VoiceAmount:
                     return new DataSizeFormatter().ToPrettyByteSize(UsageAmount, 1);
                 case UsageHistoryType.VoiceUsage:
-                    return String.Format("{0}\nMin", new DataSizeFormatter().GetFormattedMinutesAndSeconds(UsageAmount));
+                    return String.Format("{0}\nMin", new DataSizeFormatter().GetFormattedMinutesAndSeconds(UsageAmount, "SECONDS"));
                 default:
                     return String.Empty;
             }

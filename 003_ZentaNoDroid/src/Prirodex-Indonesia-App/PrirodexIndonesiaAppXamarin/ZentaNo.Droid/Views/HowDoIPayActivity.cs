@@ -3,7 +3,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Widget;
-using ZentaNo.Core.Logging;
 using ZentaNo.Droid.Controls;
 using ZentaNo.Droid.Helpers;
 using ZentaNo.Droid.Views;

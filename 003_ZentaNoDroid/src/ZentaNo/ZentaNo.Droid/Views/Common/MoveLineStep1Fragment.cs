@@ -11,8 +11,7 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using MvvmCross.Droid.Shared.Attributes;
 using ZentaNo.Droid.Controls;
-using ZentaNo.Droid.Extensions;
-using ZentaNo.Helpers.GoogleMapsHelpers;
+using static ZentaNo.Helpers.GoogleMapsHelpers;
 using ZentaNo.ViewModels;
 using Newtonsoft.Json;
 

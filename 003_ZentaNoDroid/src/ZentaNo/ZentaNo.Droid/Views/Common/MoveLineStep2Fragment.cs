@@ -5,9 +5,8 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using MvvmCross.Droid.Shared.Attributes;
-using ZentaNo.Droid.Extensions;
 using ZentaNo.ViewModels;
-using ZentaNo.Helpers.GoogleMapsHelpers;
+using static ZentaNo.Helpers.GoogleMapsHelpers;
 
 namespace ZentaNo.Droid.Views
 {

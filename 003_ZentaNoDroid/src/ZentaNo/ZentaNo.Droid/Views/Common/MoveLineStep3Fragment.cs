@@ -9,7 +9,6 @@ using System;
 using Android.Content;
 using Android.App;
 using Android.Text;
-using ZentaNo.Droid.Extensions;
 
 namespace ZentaNo.Droid.Views
 {

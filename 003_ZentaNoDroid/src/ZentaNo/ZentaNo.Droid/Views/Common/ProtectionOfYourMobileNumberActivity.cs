@@ -8,7 +8,6 @@ using MvvmCross.Binding.Droid.Views;
 using MvvmCross.Droid.Shared.Attributes;
 using ZentaNo.ViewModels;
 using Android.Content.PM;
-using ZentaNo.Droid.Fragments;
 using MvvmCross.Droid.Support.V4;
 using ZentaNo.Droid.Controls;
 

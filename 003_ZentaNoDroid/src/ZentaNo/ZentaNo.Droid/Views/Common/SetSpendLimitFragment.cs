@@ -3,7 +3,6 @@ using Android.Views;
 using Android.Widget;
 using MvvmCross.Droid.Shared.Attributes;
 using ZentaNo.Droid.Controls;
-using ZentaNo.Droid.Extensions;
 using ZentaNo.ViewModels;
 
 namespace ZentaNo.Droid.Views

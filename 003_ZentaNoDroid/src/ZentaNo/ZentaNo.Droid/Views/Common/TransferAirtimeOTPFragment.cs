@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Views.InputMethods;
 using Android.Widget;
 using MvvmCross.Droid.Shared.Attributes;
-using ZentaNo.Droid.Extensions;
 using ZentaNo.ViewModels;
 using TransferAirtimeOTPViewModel = ZentaNo.ViewModels.TransferAirtimeOTPViewModel;
 

@@ -3,8 +3,6 @@ using Android.Widget;
 using MvvmCross.Droid.Shared.Attributes;
 using Newtonsoft.Json;
 using ZentaNo.Droid.Controls;
-using ZentaNo.Droid.Extensions;
-using ZentaNo.Droid.Services;
 using ZentaNo.ViewModels;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.TransfereData;
 

@@ -2,7 +2,6 @@ using Android.Views;
 using Android.Widget;
 using MvvmCross.Droid.Shared.Attributes;
 using ZentaNo.Droid.Controls;
-using ZentaNo.Droid.Services;
 using ZentaNo.ViewModels;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.TransfereData;
 

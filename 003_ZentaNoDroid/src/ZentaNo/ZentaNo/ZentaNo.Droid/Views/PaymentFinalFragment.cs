@@ -37,7 +37,7 @@ namespace ZentaNo.Droid.Views
         {
             var set = this.CreateBindingSet<PaymentFinalFragment, PayBillFinalViewModel>();
 
-            set.Bind(HappySadImage).For("Bitmap").To(vm => vm.PaymentResult).WithConversion(new HappySadValueConverter(), null);
+            set.Bind(HappySadImage).For("Bitmap").To(vm => vm.PaymentResult).WithConversion(new SucessFailureImageValueConverter(), null);
             set.Apply();
         }
 
@@ -47,7 +47,7 @@ namespace ZentaNo.Droid.Views
            
             ((GenericContainerActivity)base.Activity).SetOnBackPressedListener(this);
 
-            if (ViewModel.PaymentDetail.IsSuccess && ViewModel.PaymentDetail.PurchaseType == Enumerations.PurchaseType.BillPayment)
+            if (ViewModel.PaymentDetail.IsSuccess && ViewModel.PaymentDetail.PurchaseType == Enumerations.PurchaseType.PayBill)
             {
                 var paymentDescription = view.FindViewById<TextView>(Resource.Id.paymentDescription);
                 var paymentLabel = StyleTextHelper.StyleText(Activity, ViewModel.Description, 33, ViewModel.Description.Length - 1, Resource.Color.blue_Select_prirodex, false, false);

@@ -2,7 +2,6 @@ using Android.OS;
 using Android.Runtime;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Droid.Shared.Attributes;
-using ZentaNo.Core.ModelData.ProductComponentDetails;
 using ZentaNo.Droid.Adapters;
 using ZentaNo.Droid.Controls;
 using ZentaNo.ViewModels;
@@ -15,7 +14,6 @@ using Android.Views;
 using Android.Support.V4.Content;
 using Android.Support.V7.Widget;
 using Android.Support.V7.Widget.Helper;
-using ZentaNo.ApiServices;
 
 namespace ZentaNo.Droid.Views
 {

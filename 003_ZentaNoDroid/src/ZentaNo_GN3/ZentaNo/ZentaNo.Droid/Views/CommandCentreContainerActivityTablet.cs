@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Droid.Support.V7.RecyclerView;
-using ZentaNo.Core.Helpers;
 using ZentaNo.Droid.Controls;
 using ZentaNo.Enumerations;
 using ZentaNo.ViewModels;
@@ -61,7 +60,7 @@ namespace ZentaNo.Droid.Views
             ll_topup = FindViewById<RelativeLayout>(Resource.Id.ll_topup);
             ll_topup.Click += (s, e) =>
             {
-                ViewModel.Index = CommandCentreColumn.Topup;
+                ViewModel.Index = CommandCentreColumn.TopUp;
                 SwitchCommandTab();
             };
 
@@ -99,7 +98,7 @@ namespace ZentaNo.Droid.Views
             ul_manage.Visibility = ViewStates.Gone;
             switch (ViewModel.Index)
             {
-                case CommandCentreColumn.Topup:
+                case CommandCentreColumn.TopUp:
                     img_topup.SetImageDrawable(ContextCompat.GetDrawable(this, Resource.Mipmap.pp_deviceicon_on));
                     tv_topup.SetTextColor(Resources.GetColorStateList(Resource.Color.colorPrimary));
                     ul_topup.Visibility = ViewStates.Visible;

@@ -13,14 +13,9 @@ using Android.Support.V4.Content;
 using Android.Support.V4.App;
 using MvvmCross.Droid.Shared.Attributes;
 using MvvmCross.Platform;
-using ZentaNo.Core.Services;
-using ZentaNo.Resources.General;
-using ZentaNo.Resources.TopUp;
 using ZentaNo.Droid.Controls;
 using ZentaNo.ViewModels;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.TopUp;
-using ZentaNo.ViewModels.MyServicesHome;
-using ZentaNo.Droid.Resources;
 using MvvmCross.Core.ViewModels;
 using Android.Support.V7.App;
 

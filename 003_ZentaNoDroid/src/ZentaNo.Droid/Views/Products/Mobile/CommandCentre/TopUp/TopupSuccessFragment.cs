@@ -6,9 +6,6 @@ using Android.Runtime;
 using Android.Views;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Droid.Shared.Attributes;
-using ZentaNo.Core.Platform.Resources;
-using ZentaNo.Core.Services;
-using ZentaNo.Droid.Resources;
 using ZentaNo.ViewModels;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.TopUp;
 

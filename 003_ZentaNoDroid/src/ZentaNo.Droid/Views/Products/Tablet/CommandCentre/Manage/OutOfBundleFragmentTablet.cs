@@ -7,10 +7,7 @@ using Android.Views;
 using Android.Widget;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Droid.Shared.Attributes;
-using ZentaNo.Core.Platform.Resources;
-using ZentaNo.Core.Services;
 using ZentaNo.Droid.Controls;
-using ZentaNo.Droid.Resources;
 using ZentaNo.ViewModels;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.Manage;
 

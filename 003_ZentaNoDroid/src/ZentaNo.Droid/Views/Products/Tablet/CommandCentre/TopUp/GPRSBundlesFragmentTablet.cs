@@ -5,14 +5,9 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using MvvmCross.Droid.Shared.Attributes;
-using ZentaNo.Core.Platform.Resources;
-using ZentaNo.Core.Services;
 using ZentaNo.Droid.Controls;
-using ZentaNo.Droid.Extensions;
-using ZentaNo.Droid.Resources;
 using ZentaNo.ViewModels;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.TopUp;
-using ZentaNo.ViewModels.MyServicesHome;
 
 namespace ZentaNo.Droid.Views.Products.Tablet.CommandCentre.TopUp
 {

@@ -4,13 +4,9 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using MvvmCross.Droid.Shared.Attributes;
-using ZentaNo.Core.Platform.Resources;
-using ZentaNo.Core.Services;
 using ZentaNo.Droid.Controls;
 using ZentaNo.ViewModels;
 using ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.TransfereData;
-using ZentaNo.ViewModels.MyServicesHome;
-using ZentaNo.Droid.Resources;
 
 namespace ZentaNo.Droid.Views.Products.Tablet.CommandCentre.Manage.TransferData
 {

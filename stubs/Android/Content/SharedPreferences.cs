@@ -1,0 +1,159 @@
+// Stand-in for android.content.ISharedPreferences: named key/value stores of the app, kept in memory for the life of
+// the process. Edits take effect on Commit or Apply.
+using System.Collections.Generic;
+
+namespace Android.Content
+{
+    public interface ISharedPreferences : Android.Runtime.IJavaObject
+    {
+        ISharedPreferencesEditor Edit();
+
+        string GetString(string key, string defValue);
+
+        bool GetBoolean(string key, bool defValue);
+
+        int GetInt(string key, int defValue);
+
+        long GetLong(string key, long defValue);
+
+        float GetFloat(string key, float defValue);
+
+        bool Contains(string key);
+
+        IDictionary<string, object> All { get; }
+    }
+
+    public interface ISharedPreferencesEditor : Android.Runtime.IJavaObject
+    {
+        ISharedPreferencesEditor PutString(string key, string value);
+
+        ISharedPreferencesEditor PutBoolean(string key, bool value);
+
+        ISharedPreferencesEditor PutInt(string key, int value);
+
+        ISharedPreferencesEditor PutLong(string key, long value);
+
+        ISharedPreferencesEditor PutFloat(string key, float value);
+
+        ISharedPreferencesEditor Remove(string key);
+
+        ISharedPreferencesEditor Clear();
+
+        bool Commit();
+
+        void Apply();
+    }
+
+    internal sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
+    {
+        private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+
+        public IDictionary<string, object> All
+        {
+            get
+            {
+                lock (_values)
+                    return new Dictionary<string, object>(_values);
+            }
+        }
+
+        public bool Contains(string key)
+        {
+            lock (_values)
+                return _values.ContainsKey(key);
+        }
+
+        public ISharedPreferencesEditor Edit() => new Editor(this);
+
+        public string GetString(string key, string defValue) => Get(key, defValue);
+
+        public bool GetBoolean(string key, bool defValue) => Get(key, defValue);
+
+        public int GetInt(string key, int defValue) => Get(key, defValue);
+
+        public long GetLong(string key, long defValue) => Get(key, defValue);
+
+        public float GetFloat(string key, float defValue) => Get(key, defValue);
+
+        private T Get<T>(string key, T defValue)
+        {
+            lock (_values)
+                return key != null && _values.TryGetValue(key, out var value) && value is T typed ? typed : defValue;
+        }
+
+        private sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
+        {
+            private readonly SharedPreferences _owner;
+            private readonly Dictionary<string, object> _changes = new Dictionary<string, object>();
+            private readonly HashSet<string> _removed = new HashSet<string>();
+            private bool _clear;
+
+            public Editor(SharedPreferences owner)
+            {
+                _owner = owner;
+            }
+
+            public ISharedPreferencesEditor PutString(string key, string value) => Put(key, value);
+
+            public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
+
+            public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
+
+            public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
+
+            public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value);
+
+            public ISharedPreferencesEditor Remove(string key)
+            {
+                _removed.Add(key);
+                _changes.Remove(key);
+                return this;
+            }
+
+            public ISharedPreferencesEditor Clear()
+            {
+                _clear = true;
+                return this;
+            }
+
+            public bool Commit()
+            {
+                lock (_owner._values)
+                {
+                    if (_clear)
+                        _owner._values.Clear();
+                    foreach (var key in _removed)
+                        _owner._values.Remove(key);
+                    foreach (var pair in _changes)
+                    {
+                        if (pair.Value == null)
+                            _owner._values.Remove(pair.Key);
+                        else
+                            _owner._values[pair.Key] = pair.Value;
+                    }
+                }
+                return true;
+            }
+
+            public void Apply() => Commit();
+
+            private ISharedPreferencesEditor Put(string key, object value)
+            {
+                _changes[key] = value;
+                _removed.Remove(key);
+                return this;
+            }
+        }
+    }
+}
+
+namespace Android.Preferences
+{
+    public static class PreferenceManager
+    {
+        public static Android.Content.ISharedPreferences GetDefaultSharedPreferences(Android.Content.Context context)
+        {
+            return context.GetSharedPreferences(context.PackageName + "_preferences", Android.Content.FileCreationMode.Private);
+        }
+    }
+}

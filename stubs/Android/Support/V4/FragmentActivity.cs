@@ -1,0 +1,87 @@
+// Stand-in for the support library's FragmentActivity: an activity that also hosts support fragments
+// (SupportFragmentManager), moves them with its lifecycle, gives them the options menu and the back key.
+using System;
+using Android.OS;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Support.V4.App
+{
+    using View = global::Android.Views.View;
+
+    public class FragmentActivity : global::Android.App.Activity
+    {
+        private FragmentManager _supportFragmentManager;
+
+        public FragmentActivity()
+        {
+        }
+
+        protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public virtual FragmentManager SupportFragmentManager
+        {
+            get
+            {
+                if (_supportFragmentManager == null)
+                {
+                    _supportFragmentManager = new FragmentManager(this, null);
+                    FollowState(_supportFragmentManager.Engine);
+                }
+                return _supportFragmentManager;
+            }
+        }
+
+        public override void OnBackPressed()
+        {
+            if (_supportFragmentManager != null && _supportFragmentManager.PopBackStackImmediate())
+                return;
+            base.OnBackPressed();
+        }
+
+        public virtual void OnAttachFragment(Fragment fragment)
+        {
+        }
+
+        public virtual void SupportInvalidateOptionsMenu() => InvalidateOptionsMenu();
+
+        internal override void DispatchFragmentsState(global::Android.App.FragmentState state)
+        {
+            base.DispatchFragmentsState(state);
+            _supportFragmentManager?.Engine.DispatchState(state);
+        }
+
+        internal override void DispatchFragmentsDestroy()
+        {
+            base.DispatchFragmentsDestroy();
+            _supportFragmentManager?.Engine.DispatchDestroy();
+        }
+
+        internal override void DispatchFragmentsOptionsMenu(IMenu menu, MenuInflater inflater)
+        {
+            base.DispatchFragmentsOptionsMenu(menu, inflater);
+            _supportFragmentManager?.DispatchCreateOptionsMenu(menu, inflater);
+        }
+
+        internal override bool DispatchFragmentsOptionsItemSelected(IMenuItem item)
+        {
+            return base.DispatchFragmentsOptionsItemSelected(item)
+                || (_supportFragmentManager != null && _supportFragmentManager.DispatchOptionsItemSelected(item));
+        }
+
+        internal override View CreateFragmentView(View parent, string className, IAttributeSet attrs)
+        {
+            var type = global::Android.Views.LayoutInflater.FindClass(className);
+            if (type == null || !typeof(Fragment).IsAssignableFrom(type))
+                return base.CreateFragmentView(parent, className, attrs);
+            var fragment = (Fragment)Activator.CreateInstance(type);
+            fragment.AttachTo(SupportFragmentManager);
+            var id = attrs.GetAttributeValue(global::Android.Util.XmlAttributeSet.AndroidNamespace, "id");
+            return SupportFragmentManager.Engine.AddFromLayout(fragment, id == null ? 0 : global::Android.Content.Res.ResourceTable.ResolveReference(id),
+                attrs.GetAttributeValue(global::Android.Util.XmlAttributeSet.AndroidNamespace, "tag"), parent as ViewGroup);
+        }
+    }
+}

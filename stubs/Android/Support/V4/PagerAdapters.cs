@@ -1,0 +1,115 @@
+// Stand-in for the support library's FragmentPagerAdapter / FragmentStatePagerAdapter: pages that are fragments. A
+// page's fragment is added to the fragment manager in the ViewPager (its container), and detached (pager adapter) or
+// removed (state pager adapter) when the pager drops the page.
+using System;
+using System.Collections.Generic;
+using Android.Runtime;
+using Android.Views;
+
+namespace Android.Support.V4.App
+{
+    using View = global::Android.Views.View;
+
+    public abstract class FragmentPagerAdapter : Android.Support.V4.View.PagerAdapter
+    {
+        private readonly FragmentManager _manager;
+        private FragmentTransaction _transaction;
+
+        protected FragmentPagerAdapter(FragmentManager fm)
+        {
+            _manager = fm;
+        }
+
+        protected FragmentPagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public abstract Fragment GetItem(int position);
+
+        public virtual long GetItemId(int position) => position;
+
+        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
+        {
+            if (_transaction == null)
+                _transaction = _manager.BeginTransaction();
+            var tag = "android:switcher:" + container.Id + ":" + GetItemId(position);
+            var fragment = _manager.FindFragmentByTag(tag);
+            if (fragment != null)
+                _transaction.Attach(fragment);
+            else
+            {
+                fragment = GetItem(position);
+                _transaction.Add(container.Id, fragment, tag);
+            }
+            return fragment;
+        }
+
+        public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object)
+        {
+            if (_transaction == null)
+                _transaction = _manager.BeginTransaction();
+            _transaction.Detach((Fragment)@object);
+        }
+
+        public override void FinishUpdate(ViewGroup container)
+        {
+            if (_transaction == null)
+                return;
+            _transaction.CommitNow();
+            _transaction = null;
+        }
+
+        public override bool IsViewFromObject(View view, Java.Lang.Object @object) => ((Fragment)@object).View == view;
+    }
+
+    public abstract class FragmentStatePagerAdapter : Android.Support.V4.View.PagerAdapter
+    {
+        private readonly FragmentManager _manager;
+        private readonly List<Fragment> _fragments = new List<Fragment>();
+        private FragmentTransaction _transaction;
+
+        protected FragmentStatePagerAdapter(FragmentManager fm)
+        {
+            _manager = fm;
+        }
+
+        protected FragmentStatePagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public abstract Fragment GetItem(int position);
+
+        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
+        {
+            if (position < _fragments.Count && _fragments[position] != null)
+                return _fragments[position];
+            if (_transaction == null)
+                _transaction = _manager.BeginTransaction();
+            var fragment = GetItem(position);
+            while (_fragments.Count <= position)
+                _fragments.Add(null);
+            _fragments[position] = fragment;
+            _transaction.Add(container.Id, fragment);
+            return fragment;
+        }
+
+        public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object)
+        {
+            if (_transaction == null)
+                _transaction = _manager.BeginTransaction();
+            if (position < _fragments.Count)
+                _fragments[position] = null;
+            _transaction.Remove((Fragment)@object);
+        }
+
+        public override void FinishUpdate(ViewGroup container)
+        {
+            if (_transaction == null)
+                return;
+            _transaction.CommitNow();
+            _transaction = null;
+        }
+
+        public override bool IsViewFromObject(View view, Java.Lang.Object @object) => ((Fragment)@object).View == view;
+    }
+}

@@ -1,0 +1,180 @@
+// Stand-in for MvvmCross 4.x (MvvmCross.Binding.Droid.Views): the adapter of MvvmCross list views and spinners: one
+// view per item of ItemsSource, made from ItemTemplateId (DropDownItemTemplateId for drop-down views) and bound to
+// the item (MvxListItemView), or a text view with the item's text when no template is set. A source that raises
+// CollectionChanged refreshes the views.
+using System;
+using System.Collections;
+using System.Collections.Specialized;
+using System.Linq;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using MvvmCross.Binding.Droid.BindingContext;
+using MvvmCross.Platform.Droid;
+using MvvmCross.Platform.WeakSubscription;
+
+namespace MvvmCross.Binding.Droid.Views
+{
+    public class MvxAdapter : BaseAdapter
+    {
+        private readonly Context _context;
+        private readonly IMvxAndroidBindingContext _bindingContext;
+        private IEnumerable _itemsSource;
+        private IDisposable _subscription;
+        private int _itemTemplateId;
+        private int _dropDownItemTemplateId;
+
+        public MvxAdapter(Context context) : this(context, MvxAndroidBindingContextHelpers.Current())
+        {
+        }
+
+        public MvxAdapter(Context context, IMvxAndroidBindingContext bindingContext)
+        {
+            _context = context;
+            _bindingContext = bindingContext
+                              ?? new MvxAndroidBindingContext(context, new MvxSimpleLayoutInflaterHolder(LayoutInflater.From(context)));
+        }
+
+        public IEnumerable ItemsSource
+        {
+            get
+            {
+                return _itemsSource;
+            }
+
+            set
+            {
+                if (ReferenceEquals(_itemsSource, value))
+                {
+                    return;
+                }
+
+                _subscription?.Dispose();
+                _subscription = null;
+                _itemsSource = value;
+                var observable = value as INotifyCollectionChanged;
+                if (observable != null)
+                {
+                    _subscription = observable.WeakSubscribe(OnItemsSourceCollectionChanged);
+                }
+
+                NotifyDataSetChanged();
+            }
+        }
+
+        public int ItemTemplateId
+        {
+            get
+            {
+                return _itemTemplateId;
+            }
+
+            set
+            {
+                if (_itemTemplateId != value)
+                {
+                    _itemTemplateId = value;
+                    NotifyDataSetChanged();
+                }
+            }
+        }
+
+        public int DropDownItemTemplateId
+        {
+            get
+            {
+                return _dropDownItemTemplateId;
+            }
+
+            set
+            {
+                if (_dropDownItemTemplateId != value)
+                {
+                    _dropDownItemTemplateId = value;
+                    NotifyDataSetChanged();
+                }
+            }
+        }
+
+        public override int Count => _itemsSource == null ? 0 : (_itemsSource as ICollection)?.Count ?? _itemsSource.Cast<object>().Count();
+
+        public object GetRawItem(int position)
+        {
+            var list = _itemsSource as IList;
+            if (list != null)
+            {
+                return position >= 0 && position < list.Count ? list[position] : null;
+            }
+
+            return _itemsSource?.Cast<object>().ElementAtOrDefault(position);
+        }
+
+        public int GetPosition(object item)
+        {
+            var position = 0;
+            foreach (var candidate in _itemsSource ?? new object[0])
+            {
+                if (Equals(candidate, item))
+                {
+                    return position;
+                }
+
+                position++;
+            }
+
+            return -1;
+        }
+
+        public override Java.Lang.Object GetItem(int position)
+        {
+            return new MvxJavaContainer(GetRawItem(position));
+        }
+
+        public override long GetItemId(int position)
+        {
+            return position;
+        }
+
+        public override View GetView(int position, View convertView, ViewGroup parent)
+        {
+            return GetBindableView(convertView, GetRawItem(position), ItemTemplateId);
+        }
+
+        public override View GetDropDownView(int position, View convertView, ViewGroup parent)
+        {
+            return GetBindableView(convertView, GetRawItem(position), DropDownItemTemplateId != 0 ? DropDownItemTemplateId : ItemTemplateId);
+        }
+
+        protected virtual View GetBindableView(View convertView, object dataContext, int templateId)
+        {
+            if (templateId == 0)
+            {
+                var textView = convertView as TextView ?? new TextView(_context);
+                textView.Text = dataContext?.ToString();
+                return textView;
+            }
+
+            var itemView = convertView as MvxListItemView;
+            if (itemView == null || itemView.TemplateId != templateId)
+            {
+                return new MvxListItemView(_context, _bindingContext.LayoutInflaterHolder, dataContext, templateId);
+            }
+
+            itemView.DataContext = dataContext;
+            return itemView;
+        }
+
+        private void OnItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (Looper.MainLooper.IsCurrentThread)
+            {
+                NotifyDataSetChanged();
+            }
+            else
+            {
+                Android.App.Application.SynchronizationContext.Post(_ => NotifyDataSetChanged(), null);
+            }
+        }
+    }
+}

@@ -1,0 +1,56 @@
+// Stand-in for MvvmCross 4.x (MvvmCross.Droid.Views): what every MvvmCross activity does around Android's lifecycle
+// (the event-source adapters of MvvmCross): before OnCreate its inflater gets the MvvmCross view factory; after it
+// the setup is made sure of and the view model is loaded from the Intent (unless one is set already); on destroy its
+// bindings are cleared.
+using System;
+using Android.App;
+using Android.OS;
+using MvvmCross.Binding.Droid.Binders;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Droid.Platform;
+using MvvmCross.Platform;
+
+namespace MvvmCross.Droid.Views
+{
+    internal static class MvxActivityHelper
+    {
+        public static void OnCreateWillBeCalled(Activity activity)
+        {
+            MvxLayoutInflaterFactory.Install(activity.LayoutInflater);
+        }
+
+        public static void OnCreateCalled(Activity activity, IMvxAndroidView view, Bundle bundle)
+        {
+            MvxAndroidSetupSingleton.EnsureSingletonAvailable(activity.ApplicationContext).EnsureInitialized();
+            if (view.ViewModel != null)
+            {
+                return;
+            }
+
+            var loader = Mvx.Resolve<IMvxAndroidViewModelLoader>();
+            view.ViewModel = loader.Load(activity.Intent, null, ViewModelTypeOf(activity.GetType()));
+        }
+
+        public static void OnDestroyCalled(IMvxAndroidView view)
+        {
+            view.BindingContext?.ClearAllBindings();
+        }
+
+        // The view model type of a view: as the view type finder says, else its ViewModel property's concrete type.
+        public static Type ViewModelTypeOf(Type viewType)
+        {
+            IMvxViewModelTypeFinder finder;
+            var found = Mvx.TryResolve(out finder) ? finder.FindTypeOrNull(viewType) : null;
+            if (found != null)
+            {
+                return found;
+            }
+
+            var property = viewType.GetProperty("ViewModel", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance
+                                                             | System.Reflection.BindingFlags.DeclaredOnly)
+                           ?? viewType.GetProperty("ViewModel");
+            var type = property?.PropertyType;
+            return type != null && type.IsClass && !type.IsAbstract && typeof(IMvxViewModel).IsAssignableFrom(type) ? type : null;
+        }
+    }
+}
