@@ -145,10 +145,27 @@ namespace Android.App
         public static void BackPress()
         {
             var dialog = _dialogs.LastOrDefault();
+            var drawer = OpenDrawer(CurrentActivity?.Window.DecorView);
             if (dialog != null)
                 dialog.OnBackPressed();
+            else if (drawer != null)
+                drawer.CloseDrawers();
             else
                 CurrentActivity?.OnBackPressed();
+        }
+
+        private static global::Android.Support.V4.Widget.DrawerLayout OpenDrawer(View view)
+        {
+            if (view is global::Android.Support.V4.Widget.DrawerLayout drawer && drawer.HasOpenDrawer)
+                return drawer;
+            var group = view as ViewGroup;
+            for (var i = 0; group != null && i < group.ChildCount; i++)
+            {
+                var found = OpenDrawer(group.GetChildAt(i));
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         // The view with that id name ("login_button" for Resource.Id.login_button, "android:button1" for the

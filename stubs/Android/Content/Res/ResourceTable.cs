@@ -249,16 +249,18 @@ namespace Android.Content.Res
                     .FirstOrDefault(f => f.FieldType == typeof(int[]) && f.GetValue(null) is int[] values && values.SequenceEqual(attrs));
                 if (arrayField != null)
                 {
+                    // The app's index constants name the attributes; an index past the array (constants added to the
+                    // Resource class for attributes the array lacks) still names one.
                     var prefix = arrayField.Name + "_";
-                    foreach (var field in styleable.GetFields(BindingFlags.Public | BindingFlags.Static))
-                    {
-                        if (field.FieldType == typeof(int) && field.Name.StartsWith(prefix, StringComparison.Ordinal))
-                        {
-                            var index = (int)field.GetValue(null);
-                            if (index >= 0 && index < names.Length)
-                                names[index] = field.Name.Substring(prefix.Length);
-                        }
-                    }
+                    var indexes = styleable.GetFields(BindingFlags.Public | BindingFlags.Static)
+                        .Where(f => f.FieldType == typeof(int) && f.Name.StartsWith(prefix, StringComparison.Ordinal))
+                        .Select(f => (Index: (int)f.GetValue(null), Name: f.Name.Substring(prefix.Length)))
+                        .Where(f => f.Index >= 0)
+                        .ToList();
+                    if (indexes.Count > 0 && indexes.Max(f => f.Index) >= names.Length)
+                        Array.Resize(ref names, indexes.Max(f => f.Index) + 1);
+                    foreach (var field in indexes)
+                        names[field.Index] = field.Name;
                 }
             }
             for (var i = 0; i < attrs.Length; i++)

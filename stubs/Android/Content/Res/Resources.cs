@@ -194,7 +194,7 @@ namespace Android.Content.Res
         {
             if (!ResourceTable.TryGetName(id, out var package, out var actual, out var name))
                 throw new NotFoundException("Resource ID #0x" + id.ToString("x") + " is not in the app's Resource class");
-            var value = FindValue(package, kind == "array" && actual != "array" ? actual : kind, name);
+            var value = FindValue(package, (kind == "array" && actual != "array") || (kind == "string" && actual != "string") ? actual : kind, name);
             if (value == null)
                 throw new NotFoundException(kind + " resource '" + name + "' (ID #0x" + id.ToString("x") + ") is not in " + System.IO.Path.Combine(AppRoot, "Resources", "values"));
             return value;

@@ -80,6 +80,9 @@ namespace Android.Support.V4.Widget
             DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(drawerView));
         }
 
+        // The back key closes an open drawer first (see ActivityHost.BackPress).
+        internal bool HasOpenDrawer => _open.Count > 0;
+
         public void CloseDrawers()
         {
             foreach (var drawer in new List<View>(_open))

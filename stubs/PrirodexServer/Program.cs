@@ -1,0 +1,67 @@
+// Stand-in for the operator Prirodex's backend: one server on 127.0.0.1 answering every host the app's services name
+// (apps.portal.example, beta-login.portal.example, apps.operator.example, apps.carrier.example, onnet and onnetsecure
+// ...), routed by path alone, with its state in memory seeded from data.json.
+// Usage: PrirodexServer [PORT | --urls URL] [--data FILE]; port 5080 when none is given, 0 for a free one. The
+// address it listens on is printed once it has started.
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
+
+namespace PrirodexServer
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            var url = "http://127.0.0.1:5080";
+            var dataFile = Path.Combine(AppContext.BaseDirectory, "data.json");
+            for (var i = 0; i < args.Length; i++)
+            {
+                var arg = args[i];
+                if (arg.StartsWith("--urls=") || arg.StartsWith("--data="))
+                {
+                    var value = arg.Substring(arg.IndexOf('=') + 1);
+                    if (arg.StartsWith("--urls="))
+                        url = value;
+                    else
+                        dataFile = value;
+                }
+                else if ((arg == "--urls" || arg == "--data") && i + 1 < args.Length)
+                {
+                    if (arg == "--urls")
+                        url = args[++i];
+                    else
+                        dataFile = args[++i];
+                }
+                else if (int.TryParse(arg, out var port))
+                {
+                    url = "http://127.0.0.1:" + port;
+                }
+                else
+                {
+                    Console.Error.WriteLine("Usage: PrirodexServer [PORT | --urls URL] [--data FILE]");
+                    Environment.Exit(2);
+                }
+            }
+
+            var state = ServerState.Load(dataFile);
+
+            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
+            builder.Logging.SetMinimumLevel(LogLevel.Warning);
+            builder.WebHost.UseUrls(url);
+
+            var app = builder.Build();
+            StartEndpoints.Map(app, state);
+            LoginEndpoints.Map(app, state);
+            CredentialEndpoints.Map(app, state);
+
+            app.Start();
+            Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
+            app.WaitForShutdown();
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Threading.Tasks;
+using Android.App;
+using MvvmCross.Droid.Platform;
+using MvvmCross.Platform;
+using Xunit;
+using ZentaNo.Droid;
+using ZentaNo.Managers;
+
+namespace ZentaNo.Tests
+{
+    /// <summary>The start and the access jobs, against the backend stand-in.</summary>
+    public class AccessTests
+    {
+        [Fact]
+        public void StartShowsTheLoginScreenAndASubscriberLogsInToTheLoggedInTab()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            Assert.Contains("LoggedOutTabActivity", phone.Screen);
+            Assert.Contains("LoginFragment", phone.Screen);
+
+            phone.Send("type edit_username thandi.mokoena@mail.example");
+            phone.Send("type edit_secret Prirodex123");
+            var welcome = phone.Send("tap button");
+            Assert.Contains("Thandi", welcome);
+
+            var tab = phone.Send("tap welcome_next");
+            Assert.Contains("LoggedInTabActivity", tab);
+        }
+
+        [Fact]
+        public void AWrongPasswordShowsTheServersRefusalOnTheLoginScreen()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+
+            phone.Send("type edit_username thandi.mokoena@mail.example");
+            phone.Send("type edit_secret NotHerPassword1");
+            var screen = phone.Send("tap button");
+
+            Assert.Contains("The username or password entered is incorrect", screen);
+            Assert.Contains("LoggedOutTabActivity", screen);
+        }
+
+        [Fact]
+        public async Task RegisteringWithTheOtpTheServerSentLetsTheNewSubscriberLogIn()
+        {
+            using var server = new PrirodexServer();
+            Environment.SetEnvironmentVariable("PRIRODEX_SERVER", server.Url);
+            try
+            {
+                ActivityHost.Reset();
+                MvxAndroidSetupSingleton.ClearSingleton();
+                ActivityHost.AppAssembly = typeof(Resource).Assembly;
+                MvxAndroidSetupSingleton.EnsureSingletonAvailable(ActivityHost.Application).EnsureInitialized();
+                var accounts = Mvx.Resolve<IUserAccountManager>();
+
+                await accounts.GetRegistrationOTPAsync("nomsa.khumalo@mail.example", "Nomsa", "Khumalo", "Passport", "B7654321", "Nomsa2024",
+                    false, "0827778888", true, "test");
+                await Assert.ThrowsAnyAsync<Exception>(() => accounts.VerifyRegistrationOTPAsync("000000", "nomsa.khumalo@mail.example", "test"));
+                await accounts.VerifyRegistrationOTPAsync(server.OtpFor("0827778888"), "nomsa.khumalo@mail.example", "test");
+                await accounts.LoginAsync("nomsa.khumalo@mail.example", "Nomsa2024", "test");
+
+                Assert.True(Mvx.Resolve<ISettingsManager>().IsLoggedIn());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
+            }
+        }
+    }
+}
