@@ -1,5 +1,6 @@
 // Stand-in for the Prirodex backend's records: the shape of data.json (the seed of the server's state) - app
-// versions, the network the phone is on, and the subscribers with their profile, accounts, services and balances.
+// versions, the network the phone is on, the slide-out menus, and the subscribers with their profile, accounts,
+// services and balances.
 using System.Collections.Generic;
 
 namespace PrirodexServer
@@ -8,6 +9,7 @@ namespace PrirodexServer
     {
         public List<AppVersion> AppVersions { get; set; } = new List<AppVersion>();
         public Network Network { get; set; } = new Network();
+        public Dictionary<string, List<MenuEntry>> Menus { get; set; } = new Dictionary<string, List<MenuEntry>>();
         public List<Subscriber> Subscribers { get; set; } = new List<Subscriber>();
     }
 
@@ -27,6 +29,19 @@ namespace PrirodexServer
     {
         public string OnnetMsisdn { get; set; }
         public string SecureHost { get; set; } = "onnetsecure.portal.example";
+    }
+
+    // An entry of a slide-out menu, kept per app name (prirodex-post-login, prirodex-onnet-post-login,
+    // prirodex-pre-login). Value is what the app's menu opens: ^topup, ^mybill, ^vouchers, ^coverage, ^login,
+    // ^viewusage, ^stores, ^shop, ^gethelp, or a web address. The icons are for screen scales 1, 2 and 3.
+    public class MenuEntry
+    {
+        public string Title { get; set; }
+        public string Value { get; set; }
+        public string Icon1Url { get; set; }
+        public string Icon2Url { get; set; }
+        public string Icon3Url { get; set; }
+        public int ItemOrder { get; set; }
     }
 
     public class Subscriber

@@ -55,9 +55,17 @@ namespace PrirodexServer
             builder.WebHost.UseUrls(url);
 
             var app = builder.Build();
+            // A path no endpoint answers is written to the console.
+            app.Use(async (context, next) =>
+            {
+                await next();
+                if (context.Response.StatusCode == 404)
+                    Console.WriteLine("404 " + context.Request.Method + " " + context.Request.Path);
+            });
             StartEndpoints.Map(app, state);
             LoginEndpoints.Map(app, state);
             CredentialEndpoints.Map(app, state);
+            MenuEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);

@@ -421,11 +421,7 @@ namespace Android.App
             var type = LayoutInflater.FindClass(className);
             if (type == null || !typeof(Fragment).IsAssignableFrom(type))
                 throw new InflateException("Error inflating class fragment: " + className + " is not a loaded android.app.Fragment class");
-            var fragment = (Fragment)Activator.CreateInstance(type);
-            fragment.AttachTo(FragmentManager);
-            var id = attrs.GetAttributeValue(XmlAttributeSet.AndroidNamespace, "id");
-            return FragmentManager.Engine.AddFromLayout(fragment, id == null ? 0 : ResourceTable.ResolveReference(id),
-                attrs.GetAttributeValue(XmlAttributeSet.AndroidNamespace, "tag"), parent as ViewGroup);
+            return FragmentManager.AddFromLayout(type, parent, attrs);
         }
 
         internal void AttachToHost(Intent intent)

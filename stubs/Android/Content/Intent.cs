@@ -139,45 +139,24 @@ namespace Android.Content
 
         public bool HasExtra(string name) => _extras != null && _extras.ContainsKey(name);
 
-        public Intent PutExtra(string name, string value)
-        {
-            ExtrasForWrite.PutString(name, value);
-            return this;
-        }
+        public Intent PutExtra(string name, string value) => PutExtraValue(name, value);
 
-        public Intent PutExtra(string name, string[] value)
-        {
-            ExtrasForWrite.PutStringArray(name, value);
-            return this;
-        }
+        public Intent PutExtra(string name, string[] value) => PutExtraValue(name, value);
 
-        public Intent PutExtra(string name, int value)
-        {
-            ExtrasForWrite.PutInt(name, value);
-            return this;
-        }
+        public Intent PutExtra(string name, int value) => PutExtraValue(name, value);
 
-        public Intent PutExtra(string name, long value)
-        {
-            ExtrasForWrite.PutLong(name, value);
-            return this;
-        }
+        public Intent PutExtra(string name, long value) => PutExtraValue(name, value);
 
-        public Intent PutExtra(string name, bool value)
-        {
-            ExtrasForWrite.PutBoolean(name, value);
-            return this;
-        }
+        public Intent PutExtra(string name, bool value) => PutExtraValue(name, value);
 
-        public Intent PutExtra(string name, double value)
-        {
-            ExtrasForWrite.PutDouble(name, value);
-            return this;
-        }
+        public Intent PutExtra(string name, double value) => PutExtraValue(name, value);
 
-        public Intent PutExtra(string name, Bundle value)
+        public Intent PutExtra(string name, Bundle value) => PutExtraValue(name, value);
+
+        // As the Bundle's Put methods for these types do: the value as it is, under the name.
+        private Intent PutExtraValue(string name, object value)
         {
-            ExtrasForWrite.PutBundle(name, value);
+            ExtrasForWrite.PutRaw(name, value);
             return this;
         }
 

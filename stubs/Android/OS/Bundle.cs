@@ -52,7 +52,7 @@ namespace Android.OS
             }
         }
 
-        internal object GetRaw(string key) => _values.TryGetValue(key, out var value) ? value : null;
+        internal object GetRaw(string key) => Value<object>(key, null);
 
         internal void PutRaw(string key, object value) => _values[key] = value;
 
@@ -60,49 +60,52 @@ namespace Android.OS
 
         public string GetString(string key) => GetString(key, null);
 
-        public string GetString(string key, string defaultValue) => _values.TryGetValue(key, out var value) && value is string text ? text : defaultValue;
+        public string GetString(string key, string defaultValue) => Value(key, defaultValue);
 
         public void PutInt(string key, int value) => _values[key] = value;
 
         public int GetInt(string key) => GetInt(key, 0);
 
-        public int GetInt(string key, int defaultValue) => _values.TryGetValue(key, out var value) && value is int number ? number : defaultValue;
+        public int GetInt(string key, int defaultValue) => Value(key, defaultValue);
 
         public void PutLong(string key, long value) => _values[key] = value;
 
         public long GetLong(string key) => GetLong(key, 0);
 
-        public long GetLong(string key, long defaultValue) => _values.TryGetValue(key, out var value) && value is long number ? number : defaultValue;
+        public long GetLong(string key, long defaultValue) => Value(key, defaultValue);
 
         public void PutDouble(string key, double value) => _values[key] = value;
 
         public double GetDouble(string key) => GetDouble(key, 0);
 
-        public double GetDouble(string key, double defaultValue) => _values.TryGetValue(key, out var value) && value is double number ? number : defaultValue;
+        public double GetDouble(string key, double defaultValue) => Value(key, defaultValue);
 
         public void PutFloat(string key, float value) => _values[key] = value;
 
         public float GetFloat(string key) => GetFloat(key, 0);
 
-        public float GetFloat(string key, float defaultValue) => _values.TryGetValue(key, out var value) && value is float number ? number : defaultValue;
+        public float GetFloat(string key, float defaultValue) => Value(key, defaultValue);
 
         public void PutBoolean(string key, bool value) => _values[key] = value;
 
         public bool GetBoolean(string key) => GetBoolean(key, false);
 
-        public bool GetBoolean(string key, bool defaultValue) => _values.TryGetValue(key, out var value) && value is bool flag ? flag : defaultValue;
+        public bool GetBoolean(string key, bool defaultValue) => Value(key, defaultValue);
 
         public void PutBundle(string key, Bundle value) => _values[key] = value;
 
-        public Bundle GetBundle(string key) => _values.TryGetValue(key, out var value) ? value as Bundle : null;
+        public Bundle GetBundle(string key) => Value<Bundle>(key, null);
 
         public void PutStringArrayList(string key, IList<string> value) => _values[key] = value == null ? null : new List<string>(value);
 
-        public IList<string> GetStringArrayList(string key) => _values.TryGetValue(key, out var value) ? value as IList<string> : null;
+        public IList<string> GetStringArrayList(string key) => Value<IList<string>>(key, null);
 
         public void PutStringArray(string key, string[] value) => _values[key] = value;
 
-        public string[] GetStringArray(string key) => _values.TryGetValue(key, out var value) ? value as string[] : null;
+        public string[] GetStringArray(string key) => Value<string[]>(key, null);
+
+        // The value under the key if it is a T, else the default.
+        private T Value<T>(string key, T defaultValue) => _values.TryGetValue(key, out var value) && value is T typed ? typed : defaultValue;
 
         public override string ToString() => "Bundle[" + string.Join(", ", _values.Keys) + "]";
     }

@@ -176,13 +176,14 @@ namespace ZentaNo.ViewModels
                     if (_rememberMe)
                     {
                         SettingsManager.SetPassword(Password);
+                        UserAccountManager.SaveCredentials(Username, Password);
                         SettingsManager.SetRememberMe(true);
                     }
 
                     var hasAssociatedServices = customerAssociatedServicesAwaitable.Result != null && customerAssociatedServicesAwaitable.Result.Any();
 
                     if (!SettingsManager.GetWelcomeScreenViewed())
-                        ShowViewModel<WelcomeViewModel>(new { showProfileScreen = hasAssociatedServices });
+                        ShowViewModel<WelcomeViewModel>(new { accountsLinked = hasAssociatedServices });
                     else if (!hasAssociatedServices)
                         ShowViewModel<LoggedInTabViewModel>();
                     else

@@ -1,33 +1,15 @@
 // Stand-in for the support library's Android.Support.V4.App.Fragment (and its FragmentManager and
-// FragmentTransaction): as android.app.Fragment, a piece of an activity's screen with its own lifecycle, driven by its
-// FragmentManager (see FragmentEngine): OnAttach, OnCreate, OnCreateView (its view goes in the container),
-// OnViewCreated, OnActivityCreated, OnStart, OnResume, and back down on removal.
+// FragmentTransaction): as android.app.Fragment, a piece of an activity's screen with its own lifecycle, hosted by a
+// FragmentActivity; the body it shares with android.app.Fragment is in Android.App.FragmentBase.
 using System;
-using System.Collections.Generic;
-using System.Linq;
+using Android.App;
 using Android.Content;
-using Android.Content.Res;
-using Android.OS;
 using Android.Runtime;
-using Android.Views;
 
 namespace Android.Support.V4.App
 {
-    using Activity = FragmentActivity;
-    using View = global::Android.Views.View;
-    using FragmentEngine = global::Android.App.FragmentEngine;
-    using FragmentOp = global::Android.App.FragmentOp;
-    using FragmentOpKind = global::Android.App.FragmentOpKind;
-    using FragmentState = global::Android.App.FragmentState;
-    using FragmentTransactionRecord = global::Android.App.FragmentTransactionRecord;
-    using IManagedFragment = global::Android.App.IManagedFragment;
-
-    public class Fragment : Java.Lang.Object, IManagedFragment
+    public class Fragment : FragmentBase<Fragment, FragmentManager, FragmentActivity>
     {
-        private FragmentManager _childManager;
-        private View _view;
-        private bool _hasOptionsMenu;
-
         public Fragment()
         {
         }
@@ -36,422 +18,32 @@ namespace Android.Support.V4.App
         {
         }
 
-        public Activity Activity { get; private set; }
-
-        public Context Context => Activity;
-
-        public Resources Resources
-        {
-            get
-            {
-                if (Activity == null)
-                    throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to Activity");
-                return Activity.Resources;
-            }
-        }
-
-        public FragmentManager FragmentManager { get; private set; }
-
-        public FragmentManager ChildFragmentManager => _childManager ?? (_childManager = new FragmentManager(Activity, this));
-
-        public Fragment ParentFragment { get; private set; }
-
-        public View View => _view;
-
-        public Bundle Arguments { get; set; }
-
-        public int Id => ((IManagedFragment)this).ContainerId;
-
-        public string Tag => ((IManagedFragment)this).FragmentTag;
-
-        public bool IsAdded => Activity != null && !((IManagedFragment)this).Removing;
-
-        public bool IsDetached => ((IManagedFragment)this).Detached;
-
-        public bool IsRemoving => ((IManagedFragment)this).Removing;
-
-        public bool IsInLayout => ((IManagedFragment)this).FromLayout;
-
-        public bool IsHidden => ((IManagedFragment)this).Hidden;
-
-        public bool IsResumed => ((IManagedFragment)this).State == FragmentState.Resumed;
-
-        public bool IsVisible => IsAdded && !IsHidden && _view != null && _view.IsAttachedToWindow && _view.Visibility == ViewStates.Visible;
-
-        public bool HasOptionsMenu
-        {
-            get => _hasOptionsMenu;
-            set => SetHasOptionsMenu(value);
-        }
-
-        public bool RetainInstance { get; set; }
-
-        public bool UserVisibleHint { get; set; } = true;
-
-        public void SetHasOptionsMenu(bool hasMenu) => _hasOptionsMenu = hasMenu;
-
-        public virtual void SetMenuVisibility(bool menuVisible)
-        {
-        }
-
-        public string GetString(int resId) => Resources.GetString(resId);
-
-        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
-
-        public void StartActivity(Intent intent) => Activity.StartActivity(intent);
-
-        public void StartActivityForResult(Intent intent, int requestCode) => Activity.StartActivityForResult(intent, requestCode);
-
-        public virtual void OnAttach(Context context)
-        {
-        }
-
-        public virtual void OnAttach(global::Android.App.Activity activity)
-        {
-        }
-
-        public virtual void OnCreate(Bundle savedInstanceState)
-        {
-        }
-
-        public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-
-        public virtual void OnViewCreated(View view, Bundle savedInstanceState)
-        {
-        }
-
-        public virtual void OnActivityCreated(Bundle savedInstanceState)
-        {
-        }
-
-        public virtual void OnStart()
-        {
-        }
-
-        public virtual void OnResume()
-        {
-        }
-
-        public virtual void OnPause()
-        {
-        }
-
-        public virtual void OnStop()
-        {
-        }
-
-        public virtual void OnDestroyView()
-        {
-        }
-
-        public virtual void OnDestroy()
-        {
-        }
-
-        public virtual void OnDetach()
-        {
-        }
-
-        public virtual void OnSaveInstanceState(Bundle outState)
-        {
-        }
-
-        public virtual void OnHiddenChanged(bool hidden)
-        {
-        }
-
-        public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
-        {
-        }
-
-        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
-
         public virtual void OnActivityResult(int requestCode, int resultCode, Intent data)
         {
         }
 
-        public override string ToString() => GetType().Name;
-
-        // --- lifecycle as the fragment manager drives it ---
-
-        FragmentState IManagedFragment.State { get; set; }
-
-        int IManagedFragment.ContainerId { get; set; }
-
-        string IManagedFragment.FragmentTag { get; set; }
-
-        bool IManagedFragment.FromLayout { get; set; }
-
-        bool IManagedFragment.Hidden { get; set; }
-
-        bool IManagedFragment.Removing { get; set; }
-
-        bool IManagedFragment.Detached { get; set; }
-
-        int IManagedFragment.BackStackNesting { get; set; }
-
-        View IManagedFragment.FragmentView => _view;
-
-        FragmentEngine IManagedFragment.Engine { get; set; }
-
-        FragmentEngine IManagedFragment.ChildEngine => _childManager?.Engine;
-
-        internal void AttachTo(FragmentManager manager)
-        {
-            FragmentManager = manager;
-            Activity = manager.Activity;
-            ParentFragment = manager.ParentFragment;
-        }
-
-        void IManagedFragment.PerformAttach()
-        {
-            Activity = FragmentManager.Activity;
-            OnAttach((Context)Activity);
-            OnAttach(Activity);
-        }
-
-        void IManagedFragment.PerformCreate()
-        {
-            OnCreate(null);
-            _childManager?.Engine.DispatchState(FragmentState.Created);
-        }
-
-        View IManagedFragment.PerformCreateView(ViewGroup container)
-        {
-            _view = OnCreateView(Activity.LayoutInflater, container, null);
-            if (_view != null)
-                OnViewCreated(_view, null);
-            return _view;
-        }
-
-        void IManagedFragment.PerformActivityCreated()
-        {
-            OnActivityCreated(null);
-            _childManager?.Engine.DispatchState(FragmentState.ActivityCreated);
-        }
-
-        void IManagedFragment.PerformStart()
-        {
-            OnStart();
-            _childManager?.Engine.DispatchState(FragmentState.Started);
-        }
-
-        void IManagedFragment.PerformResume()
-        {
-            OnResume();
-            _childManager?.Engine.DispatchState(FragmentState.Resumed);
-        }
-
-        void IManagedFragment.PerformPause()
-        {
-            _childManager?.Engine.DispatchState(FragmentState.Started);
-            OnPause();
-        }
-
-        void IManagedFragment.PerformStop()
-        {
-            _childManager?.Engine.DispatchState(FragmentState.ActivityCreated);
-            OnStop();
-        }
-
-        void IManagedFragment.PerformDestroyView()
-        {
-            _childManager?.Engine.DispatchState(FragmentState.Created);
-            OnDestroyView();
-            _view = null;
-        }
-
-        void IManagedFragment.PerformDestroy()
-        {
-            _childManager?.Engine.DispatchDestroy();
-            _childManager = null;
-            OnDestroy();
-        }
-
-        void IManagedFragment.PerformDetach()
-        {
-            OnDetach();
-            Activity = null;
-        }
-
-        void IManagedFragment.PerformHiddenChanged(bool hidden) => OnHiddenChanged(hidden);
+        private protected override FragmentManager NewChildManager() => new FragmentManager(Activity, this);
     }
 
-    public class FragmentManager : Java.Lang.Object
+    public class FragmentManager : FragmentManagerBase<Fragment, FragmentManager, FragmentActivity>
     {
-        private readonly Activity _activity;
+        public const int PopBackStackInclusive = 1;
 
-        internal FragmentManager(Activity activity, Fragment parent)
+        internal FragmentManager(FragmentActivity activity, Fragment parent) : base(activity, parent)
         {
-            _activity = activity;
-            ParentFragment = parent;
-            Engine = new FragmentEngine(id => parent != null ? parent.View?.FindViewById(id) : activity.FindViewById(id));
-        }
-
-        internal Activity Activity => _activity ?? ParentFragment?.Activity;
-
-        internal Fragment ParentFragment { get; }
-
-        internal FragmentEngine Engine { get; }
-
-        public int BackStackEntryCount => Engine.BackStackCount;
-
-        // The fragments added now, in the order they were added.
-        public IList<Fragment> Fragments => Engine.Added.Cast<Fragment>().ToList();
-
-        public IBackStackEntry GetBackStackEntryAt(int index) => new BackStackEntry(index, Engine.BackStack[index].Name);
-
-        private readonly Dictionary<IOnBackStackChangedListener, EventHandler> _backStackListeners = new Dictionary<IOnBackStackChangedListener, EventHandler>();
-
-        public void AddOnBackStackChangedListener(IOnBackStackChangedListener listener)
-        {
-            EventHandler handler = (sender, e) => listener.OnBackStackChanged();
-            _backStackListeners[listener] = handler;
-            Engine.BackStackChanged += handler;
-        }
-
-        public void RemoveOnBackStackChangedListener(IOnBackStackChangedListener listener)
-        {
-            if (_backStackListeners.TryGetValue(listener, out var handler))
-            {
-                _backStackListeners.Remove(listener);
-                Engine.BackStackChanged -= handler;
-            }
-        }
-
-        public interface IBackStackEntry : IJavaObject
-        {
-            int Id { get; }
-
-            string Name { get; }
-        }
-
-        public interface IOnBackStackChangedListener : IJavaObject
-        {
-            void OnBackStackChanged();
-        }
-
-        private sealed class BackStackEntry : Java.Lang.Object, IBackStackEntry
-        {
-            public BackStackEntry(int id, string name)
-            {
-                Id = id;
-                Name = name;
-            }
-
-            public int Id { get; }
-
-            public string Name { get; }
-        }
-
-        public event EventHandler BackStackChanged
-        {
-            add => Engine.BackStackChanged += value;
-            remove => Engine.BackStackChanged -= value;
         }
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
 
-        public Fragment FindFragmentById(int id) => (Fragment)Engine.FindById(id);
-
-        public T FindFragmentById<T>(int id) where T : Fragment => (T)FindFragmentById(id);
-
-        public Fragment FindFragmentByTag(string tag) => (Fragment)Engine.FindByTag(tag);
-
-        public T FindFragmentByTag<T>(string tag) where T : Fragment => (T)FindFragmentByTag(tag);
-
-        public bool ExecutePendingTransactions() => Engine.ExecutePendingTransactions();
-
-        public void PopBackStack() => Engine.PopBackStack();
-
-        public const int PopBackStackInclusive = 1;
-
         public void PopBackStack(string name, int flags) => Engine.PopBackStack(name, (flags & PopBackStackInclusive) != 0);
 
-        public bool PopBackStackImmediate() => Engine.PopBackStackImmediate();
-
         public bool PopBackStackImmediate(string name, int flags) => Engine.PopBackStackImmediate(name, (flags & PopBackStackInclusive) != 0);
-
-        internal void DispatchCreateOptionsMenu(IMenu menu, MenuInflater inflater)
-        {
-            foreach (Fragment fragment in Engine.Added)
-            {
-                if (fragment.HasOptionsMenu && !fragment.IsHidden)
-                    fragment.OnCreateOptionsMenu(menu, inflater);
-            }
-        }
-
-        internal bool DispatchOptionsItemSelected(IMenuItem item)
-        {
-            foreach (Fragment fragment in Engine.Added)
-            {
-                if (fragment.HasOptionsMenu && !fragment.IsHidden && fragment.OnOptionsItemSelected(item))
-                    return true;
-            }
-            return false;
-        }
     }
 
-    public class FragmentTransaction : Java.Lang.Object
+    public class FragmentTransaction : FragmentTransactionBase<FragmentTransaction, Fragment, FragmentManager, FragmentActivity>
     {
-        private readonly FragmentManager _manager;
-        private readonly FragmentTransactionRecord _record = new FragmentTransactionRecord();
-
-        internal FragmentTransaction(FragmentManager manager)
+        internal FragmentTransaction(FragmentManager manager) : base(manager)
         {
-            _manager = manager;
-        }
-
-        public FragmentTransaction Add(Fragment fragment, string tag) => Op(FragmentOpKind.Add, fragment, 0, tag);
-
-        public FragmentTransaction Add(int containerViewId, Fragment fragment) => Op(FragmentOpKind.Add, fragment, containerViewId, null);
-
-        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Op(FragmentOpKind.Add, fragment, containerViewId, tag);
-
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Op(FragmentOpKind.Replace, fragment, containerViewId, null);
-
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) => Op(FragmentOpKind.Replace, fragment, containerViewId, tag);
-
-        public FragmentTransaction Remove(Fragment fragment) => Op(FragmentOpKind.Remove, fragment, 0, null);
-
-        public FragmentTransaction Show(Fragment fragment) => Op(FragmentOpKind.Show, fragment, 0, null);
-
-        public FragmentTransaction Hide(Fragment fragment) => Op(FragmentOpKind.Hide, fragment, 0, null);
-
-        public FragmentTransaction Attach(Fragment fragment) => Op(FragmentOpKind.Attach, fragment, 0, null);
-
-        public FragmentTransaction Detach(Fragment fragment) => Op(FragmentOpKind.Detach, fragment, 0, null);
-
-        public FragmentTransaction AddToBackStack(string name)
-        {
-            _record.AddToBackStack = true;
-            _record.Name = name;
-            return this;
-        }
-
-        public FragmentTransaction SetTransition(int transit) => this;
-
-        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
-
-        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-
-        public int Commit()
-        {
-            _manager.Engine.Commit(_record);
-            return _manager.Engine.BackStackCount;
-        }
-
-        public int CommitAllowingStateLoss() => Commit();
-
-        public void CommitNow() => _manager.Engine.CommitNow(_record);
-
-        private FragmentTransaction Op(FragmentOpKind kind, Fragment fragment, int containerId, string tag)
-        {
-            if (kind == FragmentOpKind.Add || kind == FragmentOpKind.Replace)
-                fragment.AttachTo(_manager);
-            _record.Ops.Add(new FragmentOp { Kind = kind, Fragment = fragment, ContainerId = containerId, Tag = tag });
-            return this;
         }
     }
-
 }

@@ -77,11 +77,7 @@ namespace Android.Support.V4.App
             var type = global::Android.Views.LayoutInflater.FindClass(className);
             if (type == null || !typeof(Fragment).IsAssignableFrom(type))
                 return base.CreateFragmentView(parent, className, attrs);
-            var fragment = (Fragment)Activator.CreateInstance(type);
-            fragment.AttachTo(SupportFragmentManager);
-            var id = attrs.GetAttributeValue(global::Android.Util.XmlAttributeSet.AndroidNamespace, "id");
-            return SupportFragmentManager.Engine.AddFromLayout(fragment, id == null ? 0 : global::Android.Content.Res.ResourceTable.ResolveReference(id),
-                attrs.GetAttributeValue(global::Android.Util.XmlAttributeSet.AndroidNamespace, "tag"), parent as ViewGroup);
+            return SupportFragmentManager.AddFromLayout(type, parent, attrs);
         }
     }
 }

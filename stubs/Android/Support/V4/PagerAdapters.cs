@@ -30,25 +30,21 @@ namespace Android.Support.V4.App
 
         public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
         {
-            if (_transaction == null)
-                _transaction = _manager.BeginTransaction();
             var tag = "android:switcher:" + container.Id + ":" + GetItemId(position);
             var fragment = _manager.FindFragmentByTag(tag);
             if (fragment != null)
-                _transaction.Attach(fragment);
+                Transaction.Attach(fragment);
             else
             {
                 fragment = GetItem(position);
-                _transaction.Add(container.Id, fragment, tag);
+                Transaction.Add(container.Id, fragment, tag);
             }
             return fragment;
         }
 
         public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object)
         {
-            if (_transaction == null)
-                _transaction = _manager.BeginTransaction();
-            _transaction.Detach((Fragment)@object);
+            Transaction.Detach((Fragment)@object);
         }
 
         public override void FinishUpdate(ViewGroup container)
@@ -60,6 +56,8 @@ namespace Android.Support.V4.App
         }
 
         public override bool IsViewFromObject(View view, Java.Lang.Object @object) => ((Fragment)@object).View == view;
+
+        private FragmentTransaction Transaction => _transaction ?? (_transaction = _manager.BeginTransaction());
     }
 
     public abstract class FragmentStatePagerAdapter : Android.Support.V4.View.PagerAdapter
@@ -83,23 +81,19 @@ namespace Android.Support.V4.App
         {
             if (position < _fragments.Count && _fragments[position] != null)
                 return _fragments[position];
-            if (_transaction == null)
-                _transaction = _manager.BeginTransaction();
             var fragment = GetItem(position);
             while (_fragments.Count <= position)
                 _fragments.Add(null);
             _fragments[position] = fragment;
-            _transaction.Add(container.Id, fragment);
+            Transaction.Add(container.Id, fragment);
             return fragment;
         }
 
         public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object)
         {
-            if (_transaction == null)
-                _transaction = _manager.BeginTransaction();
             if (position < _fragments.Count)
                 _fragments[position] = null;
-            _transaction.Remove((Fragment)@object);
+            Transaction.Remove((Fragment)@object);
         }
 
         public override void FinishUpdate(ViewGroup container)
@@ -111,5 +105,7 @@ namespace Android.Support.V4.App
         }
 
         public override bool IsViewFromObject(View view, Java.Lang.Object @object) => ((Fragment)@object).View == view;
+
+        private FragmentTransaction Transaction => _transaction ?? (_transaction = _manager.BeginTransaction());
     }
 }

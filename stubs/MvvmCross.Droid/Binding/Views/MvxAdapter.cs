@@ -2,17 +2,12 @@
 // view per item of ItemsSource, made from ItemTemplateId (DropDownItemTemplateId for drop-down views) and bound to
 // the item (MvxListItemView), or a text view with the item's text when no template is set. A source that raises
 // CollectionChanged refreshes the views.
-using System;
 using System.Collections;
-using System.Collections.Specialized;
-using System.Linq;
 using Android.Content;
-using Android.OS;
 using Android.Views;
 using Android.Widget;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Platform.Droid;
-using MvvmCross.Platform.WeakSubscription;
 
 namespace MvvmCross.Binding.Droid.Views
 {
@@ -20,8 +15,7 @@ namespace MvvmCross.Binding.Droid.Views
     {
         private readonly Context _context;
         private readonly IMvxAndroidBindingContext _bindingContext;
-        private IEnumerable _itemsSource;
-        private IDisposable _subscription;
+        private readonly MvxItemsSource _itemsSource;
         private int _itemTemplateId;
         private int _dropDownItemTemplateId;
 
@@ -32,35 +26,15 @@ namespace MvvmCross.Binding.Droid.Views
         public MvxAdapter(Context context, IMvxAndroidBindingContext bindingContext)
         {
             _context = context;
+            _itemsSource = new MvxItemsSource(NotifyDataSetChanged);
             _bindingContext = bindingContext
                               ?? new MvxAndroidBindingContext(context, new MvxSimpleLayoutInflaterHolder(LayoutInflater.From(context)));
         }
 
         public IEnumerable ItemsSource
         {
-            get
-            {
-                return _itemsSource;
-            }
-
-            set
-            {
-                if (ReferenceEquals(_itemsSource, value))
-                {
-                    return;
-                }
-
-                _subscription?.Dispose();
-                _subscription = null;
-                _itemsSource = value;
-                var observable = value as INotifyCollectionChanged;
-                if (observable != null)
-                {
-                    _subscription = observable.WeakSubscribe(OnItemsSourceCollectionChanged);
-                }
-
-                NotifyDataSetChanged();
-            }
+            get { return _itemsSource.Items; }
+            set { _itemsSource.Items = value; }
         }
 
         public int ItemTemplateId
@@ -97,23 +71,14 @@ namespace MvvmCross.Binding.Droid.Views
             }
         }
 
-        public override int Count => _itemsSource == null ? 0 : (_itemsSource as ICollection)?.Count ?? _itemsSource.Cast<object>().Count();
+        public override int Count => _itemsSource.Count;
 
-        public object GetRawItem(int position)
-        {
-            var list = _itemsSource as IList;
-            if (list != null)
-            {
-                return position >= 0 && position < list.Count ? list[position] : null;
-            }
-
-            return _itemsSource?.Cast<object>().ElementAtOrDefault(position);
-        }
+        public object GetRawItem(int position) => _itemsSource.ItemAt(position);
 
         public int GetPosition(object item)
         {
             var position = 0;
-            foreach (var candidate in _itemsSource ?? new object[0])
+            foreach (var candidate in _itemsSource.Items ?? new object[0])
             {
                 if (Equals(candidate, item))
                 {
@@ -163,18 +128,6 @@ namespace MvvmCross.Binding.Droid.Views
 
             itemView.DataContext = dataContext;
             return itemView;
-        }
-
-        private void OnItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
-        {
-            if (Looper.MainLooper.IsCurrentThread)
-            {
-                NotifyDataSetChanged();
-            }
-            else
-            {
-                Android.App.Application.SynchronizationContext.Post(_ => NotifyDataSetChanged(), null);
-            }
         }
     }
 }

@@ -26,16 +26,8 @@ namespace MvvmCross.Droid.Views
 
         public IMvxViewModel ViewModel
         {
-            get
-            {
-                return DataContext as IMvxViewModel;
-            }
-
-            set
-            {
-                DataContext = value;
-                OnViewModelSet();
-            }
+            get { return DataContext as IMvxViewModel; }
+            set { DataContext = value; OnViewModelSet(); }
         }
 
         internal virtual bool LoadsViewModel => true;
@@ -44,27 +36,11 @@ namespace MvvmCross.Droid.Views
         {
         }
 
-        public override void SetContentView(int layoutResID)
-        {
-            var view = this.BindingInflate(layoutResID, null);
-            SetContentView(view);
-        }
+        public override void SetContentView(int layoutResID) => SetContentView(this.BindingInflate(layoutResID, null));
 
-        protected override void OnCreate(Bundle bundle)
-        {
-            MvxActivityHelper.OnCreateWillBeCalled(this);
-            base.OnCreate(bundle);
-            if (LoadsViewModel)
-            {
-                MvxActivityHelper.OnCreateCalled(this, this, bundle);
-            }
-        }
+        protected override void OnCreate(Bundle bundle) => MvxActivityHelper.OnCreate(this, bundle, base.OnCreate, LoadsViewModel);
 
-        protected override void OnDestroy()
-        {
-            base.OnDestroy();
-            MvxActivityHelper.OnDestroyCalled(this);
-        }
+        protected override void OnDestroy() => MvxActivityHelper.OnDestroy(this, base.OnDestroy);
     }
 
     public class MvxActivity<TViewModel> : MvxActivity where TViewModel : class, IMvxViewModel

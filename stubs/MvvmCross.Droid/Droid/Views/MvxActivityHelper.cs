@@ -5,6 +5,7 @@
 using System;
 using Android.App;
 using Android.OS;
+using Android.Support.V4.App;
 using MvvmCross.Binding.Droid.Binders;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Droid.Platform;
@@ -14,25 +15,33 @@ namespace MvvmCross.Droid.Views
 {
     internal static class MvxActivityHelper
     {
-        public static void OnCreateWillBeCalled(Activity activity)
+        // An MvvmCross activity's OnCreate around Android's (baseOnCreate): before it the inflater gets the MvvmCross view
+        // factory (and a support activity its support fragment manager, which then follows the activity's lifecycle
+        // from the start); after it the setup is made sure of and, when loadViewModel, the view model is loaded.
+        public static void OnCreate<TActivity>(TActivity activity, Bundle bundle, Action<Bundle> baseOnCreate, bool loadViewModel = true)
+            where TActivity : Activity, IMvxAndroidView
         {
             MvxLayoutInflaterFactory.Install(activity.LayoutInflater);
-        }
+            (activity as FragmentActivity)?.SupportFragmentManager.ToString();
+            baseOnCreate(bundle);
+            if (!loadViewModel)
+            {
+                return;
+            }
 
-        public static void OnCreateCalled(Activity activity, IMvxAndroidView view, Bundle bundle)
-        {
             MvxAndroidSetupSingleton.EnsureSingletonAvailable(activity.ApplicationContext).EnsureInitialized();
-            if (view.ViewModel != null)
+            if (activity.ViewModel != null)
             {
                 return;
             }
 
             var loader = Mvx.Resolve<IMvxAndroidViewModelLoader>();
-            view.ViewModel = loader.Load(activity.Intent, null, ViewModelTypeOf(activity.GetType()));
+            activity.ViewModel = loader.Load(activity.Intent, null, ViewModelTypeOf(activity.GetType()));
         }
 
-        public static void OnDestroyCalled(IMvxAndroidView view)
+        public static void OnDestroy(IMvxAndroidView view, Action baseOnDestroy)
         {
+            baseOnDestroy();
             view.BindingContext?.ClearAllBindings();
         }
 

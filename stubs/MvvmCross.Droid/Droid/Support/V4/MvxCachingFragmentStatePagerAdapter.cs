@@ -7,7 +7,6 @@ using System.Linq;
 using Android.Content;
 using Android.Support.V4.App;
 using MvvmCross.Core.ViewModels;
-using MvvmCross.Core.Views;
 using Fragment = Android.Support.V4.App.Fragment;
 
 namespace MvvmCross.Droid.Support.V4
@@ -24,23 +23,9 @@ namespace MvvmCross.Droid.Support.V4
 
         public override int Count => Fragments.Count;
 
-        public override Fragment GetItem(int position)
-        {
-            var info = Fragments[position];
-            var fragment = (Fragment)Activator.CreateInstance(info.FragmentType);
-            var view = fragment as IMvxView;
-            if (view != null && info.ViewModel != null)
-            {
-                view.ViewModel = info.ViewModel;
-            }
+        public override Fragment GetItem(int position) => MvxPagerFragments.Make(Fragments[position].FragmentType, Fragments[position].ViewModel, null);
 
-            return fragment;
-        }
-
-        public override Java.Lang.ICharSequence GetPageTitleFormatted(int position)
-        {
-            return new Java.Lang.String(Fragments[position].Title ?? string.Empty);
-        }
+        public override Java.Lang.ICharSequence GetPageTitleFormatted(int position) => MvxPagerFragments.Title(Fragments[position].Title);
 
         public class FragmentInfo
         {

@@ -33,16 +33,8 @@ namespace MvvmCross.Droid.Support.V4
 
         public IMvxViewModel ViewModel
         {
-            get
-            {
-                return DataContext as IMvxViewModel;
-            }
-
-            set
-            {
-                DataContext = value;
-                OnViewModelSet();
-            }
+            get { return DataContext as IMvxViewModel; }
+            set { DataContext = value; OnViewModelSet(); }
         }
 
         public virtual string UniqueImmutableCacheTag => Tag;

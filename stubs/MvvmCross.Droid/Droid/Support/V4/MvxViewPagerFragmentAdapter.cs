@@ -28,25 +28,10 @@ namespace MvvmCross.Droid.Support.V4
         public override Fragment GetItem(int position)
         {
             var info = Fragments[position];
-            var fragment = (Fragment)Activator.CreateInstance(info.FragmentType);
-            var viewModel = info.ViewModel as IMvxViewModel;
-            var view = fragment as IMvxView;
-            if (view != null && viewModel != null)
-            {
-                view.ViewModel = viewModel;
-            }
-            else if (info.ViewModel != null && fragment is IMvxDataConsumer)
-            {
-                ((IMvxDataConsumer)fragment).DataContext = info.ViewModel;
-            }
-
-            return fragment;
+            return MvxPagerFragments.Make(info.FragmentType, info.ViewModel as IMvxViewModel, info.ViewModel);
         }
 
-        public override Java.Lang.ICharSequence GetPageTitleFormatted(int position)
-        {
-            return new Java.Lang.String(Fragments[position].Title ?? string.Empty);
-        }
+        public override Java.Lang.ICharSequence GetPageTitleFormatted(int position) => MvxPagerFragments.Title(Fragments[position].Title);
 
         public class FragmentInfo
         {
@@ -56,5 +41,28 @@ namespace MvvmCross.Droid.Support.V4
 
             public object ViewModel { get; set; }
         }
+    }
+
+    // What the fragment pager adapters here share: a page's fragment made from its type and given the view model it
+    // shows if it is an MvvmCross view (else the data context, if one is given), and a page's title.
+    internal static class MvxPagerFragments
+    {
+        public static Fragment Make(Type fragmentType, IMvxViewModel viewModel, object dataContext)
+        {
+            var fragment = (Fragment)Activator.CreateInstance(fragmentType);
+            var view = fragment as IMvxView;
+            if (view != null && viewModel != null)
+            {
+                view.ViewModel = viewModel;
+            }
+            else if (dataContext != null && fragment is IMvxDataConsumer)
+            {
+                ((IMvxDataConsumer)fragment).DataContext = dataContext;
+            }
+
+            return fragment;
+        }
+
+        public static Java.Lang.ICharSequence Title(string title) => new Java.Lang.String(title ?? string.Empty);
     }
 }

@@ -26,42 +26,19 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
 
         public IMvxViewModel ViewModel
         {
-            get
-            {
-                return DataContext as IMvxViewModel;
-            }
-
-            set
-            {
-                DataContext = value;
-                OnViewModelSet();
-            }
+            get { return DataContext as IMvxViewModel; }
+            set { DataContext = value; OnViewModelSet(); }
         }
 
         protected virtual void OnViewModelSet()
         {
         }
 
-        public override void SetContentView(int layoutResID)
-        {
-            var view = this.BindingInflate(layoutResID, null);
-            SetContentView(view);
-        }
+        public override void SetContentView(int layoutResID) => SetContentView(this.BindingInflate(layoutResID, null));
 
-        protected override void OnCreate(Bundle bundle)
-        {
-            // The support fragment manager follows the activity's lifecycle only from when it exists: make it now.
-            SupportFragmentManager.ToString();
-            MvxActivityHelper.OnCreateWillBeCalled(this);
-            base.OnCreate(bundle);
-            MvxActivityHelper.OnCreateCalled(this, this, bundle);
-        }
+        protected override void OnCreate(Bundle bundle) => MvxActivityHelper.OnCreate(this, bundle, base.OnCreate);
 
-        protected override void OnDestroy()
-        {
-            base.OnDestroy();
-            MvxActivityHelper.OnDestroyCalled(this);
-        }
+        protected override void OnDestroy() => MvxActivityHelper.OnDestroy(this, base.OnDestroy);
     }
 
     public class MvxAppCompatActivity<TViewModel> : MvxAppCompatActivity where TViewModel : class, IMvxViewModel

@@ -4,16 +4,12 @@
 // with the item. A source that raises CollectionChanged refreshes the items.
 using System;
 using System.Collections;
-using System.Collections.Specialized;
-using System.Linq;
 using System.Windows.Input;
 using Android.Content;
-using Android.OS;
 using Android.Views;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Binding.Droid.Views;
 using MvvmCross.Droid.Support.V7.RecyclerView.ItemTemplates;
-using MvvmCross.Platform.WeakSubscription;
 using RecyclerViewWidget = Android.Support.V7.Widget.RecyclerView;
 
 namespace MvvmCross.Droid.Support.V7.RecyclerView
@@ -31,8 +27,7 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
 
     public class MvxRecyclerAdapter : RecyclerViewWidget.Adapter, IMvxRecyclerAdapter
     {
-        private IEnumerable _itemsSource;
-        private IDisposable _subscription;
+        private readonly MvxItemsSource _itemsSource;
         private IMvxTemplateSelector _itemTemplateSelector;
         private ICommand _itemClick;
 
@@ -42,6 +37,7 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
 
         public MvxRecyclerAdapter(IMvxAndroidBindingContext bindingContext)
         {
+            _itemsSource = new MvxItemsSource(NotifyDataSetChanged);
             BindingContext = bindingContext ?? MvxAndroidBindingContextHelpers.Current();
         }
 
@@ -49,29 +45,8 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
 
         public IEnumerable ItemsSource
         {
-            get
-            {
-                return _itemsSource;
-            }
-
-            set
-            {
-                if (ReferenceEquals(_itemsSource, value))
-                {
-                    return;
-                }
-
-                _subscription?.Dispose();
-                _subscription = null;
-                _itemsSource = value;
-                var observable = value as INotifyCollectionChanged;
-                if (observable != null)
-                {
-                    _subscription = observable.WeakSubscribe(OnItemsSourceCollectionChanged);
-                }
-
-                NotifyDataSetChanged();
-            }
+            get { return _itemsSource.Items; }
+            set { _itemsSource.Items = value; }
         }
 
         public IMvxTemplateSelector ItemTemplateSelector
@@ -108,18 +83,9 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
             }
         }
 
-        public override int ItemCount => _itemsSource == null ? 0 : (_itemsSource as ICollection)?.Count ?? _itemsSource.Cast<object>().Count();
+        public override int ItemCount => _itemsSource.Count;
 
-        public object GetItem(int position)
-        {
-            var list = _itemsSource as IList;
-            if (list != null)
-            {
-                return position >= 0 && position < list.Count ? list[position] : null;
-            }
-
-            return _itemsSource?.Cast<object>().ElementAtOrDefault(position);
-        }
+        public object GetItem(int position) => _itemsSource.ItemAt(position);
 
         public override int GetItemViewType(int position)
         {
@@ -168,18 +134,6 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
         private IMvxLayoutInflaterHolder ItemLayoutInflaterHolder(Context context)
         {
             return BindingContext?.LayoutInflaterHolder ?? new MvxSimpleLayoutInflaterHolder(LayoutInflater.From(context));
-        }
-
-        private void OnItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
-        {
-            if (Looper.MainLooper.IsCurrentThread)
-            {
-                NotifyDataSetChanged();
-            }
-            else
-            {
-                Android.App.Application.SynchronizationContext.Post(_ => NotifyDataSetChanged(), null);
-            }
         }
     }
 }
