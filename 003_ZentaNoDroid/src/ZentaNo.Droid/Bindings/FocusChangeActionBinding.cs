@@ -12,7 +12,7 @@ namespace ZentaNo.Droid.Bindings
     /// </summary>
     public class FocusChangeActionBinding : MvxTargetBinding
     {
-        private ICommand _command;
+        protected ICommand Command { get; private set; }
 
         public FocusChangeActionBinding(EditText view) : base(view)
         {
@@ -27,14 +27,19 @@ namespace ZentaNo.Droid.Bindings
 
         public override void SetValue(object value)
         {
-            _command = value as ICommand;
+            Command = value as ICommand;
         }
 
         private void EditText_FocusChange(object sender, View.FocusChangeEventArgs e)
         {
-            if (_command != null && _command.CanExecute(e.HasFocus))
+            OnFocusChange(e.HasFocus);
+        }
+
+        protected virtual void OnFocusChange(bool hasFocus)
+        {
+            if (Command != null && Command.CanExecute(hasFocus))
             {
-                _command.Execute(e.HasFocus);
+                Command.Execute(hasFocus);
             }
         }
 
