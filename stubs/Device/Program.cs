@@ -11,7 +11,9 @@
 //   quit            ends the program
 // ID is a view's id name as printed; "name#2" is the second view of that name on the screen.
 // The app's resources are read from its output folder (Resources/, Assets/, Properties/AndroidManifest.xml, copied
-// there by the ZentaNo.Droid project); ANDROID_APP_ROOT points there unless it is set already.
+// there by the ZentaNo.Droid project); ANDROID_APP_ROOT points there unless it is set already. The phone's storage (the
+// app's preferences and its account store) is ANDROID_DATA_DIR, <local application data>/zentano-phone unless set, so
+// what the app keeps outlives a run as on a phone.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,6 +39,10 @@ namespace Device
             var app = typeof(ZentaNo.Droid.Resource).Assembly;
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ANDROID_APP_ROOT")))
                 Environment.SetEnvironmentVariable("ANDROID_APP_ROOT", Path.GetDirectoryName(app.Location));
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ANDROID_DATA_DIR")))
+                Environment.SetEnvironmentVariable("ANDROID_DATA_DIR", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "zentano-phone"));
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("XAMARIN_AUTH_STORE")))
+                Environment.SetEnvironmentVariable("XAMARIN_AUTH_STORE", Path.Combine(Environment.GetEnvironmentVariable("ANDROID_DATA_DIR"), "accounts.json"));
             ActivityHost.AppAssembly = app;
             var launcher = ActivityHost.FindLauncherActivity(app);
             if (launcher == null)

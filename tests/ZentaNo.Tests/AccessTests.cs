@@ -30,6 +30,25 @@ namespace ZentaNo.Tests
         }
 
         [Fact]
+        public void ARememberedSubscriberStartsLoggedIn()
+        {
+            using var server = new PrirodexServer();
+            var storage = Phone.NewStorage();
+            using (var phone = new Phone(server, storage))
+            {
+                phone.Send("type edit_username sipho.dlamini@mail.example");
+                phone.Send("type edit_secret Sipho2024");
+                phone.Send("tap remember_me");
+                phone.Send("tap button");
+                Assert.Contains("LoggedInTabActivity", phone.Send("tap welcome_next"));
+            }
+
+            using var again = new Phone(server, storage);
+            Assert.Contains("LoggedInTabActivity", again.Screen);
+            Assert.Contains("Sipho", again.Screen);
+        }
+
+        [Fact]
         public void AWrongPasswordShowsTheServersRefusalOnTheLoginScreen()
         {
             using var server = new PrirodexServer();

@@ -90,14 +90,18 @@ namespace ZentaNo.Tests
     {
         const string EndOfAnswer = "#answered";
 
-        public Phone(PrirodexServer server) : base("Device", "", new Dictionary<string, string>
+        /// <param name="storage">The phone's storage folder: a new one, or the one an earlier run of the app left.</param>
+        public Phone(PrirodexServer server, string storage = null) : base("Device", "", new Dictionary<string, string>
         {
             ["PRIRODEX_SERVER"] = server.Url,
-            ["XAMARIN_AUTH_STORE"] = Path.Combine(Path.GetTempPath(), "zentano-test-" + Guid.NewGuid().ToString("N") + ".json"),
+            ["ANDROID_DATA_DIR"] = storage ?? NewStorage(),
+            ["XAMARIN_AUTH_STORE"] = "",
         })
         {
             Screen = Send("screen");
         }
+
+        public static string NewStorage() => Path.Combine(Path.GetTempPath(), "zentano-phone-" + Guid.NewGuid().ToString("N"));
 
         /// <summary>What the phone shows now.</summary>
         public string Screen { get; private set; }

@@ -108,7 +108,7 @@ namespace Android.Content
             lock (_preferences)
             {
                 if (!_preferences.TryGetValue(name, out var preferences))
-                    _preferences[name] = preferences = new SharedPreferences();
+                    _preferences[name] = preferences = new SharedPreferences(name);
                 return preferences;
             }
         }

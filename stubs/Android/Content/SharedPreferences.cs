@@ -1,6 +1,12 @@
-// Stand-in for android.content.ISharedPreferences: named key/value stores of the app, kept in memory for the life of
-// the process. Edits take effect on Commit or Apply.
+// Stand-in for android.content.ISharedPreferences: named key/value stores of the app. Edits take effect on Commit or
+// Apply. Kept in memory for the life of the process; when ANDROID_DATA_DIR names the phone's storage, also in a file
+// there (shared_prefs/NAME.json), so that they outlive the process as on a phone.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
 
 namespace Android.Content
 {
@@ -47,6 +53,42 @@ namespace Android.Content
     internal sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+        private readonly string _file;
+
+        public SharedPreferences(string name)
+        {
+            var dataDir = Environment.GetEnvironmentVariable("ANDROID_DATA_DIR");
+            if (string.IsNullOrEmpty(dataDir))
+                return;
+            _file = Path.Combine(dataDir, "shared_prefs", name + ".json");
+            if (!File.Exists(_file))
+                return;
+            foreach (var entry in JsonSerializer.Deserialize<List<string[]>>(File.ReadAllText(_file)))
+                _values[entry[0]] = Parse(entry[1], entry[2]);
+        }
+
+        private static object Parse(string type, string text)
+        {
+            switch (type)
+            {
+                case "bool": return bool.Parse(text);
+                case "int": return int.Parse(text, CultureInfo.InvariantCulture);
+                case "long": return long.Parse(text, CultureInfo.InvariantCulture);
+                case "float": return float.Parse(text, CultureInfo.InvariantCulture);
+                default: return text;
+            }
+        }
+
+        private void Save()
+        {
+            if (_file == null)
+                return;
+            Directory.CreateDirectory(Path.GetDirectoryName(_file));
+            var entries = _values.Select(pair => new[] { pair.Key,
+                pair.Value is bool ? "bool" : pair.Value is int ? "int" : pair.Value is long ? "long" : pair.Value is float ? "float" : "string",
+                Convert.ToString(pair.Value, CultureInfo.InvariantCulture) }).ToList();
+            File.WriteAllText(_file, JsonSerializer.Serialize(entries));
+        }
 
         public IDictionary<string, object> All
         {
@@ -131,6 +173,7 @@ namespace Android.Content
                         else
                             _owner._values[pair.Key] = pair.Value;
                     }
+                    _owner.Save();
                 }
                 return true;
             }
