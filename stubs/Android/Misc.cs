@@ -1,35 +1,38 @@
 // Stand-in for the Android namespaces the app imports without using anything in them (android.annotation,
-// android.icu.text, android.view.accessibility, and Android.Widget.Extensions): a type each, so the imports resolve.
+// android.icu.text, android.text.method, android.view.accessibility, android.support.v7.widget.helper and
+// Android.Widget.Extensions): an internal type each, so the imports resolve.
 namespace Android.Annotation
 {
-    [System.AttributeUsage(System.AttributeTargets.All)]
-    public sealed class TargetApiAttribute : System.Attribute
+    internal static class Placeholder
     {
-        public int Value { get; set; }
     }
 }
 
 namespace Android.Icu.Text
 {
-    public class DecimalFormat : Java.Lang.Object
+    internal static class Placeholder
     {
-        private readonly string _pattern;
+    }
+}
 
-        public DecimalFormat(string pattern)
-        {
-            _pattern = pattern;
-        }
-
-        public string Format(double number) => number.ToString(_pattern, System.Globalization.CultureInfo.InvariantCulture);
+namespace Android.Text.Method
+{
+    internal static class Placeholder
+    {
     }
 }
 
 namespace Android.Views.Accessibility
 {
-    public enum EventTypes
+    internal static class Placeholder
     {
-        ViewClicked = 1,
-        ViewFocused = 8,
+    }
+}
+
+namespace Android.Support.V7.Widget.Helper
+{
+    internal static class Placeholder
+    {
     }
 }
 

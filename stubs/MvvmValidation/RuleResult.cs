@@ -11,8 +11,6 @@ namespace MvvmValidation
         {
         }
 
-        public bool IsValid => _errors.Count == 0;
-
         public IReadOnlyList<string> Errors => _errors;
 
         public static RuleResult Valid()

@@ -10,7 +10,6 @@ namespace Android.Animation
 {
     public interface ITimeInterpolator : IJavaObject
     {
-        float GetInterpolation(float input);
     }
 
     public abstract class Animator : Java.Lang.Object
@@ -38,14 +37,6 @@ namespace Android.Animation
             AnimationEnd?.Invoke(this, EventArgs.Empty);
         }
 
-        public virtual void Cancel()
-        {
-        }
-
-        public virtual void End()
-        {
-        }
-
         protected abstract void Finish();
     }
 
@@ -60,10 +51,6 @@ namespace Android.Animation
         public object AnimatedValue => _last;
 
         public event EventHandler<AnimatorUpdateEventArgs> Update;
-
-        public static ValueAnimator OfInt(params int[] values) => new ValueAnimator { Values = values };
-
-        public static ValueAnimator OfFloat(params float[] values) => new ValueAnimator { Values = values };
 
         internal Array Values { get; set; }
 
@@ -100,11 +87,6 @@ namespace Android.Animation
             return new ObjectAnimator { _target = target, _propertyName = propertyName, Values = values };
         }
 
-        public static ObjectAnimator OfFloat(Java.Lang.Object target, string propertyName, params float[] values)
-        {
-            return new ObjectAnimator { _target = target, _propertyName = propertyName, Values = values };
-        }
-
         public new ObjectAnimator SetDuration(long duration)
         {
             base.SetDuration(duration);
@@ -129,23 +111,6 @@ namespace Android.Animation
         public LayoutTransition()
         {
         }
-
-        public void EnableTransitionType(LayoutTransitionType transitionType)
-        {
-        }
-
-        public void SetDuration(long duration)
-        {
-        }
-    }
-
-    public enum LayoutTransitionType
-    {
-        ChangeAppearing = 0,
-        ChangeDisappearing = 1,
-        Appearing = 2,
-        Disappearing = 3,
-        Changing = 4,
     }
 }
 
@@ -157,31 +122,16 @@ namespace Android.Views.Animations
 
     public class LinearInterpolator : Java.Lang.Object, IInterpolator
     {
-        public float GetInterpolation(float input) => input;
     }
 
     public class Animation : Java.Lang.Object
     {
-        public long Duration { get; set; }
-
-        public IInterpolator Interpolator { get; private set; }
-
-        public bool FillAfter { get; set; }
-
-        public int RepeatCount { get; set; }
-
         // The resource it was loaded from (0 when made in code).
         public int ResourceId { get; internal set; }
 
         public event EventHandler<AnimationStartEventArgs> AnimationStart;
 
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
-
-        public void SetInterpolator(IInterpolator i) => Interpolator = i;
-
-        public void Cancel()
-        {
-        }
 
         internal void Run()
         {

@@ -3,12 +3,9 @@
 // with a content view, finds views by id, hosts android.app fragments, runs work on the UI thread, and StartActivity
 // / Finish / OnBackPressed go back to the host.
 using System;
-using System.Linq;
 using Android.Content;
 using Android.Content.PM;
-using Android.Content.Res;
 using Android.OS;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 
@@ -17,8 +14,6 @@ namespace Android.App
     public enum Result
     {
         Canceled = 0,
-        Ok = -1,
-        FirstUser = 1,
     }
 
     public class Activity : ContextThemeWrapper, IFragmentTagHost
@@ -32,15 +27,9 @@ namespace Android.App
         {
         }
 
-        protected Activity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
         public Intent Intent { get; set; }
 
         public Window Window => _window ?? (_window = new Window(this));
-
-        public Application Application => ActivityHost.Application;
 
         public override Context ApplicationContext => ActivityHost.Application;
 
@@ -72,8 +61,6 @@ namespace Android.App
 
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
 
-        public ActionBar ActionBar { get; } = new ActionBar();
-
         public View CurrentFocus => Window.CurrentFocus;
 
         public Looper MainLooper => Looper.MainLooper;
@@ -83,10 +70,6 @@ namespace Android.App
         public bool IsFinishing { get; private set; }
 
         public bool IsDestroyed { get; private set; }
-
-        public bool IsChangingConfigurations => false;
-
-        public bool HasWindowFocus => ActivityHost.CurrentActivity == this;
 
         // Where the activity is in its lifecycle (for the host and the tests).
         public ActivityState State { get; private set; } = ActivityState.Initialized;
@@ -101,8 +84,6 @@ namespace Android.App
             }
         }
 
-        public Activity Parent => null;
-
         public Result ResultCode { get; private set; } = Result.Canceled;
 
         public Intent ResultData { get; private set; }
@@ -110,10 +91,6 @@ namespace Android.App
         internal Activity Caller { get; set; }
 
         internal int CallerRequestCode { get; set; } = -1;
-
-        public ComponentName ComponentName => new ComponentName(PackageName, GetType().FullName);
-
-        public void SetTitle(int titleId) => Title = GetString(titleId);
 
         protected virtual void OnTitleChanged(string title)
         {
@@ -145,14 +122,6 @@ namespace Android.App
             OnContentChanged();
         }
 
-        public virtual void SetContentView(View view, ViewGroup.LayoutParams @params)
-        {
-            Window.SetContentView(view, @params);
-            OnContentChanged();
-        }
-
-        public virtual void AddContentView(View view, ViewGroup.LayoutParams @params) => Window.AddContentView(view, @params);
-
         public virtual void OnContentChanged()
         {
         }
@@ -175,16 +144,6 @@ namespace Android.App
 
         public override void StartActivity(Intent intent) => ActivityHost.QueueStart(intent, this);
 
-        public virtual void StartActivityForResult(Intent intent, int requestCode) => ActivityHost.QueueStart(intent, this, requestCode);
-
-        public void SetResult(Result resultCode) => SetResult(resultCode, null);
-
-        public void SetResult(Result resultCode, Intent data)
-        {
-            ResultCode = resultCode;
-            ResultData = data;
-        }
-
         public virtual void Finish()
         {
             if (IsFinishing)
@@ -192,8 +151,6 @@ namespace Android.App
             IsFinishing = true;
             ActivityHost.QueueFinish(this);
         }
-
-        public void FinishAffinity() => ActivityHost.QueueFinishAll();
 
         public virtual bool MoveTaskToBack(bool nonRoot) => ActivityHost.MoveTaskToBack();
 
@@ -240,18 +197,6 @@ namespace Android.App
         {
         }
 
-        protected virtual void OnSaveInstanceState(Bundle outState)
-        {
-        }
-
-        protected virtual void OnRestoreInstanceState(Bundle savedInstanceState)
-        {
-        }
-
-        protected virtual void OnUserLeaveHint()
-        {
-        }
-
         public virtual void OnAttachedToWindow()
         {
         }
@@ -264,59 +209,15 @@ namespace Android.App
         {
         }
 
-        public virtual void OnConfigurationChanged(Configuration newConfig)
-        {
-        }
-
-        public virtual void OnLowMemory()
-        {
-        }
-
-        public virtual void OnUserInteraction()
-        {
-        }
-
-        public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e)
-        {
-            if (keyCode == Keycode.Back)
-            {
-                OnBackPressed();
-                return true;
-            }
-            return false;
-        }
-
-        public virtual bool DispatchTouchEvent(MotionEvent ev)
-        {
-            OnUserInteraction();
-            return Window.DecorView.DispatchTouchEvent(ev) || OnTouchEvent(ev);
-        }
-
-        public virtual bool OnTouchEvent(MotionEvent e) => false;
-
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
 
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
 
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 
-        public virtual void InvalidateOptionsMenu() => OptionsMenu = null;
-
-        public virtual View OnCreateView(View parent, string name, Context context, IAttributeSet attrs) => null;
-
-        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
-        {
-        }
-
-        public void RequestPermissions(string[] permissions, int requestCode)
-        {
-            var granted = permissions.Select(_ => Permission.Granted).ToArray();
-            Looper.MainLooper.Post(() => OnRequestPermissionsResult(requestCode, permissions, granted));
-        }
-
         public bool RequestWindowFeature(WindowFeatures featureId) => Window.RequestFeature(featureId);
 
-        // The options menu as last built (null until the activity resumed or after InvalidateOptionsMenu).
+        // The options menu as last built (null until the activity resumed).
         public IMenu OptionsMenu { get; private set; }
 
         internal virtual void DispatchFragmentsState(FragmentState state)

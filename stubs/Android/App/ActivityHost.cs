@@ -4,8 +4,8 @@
 //   ActivityHost.AppAssembly = typeof(SomeAppClass).Assembly;    // the app (its Resource class names resources)
 //   var first = ActivityHost.StartActivity(ActivityHost.FindLauncherActivity(app));
 //   ActivityHost.RunUntilIdle();                                  // pump the UI thread until nothing is left to do
-//   ActivityHost.CurrentActivity / Activities / Dialogs / Toasts / ExternalIntents
-//   ActivityHost.FindView("login_button"); ActivityHost.Tap("login_button"); ActivityHost.EnterText("user", "me");
+//   ActivityHost.CurrentActivity / Dialogs / Toasts / ExternalIntents
+//   ActivityHost.IdOf("login_button") / NameOf(id); ActivityHost.Tap(view); ActivityHost.EnterText(editText, "me");
 //   ActivityHost.BackPress(); ActivityHost.SelectOptionsItem("home");
 // The thread that first calls in becomes the UI thread; call everything from that thread.
 using System;
@@ -53,9 +53,6 @@ namespace Android.App
             }
         }
 
-        // The activity stack, bottom first (destroyed activities are gone from it).
-        public static IReadOnlyList<Activity> Activities => _activities.ToList();
-
         // The top activity, the one the user sees; null when the app has no activity left.
         public static Activity CurrentActivity => _activities.LastOrDefault();
 
@@ -64,8 +61,6 @@ namespace Android.App
 
         // Every toast text shown, oldest first.
         public static IReadOnlyList<string> Toasts => _toasts.ToList();
-
-        public static string LastToast => _toasts.LastOrDefault();
 
         public static event EventHandler<string> ToastShown;
 
@@ -120,27 +115,6 @@ namespace Android.App
             }
         }
 
-        // Runs the UI thread's work until the condition holds (checked between work items); false on timeout.
-        public static bool RunUntil(Func<bool> condition, int timeoutMilliseconds = 10000)
-        {
-            var looper = Looper.MainLooper;
-            looper.BindToCurrentThread();
-            var deadline = DateTime.UtcNow.AddMilliseconds(timeoutMilliseconds);
-            while (!condition())
-            {
-                if (looper.RunOne())
-                    continue;
-                var now = DateTime.UtcNow;
-                if (now >= deadline)
-                    return false;
-                looper.WaitForWork((int)Math.Max(1, Math.Min(50, (deadline - now).TotalMilliseconds)));
-            }
-            return true;
-        }
-
-        // Queues work on the UI thread.
-        public static void Post(Action action) => Looper.MainLooper.Post(action);
-
         // The back key: the front dialog gets it if one shows, else the current activity.
         public static void BackPress()
         {
@@ -168,22 +142,6 @@ namespace Android.App
             return null;
         }
 
-        // The view with that id name ("login_button" for Resource.Id.login_button, "android:button1" for the
-        // framework's) in the front dialog, else in the current activity; null if none.
-        public static View FindView(string idName)
-        {
-            var id = IdOf(idName);
-            if (id == 0)
-                return null;
-            foreach (var dialog in Enumerable.Reverse(_dialogs))
-            {
-                var inDialog = dialog.Window.FindViewById(id);
-                if (inDialog != null)
-                    return inDialog;
-            }
-            return CurrentActivity?.Window.FindViewById(id);
-        }
-
         public static int IdOf(string idName)
         {
             if (idName.StartsWith("android:"))
@@ -193,19 +151,6 @@ namespace Android.App
 
         // The resource name of an id ("login_button"), or null.
         public static string NameOf(int id) => id == -1 || id == 0 ? null : ResourceTable.NameOf(id);
-
-        // The root views the user sees: the current activity's window, then each showing dialog's.
-        public static IReadOnlyList<View> ScreenRoots
-        {
-            get
-            {
-                var roots = new List<View>();
-                if (CurrentActivity != null)
-                    roots.Add(CurrentActivity.Window.DecorView);
-                roots.AddRange(_dialogs.Select(d => d.Window.DecorView));
-                return roots;
-            }
-        }
 
         // Shown and not laid out beside the screen (the other pages of a pager and closed drawers lie to its sides).
         public static bool IsVisibleToUser(View view)
@@ -233,8 +178,6 @@ namespace Android.App
             return true;
         }
 
-        public static bool Tap(string idName) => Tap(FindView(idName));
-
         // Types into a text field: focuses it and sets its text (text-changed events fire as for the keyboard).
         public static bool EnterText(View view, string text)
         {
@@ -244,8 +187,6 @@ namespace Android.App
             field.Text = text;
             return true;
         }
-
-        public static bool EnterText(string idName, string text) => EnterText(FindView(idName), text);
 
         // Picks an options-menu item (or "home" for the toolbar's up button) on the current activity.
         public static bool SelectOptionsItem(string idName)
@@ -283,12 +224,6 @@ namespace Android.App
         }
 
         internal static void QueueFinish(Activity activity) => Looper.MainLooper.Post(() => FinishNow(activity));
-
-        internal static void QueueFinishAll()
-        {
-            foreach (var activity in _activities.ToList())
-                activity.Finish();
-        }
 
         internal static bool MoveTaskToBack()
         {

@@ -22,7 +22,6 @@ namespace Android.App
 
         public const int Positive = -1;
         public const int Negative = -2;
-        public const int Neutral = -3;
 
         public void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler) => Buttons[-which - 1] = (text, handler);
 

@@ -1,6 +1,6 @@
 // Stand-in for android.app.Dialog and the dialog interfaces: a window of its own over the activity. Show creates it
 // (OnCreate once, then OnStart) and puts it in the host's list of showing dialogs; Dismiss takes it away and raises
-// the dismiss listeners; the back key cancels a cancelable dialog.
+// DismissEvent; the back key cancels a cancelable dialog.
 using System;
 using Android.Content;
 using Android.OS;
@@ -11,29 +11,11 @@ namespace Android.Content
 {
     public interface IDialogInterface : IJavaObject
     {
-        void Cancel();
-
-        void Dismiss();
     }
 
     public interface IDialogInterfaceOnCancelListener : IJavaObject
     {
         void OnCancel(IDialogInterface dialog);
-    }
-
-    public interface IDialogInterfaceOnDismissListener : IJavaObject
-    {
-        void OnDismiss(IDialogInterface dialog);
-    }
-
-    public interface IDialogInterfaceOnShowListener : IJavaObject
-    {
-        void OnShow(IDialogInterface dialog);
-    }
-
-    public interface IDialogInterfaceOnClickListener : IJavaObject
-    {
-        void OnClick(IDialogInterface dialog, int which);
     }
 
     public class DialogClickEventArgs : EventArgs
@@ -56,8 +38,6 @@ namespace Android.App
         private bool _created;
         private bool _cancelable = true;
         private IDialogInterfaceOnCancelListener _cancelListener;
-        private IDialogInterfaceOnDismissListener _dismissListener;
-        private IDialogInterfaceOnShowListener _showListener;
 
         public Dialog(Context context) : this(context, 0)
         {
@@ -101,15 +81,9 @@ namespace Android.App
 
         public bool IsShowing { get; private set; }
 
-        public bool IsCancelable => _cancelable;
-
         public bool CanceledOnTouchOutside { get; private set; } = true;
 
         public string Title { get; private set; }
-
-        public View CurrentFocus => Window.CurrentFocus;
-
-        public LayoutInflater LayoutInflater => LayoutInflater.From(_context);
 
         public event EventHandler DismissEvent;
 
@@ -121,27 +95,11 @@ namespace Android.App
 
         public virtual void SetContentView(View view) => Window.SetContentView(view);
 
-        public virtual void SetContentView(View view, ViewGroup.LayoutParams @params) => Window.SetContentView(view, @params);
-
-        public View FindViewById(int id) => Window.FindViewById(id);
-
         public T FindViewById<T>(int id) where T : View => Window.FindViewById<T>(id);
-
-        public void SetTitle(int titleId) => Title = _context.GetString(titleId);
-
-        public virtual void SetTitle(string title) => Title = title;
 
         public void SetCancelable(bool flag) => _cancelable = flag;
 
         public void SetCanceledOnTouchOutside(bool cancel) => CanceledOnTouchOutside = cancel;
-
-        public bool RequestWindowFeature(int featureId) => true;
-
-        public void SetOnCancelListener(IDialogInterfaceOnCancelListener listener) => _cancelListener = listener;
-
-        public void SetOnDismissListener(IDialogInterfaceOnDismissListener listener) => _dismissListener = listener;
-
-        public void SetOnShowListener(IDialogInterfaceOnShowListener listener) => _showListener = listener;
 
         public virtual void Show()
         {
@@ -157,7 +115,6 @@ namespace Android.App
             Window.Attach();
             OnAttachedToWindow();
             ActivityHost.DialogShown(this);
-            _showListener?.OnShow(this);
             ShowEvent?.Invoke(this, EventArgs.Empty);
         }
 
@@ -181,7 +138,6 @@ namespace Android.App
             Window.Detach();
             OnDetachedFromWindow();
             OnStop();
-            _dismissListener?.OnDismiss(this);
             DismissEvent?.Invoke(this, EventArgs.Empty);
         }
 
@@ -216,20 +172,6 @@ namespace Android.App
 
         public virtual void OnDetachedFromWindow()
         {
-        }
-
-        public virtual bool OnTouchEvent(MotionEvent e) => false;
-
-        public virtual bool DispatchTouchEvent(MotionEvent ev) => Window.DecorView.DispatchTouchEvent(ev) || OnTouchEvent(ev);
-
-        public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e)
-        {
-            if (keyCode == Keycode.Back)
-            {
-                OnBackPressed();
-                return true;
-            }
-            return false;
         }
 
         private static Activity FindActivity(Context context)

@@ -1,23 +1,12 @@
 // Stand-in for android.app.Fragment (with its FragmentManager and FragmentTransaction): a piece of an activity's
 // screen with its own lifecycle; the body it shares with the support library's Fragment is in FragmentBase.
-using System;
-using Android.Content;
 using Android.OS;
-using Android.Runtime;
 
 namespace Android.App
 {
     public class Fragment : FragmentBase<Fragment, FragmentManager, Activity>
     {
         public Fragment()
-        {
-        }
-
-        protected Fragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public virtual void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
         }
 
@@ -31,16 +20,6 @@ namespace Android.App
         }
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-
-        public void PopBackStack(string name, PopBackStackFlags flags) => Engine.PopBackStack(name, flags == PopBackStackFlags.Inclusive);
-
-        public bool PopBackStackImmediate(string name, PopBackStackFlags flags) => Engine.PopBackStackImmediate(name, flags == PopBackStackFlags.Inclusive);
-    }
-
-    public enum PopBackStackFlags
-    {
-        None = 0,
-        Inclusive = 1,
     }
 
     public class FragmentTransaction : FragmentTransactionBase<FragmentTransaction, Fragment, FragmentManager, Activity>
@@ -57,22 +36,11 @@ namespace Android.App
         {
         }
 
-        protected DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
         public Dialog Dialog { get; private set; }
 
         public bool Cancelable { get; set; } = true;
 
         public virtual void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
-
-        public virtual void Dismiss()
-        {
-            Dialog?.Dismiss();
-            if (FragmentManager != null && IsAdded)
-                FragmentManager.BeginTransaction().Remove(this).Commit();
-        }
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
 

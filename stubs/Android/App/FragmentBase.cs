@@ -28,10 +28,6 @@ namespace Android.App
         {
         }
 
-        private protected FragmentBase(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
         public TActivity Activity { get; private set; }
 
         public Context Context => Activity;
@@ -60,19 +56,7 @@ namespace Android.App
 
         public string Tag => ((IManagedFragment)this).FragmentTag;
 
-        public bool IsAdded => Activity != null && !((IManagedFragment)this).Removing;
-
-        public bool IsDetached => ((IManagedFragment)this).Detached;
-
-        public bool IsRemoving => ((IManagedFragment)this).Removing;
-
-        public bool IsInLayout => ((IManagedFragment)this).FromLayout;
-
         public bool IsHidden => ((IManagedFragment)this).Hidden;
-
-        public bool IsResumed => ((IManagedFragment)this).State == FragmentState.Resumed;
-
-        public bool IsVisible => IsAdded && !IsHidden && _view != null && _view.IsAttachedToWindow && _view.Visibility == ViewStates.Visible;
 
         public bool HasOptionsMenu
         {
@@ -80,23 +64,7 @@ namespace Android.App
             set => SetHasOptionsMenu(value);
         }
 
-        public bool RetainInstance { get; set; }
-
-        public bool UserVisibleHint { get; set; } = true;
-
         public void SetHasOptionsMenu(bool hasMenu) => _hasOptionsMenu = hasMenu;
-
-        public virtual void SetMenuVisibility(bool menuVisible)
-        {
-        }
-
-        public string GetString(int resId) => Resources.GetString(resId);
-
-        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
-
-        public void StartActivity(Intent intent) => Activity.StartActivity(intent);
-
-        public void StartActivityForResult(Intent intent, int requestCode) => Activity.StartActivityForResult(intent, requestCode);
 
         public virtual void OnAttach(Context context)
         {
@@ -148,10 +116,6 @@ namespace Android.App
         {
         }
 
-        public virtual void OnSaveInstanceState(Bundle outState)
-        {
-        }
-
         public virtual void OnHiddenChanged(bool hidden)
         {
         }
@@ -188,8 +152,6 @@ namespace Android.App
         View IManagedFragment.FragmentView => _view;
 
         FragmentEngine IManagedFragment.Engine { get; set; }
-
-        FragmentEngine IManagedFragment.ChildEngine => _childManager?.Engine;
 
         internal void AttachTo(TManager manager)
         {
@@ -278,7 +240,6 @@ namespace Android.App
         where TActivity : Activity
     {
         private readonly TActivity _activity;
-        private readonly Dictionary<IOnBackStackChangedListener, EventHandler> _backStackListeners = new Dictionary<IOnBackStackChangedListener, EventHandler>();
 
         private protected FragmentManagerBase(TActivity activity, TFragment parent)
         {
@@ -300,32 +261,9 @@ namespace Android.App
 
         public IBackStackEntry GetBackStackEntryAt(int index) => new BackStackEntry(index, Engine.BackStack[index].Name);
 
-        public void AddOnBackStackChangedListener(IOnBackStackChangedListener listener)
-        {
-            EventHandler handler = (sender, e) => listener.OnBackStackChanged();
-            _backStackListeners[listener] = handler;
-            Engine.BackStackChanged += handler;
-        }
-
-        public void RemoveOnBackStackChangedListener(IOnBackStackChangedListener listener)
-        {
-            if (_backStackListeners.TryGetValue(listener, out var handler))
-            {
-                _backStackListeners.Remove(listener);
-                Engine.BackStackChanged -= handler;
-            }
-        }
-
         public interface IBackStackEntry : IJavaObject
         {
-            int Id { get; }
-
             string Name { get; }
-        }
-
-        public interface IOnBackStackChangedListener : IJavaObject
-        {
-            void OnBackStackChanged();
         }
 
         private sealed class BackStackEntry : Java.Lang.Object, IBackStackEntry
@@ -341,19 +279,11 @@ namespace Android.App
             public string Name { get; }
         }
 
-        public event EventHandler BackStackChanged
-        {
-            add => Engine.BackStackChanged += value;
-            remove => Engine.BackStackChanged -= value;
-        }
-
         public TFragment FindFragmentById(int id) => (TFragment)Engine.FindById(id);
 
         public T FindFragmentById<T>(int id) where T : TFragment => (T)FindFragmentById(id);
 
         public TFragment FindFragmentByTag(string tag) => (TFragment)Engine.FindByTag(tag);
-
-        public T FindFragmentByTag<T>(string tag) where T : TFragment => (T)FindFragmentByTag(tag);
 
         public bool ExecutePendingTransactions() => Engine.ExecutePendingTransactions();
 
@@ -412,15 +342,9 @@ namespace Android.App
 
         public TTransaction Add(int containerViewId, TFragment fragment, string tag) => Op(FragmentOpKind.Add, fragment, containerViewId, tag);
 
-        public TTransaction Replace(int containerViewId, TFragment fragment) => Op(FragmentOpKind.Replace, fragment, containerViewId, null);
-
         public TTransaction Replace(int containerViewId, TFragment fragment, string tag) => Op(FragmentOpKind.Replace, fragment, containerViewId, tag);
 
         public TTransaction Remove(TFragment fragment) => Op(FragmentOpKind.Remove, fragment, 0, null);
-
-        public TTransaction Show(TFragment fragment) => Op(FragmentOpKind.Show, fragment, 0, null);
-
-        public TTransaction Hide(TFragment fragment) => Op(FragmentOpKind.Hide, fragment, 0, null);
 
         public TTransaction Attach(TFragment fragment) => Op(FragmentOpKind.Attach, fragment, 0, null);
 
@@ -433,19 +357,11 @@ namespace Android.App
             return (TTransaction)this;
         }
 
-        public TTransaction SetTransition(int transit) => (TTransaction)this;
-
-        public TTransaction SetCustomAnimations(int enter, int exit) => (TTransaction)this;
-
-        public TTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => (TTransaction)this;
-
         public int Commit()
         {
             _manager.Engine.Commit(_record);
             return _manager.Engine.BackStackCount;
         }
-
-        public int CommitAllowingStateLoss() => Commit();
 
         public void CommitNow() => _manager.Engine.CommitNow(_record);
 

@@ -42,8 +42,6 @@ namespace Android.App
 
         FragmentEngine Engine { get; set; }
 
-        FragmentEngine ChildEngine { get; }
-
         void PerformAttach();
 
         void PerformCreate();

@@ -1,5 +1,5 @@
-// Stand-in for android.content.ISharedPreferences: named key/value stores of the app. Edits take effect on Commit or
-// Apply. Kept in memory for the life of the process; when ANDROID_DATA_DIR names the phone's storage, also in a file
+// Stand-in for android.content.ISharedPreferences: named key/value stores of the app. Edits take effect on Commit.
+// Kept in memory for the life of the process; when ANDROID_DATA_DIR names the phone's storage, also in a file
 // there (shared_prefs/NAME.json), so that they outlive the process as on a phone.
 using System;
 using System.Collections.Generic;
@@ -17,16 +17,6 @@ namespace Android.Content
         string GetString(string key, string defValue);
 
         bool GetBoolean(string key, bool defValue);
-
-        int GetInt(string key, int defValue);
-
-        long GetLong(string key, long defValue);
-
-        float GetFloat(string key, float defValue);
-
-        bool Contains(string key);
-
-        IDictionary<string, object> All { get; }
     }
 
     public interface ISharedPreferencesEditor : Android.Runtime.IJavaObject
@@ -35,19 +25,7 @@ namespace Android.Content
 
         ISharedPreferencesEditor PutBoolean(string key, bool value);
 
-        ISharedPreferencesEditor PutInt(string key, int value);
-
-        ISharedPreferencesEditor PutLong(string key, long value);
-
-        ISharedPreferencesEditor PutFloat(string key, float value);
-
-        ISharedPreferencesEditor Remove(string key);
-
-        ISharedPreferencesEditor Clear();
-
         bool Commit();
-
-        void Apply();
     }
 
     internal sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
@@ -90,32 +68,11 @@ namespace Android.Content
             File.WriteAllText(_file, JsonSerializer.Serialize(entries));
         }
 
-        public IDictionary<string, object> All
-        {
-            get
-            {
-                lock (_values)
-                    return new Dictionary<string, object>(_values);
-            }
-        }
-
-        public bool Contains(string key)
-        {
-            lock (_values)
-                return _values.ContainsKey(key);
-        }
-
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
         public string GetString(string key, string defValue) => Get(key, defValue);
 
         public bool GetBoolean(string key, bool defValue) => Get(key, defValue);
-
-        public int GetInt(string key, int defValue) => Get(key, defValue);
-
-        public long GetLong(string key, long defValue) => Get(key, defValue);
-
-        public float GetFloat(string key, float defValue) => Get(key, defValue);
 
         private T Get<T>(string key, T defValue)
         {
@@ -127,8 +84,6 @@ namespace Android.Content
         {
             private readonly SharedPreferences _owner;
             private readonly Dictionary<string, object> _changes = new Dictionary<string, object>();
-            private readonly HashSet<string> _removed = new HashSet<string>();
-            private bool _clear;
 
             public Editor(SharedPreferences owner)
             {
@@ -139,33 +94,10 @@ namespace Android.Content
 
             public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
 
-            public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
-
-            public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
-
-            public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value);
-
-            public ISharedPreferencesEditor Remove(string key)
-            {
-                _removed.Add(key);
-                _changes.Remove(key);
-                return this;
-            }
-
-            public ISharedPreferencesEditor Clear()
-            {
-                _clear = true;
-                return this;
-            }
-
             public bool Commit()
             {
                 lock (_owner._values)
                 {
-                    if (_clear)
-                        _owner._values.Clear();
-                    foreach (var key in _removed)
-                        _owner._values.Remove(key);
                     foreach (var pair in _changes)
                     {
                         if (pair.Value == null)
@@ -178,12 +110,9 @@ namespace Android.Content
                 return true;
             }
 
-            public void Apply() => Commit();
-
             private ISharedPreferencesEditor Put(string key, object value)
             {
                 _changes[key] = value;
-                _removed.Remove(key);
                 return this;
             }
         }

@@ -1,8 +1,6 @@
 // Stand-in for Felipecsl.GifImageViewLibrary.GifImageView: an image view that would play an animated GIF. It keeps
 // the GIF bytes and whether it is animating; no frames are decoded.
-using System;
 using Android.Content;
-using Android.Runtime;
 using Android.Util;
 using Android.Widget;
 
@@ -10,15 +8,7 @@ namespace Felipecsl.GifImageViewLibrary
 {
     public class GifImageView : ImageView
     {
-        public GifImageView(Context context) : base(context)
-        {
-        }
-
         public GifImageView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected GifImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -31,11 +21,5 @@ namespace Felipecsl.GifImageViewLibrary
         public void StartAnimation() => IsAnimating = true;
 
         public void StopAnimation() => IsAnimating = false;
-
-        public void Clear()
-        {
-            IsAnimating = false;
-            GifBytes = null;
-        }
     }
 }

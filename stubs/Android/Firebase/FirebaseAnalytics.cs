@@ -1,9 +1,7 @@
-// Stand-in for Firebase Analytics: nothing is sent; the screens and events the app reports are kept in memory (in
-// order) so a test can read them.
+// Stand-in for Firebase Analytics: nothing is sent; the screens the app reports are only kept in memory, in order.
 using System.Collections.Generic;
 using Android.App;
 using Android.Content;
-using Android.OS;
 
 namespace Firebase.Analytics
 {
@@ -11,7 +9,6 @@ namespace Firebase.Analytics
     {
         private static readonly FirebaseAnalytics _instance = new FirebaseAnalytics();
         private readonly List<string> _screens = new List<string>();
-        private readonly List<(string Name, Bundle Parameters)> _events = new List<(string, Bundle)>();
 
         private FirebaseAnalytics()
         {
@@ -19,24 +16,6 @@ namespace Firebase.Analytics
 
         public static FirebaseAnalytics GetInstance(Context context) => _instance;
 
-        public IReadOnlyList<string> Screens => _screens;
-
-        public IReadOnlyList<(string Name, Bundle Parameters)> Events => _events;
-
         public void SetCurrentScreen(Activity activity, string screenName, string screenClassOverride) => _screens.Add(screenName);
-
-        public void LogEvent(string name, Bundle parameters) => _events.Add((name, parameters));
-
-        public void SetUserProperty(string name, string value)
-        {
-        }
-
-        public void SetUserId(string id)
-        {
-        }
-
-        public void SetAnalyticsCollectionEnabled(bool enabled)
-        {
-        }
     }
 }

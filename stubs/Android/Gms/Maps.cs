@@ -1,6 +1,6 @@
 // Stand-in for Google Play services maps (Android.Gms.Maps): a map that draws nothing but keeps its state - camera
-// position, map type, markers - for code that reads it. MapFragment gives the map to GetMapAsync callers on the UI
-// thread.
+// position and map type for code that reads them, the markers added. MapFragment gives the map to GetMapAsync callers
+// on the UI thread.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -20,11 +20,7 @@ namespace Android.Gms.Maps
 
     public sealed class GoogleMap : Java.Lang.Object
     {
-        public const int MapTypeNone = 0;
         public const int MapTypeNormal = 1;
-        public const int MapTypeSatellite = 2;
-        public const int MapTypeTerrain = 3;
-        public const int MapTypeHybrid = 4;
 
         private readonly List<Marker> _markers = new List<Marker>();
 
@@ -38,10 +34,6 @@ namespace Android.Gms.Maps
 
         public CameraPosition CameraPosition { get; private set; } = new CameraPosition(new LatLng(0, 0), 2f);
 
-        public bool MyLocationEnabled { get; set; }
-
-        public IReadOnlyList<Marker> Markers => _markers;
-
         public void MoveCamera(CameraUpdate update) => CameraPosition = update.Apply(CameraPosition);
 
         public void AnimateCamera(CameraUpdate update) => MoveCamera(update);
@@ -54,7 +46,6 @@ namespace Android.Gms.Maps
         }
 
         public void Clear() => _markers.Clear();
-
     }
 
     public sealed class UiSettings : Java.Lang.Object
@@ -63,8 +54,6 @@ namespace Android.Gms.Maps
         {
         }
 
-        public bool ZoomControlsEnabled { get; set; }
-
         public bool ScrollGesturesEnabled { get; set; } = true;
 
         public bool ZoomGesturesEnabled { get; set; } = true;
@@ -72,10 +61,6 @@ namespace Android.Gms.Maps
         public bool RotateGesturesEnabled { get; set; } = true;
 
         public bool TiltGesturesEnabled { get; set; } = true;
-
-        public bool MyLocationButtonEnabled { get; set; }
-
-        public bool MapToolbarEnabled { get; set; }
 
         public void SetAllGesturesEnabled(bool enabled)
         {
@@ -97,17 +82,9 @@ namespace Android.Gms.Maps
 
     public static class CameraUpdateFactory
     {
-        public static CameraUpdate NewLatLng(LatLng latLng) => new CameraUpdate(c => new CameraPosition(latLng, c.Zoom));
-
         public static CameraUpdate NewLatLngZoom(LatLng latLng, float zoom) => new CameraUpdate(c => new CameraPosition(latLng, zoom));
 
         public static CameraUpdate NewCameraPosition(CameraPosition cameraPosition) => new CameraUpdate(c => cameraPosition);
-
-        public static CameraUpdate ZoomTo(float zoom) => new CameraUpdate(c => new CameraPosition(c.Target, zoom));
-
-        public static CameraUpdate ZoomIn() => new CameraUpdate(c => new CameraPosition(c.Target, c.Zoom + 1));
-
-        public static CameraUpdate ZoomOut() => new CameraUpdate(c => new CameraPosition(c.Target, c.Zoom - 1));
     }
 
     // Gives the fragment's map to a GetMapAsync caller on the UI thread.
@@ -122,21 +99,10 @@ namespace Android.Gms.Maps
     {
         private readonly GoogleMap _map = new GoogleMap();
 
-        public MapFragment()
-        {
-        }
-
-        protected MapFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public static MapFragment NewInstance() => new MapFragment();
-
         public void GetMapAsync(IOnMapReadyCallback callback) => MapHolder.Deliver(_map, callback);
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => MapHolder.CreateView(Activity);
     }
-
 }
 
 namespace Android.Gms.Maps.Model
@@ -180,8 +146,6 @@ namespace Android.Gms.Maps.Model
         {
             private LatLng _target = new LatLng(0, 0);
             private float _zoom;
-            private float _tilt;
-            private float _bearing;
 
             public Builder()
             {
@@ -199,19 +163,7 @@ namespace Android.Gms.Maps.Model
                 return this;
             }
 
-            public Builder Tilt(float tilt)
-            {
-                _tilt = tilt;
-                return this;
-            }
-
-            public Builder Bearing(float bearing)
-            {
-                _bearing = bearing;
-                return this;
-            }
-
-            public CameraPosition Build() => new CameraPosition(_target, _zoom, _tilt, _bearing);
+            public CameraPosition Build() => new CameraPosition(_target, _zoom);
         }
     }
 
@@ -227,8 +179,6 @@ namespace Android.Gms.Maps.Model
 
         public string Snippet { get; private set; }
 
-        public bool Draggable { get; private set; }
-
         public MarkerOptions SetPosition(LatLng latlng)
         {
             Position = latlng;
@@ -240,19 +190,6 @@ namespace Android.Gms.Maps.Model
             Title = title;
             return this;
         }
-
-        public MarkerOptions SetSnippet(string snippet)
-        {
-            Snippet = snippet;
-            return this;
-        }
-
-        public MarkerOptions InvokeDraggable(bool draggable)
-        {
-            Draggable = draggable;
-            return this;
-        }
-
     }
 
     public sealed class Marker : Java.Lang.Object
@@ -271,12 +208,5 @@ namespace Android.Gms.Maps.Model
         public string Snippet { get; set; }
 
         public bool Visible { get; set; } = true;
-
-        public void Remove() => Visible = false;
-
-        public void ShowInfoWindow()
-        {
-        }
     }
-
 }

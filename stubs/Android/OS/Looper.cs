@@ -1,5 +1,5 @@
 // Stand-in for android.os.Looper: the one UI thread's message queue. Nothing runs by itself: the host pumps the queue
-// (ActivityHost.RunUntilIdle / RunUntil), and the thread that pumps is the UI thread. Work posted with a delay waits
+// (ActivityHost.RunUntilIdle), and the thread that pumps is the UI thread. Work posted with a delay waits
 // until its time has come.
 using System;
 using System.Collections.Generic;
@@ -24,8 +24,6 @@ namespace Android.OS
         }
 
         public static Looper MainLooper => _main;
-
-        public static Looper MyLooper() => Thread.CurrentThread == _main.Thread ? _main : null;
 
         public Thread Thread { get; private set; }
 
@@ -57,12 +55,6 @@ namespace Android.OS
                 _queue.Add((Now + Math.Max(0, delayMillis), _order++, work));
                 Monitor.PulseAll(_lock);
             }
-        }
-
-        internal void RemoveAll(Action work)
-        {
-            lock (_lock)
-                _queue.RemoveAll(item => item.Work == work);
         }
 
         internal void OperationStarted() => Interlocked.Increment(ref _pendingOperations);
@@ -114,18 +106,6 @@ namespace Android.OS
                     Monitor.Wait(_lock, wait);
                 next = NextDue();
                 return next < 0 ? -1 : Math.Max(0, next - Now);
-            }
-        }
-
-        internal bool HasDueWork
-        {
-            get
-            {
-                lock (_lock)
-                {
-                    var next = NextDue();
-                    return next >= 0 && next <= Now;
-                }
             }
         }
 
@@ -205,29 +185,15 @@ namespace Android.OS
     {
         private readonly Looper _looper;
 
-        public Handler() : this(Looper.MainLooper)
-        {
-        }
-
         public Handler(Looper looper)
         {
             _looper = looper ?? Looper.MainLooper;
         }
-
-        public Looper Looper => _looper;
 
         public bool Post(Action action)
         {
             _looper.Post(action);
             return true;
         }
-
-        public bool PostDelayed(Action action, long delayMillis)
-        {
-            _looper.Post(action, delayMillis);
-            return true;
-        }
-
-        public void RemoveCallbacks(Action action) => _looper.RemoveAll(action);
     }
 }

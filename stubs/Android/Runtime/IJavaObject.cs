@@ -13,7 +13,6 @@ namespace Android.Runtime
     {
         DoNotTransfer = 0,
         TransferLocalRef = 1,
-        TransferGlobalRef = 2,
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Property
@@ -39,16 +38,12 @@ namespace Android.Runtime
         public string Connector { get; set; }
 
         public bool DoNotGenerateAcw { get; set; }
-
-        public int ApiSince { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
     public sealed class PreserveAttribute : Attribute
     {
         public bool AllMembers;
-
-        public bool Conditional;
     }
 
     public static class Extensions

@@ -69,21 +69,9 @@ namespace Android.Runtime
 
         public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod) => IntPtr.Zero;
 
-        public static unsafe IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => IntPtr.Zero;
-
         public static int CallIntMethod(IntPtr jobject, IntPtr jmethod) => 0;
 
-        public static unsafe int CallIntMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => 0;
-
         public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod)
-        {
-        }
-
-        public static unsafe void CallVoidMethod(IntPtr jobject, IntPtr jmethod, JValue* parms)
-        {
-        }
-
-        public static unsafe void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms)
         {
         }
     }
@@ -104,11 +92,6 @@ namespace Android.Runtime
         }
 
         public JValue(int value)
-        {
-            _value = value;
-        }
-
-        public JValue(long value)
         {
             _value = value;
         }

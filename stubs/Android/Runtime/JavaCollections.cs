@@ -7,16 +7,9 @@ using System.Collections.Generic;
 
 namespace Android.Runtime
 {
-    public class JavaDictionary : Java.Lang.Object
+    public class JavaDictionary<K, V> : Java.Lang.Object
     {
-        public static IDictionary FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
-
-        public static IntPtr ToLocalJniHandle(IDictionary dictionary) => IntPtr.Zero;
-    }
-
-    public class JavaDictionary<K, V> : JavaDictionary
-    {
-        public static new IDictionary<K, V> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
+        public static IDictionary<K, V> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
 
         public static IntPtr ToLocalJniHandle(IDictionary<K, V> dictionary) => IntPtr.Zero;
     }

@@ -6,15 +6,6 @@ namespace Android.Views.InputMethods
 {
     public enum ImeAction
     {
-        Unspecified = 0,
-        None = 1,
-        Go = 2,
-        Search = 3,
-        Send = 4,
-        Next = 5,
-        Done = 6,
-        Previous = 7,
-        ImeMaskAction = 255,
     }
 
     [System.Flags]
@@ -28,16 +19,6 @@ namespace Android.Views.InputMethods
     [System.Flags]
     public enum ShowFlags
     {
-        None = 0,
-        Implicit = 1,
-        Forced = 2,
-    }
-
-    [System.Flags]
-    public enum ShowSoftInputFlags
-    {
-        None = 0,
-        Implicit = 1,
         Forced = 2,
     }
 
@@ -49,19 +30,11 @@ namespace Android.Views.InputMethods
 
         public bool IsKeyboardShown { get; private set; }
 
-        public bool IsAcceptingText => IsKeyboardShown;
-
         public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags)
         {
             var wasShown = IsKeyboardShown;
             IsKeyboardShown = false;
             return wasShown;
-        }
-
-        public bool ShowSoftInput(View view, ShowSoftInputFlags flags)
-        {
-            IsKeyboardShown = true;
-            return true;
         }
 
         public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) => IsKeyboardShown = !IsKeyboardShown;

@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Xml;
 using System.Xml.Linq;
 using Android.Content;
 using Android.Content.Res;
@@ -74,10 +73,6 @@ namespace Android.Views
         // Sees every view the inflater makes, with the element's attributes (after its constructor ran).
         public static event EventHandler<ViewInflatedEventArgs> ViewInflated;
 
-        public void SetFactory(IFactory factory) => Factory = factory;
-
-        public void SetFactory2(IFactory2 factory) => Factory2 = factory;
-
         public static LayoutInflater From(Context context)
         {
             var inflater = context.GetSystemService(Context.LayoutInflaterService) as LayoutInflater;
@@ -97,10 +92,6 @@ namespace Android.Views
             var document = Resources.Document(resource, "layout");
             return Inflate(document.Root, root, attachToRoot);
         }
-
-        public View Inflate(XmlReader parser, ViewGroup root) => Inflate(parser, root, root != null);
-
-        public virtual View Inflate(XmlReader parser, ViewGroup root, bool attachToRoot) => Inflate(XDocument.Load(parser).Root, root, attachToRoot);
 
         private View Inflate(XElement element, ViewGroup root, bool attachToRoot)
         {

@@ -14,21 +14,11 @@ namespace Android.Views
     {
         int ItemId { get; }
 
-        int GroupId { get; }
-
         Java.Lang.ICharSequence TitleFormatted { get; }
 
         bool IsVisible { get; }
 
-        bool IsEnabled { get; }
-
-        IMenuItem SetTitle(string title);
-
         IMenuItem SetVisible(bool visible);
-
-        IMenuItem SetEnabled(bool enabled);
-
-        IMenuItem SetIcon(int iconRes);
     }
 
     public interface IMenu : IJavaObject
@@ -40,10 +30,6 @@ namespace Android.Views
         IMenuItem FindItem(int id);
 
         IMenuItem Add(int groupId, int itemId, int order, string title);
-
-        IMenuItem Add(string title);
-
-        void RemoveItem(int id);
 
         void Clear();
     }
@@ -67,31 +53,9 @@ namespace Android.Views
 
         public bool IsVisible { get; private set; } = true;
 
-        public bool IsEnabled { get; private set; } = true;
-
-        public int IconRes { get; private set; }
-
-        public IMenuItem SetTitle(string title)
-        {
-            Title = title;
-            return this;
-        }
-
         public IMenuItem SetVisible(bool visible)
         {
             IsVisible = visible;
-            return this;
-        }
-
-        public IMenuItem SetEnabled(bool enabled)
-        {
-            IsEnabled = enabled;
-            return this;
-        }
-
-        public IMenuItem SetIcon(int iconRes)
-        {
-            IconRes = iconRes;
             return this;
         }
 
@@ -101,8 +65,6 @@ namespace Android.Views
     internal sealed class Menu : Java.Lang.Object, IMenu
     {
         private readonly List<IMenuItem> _items = new List<IMenuItem>();
-
-        public IReadOnlyList<IMenuItem> Items => _items;
 
         public int Size() => _items.Count;
 
@@ -116,10 +78,6 @@ namespace Android.Views
             _items.Add(item);
             return item;
         }
-
-        public IMenuItem Add(string title) => Add(0, 0, 0, title);
-
-        public void RemoveItem(int id) => _items.RemoveAll(i => i.ItemId == id);
 
         public void Clear() => _items.Clear();
     }

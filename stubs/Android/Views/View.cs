@@ -1,6 +1,6 @@
 // Stand-in for android.view.View: a node of the view tree with an id, visibility, enabled and focus state, a tag,
-// layout parameters, padding, a background, and the click / long-click / touch / focus events. It draws nothing; a
-// plain measure and layout pass (see ViewRoot) gives it a size.
+// layout parameters, padding, a background, and the click / touch / focus events. It draws nothing; a plain measure
+// and layout pass (see Window) gives it a size.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -23,20 +23,13 @@ namespace Android.Views
 
     public enum LayerType
     {
-        None = 0,
         Software = 1,
         Hardware = 2,
     }
 
     public enum TextAlignment
     {
-        Inherit = 0,
-        Gravity = 1,
-        TextStart = 2,
-        TextEnd = 3,
         Center = 4,
-        ViewStart = 5,
-        ViewEnd = 6,
     }
 
     public enum MeasureSpecMode
@@ -46,53 +39,20 @@ namespace Android.Views
         AtMost = unchecked((int)0x80000000),
     }
 
-    public enum OverScrollMode
-    {
-        Always = 0,
-        IfContentScrolls = 1,
-        Never = 2,
-    }
-
-    public enum DescendantFocusability
-    {
-        BeforeDescendants = 0x20000,
-        AfterDescendants = 0x40000,
-        BlockDescendants = 0x60000,
-    }
-
-    public enum ImportantForAccessibility
-    {
-        Auto = 0,
-        Yes = 1,
-        No = 2,
-        NoHideDescendants = 4,
-    }
-
     public interface IViewParent : IJavaObject
     {
         IViewParent Parent { get; }
-
-        void RequestLayout();
-
-        void RequestDisallowInterceptTouchEvent(bool disallowIntercept);
     }
 
     public class View : Java.Lang.Object
     {
-        private static readonly Dictionary<string, int> _noIds = new Dictionary<string, int>();
-
         private readonly Context _context;
         private ViewStates _visibility = ViewStates.Visible;
         private bool _enabled = true;
-        private IOnClickListener _onClickListener;
-        private IOnLongClickListener _onLongClickListener;
         private IOnTouchListener _onTouchListener;
-        private IOnFocusChangeListener _onFocusChangeListener;
-        private Dictionary<int, Java.Lang.Object> _keyedTags;
         private ViewGroup.LayoutParams _layoutParams;
         private int _left, _top, _right, _bottom;
         private int _measuredWidth, _measuredHeight;
-        private ViewTreeObserver _observer;
 
         public View(Context context)
         {
@@ -160,53 +120,25 @@ namespace Android.Views
 
         public bool Clickable { get; set; }
 
-        public bool LongClickable { get; set; }
-
         public virtual bool Selected { get; set; }
-
-        public virtual bool Activated { get; set; }
-
-        public virtual bool Pressed { get; set; }
 
         public bool Focusable { get; set; }
 
         public bool FocusableInTouchMode { get; set; }
 
-        public bool SoundEffectsEnabled { get; set; } = true;
-
-        public bool HapticFeedbackEnabled { get; set; } = true;
-
         public bool NestedScrollingEnabled { get; set; }
 
-        public float Alpha { get; set; } = 1f;
-
         public float Rotation { get; set; }
-
-        public float ScaleX { get; set; } = 1f;
-
-        public float ScaleY { get; set; } = 1f;
 
         public float TranslationX { get; set; }
 
         public float TranslationY { get; set; }
 
-        public float Elevation { get; set; }
-
-        public float PivotX { get; set; }
-
-        public float PivotY { get; set; }
-
         public int ScrollX { get; private set; }
 
         public int ScrollY { get; private set; }
 
-        public OverScrollMode OverScrollMode { get; set; }
-
         public TextAlignment TextAlignment { get; set; }
-
-        public ImportantForAccessibility ImportantForAccessibility { get; set; }
-
-        public int SystemUiVisibility { get; set; }
 
         public LayerType LayerType { get; private set; }
 
@@ -235,14 +167,6 @@ namespace Android.Views
         public bool IsAttachedToWindow { get; private set; }
 
         public IBinder WindowToken => IsAttachedToWindow ? Window?.Token : null;
-
-        public IBinder ApplicationWindowToken => WindowToken;
-
-        public Handler Handler => new Handler(Looper.MainLooper);
-
-        public ViewTreeObserver ViewTreeObserver => _observer ?? (_observer = new ViewTreeObserver());
-
-        internal ViewTreeObserver ViewTreeObserverIfAny => _observer;
 
         public virtual ViewGroup.LayoutParams LayoutParameters
         {
@@ -275,13 +199,9 @@ namespace Android.Views
 
         public event EventHandler Click;
 
-        public event EventHandler<LongClickEventArgs> LongClick;
-
         public event EventHandler<TouchEventArgs> Touch;
 
         public event EventHandler<FocusChangeEventArgs> FocusChange;
-
-        public event EventHandler<KeyEventArgs> KeyPress;
 
         public event EventHandler<LayoutChangeEventArgs> LayoutChange;
 
@@ -289,39 +209,14 @@ namespace Android.Views
 
         public event EventHandler ViewDetachedFromWindow;
 
-        public void SetOnClickListener(IOnClickListener listener)
-        {
-            _onClickListener = listener;
-            Clickable = true;
-        }
-
-        public void SetOnLongClickListener(IOnLongClickListener listener)
-        {
-            _onLongClickListener = listener;
-            LongClickable = true;
-        }
-
         public void SetOnTouchListener(IOnTouchListener listener) => _onTouchListener = listener;
 
-        public IOnFocusChangeListener OnFocusChangeListener
-        {
-            get => _onFocusChangeListener;
-            set => _onFocusChangeListener = value;
-        }
+        public bool HasOnClickListeners => Click != null;
 
-        public void SetOnFocusChangeListener(IOnFocusChangeListener listener) => _onFocusChangeListener = listener;
-
-        public bool HasOnClickListeners => _onClickListener != null || Click != null;
-
-        // A click as the user's tap makes it: runs the click listener and the Click handlers.
+        // A click as the user's tap makes it: runs the Click handlers.
         public virtual bool PerformClick()
         {
             var handled = false;
-            if (_onClickListener != null)
-            {
-                _onClickListener.OnClick(this);
-                handled = true;
-            }
             var click = Click;
             if (click != null)
             {
@@ -329,36 +224,6 @@ namespace Android.Views
                 handled = true;
             }
             return handled;
-        }
-
-        public virtual bool CallOnClick() => PerformClick();
-
-        public virtual bool PerformLongClick()
-        {
-            var handled = _onLongClickListener?.OnLongClick(this) ?? false;
-            var longClick = LongClick;
-            if (longClick != null)
-            {
-                var args = new LongClickEventArgs(true);
-                longClick(this, args);
-                handled |= args.Handled;
-            }
-            return handled;
-        }
-
-        public virtual bool DispatchTouchEvent(MotionEvent e)
-        {
-            if (_onTouchListener != null && Enabled && _onTouchListener.OnTouch(this, e))
-                return true;
-            var touch = Touch;
-            if (touch != null)
-            {
-                var args = new TouchEventArgs(true, e);
-                touch(this, args);
-                if (args.Handled)
-                    return true;
-            }
-            return OnTouchEvent(e);
         }
 
         public virtual bool OnTouchEvent(MotionEvent e)
@@ -373,34 +238,11 @@ namespace Android.Views
             return Clickable || HasOnClickListeners;
         }
 
-        public virtual bool DispatchKeyEvent(KeyEvent e)
-        {
-            var keyPress = KeyPress;
-            if (keyPress != null)
-            {
-                var args = new KeyEventArgs(true, e.KeyCode, e);
-                keyPress(this, args);
-                if (args.Handled)
-                    return true;
-            }
-            return e.Action == KeyEventActions.Down ? OnKeyDown(e.KeyCode, e) : OnKeyUp(e.KeyCode, e);
-        }
-
-        public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) => false;
-
-        public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e) => false;
-
-        public virtual bool OnKeyPreIme(Keycode keyCode, KeyEvent e) => false;
-
         // --- focus ---
 
         public bool IsFocused => Window != null ? Window.FocusedView == this : _unattachedFocus;
 
         private bool _unattachedFocus;
-
-        public virtual bool HasFocus => IsFocused;
-
-        public View FindFocus() => IsFocused ? this : null;
 
         public bool RequestFocus() => RequestFocus(FocusSearchDirection.Down);
 
@@ -430,7 +272,6 @@ namespace Android.Views
             if (Window == null)
                 _unattachedFocus = focused;
             OnFocusChanged(focused, FocusSearchDirection.Down, null);
-            _onFocusChangeListener?.OnFocusChange(this, focused);
             FocusChange?.Invoke(this, new FocusChangeEventArgs(true, focused));
         }
 
@@ -445,19 +286,6 @@ namespace Android.Views
         public T FindViewById<T>(int id) where T : View => (T)FindViewTraversal(id);
 
         internal virtual View FindViewTraversal(int id) => id != -1 && Id == id ? this : null;
-
-        public View FindViewWithTag(Java.Lang.Object tag) => FindViewWithTagTraversal(tag);
-
-        internal virtual View FindViewWithTagTraversal(Java.Lang.Object tag) => tag != null && tag.Equals(Tag) ? this : null;
-
-        public Java.Lang.Object GetTag(int key) => _keyedTags != null && _keyedTags.TryGetValue(key, out var value) ? value : null;
-
-        public void SetTag(int key, Java.Lang.Object tag)
-        {
-            if (_keyedTags == null)
-                _keyedTags = new Dictionary<int, Java.Lang.Object>();
-            _keyedTags[key] = tag;
-        }
 
         internal void DispatchAttachedToWindow()
         {
@@ -503,10 +331,6 @@ namespace Android.Views
         {
         }
 
-        public virtual void OnWindowFocusChanged(bool hasWindowFocus)
-        {
-        }
-
         // --- size and position ---
 
         public int Left
@@ -549,8 +373,6 @@ namespace Android.Views
 
         protected int SuggestedMinimumHeight => MinimumHeight;
 
-        public void SetMinimumWidth(int minWidth) => MinimumWidth = minWidth;
-
         public void SetMinimumHeight(int minHeight) => MinimumHeight = minHeight;
 
         public float GetX() => _left + TranslationX;
@@ -560,18 +382,6 @@ namespace Android.Views
         public void SetX(float x) => TranslationX = x - _left;
 
         public void SetY(float y) => TranslationY = y - _top;
-
-        public float X
-        {
-            get => GetX();
-            set => SetX(value);
-        }
-
-        public float Y
-        {
-            get => GetY();
-            set => SetY(value);
-        }
 
         public void GetLocationInWindow(int[] location)
         {
@@ -588,18 +398,6 @@ namespace Android.Views
         }
 
         public void GetLocationOnScreen(int[] location) => GetLocationInWindow(location);
-
-        public bool GetGlobalVisibleRect(Rect r)
-        {
-            var location = new int[2];
-            GetLocationInWindow(location);
-            r.Set(location[0], location[1], location[0] + Width, location[1] + Height);
-            return IsShown;
-        }
-
-        public void GetHitRect(Rect outRect) => outRect.Set(_left, _top, _right, _bottom);
-
-        public void GetDrawingRect(Rect outRect) => outRect.Set(ScrollX, ScrollY, ScrollX + Width, ScrollY + Height);
 
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) => OnMeasure(widthMeasureSpec, heightMeasureSpec);
 
@@ -669,15 +467,7 @@ namespace Android.Views
                 window.ScheduleTraversal();
         }
 
-        public void ForceLayout()
-        {
-        }
-
         public void Invalidate()
-        {
-        }
-
-        public void PostInvalidate()
         {
         }
 
@@ -685,13 +475,7 @@ namespace Android.Views
         {
         }
 
-        public virtual void Draw(Canvas canvas) => OnDraw(canvas);
-
         protected virtual void OnDraw(Canvas canvas)
-        {
-        }
-
-        protected virtual void DispatchDraw(Canvas canvas)
         {
         }
 
@@ -704,8 +488,6 @@ namespace Android.Views
             ScrollY = y;
         }
 
-        public void ScrollBy(int x, int y) => ScrollTo(ScrollX + x, ScrollY + y);
-
         // --- padding and background ---
 
         public int PaddingLeft { get; private set; }
@@ -716,10 +498,6 @@ namespace Android.Views
 
         public int PaddingBottom { get; private set; }
 
-        public int PaddingStart => PaddingLeft;
-
-        public int PaddingEnd => PaddingRight;
-
         public virtual void SetPadding(int left, int top, int right, int bottom)
         {
             PaddingLeft = left;
@@ -729,15 +507,9 @@ namespace Android.Views
             RequestLayout();
         }
 
-        public void SetPaddingRelative(int start, int top, int end, int bottom) => SetPadding(start, top, end, bottom);
-
         public virtual void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
 
         public virtual void SetBackgroundResource(int resid) => Background = resid == 0 ? null : Drawable.FromResource(resid);
-
-        public void SetBackgroundDrawable(Drawable background) => Background = background;
-
-        public ColorStateList BackgroundTintList { get; set; }
 
         public void SetLayerType(LayerType layerType, Paint paint) => LayerType = layerType;
 
@@ -747,36 +519,6 @@ namespace Android.Views
         {
             Animation = animation;
             animation?.Run();
-        }
-
-        public void ClearAnimation() => Animation = null;
-
-        public bool Post(Action action)
-        {
-            Looper.MainLooper.Post(action);
-            return true;
-        }
-
-        public bool PostDelayed(Action action, long delayMillis)
-        {
-            Looper.MainLooper.Post(action, delayMillis);
-            return true;
-        }
-
-        public bool RemoveCallbacks(Action action)
-        {
-            Looper.MainLooper.RemoveAll(action);
-            return true;
-        }
-
-        public bool PerformHapticFeedback(FeedbackConstants feedbackConstant) => true;
-
-        public void PlaySoundEffect(SoundEffects soundConstant)
-        {
-        }
-
-        public void SendAccessibilityEvent(int eventType)
-        {
         }
 
         // --- layout attributes ---
@@ -838,52 +580,14 @@ namespace Android.Views
 
         // --- nested types ---
 
-        public interface IOnClickListener : IJavaObject
-        {
-            void OnClick(View v);
-        }
-
-        public interface IOnLongClickListener : IJavaObject
-        {
-            bool OnLongClick(View v);
-        }
-
         public interface IOnTouchListener : IJavaObject
         {
             bool OnTouch(View v, MotionEvent e);
         }
 
-        public interface IOnFocusChangeListener : IJavaObject
-        {
-            void OnFocusChange(View v, bool hasFocus);
-        }
-
-        public interface IOnKeyListener : IJavaObject
-        {
-            bool OnKey(View v, Keycode keyCode, KeyEvent e);
-        }
-
         public class TouchEventArgs : EventArgs
         {
-            public TouchEventArgs(bool handled, MotionEvent e)
-            {
-                Handled = handled;
-                Event = e;
-            }
-
-            public bool Handled { get; set; }
-
             public MotionEvent Event { get; }
-        }
-
-        public class LongClickEventArgs : EventArgs
-        {
-            public LongClickEventArgs(bool handled)
-            {
-                Handled = handled;
-            }
-
-            public bool Handled { get; set; }
         }
 
         public class FocusChangeEventArgs : EventArgs
@@ -897,22 +601,6 @@ namespace Android.Views
             public bool Handled { get; set; }
 
             public bool HasFocus { get; }
-        }
-
-        public class KeyEventArgs : EventArgs
-        {
-            public KeyEventArgs(bool handled, Keycode keyCode, KeyEvent e)
-            {
-                Handled = handled;
-                KeyCode = keyCode;
-                Event = e;
-            }
-
-            public bool Handled { get; set; }
-
-            public Keycode KeyCode { get; }
-
-            public KeyEvent Event { get; }
         }
 
         public class LayoutChangeEventArgs : EventArgs

@@ -2,7 +2,6 @@
 // through the subtree, and a plain measure/layout (children stacked in the parent's box, as a FrameLayout does).
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Android.Animation;
 using Android.Content;
 using Android.Runtime;
@@ -14,26 +13,14 @@ namespace Android.Views
     public enum GravityFlags
     {
         NoGravity = 0,
-        AxisSpecified = 1,
-        AxisPullBefore = 2,
-        AxisPullAfter = 4,
         CenterHorizontal = 1,
         Left = 3,
         Right = 5,
-        FillHorizontal = 7,
-        CenterVertical = 16,
         Top = 48,
         Bottom = 80,
-        FillVertical = 112,
         Center = 17,
-        Fill = 119,
-        ClipHorizontal = 8,
-        ClipVertical = 128,
-        RelativeLayoutDirection = 8388608,
         Start = 8388611,
-        End = 8388613,
         HorizontalGravityMask = 7,
-        VerticalGravityMask = 112,
     }
 
     public abstract class ViewGroup : View, IViewParent
@@ -64,12 +51,6 @@ namespace Android.Views
 
         public LayoutTransition LayoutTransition { get; set; }
 
-        public bool ClipChildren { get; set; } = true;
-
-        public bool ClipToPadding { get; set; } = true;
-
-        public DescendantFocusability DescendantFocusability { get; set; } = DescendantFocusability.BeforeDescendants;
-
         internal override IEnumerable<View> ChildViews => _children.ToArray();
 
         public event EventHandler<ChildViewAddedEventArgs> ChildViewAdded;
@@ -90,14 +71,6 @@ namespace Android.Views
 
         public virtual void AddView(View child, LayoutParams @params) => AddView(child, -1, @params);
 
-        public virtual void AddView(View child, int width, int height)
-        {
-            var layoutParams = GenerateDefaultLayoutParams();
-            layoutParams.Width = width;
-            layoutParams.Height = height;
-            AddView(child, -1, layoutParams);
-        }
-
         public virtual void AddView(View child, int index, LayoutParams @params)
         {
             if (child.Parent != null)
@@ -115,12 +88,6 @@ namespace Android.Views
             if (IsAttachedToWindow)
                 child.DispatchAttachedToWindow();
             RequestLayout();
-        }
-
-        protected bool AddViewInLayout(View child, int index, LayoutParams @params)
-        {
-            AddView(child, index, @params);
-            return true;
         }
 
         public virtual void RemoveView(View view)
@@ -150,14 +117,6 @@ namespace Android.Views
                 RemoveViewAt(i);
         }
 
-        public void RemoveAllViewsInLayout() => RemoveAllViews();
-
-        public void RemoveViews(int start, int count)
-        {
-            for (var i = start + count - 1; i >= start; i--)
-                RemoveViewAt(i);
-        }
-
         public virtual void OnViewAdded(View child)
         {
         }
@@ -172,13 +131,7 @@ namespace Android.Views
                 _children.Add(child);
         }
 
-        public void RequestDisallowInterceptTouchEvent(bool disallowIntercept)
-        {
-        }
-
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
-
-        public override bool HasFocus => IsFocused || _children.Any(c => c.HasFocus);
 
         internal override View FindViewTraversal(int id)
         {
@@ -192,21 +145,6 @@ namespace Android.Views
             }
             return null;
         }
-
-        internal override View FindViewWithTagTraversal(Java.Lang.Object tag)
-        {
-            if (tag != null && tag.Equals(Tag))
-                return this;
-            foreach (var child in _children)
-            {
-                var found = child.FindViewWithTagTraversal(tag);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
-        public View FocusedChild => _children.FirstOrDefault(c => c.HasFocus);
 
         // --- layout parameters ---
 
@@ -250,22 +188,6 @@ namespace Android.Views
             }
         }
 
-        protected void MeasureChildren(int widthMeasureSpec, int heightMeasureSpec)
-        {
-            foreach (var child in _children)
-            {
-                if (child.Visibility != ViewStates.Gone)
-                    MeasureChild(child, widthMeasureSpec, heightMeasureSpec);
-            }
-        }
-
-        protected void MeasureChild(View child, int parentWidthMeasureSpec, int parentHeightMeasureSpec)
-        {
-            var lp = child.LayoutParameters ?? GenerateDefaultLayoutParams();
-            child.Measure(GetChildMeasureSpec(parentWidthMeasureSpec, PaddingLeft + PaddingRight, lp.Width),
-                GetChildMeasureSpec(parentHeightMeasureSpec, PaddingTop + PaddingBottom, lp.Height));
-        }
-
         protected void MeasureChildWithMargins(View child, int parentWidthMeasureSpec, int widthUsed, int parentHeightMeasureSpec, int heightUsed)
         {
             var lp = child.LayoutParameters ?? GenerateDefaultLayoutParams();
@@ -289,7 +211,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
 
             public int Width;
@@ -374,18 +295,6 @@ namespace Android.Views
                 RightMargin = Or(attrs.GetAttributeValue(android, "layout_marginRight") ?? attrs.GetAttributeValue(android, "layout_marginEnd") ?? attrs.GetAttributeValue(android, "layout_marginHorizontal"), all);
                 TopMargin = Or(attrs.GetAttributeValue(android, "layout_marginTop") ?? attrs.GetAttributeValue(android, "layout_marginVertical"), all);
                 BottomMargin = Or(attrs.GetAttributeValue(android, "layout_marginBottom") ?? attrs.GetAttributeValue(android, "layout_marginVertical"), all);
-            }
-
-            public int MarginStart
-            {
-                get => LeftMargin;
-                set => LeftMargin = value;
-            }
-
-            public int MarginEnd
-            {
-                get => RightMargin;
-                set => RightMargin = value;
             }
 
             public void SetMargins(int left, int top, int right, int bottom)

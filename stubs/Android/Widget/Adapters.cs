@@ -1,6 +1,6 @@
-// Stand-in for android.widget adapters and adapter views: BaseAdapter / ArrayAdapter give item views; ListView,
-// Spinner and AutoCompleteTextView make a view for each item of their adapter (refreshed on NotifyDataSetChanged)
-// and raise ItemClick / ItemSelected when an item is picked.
+// Stand-in for android.widget adapters and adapter views: BaseAdapter / ArrayAdapter give item views; ListView and
+// Spinner make a view for each item of their adapter (refreshed on NotifyDataSetChanged) and raise ItemSelected when
+// an item is selected; AutoCompleteTextView keeps its adapter.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,10 +17,6 @@ namespace Android.Database
         public virtual void OnChanged()
         {
         }
-
-        public virtual void OnInvalidated()
-        {
-        }
     }
 }
 
@@ -29,8 +25,6 @@ namespace Android.Widget
     public interface IAdapter : IJavaObject
     {
         int Count { get; }
-
-        Java.Lang.Object GetItem(int position);
 
         long GetItemId(int position);
 
@@ -47,7 +41,6 @@ namespace Android.Widget
 
     public interface ISpinnerAdapter : IAdapter
     {
-        View GetDropDownView(int position, View convertView, ViewGroup parent);
     }
 
     public interface IFilterable : IJavaObject
@@ -62,23 +55,11 @@ namespace Android.Widget
         {
         }
 
-        protected BaseAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
         public abstract int Count { get; }
-
-        public abstract Java.Lang.Object GetItem(int position);
 
         public abstract long GetItemId(int position);
 
         public abstract View GetView(int position, View convertView, ViewGroup parent);
-
-        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
-
-        public virtual bool HasStableIds => false;
-
-        public virtual bool IsEmpty => Count == 0;
 
         public void RegisterDataSetObserver(DataSetObserver observer) => _observers.Add(observer);
 
@@ -89,19 +70,6 @@ namespace Android.Widget
             foreach (var observer in _observers.ToArray())
                 observer.OnChanged();
         }
-
-        public virtual void NotifyDataSetInvalidated()
-        {
-            foreach (var observer in _observers.ToArray())
-                observer.OnInvalidated();
-        }
-    }
-
-    public abstract class BaseAdapter<T> : BaseAdapter
-    {
-        public abstract T this[int position] { get; }
-
-        public override Java.Lang.Object GetItem(int position) => this[position] as Java.Lang.Object ?? (this[position] == null ? null : new Java.Lang.String(this[position].ToString()));
     }
 
     // Items shown as text in a one-text-view item layout.
@@ -113,15 +81,7 @@ namespace Android.Widget
         private readonly List<object> _items;
         private int _dropDownResource;
 
-        public ArrayAdapter(Context context, int resource) : this(context, resource, 0, new List<object>())
-        {
-        }
-
         public ArrayAdapter(Context context, int resource, System.Collections.IList objects) : this(context, resource, 0, objects.Cast<object>().ToList())
-        {
-        }
-
-        public ArrayAdapter(Context context, int resource, int textViewResourceId, System.Collections.IList objects) : this(context, resource, textViewResourceId, objects.Cast<object>().ToList())
         {
         }
 
@@ -134,31 +94,11 @@ namespace Android.Widget
             _dropDownResource = resource;
         }
 
-        public Context Context => _context;
-
         public override int Count => _items.Count;
-
-        public override Java.Lang.Object GetItem(int position) => _items[position] as Java.Lang.Object ?? new Java.Lang.String(_items[position]?.ToString());
 
         public override long GetItemId(int position) => position;
 
-        public void Add(Java.Lang.Object item)
-        {
-            _items.Add(item);
-            NotifyDataSetChanged();
-        }
-
-        public void Clear()
-        {
-            _items.Clear();
-            NotifyDataSetChanged();
-        }
-
-        public void SetDropDownViewResource(int resource) => _dropDownResource = resource;
-
         public override View GetView(int position, View convertView, ViewGroup parent) => ItemView(_resource, position, convertView, parent);
-
-        public override View GetDropDownView(int position, View convertView, ViewGroup parent) => ItemView(_dropDownResource, position, convertView, parent);
 
         private View ItemView(int resource, int position, View convertView, ViewGroup parent)
         {
@@ -172,19 +112,7 @@ namespace Android.Widget
 
     public class ArrayAdapter<T> : ArrayAdapter
     {
-        public ArrayAdapter(Context context, int resource) : base(context, resource)
-        {
-        }
-
-        public ArrayAdapter(Context context, int resource, IList<T> objects) : base(context, resource, objects.ToList())
-        {
-        }
-
         public ArrayAdapter(Context context, int resource, T[] objects) : base(context, resource, objects.ToList())
-        {
-        }
-
-        public ArrayAdapter(Context context, int resource, int textViewResourceId, IList<T> objects) : base(context, resource, textViewResourceId, objects.ToList())
         {
         }
     }
@@ -196,21 +124,11 @@ namespace Android.Widget
         private IAdapter _adapter;
         private readonly Observer _observer;
 
-        protected AdapterView(Context context) : base(context)
-        {
-            _observer = new Observer(this);
-        }
-
         protected AdapterView(Context context, IAttributeSet attrs) : this(context, attrs, 0)
         {
         }
 
         protected AdapterView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-            _observer = new Observer(this);
-        }
-
-        protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
             _observer = new Observer(this);
         }
@@ -231,41 +149,11 @@ namespace Android.Widget
 
         public int SelectedItemPosition { get; private set; } = InvalidPosition;
 
-        public Java.Lang.Object SelectedItem => SelectedItemPosition >= 0 && SelectedItemPosition < Count ? _adapter.GetItem(SelectedItemPosition) : null;
-
-        public long SelectedItemId => SelectedItemPosition >= 0 && SelectedItemPosition < Count ? _adapter.GetItemId(SelectedItemPosition) : long.MinValue;
-
-        public Java.Lang.Object GetItemAtPosition(int position) => _adapter?.GetItem(position);
-
         public event EventHandler<ItemClickEventArgs> ItemClick;
-
-        public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
 
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
 
-        public event EventHandler<NothingSelectedEventArgs> NothingSelected;
-
-        public IOnItemClickListener OnItemClickListener { get; set; }
-
         public IOnItemSelectedListener OnItemSelectedListener { get; set; }
-
-        // A tap on an item.
-        public bool PerformItemClick(View view, int position, long id)
-        {
-            var handled = false;
-            if (OnItemClickListener != null)
-            {
-                OnItemClickListener.OnItemClick(this, view, position, id);
-                handled = true;
-            }
-            var handler = ItemClick;
-            if (handler != null)
-            {
-                handler(this, new ItemClickEventArgs(this, view, position, id));
-                handled = true;
-            }
-            return handled;
-        }
 
         public virtual void SetSelection(int position)
         {
@@ -304,20 +192,11 @@ namespace Android.Widget
             }
 
             public override void OnChanged() => _view.Populate();
-
-            public override void OnInvalidated() => _view.Populate();
-        }
-
-        public interface IOnItemClickListener : IJavaObject
-        {
-            void OnItemClick(AdapterView parent, View view, int position, long id);
         }
 
         public interface IOnItemSelectedListener : IJavaObject
         {
             void OnItemSelected(AdapterView parent, View view, int position, long id);
-
-            void OnNothingSelected(AdapterView parent);
         }
 
         public class ItemClickEventArgs : EventArgs
@@ -339,49 +218,17 @@ namespace Android.Widget
             public long Id { get; }
         }
 
-        public class ItemLongClickEventArgs : ItemClickEventArgs
-        {
-            public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) : base(parent, view, position, id)
-            {
-                Handled = handled;
-            }
-
-            public bool Handled { get; set; }
-        }
-
         public class ItemSelectedEventArgs : ItemClickEventArgs
         {
             public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) : base(parent, view, position, id)
             {
             }
         }
-
-        public class NothingSelectedEventArgs : EventArgs
-        {
-            public NothingSelectedEventArgs(AdapterView parent)
-            {
-                Parent = parent;
-            }
-
-            public AdapterView Parent { get; }
-        }
     }
 
     public abstract class AdapterView<T> : AdapterView where T : class, IAdapter
     {
-        protected AdapterView(Context context) : base(context)
-        {
-        }
-
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected AdapterView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -394,57 +241,16 @@ namespace Android.Widget
 
     public abstract class AbsListView : AdapterView<IListAdapter>
     {
-        protected AbsListView(Context context) : base(context)
-        {
-        }
-
         protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        protected AbsListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public ChoiceMode ChoiceMode { get; set; }
-
-        public void SmoothScrollToPosition(int position)
-        {
-        }
-    }
-
-    public enum ChoiceMode
-    {
-        None = 0,
-        Single = 1,
-        Multiple = 2,
     }
 
     public class ListView : AbsListView
     {
-        public ListView(Context context) : base(context)
-        {
-        }
-
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public ListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public Android.Graphics.Drawables.Drawable Divider { get; set; }
-
-        public int DividerHeight { get; set; }
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) => StackMeasure(this, widthMeasureSpec, heightMeasureSpec);
 
@@ -476,19 +282,7 @@ namespace Android.Widget
 
     public abstract class AbsSpinner : AdapterView<ISpinnerAdapter>
     {
-        protected AbsSpinner(Context context) : base(context)
-        {
-        }
-
         protected AbsSpinner(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected AbsSpinner(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected AbsSpinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }
@@ -496,23 +290,9 @@ namespace Android.Widget
     // Shows its selected item; the items are its children (the drop-down views), the selected one visible.
     public class Spinner : AbsSpinner
     {
-        public Spinner(Context context) : base(context)
-        {
-        }
-
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public Spinner(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected Spinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public string Prompt { get; set; }
 
         internal override void Populate()
         {
@@ -526,19 +306,7 @@ namespace Android.Widget
     {
         private IListAdapter _adapter;
 
-        public AutoCompleteTextView(Context context) : base(context)
-        {
-        }
-
         public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public AutoCompleteTextView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected AutoCompleteTextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -548,23 +316,6 @@ namespace Android.Widget
             set => _adapter = value;
         }
 
-        public int Threshold { get; set; } = 2;
-
-        public bool IsPopupShowing { get; private set; }
-
         public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
-
-        public void ShowDropDown() => IsPopupShowing = true;
-
-        public void DismissDropDown() => IsPopupShowing = false;
-
-        // Picks a suggestion: its text goes in the field and ItemClick is raised.
-        public void PerformCompletion(int position)
-        {
-            var item = _adapter?.GetItem(position);
-            Text = item?.ToString();
-            IsPopupShowing = false;
-            ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(null, null, position, _adapter?.GetItemId(position) ?? position));
-        }
     }
 }

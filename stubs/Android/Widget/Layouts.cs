@@ -18,28 +18,12 @@ namespace Android.Widget
 
     public enum LayoutRules
     {
-        LeftOf = 0,
-        RightOf = 1,
-        Above = 2,
         Below = 3,
-        AlignBaseline = 4,
-        AlignLeft = 5,
-        AlignTop = 6,
-        AlignRight = 7,
-        AlignBottom = 8,
         AlignParentLeft = 9,
         AlignParentTop = 10,
         AlignParentRight = 11,
         AlignParentBottom = 12,
         CenterInParent = 13,
-        CenterHorizontal = 14,
-        CenterVertical = 15,
-        StartOf = 16,
-        EndOf = 17,
-        AlignStart = 18,
-        AlignEnd = 19,
-        AlignParentStart = 20,
-        AlignParentEnd = 21,
     }
 
     public class LinearLayout : ViewGroup
@@ -67,10 +51,6 @@ namespace Android.Widget
             var weightSum = attrs?.GetAttributeValue(android, "weightSum");
             if (weightSum != null)
                 WeightSum = float.Parse(weightSum, System.Globalization.CultureInfo.InvariantCulture);
-        }
-
-        protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
         }
 
         public Orientation Orientation { get; set; }
@@ -194,11 +174,6 @@ namespace Android.Widget
             {
             }
 
-            public LayoutParams(int width, int height, float weight) : base(width, height)
-            {
-                Weight = weight;
-            }
-
             public LayoutParams(ViewGroup.LayoutParams source) : base(source)
             {
                 if (source is LayoutParams linear)
@@ -241,8 +216,6 @@ namespace Android.Widget
         {
         }
 
-        public Android.Graphics.Drawables.Drawable Foreground { get; set; }
-
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
 
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
@@ -257,11 +230,6 @@ namespace Android.Widget
 
             public LayoutParams(int width, int height) : base(width, height)
             {
-            }
-
-            public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height)
-            {
-                Gravity = gravity;
             }
 
             public LayoutParams(ViewGroup.LayoutParams source) : base(source)
@@ -294,14 +262,6 @@ namespace Android.Widget
         public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
         {
         }
-
-        protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public GravityFlags Gravity { get; private set; }
-
-        public void SetGravity(GravityFlags gravity) => Gravity = gravity;
 
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
 
@@ -345,54 +305,16 @@ namespace Android.Widget
                 }
             }
 
-            public int[] GetRules()
-            {
-                var rules = new int[22];
-                foreach (var rule in _rules)
-                    rules[(int)rule.Key] = rule.Value;
-                return rules;
-            }
-
             public void AddRule(LayoutRules verb) => _rules[verb] = -1;
 
             public void AddRule(LayoutRules verb, int subject) => _rules[verb] = subject;
-
-            public void RemoveRule(LayoutRules verb) => _rules.Remove(verb);
         }
     }
 
     public class ScrollView : FrameLayout
     {
-        public ScrollView(Context context) : base(context)
-        {
-        }
-
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-        }
-
-        public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
-        {
-        }
-
-        protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public bool FillViewport { get; set; }
-
-        public bool SmoothScrollingEnabled { get; set; } = true;
-
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
-
-        public bool FullScroll(FocusSearchDirection direction)
-        {
-            ScrollTo(0, direction == FocusSearchDirection.Down ? Math.Max(0, (GetChildAt(0)?.Height ?? 0) - Height) : 0);
-            return true;
         }
 
         public void SetFadingEdgeLength(int length)
@@ -435,10 +357,6 @@ namespace Android.Widget
         protected HorizontalScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
-
-        public bool FillViewport { get; set; }
-
-        public bool SmoothScrollingEnabled { get; set; } = true;
 
         public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
 

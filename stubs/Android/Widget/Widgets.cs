@@ -1,6 +1,6 @@
-// Stand-in for the simple android.widget views: EditText, Button, the checkable buttons (CheckBox, RadioButton,
-// Switch, with CheckedChange), RadioGroup, ImageView / ImageButton (the image set is recorded), ProgressBar and
-// SeekBar (values kept, clamped to Max).
+// Stand-in for the simple android.widget views: EditText, Button, the checkable buttons (CheckBox, RadioButton, with
+// CheckedChange), RadioGroup, ImageView / ImageButton (the image set is recorded) and ProgressBar (values kept,
+// clamped to Max).
 using System;
 using Android.Content;
 using Android.Graphics;
@@ -49,14 +49,6 @@ namespace Android.Widget
         public int SelectionEnd { get; private set; }
 
         public void SetSelection(int index) => SelectionStart = SelectionEnd = Math.Max(0, Math.Min(index, Length()));
-
-        public void SetSelection(int start, int stop)
-        {
-            SelectionStart = start;
-            SelectionEnd = stop;
-        }
-
-        public void SelectAll() => SetSelection(0, Length());
     }
 
     public class Button : TextView
@@ -88,10 +80,6 @@ namespace Android.Widget
     {
         private bool _checked;
         private bool _broadcasting;
-
-        protected CompoundButton(Context context) : this(context, null)
-        {
-        }
 
         protected CompoundButton(Context context, IAttributeSet attrs) : this(context, attrs, 0)
         {
@@ -125,7 +113,6 @@ namespace Android.Widget
                 _broadcasting = true;
                 try
                 {
-                    _listener?.OnCheckedChanged(this, value);
                     CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
                     (Parent as RadioGroup)?.ChildChecked(this, value);
                 }
@@ -136,24 +123,9 @@ namespace Android.Widget
             }
         }
 
-        public Drawable ButtonDrawable { get; private set; }
-
-        public void SetButtonDrawable(int resId) => ButtonDrawable = Drawable.FromResource(resId);
-
-        public void SetButtonDrawable(Drawable drawable) => ButtonDrawable = drawable;
-
-        private IOnCheckedChangeListener _listener;
-
-        public void SetOnCheckedChangeListener(IOnCheckedChangeListener listener) => _listener = listener;
-
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
         public virtual void Toggle() => Checked = !Checked;
-
-        public interface IOnCheckedChangeListener : IJavaObject
-        {
-            void OnCheckedChanged(CompoundButton buttonView, bool isChecked);
-        }
 
         public class CheckedChangeEventArgs : EventArgs
         {
@@ -168,10 +140,6 @@ namespace Android.Widget
 
     public class CheckBox : CompoundButton
     {
-        public CheckBox(Context context) : base(context)
-        {
-        }
-
         public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -191,19 +159,7 @@ namespace Android.Widget
 
     public class RadioButton : CompoundButton
     {
-        public RadioButton(Context context) : base(context)
-        {
-        }
-
-        public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
         public RadioButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        public RadioButton(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
         {
         }
 
@@ -224,32 +180,13 @@ namespace Android.Widget
     {
         private bool _updating;
 
-        public RadioGroup(Context context) : base(context)
-        {
-        }
-
         public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected RadioGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
         public int CheckedRadioButtonId { get; private set; } = -1;
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-
-        public void Check(int id)
-        {
-            if (id == -1)
-            {
-                ClearCheck();
-                return;
-            }
-            if (FindViewById(id) is RadioButton button)
-                button.Checked = true;
-        }
 
         public void ClearCheck()
         {
@@ -319,32 +256,12 @@ namespace Android.Widget
                 ImageResourceId = Android.Content.Res.ResourceTable.ResolveReference(src);
         }
 
-        protected ImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public enum ScaleType
-        {
-            Matrix = 0,
-            FitXy = 1,
-            FitStart = 2,
-            FitCenter = 3,
-            FitEnd = 4,
-            Center = 5,
-            CenterCrop = 6,
-            CenterInside = 7,
-        }
-
         // The image resource last set (0 when the image came from a drawable or bitmap) and its name.
         public int ImageResourceId { get; private set; }
-
-        public string ImageResourceName => ImageResourceId == 0 ? null : Android.Content.Res.ResourceTable.NameOf(ImageResourceId);
 
         public Drawable Drawable { get; private set; }
 
         public Bitmap ImageBitmap { get; private set; }
-
-        public ScaleType Scale { get; private set; }
 
         public virtual void SetImageResource(int resId)
         {
@@ -364,22 +281,6 @@ namespace Android.Widget
             ImageBitmap = bm;
             Drawable = bm == null ? null : new BitmapDrawable(bm);
         }
-
-        public void SetScaleType(ScaleType scaleType) => Scale = scaleType;
-
-        public void SetColorFilter(Color color)
-        {
-        }
-
-        public void SetColorFilter(Color color, PorterDuff.Mode mode)
-        {
-        }
-
-        public void ClearColorFilter()
-        {
-        }
-
-        public bool AdjustViewBounds { get; set; }
     }
 
     public class ImageButton : ImageView
@@ -396,10 +297,6 @@ namespace Android.Widget
         {
             Clickable = true;
             Focusable = true;
-        }
-
-        protected ImageButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
         }
     }
 
@@ -464,10 +361,5 @@ namespace Android.Widget
         public bool Indeterminate { get; set; }
 
         public Drawable ProgressDrawable { get; set; }
-
-        public Drawable IndeterminateDrawable { get; set; }
-
-        public void IncrementProgressBy(int diff) => Progress += diff;
     }
-
 }

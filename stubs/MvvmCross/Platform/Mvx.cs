@@ -35,30 +35,11 @@ namespace MvvmCross.Platform
 
         public static TService Resolve<TService>() where TService : class => Ioc.Resolve<TService>();
 
-        public static object Resolve(Type serviceType) => Ioc.Resolve(serviceType);
-
         public static bool TryResolve<TService>(out TService service) where TService : class => Ioc.TryResolve(out service);
-
-        public static bool TryResolve(Type serviceType, out object service) => Ioc.TryResolve(serviceType, out service);
 
         public static TService IocConstruct<TService>() where TService : class => Ioc.IoCConstruct<TService>();
 
         public static object IocConstruct(Type type) => Ioc.IoCConstruct(type);
-
-        public static void RegisterType<TInterface, TType>() where TInterface : class where TType : class, TInterface
-        {
-            Ioc.RegisterType<TInterface, TType>();
-        }
-
-        public static void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class
-        {
-            Ioc.RegisterType(constructor);
-        }
-
-        public static void RegisterType(Type interfaceType, Type implementationType)
-        {
-            Ioc.RegisterType(interfaceType, implementationType);
-        }
 
         public static void RegisterType(Type type, Func<object> constructor)
         {
@@ -74,31 +55,6 @@ namespace MvvmCross.Platform
         public static void RegisterSingleton<TInterface>(Func<TInterface> serviceConstructor) where TInterface : class
         {
             Ioc.RegisterSingleton(serviceConstructor);
-        }
-
-        public static void RegisterSingleton(Type interfaceType, object service)
-        {
-            Ioc.RegisterSingleton(interfaceType, service);
-        }
-
-        public static void RegisterSingleton(Type interfaceType, Func<object> serviceConstructor)
-        {
-            Ioc.RegisterSingleton(interfaceType, serviceConstructor);
-        }
-
-        public static void ConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface
-        {
-            Ioc.RegisterSingleton<TInterface>(Ioc.IoCConstruct<TType>());
-        }
-
-        public static void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface
-        {
-            Ioc.RegisterSingleton<TInterface>(() => Ioc.IoCConstruct<TType>());
-        }
-
-        public static void LazyConstructAndRegisterSingleton<TInterface>(Func<TInterface> constructor) where TInterface : class
-        {
-            Ioc.RegisterSingleton(constructor);
         }
 
         public static void Trace(string format, params object[] args)

@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using ZentaNo.Interfaces;
+using ZentaNo.Services;
 
 namespace ZentaNo.Droid.Plugins
 {
@@ -39,7 +40,7 @@ namespace ZentaNo.Droid.Plugins
         /// <param name="timeout">Time-out in seconds.</param>
         public HttpClient GetNativeClient(CookieContainer cookieContainer, double timeout)
         {
-            return new HttpClient(GetNativeHandler(cookieContainer))
+            return new HttpClient(new RequestLoggerHandler(GetNativeHandler(cookieContainer)))
             {
                 Timeout = TimeSpan.FromSeconds(timeout)
             };

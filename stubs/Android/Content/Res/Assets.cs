@@ -2,21 +2,11 @@
 // Assets/ folder under the app root. A TypedArray reads a styleable's attributes from a layout element's attributes.
 using System;
 using System.IO;
-using System.Linq;
 using Android.Graphics;
-using Android.Graphics.Drawables;
 using Android.Util;
 
 namespace Android.Content.Res
 {
-    public enum Access
-    {
-        Unknown = 0,
-        Random = 1,
-        Streaming = 2,
-        Buffer = 3,
-    }
-
     public class AssetManager : Java.Lang.Object
     {
         internal static readonly AssetManager App = new AssetManager();
@@ -34,16 +24,6 @@ namespace Android.Content.Res
                 throw new Java.IO.FileNotFoundException(fileName);
             return File.OpenRead(path);
         }
-
-        public Stream Open(string fileName, Access accessMode) => Open(fileName);
-
-        public string[] List(string path)
-        {
-            var dir = PathOf(path);
-            if (!Directory.Exists(dir))
-                return new string[0];
-            return Directory.EnumerateFileSystemEntries(dir).Select(System.IO.Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
-        }
     }
 
     public class TypedArray : Java.Lang.Object
@@ -58,38 +38,16 @@ namespace Android.Content.Res
             _names = attrs == null ? new string[0] : ResourceTable.StyleableNames(attrs);
         }
 
-        public int Length() => _names.Length;
-
-        public int IndexCount => Enumerable.Range(0, _names.Length).Count(HasValue);
-
-        public int GetIndex(int at) => Enumerable.Range(0, _names.Length).Where(HasValue).ElementAt(at);
-
-        public bool HasValue(int index) => Raw(index) != null;
-
         public string GetString(int index)
         {
             var raw = Raw(index);
             return raw == null ? null : Resources.ResolveText(raw);
         }
 
-        public Java.Lang.ICharSequence GetText(int index)
-        {
-            var text = GetString(index);
-            return text == null ? null : new Java.Lang.String(text);
-        }
-
         public Color GetColor(int index, int defValue)
         {
             var raw = Raw(index);
             return new Color(raw == null ? defValue : Resources.ParseColor(raw));
-        }
-
-        public Color GetColor(int index, Color defValue) => GetColor(index, defValue.ToArgb());
-
-        public ColorStateList GetColorStateList(int index)
-        {
-            var raw = Raw(index);
-            return raw == null ? null : new ColorStateList(Resources.ParseColor(raw));
         }
 
         public float GetDimension(int index, float defValue)
@@ -102,12 +60,6 @@ namespace Android.Content.Res
         {
             var raw = Raw(index);
             return raw == null ? defValue : (int)Math.Round(Resources.ParseDimension(raw, _metrics));
-        }
-
-        public int GetDimensionPixelOffset(int index, int defValue)
-        {
-            var raw = Raw(index);
-            return raw == null ? defValue : (int)Resources.ParseDimension(raw, _metrics);
         }
 
         public bool GetBoolean(int index, bool defValue)
@@ -131,14 +83,6 @@ namespace Android.Content.Res
             return raw.StartsWith("@") ? Resources.ParseInt(raw) : defValue;
         }
 
-        public int GetInteger(int index, int defValue) => GetInt(index, defValue);
-
-        public float GetFloat(int index, float defValue)
-        {
-            var raw = Raw(index);
-            return raw == null ? defValue : float.Parse(raw, System.Globalization.CultureInfo.InvariantCulture);
-        }
-
         public int GetResourceId(int index, int defValue)
         {
             var raw = Raw(index);
@@ -146,17 +90,6 @@ namespace Android.Content.Res
                 return defValue;
             var id = ResourceTable.ResolveReference(raw);
             return id == 0 ? defValue : id;
-        }
-
-        public Drawable GetDrawable(int index)
-        {
-            var raw = Raw(index);
-            if (raw == null)
-                return null;
-            if (raw.StartsWith("#"))
-                return new ColorDrawable(Color.ParseColor(raw));
-            var id = ResourceTable.ResolveReference(raw);
-            return id == 0 ? null : Drawable.FromResource(id);
         }
 
         public void Recycle()
@@ -192,15 +125,5 @@ namespace Android.Content.Res
         public int DefaultColor => _colors.Length == 0 ? 0 : _colors[_colors.Length - 1];
 
         public static ColorStateList ValueOf(Color color) => new ColorStateList(color.ToArgb());
-
-        public int GetColorForState(int[] stateSet, int defaultColor)
-        {
-            for (var i = 0; i < _states.Length; i++)
-            {
-                if (_states[i].All(s => s < 0 ? !stateSet.Contains(-s) : stateSet.Contains(s)))
-                    return _colors[i];
-            }
-            return defaultColor;
-        }
     }
 }

@@ -16,14 +16,6 @@ using Android.Util;
 
 namespace Android.Content.Res
 {
-    public class Configuration : Java.Lang.Object
-    {
-        public int ScreenWidthDp = 360;
-        public int ScreenHeightDp = 640;
-        public int SmallestScreenWidthDp = 360;
-        public float FontScale = 1f;
-    }
-
     public class Resources : Java.Lang.Object
     {
         internal static readonly Resources App = new Resources();
@@ -60,14 +52,8 @@ namespace Android.Content.Res
 
         public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics();
 
-        public Configuration Configuration { get; } = new Configuration();
-
         public class NotFoundException : Java.Lang.RuntimeException
         {
-            public NotFoundException()
-            {
-            }
-
             public NotFoundException(string message) : base(message)
             {
             }
@@ -75,33 +61,19 @@ namespace Android.Content.Res
 
         public string GetString(int id) => Text(Value(id, "string"));
 
-        public string GetString(int id, params Java.Lang.Object[] formatArgs) => JavaFormat.Format(GetString(id), formatArgs);
-
-        public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
-
-        public string[] GetStringArray(int id) => Value(id, "array").Elements("item").Select(item => Text(Resolve(item.Value.Trim(), "string"))).ToArray();
-
         public int GetColor(int id) => ParseColor(Value(id, "color").Value.Trim());
 
-        public int GetColor(int id, Theme theme) => GetColor(id);
-
         public ColorStateList GetColorStateList(int id) => new ColorStateList(ColorOf(id));
-
-        public ColorStateList GetColorStateList(int id, Theme theme) => GetColorStateList(id);
 
         public float GetDimension(int id) => ParseDimension(Value(id, "dimen").Value.Trim(), DisplayMetrics);
 
         public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
-
-        public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
 
         public bool GetBoolean(int id) => bool.Parse(Value(id, "bool").Value.Trim());
 
         public int GetInteger(int id) => ParseInt(Value(id, "integer").Value.Trim());
 
         public Drawable GetDrawable(int id) => Drawable.FromResource(id);
-
-        public Drawable GetDrawable(int id, Theme theme) => GetDrawable(id);
 
         public int GetIdentifier(string name, string defType, string defPackage)
         {
@@ -111,27 +83,6 @@ namespace Android.Content.Res
             return 0;
         }
 
-        public string GetResourceEntryName(int id)
-        {
-            if (!ResourceTable.TryGetName(id, out _, out _, out var name))
-                throw new NotFoundException("Unable to find resource ID #0x" + id.ToString("x"));
-            return name;
-        }
-
-        public string GetResourceName(int id)
-        {
-            if (!ResourceTable.TryGetName(id, out var package, out var kind, out var name))
-                throw new NotFoundException("Unable to find resource ID #0x" + id.ToString("x"));
-            return (package == "android" ? "android" : Android.Content.AppManifest.PackageName) + ":" + kind + "/" + name;
-        }
-
-        public string GetResourceTypeName(int id)
-        {
-            if (!ResourceTable.TryGetName(id, out _, out var kind, out _))
-                throw new NotFoundException("Unable to find resource ID #0x" + id.ToString("x"));
-            return kind;
-        }
-
         public Stream OpenRawResource(int id)
         {
             var name = NameFor(id, "raw");
@@ -139,19 +90,6 @@ namespace Android.Content.Res
             if (file == null)
                 throw new NotFoundException("Raw resource not found: raw/" + name);
             return File.OpenRead(file);
-        }
-
-        public Theme NewTheme() => new Theme();
-
-        public sealed class Theme : Java.Lang.Object
-        {
-            internal Theme()
-            {
-            }
-
-            public TypedArray ObtainStyledAttributes(int[] attrs) => new TypedArray(null, attrs);
-
-            public TypedArray ObtainStyledAttributes(IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes) => new TypedArray(set, attrs);
         }
 
         // --- the app's files ---

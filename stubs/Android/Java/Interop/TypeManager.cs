@@ -29,18 +29,5 @@ namespace Java.Interop
             }
             return null;
         }
-
-        public static Type GetJavaToManagedType(string javaType)
-        {
-            lock (_packages)
-            {
-                foreach (var (package, lookup) in _packages)
-                {
-                    if (javaType.StartsWith(package + "/", StringComparison.Ordinal))
-                        return lookup(javaType);
-                }
-            }
-            return null;
-        }
     }
 }

@@ -14,8 +14,6 @@ namespace Java.Lang
 
         public string Name => Type.FullName;
 
-        public string SimpleName => Type.Name;
-
         public static Class FromType(Type type) => new Class(type);
 
         // A declared Java field by name. Only the managed fields of the .NET type exist here; any other name is not
@@ -55,10 +53,6 @@ namespace Java.Lang.Reflect
         }
 
         public bool Accessible { get; set; }
-
-        public string Name => _field.Name;
-
-        public Java.Lang.Object Get(Java.Lang.Object obj) => _field.GetValue(obj) as Java.Lang.Object;
 
         public void Set(Java.Lang.Object obj, Java.Lang.Object value) => _field.SetValue(obj, value);
     }

@@ -38,22 +38,6 @@ namespace Java.Lang
             IsDisposed = true;
         }
 
-        public virtual Class Class => Class.FromType(GetType());
-
         public static implicit operator Object(string value) => value == null ? null : new String(value);
-
-        public static implicit operator Object(int value) => new Integer(value);
-
-        public static implicit operator Object(long value) => new Long(value);
-
-        public static implicit operator Object(bool value) => new Boolean(value);
-
-        public static implicit operator Object(double value) => new Double(value);
-
-        public static explicit operator string(Object value) => value?.ToString();
-
-        public static explicit operator int(Object value) => ((Integer)value).IntValue();
-
-        public static explicit operator bool(Object value) => ((Boolean)value).BooleanValue();
     }
 }

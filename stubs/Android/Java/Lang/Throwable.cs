@@ -7,25 +7,11 @@ namespace Java.Lang
 {
     public class Throwable : System.Exception, IJavaObject, IDisposable
     {
-        public Throwable()
-        {
-        }
-
         public Throwable(string message) : base(message)
         {
         }
 
-        public Throwable(string message, System.Exception innerException) : base(message, innerException)
-        {
-        }
-
-        public Throwable(IntPtr handle, JniHandleOwnership transfer)
-        {
-        }
-
         public IntPtr Handle => IntPtr.Zero;
-
-        public virtual string LocalizedMessage => Message;
 
         public void Dispose()
         {
@@ -34,25 +20,13 @@ namespace Java.Lang
 
     public class Exception : Throwable
     {
-        public Exception()
-        {
-        }
-
         public Exception(string message) : base(message)
-        {
-        }
-
-        public Exception(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
         }
     }
 
     public class RuntimeException : Exception
     {
-        public RuntimeException()
-        {
-        }
-
         public RuntimeException(string message) : base(message)
         {
         }
@@ -63,10 +37,6 @@ namespace Java.Lang
 {
     public class IllegalStateException : RuntimeException
     {
-        public IllegalStateException()
-        {
-        }
-
         public IllegalStateException(string message) : base(message)
         {
         }
@@ -74,10 +44,6 @@ namespace Java.Lang
 
     public class IllegalArgumentException : RuntimeException
     {
-        public IllegalArgumentException()
-        {
-        }
-
         public IllegalArgumentException(string message) : base(message)
         {
         }

@@ -5,9 +5,7 @@
 using System;
 using System.Collections.Generic;
 using Android.Content;
-using Android.Content.Res;
 using Android.Database;
-using Android.Graphics;
 using Android.Runtime;
 using Android.Support.V4.View;
 using Android.Util;
@@ -20,21 +18,11 @@ namespace Android.Support.Design.Widget
 
     public class TabLayout : HorizontalScrollView
     {
-        public const int ModeScrollable = 0;
-        public const int ModeFixed = 1;
-        public const int GravityFill = 0;
-        public const int GravityCenter = 1;
-
         private readonly List<Tab> _tabs = new List<Tab>();
         private readonly LinearLayout _strip;
-        private readonly List<IOnTabSelectedListener> _listeners = new List<IOnTabSelectedListener>();
         private Tab _selected;
         private ViewPager _viewPager;
         private PagerObserver _pagerObserver;
-
-        public TabLayout(Context context) : this(context, null)
-        {
-        }
 
         public TabLayout(Context context, IAttributeSet attrs) : this(context, attrs, 0)
         {
@@ -54,12 +42,6 @@ namespace Android.Support.Design.Widget
 
         public int SelectedTabPosition => _selected?.Position ?? -1;
 
-        public int TabMode { get; set; } = ModeFixed;
-
-        public int TabGravity { get; set; } = GravityFill;
-
-        public ColorStateList TabTextColors { get; set; }
-
         public event EventHandler<TabSelectedEventArgs> TabSelected;
 
         public event EventHandler<TabUnselectedEventArgs> TabUnselected;
@@ -74,10 +56,6 @@ namespace Android.Support.Design.Widget
 
         public virtual void AddTab(Tab tab, bool setSelected) => Insert(tab, _tabs.Count, setSelected);
 
-        public virtual void AddTab(Tab tab, int position) => AddTab(tab, position, _tabs.Count == 0);
-
-        public virtual void AddTab(Tab tab, int position, bool setSelected) => Insert(tab, position, setSelected);
-
         private void Insert(Tab tab, int position, bool setSelected)
         {
             if (tab.Parent != this)
@@ -88,17 +66,6 @@ namespace Android.Support.Design.Widget
                 tab.Select();
         }
 
-        public void RemoveTab(Tab tab) => RemoveTabAt(tab.Position);
-
-        public void RemoveTabAt(int position)
-        {
-            var tab = _tabs[position];
-            _tabs.RemoveAt(position);
-            _strip.RemoveView(tab.View);
-            if (_selected == tab)
-                _selected = null;
-        }
-
         public void RemoveAllTabs()
         {
             _tabs.Clear();
@@ -106,30 +73,7 @@ namespace Android.Support.Design.Widget
             _selected = null;
         }
 
-        public void AddOnTabSelectedListener(IOnTabSelectedListener listener) => _listeners.Add(listener);
-
-        public void RemoveOnTabSelectedListener(IOnTabSelectedListener listener) => _listeners.Remove(listener);
-
-        public void SetOnTabSelectedListener(IOnTabSelectedListener listener)
-        {
-            _listeners.Clear();
-            if (listener != null)
-                _listeners.Add(listener);
-        }
-
-        public void ClearOnTabSelectedListeners() => _listeners.Clear();
-
         public void SetScrollPosition(int position, float positionOffset, bool updateSelectedText)
-        {
-        }
-
-        public void SetTabTextColors(Color normalColor, Color selectedColor) => TabTextColors = ColorStateList.ValueOf(normalColor);
-
-        public void SetSelectedTabIndicatorColor(Color color)
-        {
-        }
-
-        public void SetSelectedTabIndicatorHeight(int height)
         {
         }
 
@@ -183,8 +127,6 @@ namespace Android.Support.Design.Widget
             var previous = _selected;
             if (previous == tab)
             {
-                foreach (var listener in _listeners.ToArray())
-                    listener.OnTabReselected(tab);
                 TabReselected?.Invoke(this, new TabReselectedEventArgs(tab));
                 return;
             }
@@ -192,13 +134,9 @@ namespace Android.Support.Design.Widget
             if (previous != null)
             {
                 previous.View.Selected = false;
-                foreach (var listener in _listeners.ToArray())
-                    listener.OnTabUnselected(previous);
                 TabUnselected?.Invoke(this, new TabUnselectedEventArgs(previous));
             }
             tab.View.Selected = true;
-            foreach (var listener in _listeners.ToArray())
-                listener.OnTabSelected(tab);
             TabSelected?.Invoke(this, new TabSelectedEventArgs(tab));
             if (_viewPager != null && _viewPager.CurrentItem != tab.Position)
                 _viewPager.SetCurrentItem(tab.Position, true);
@@ -232,34 +170,13 @@ namespace Android.Support.Design.Widget
 
             public int Position => Parent.PositionOf(this);
 
-            public bool IsSelected => Parent._selected == this;
-
             public string Text => View.TextView.Text;
 
-            public Java.Lang.ICharSequence TextFormatted => View.TextView.TextFormatted;
-
             public View CustomView { get; private set; }
-
-            public Java.Lang.Object Tag { get; set; }
-
-            public string ContentDescription { get; set; }
-
-            public Android.Graphics.Drawables.Drawable Icon => View.IconView.Drawable;
 
             public Tab SetText(string text)
             {
                 View.TextView.Text = text ?? string.Empty;
-                return this;
-            }
-
-            public Tab SetText(Java.Lang.ICharSequence text) => SetText(text?.ToString());
-
-            public Tab SetText(int resId) => SetText(Parent.Context.GetString(resId));
-
-            public Tab SetIcon(int resId)
-            {
-                View.IconView.SetImageResource(resId);
-                View.IconView.Visibility = ViewStates.Visible;
                 return this;
             }
 
@@ -271,18 +188,6 @@ namespace Android.Support.Design.Widget
             }
 
             public Tab SetCustomView(int layoutResId) => SetCustomView(LayoutInflater.From(Parent.Context).Inflate(layoutResId, View, false));
-
-            public Tab SetTag(Java.Lang.Object tag)
-            {
-                Tag = tag;
-                return this;
-            }
-
-            public Tab SetContentDescription(string contentDesc)
-            {
-                ContentDescription = contentDesc;
-                return this;
-            }
 
             public void Select()
             {
@@ -331,15 +236,6 @@ namespace Android.Support.Design.Widget
                 IconView.Visibility = ViewStates.Gone;
                 TextView.Visibility = ViewStates.Gone;
             }
-        }
-
-        public interface IOnTabSelectedListener : IJavaObject
-        {
-            void OnTabReselected(Tab tab);
-
-            void OnTabSelected(Tab tab);
-
-            void OnTabUnselected(Tab tab);
         }
 
         public class TabSelectedEventArgs : EventArgs

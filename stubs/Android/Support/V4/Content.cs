@@ -12,7 +12,5 @@ namespace Android.Support.V4.Content
         public static int GetColor(Context context, int id) => context.Resources.GetColor(id);
 
         public static ColorStateList GetColorStateList(Context context, int id) => context.Resources.GetColorStateList(id);
-
-        public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission) => Android.Content.PM.Permission.Granted;
     }
 }

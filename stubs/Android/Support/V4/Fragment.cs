@@ -1,24 +1,13 @@
 // Stand-in for the support library's Android.Support.V4.App.Fragment (and its FragmentManager and
 // FragmentTransaction): as android.app.Fragment, a piece of an activity's screen with its own lifecycle, hosted by a
 // FragmentActivity; the body it shares with android.app.Fragment is in Android.App.FragmentBase.
-using System;
 using Android.App;
-using Android.Content;
-using Android.Runtime;
 
 namespace Android.Support.V4.App
 {
     public class Fragment : FragmentBase<Fragment, FragmentManager, FragmentActivity>
     {
         public Fragment()
-        {
-        }
-
-        protected Fragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public virtual void OnActivityResult(int requestCode, int resultCode, Intent data)
         {
         }
 
@@ -34,8 +23,6 @@ namespace Android.Support.V4.App
         }
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-
-        public void PopBackStack(string name, int flags) => Engine.PopBackStack(name, (flags & PopBackStackInclusive) != 0);
 
         public bool PopBackStackImmediate(string name, int flags) => Engine.PopBackStackImmediate(name, (flags & PopBackStackInclusive) != 0);
     }

@@ -1,8 +1,6 @@
 // Stand-in for the support library's FragmentActivity: an activity that also hosts support fragments
 // (SupportFragmentManager), moves them with its lifecycle, gives them the options menu and the back key.
-using System;
 using Android.OS;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 
@@ -15,10 +13,6 @@ namespace Android.Support.V4.App
         private FragmentManager _supportFragmentManager;
 
         public FragmentActivity()
-        {
-        }
-
-        protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -41,12 +35,6 @@ namespace Android.Support.V4.App
                 return;
             base.OnBackPressed();
         }
-
-        public virtual void OnAttachFragment(Fragment fragment)
-        {
-        }
-
-        public virtual void SupportInvalidateOptionsMenu() => InvalidateOptionsMenu();
 
         internal override void DispatchFragmentsState(global::Android.App.FragmentState state)
         {

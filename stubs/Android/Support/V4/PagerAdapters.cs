@@ -1,9 +1,7 @@
 // Stand-in for the support library's FragmentPagerAdapter / FragmentStatePagerAdapter: pages that are fragments. A
 // page's fragment is added to the fragment manager in the ViewPager (its container), and detached (pager adapter) or
 // removed (state pager adapter) when the pager drops the page.
-using System;
 using System.Collections.Generic;
-using Android.Runtime;
 using Android.Views;
 
 namespace Android.Support.V4.App
@@ -18,10 +16,6 @@ namespace Android.Support.V4.App
         protected FragmentPagerAdapter(FragmentManager fm)
         {
             _manager = fm;
-        }
-
-        protected FragmentPagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
         }
 
         public abstract Fragment GetItem(int position);
@@ -69,10 +63,6 @@ namespace Android.Support.V4.App
         protected FragmentStatePagerAdapter(FragmentManager fm)
         {
             _manager = fm;
-        }
-
-        protected FragmentStatePagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
         }
 
         public abstract Fragment GetItem(int position);

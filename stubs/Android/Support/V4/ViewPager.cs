@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
 using Android.Database;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 
@@ -22,10 +21,6 @@ namespace Android.Support.V4.View
         private readonly List<DataSetObserver> _observers = new List<DataSetObserver>();
 
         protected PagerAdapter()
-        {
-        }
-
-        protected PagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -55,17 +50,9 @@ namespace Android.Support.V4.View
 
         public string GetPageTitle(int position) => GetPageTitleFormatted(position)?.ToString();
 
-        public virtual float GetPageWidth(int position) => 1f;
-
         public void RegisterDataSetObserver(DataSetObserver observer) => _observers.Add(observer);
 
         public void UnregisterDataSetObserver(DataSetObserver observer) => _observers.Remove(observer);
-
-        public virtual void NotifyDataSetChanged()
-        {
-            foreach (var observer in _observers.ToArray())
-                observer.OnChanged();
-        }
     }
 
     public class ViewPager : ViewGroup
@@ -74,21 +61,10 @@ namespace Android.Support.V4.View
         private int _currentItem;
         private int _offscreenPageLimit = 1;
         private readonly Dictionary<int, Java.Lang.Object> _items = new Dictionary<int, Java.Lang.Object>();
-        private readonly List<IOnPageChangeListener> _listeners = new List<IOnPageChangeListener>();
         private readonly AdapterObserver _observer;
         private bool _firstLayout = true;
 
-        public ViewPager(Context context) : base(context)
-        {
-            _observer = new AdapterObserver(this);
-        }
-
         public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-            _observer = new AdapterObserver(this);
-        }
-
-        protected ViewPager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
             _observer = new AdapterObserver(this);
         }
@@ -136,8 +112,6 @@ namespace Android.Support.V4.View
             }
         }
 
-        public int PageMargin { get; set; }
-
         public event EventHandler<PageSelectedEventArgs> PageSelected;
 
         public event EventHandler<PageScrolledEventArgs> PageScrolled;
@@ -145,20 +119,6 @@ namespace Android.Support.V4.View
         public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
 
         public event EventHandler<AdapterChangeEventArgs> AdapterChange;
-
-        public void AddOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Add(listener);
-
-        public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Remove(listener);
-
-        public void ClearOnPageChangeListeners() => _listeners.Clear();
-
-        public void SetOnPageChangeListener(IOnPageChangeListener listener)
-        {
-            _listeners.Clear();
-            _listeners.Add(listener);
-        }
-
-        public void SetCurrentItem(int item) => SetCurrentItem(item, true);
 
         public void SetCurrentItem(int item, bool smoothScroll)
         {
@@ -170,8 +130,6 @@ namespace Android.Support.V4.View
             Populate();
             if (!changed)
                 return;
-            foreach (var listener in _listeners.ToArray())
-                listener.OnPageSelected(item);
             PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
             PageScrolled?.Invoke(this, new PageScrolledEventArgs(item, 0, 0));
             PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(0));
@@ -209,9 +167,6 @@ namespace Android.Support.V4.View
             _adapter.FinishUpdate(this);
             RequestLayout();
         }
-
-        // The view showing a page (a page's object is its view, or a fragment whose view it is).
-        public bool IsPageView(View child, int position) => _items.TryGetValue(position, out var item) && _adapter.IsViewFromObject(child, item);
 
         private void DataSetChanged()
         {
@@ -271,15 +226,6 @@ namespace Android.Support.V4.View
             public override void OnChanged() => _pager.DataSetChanged();
         }
 
-        public interface IOnPageChangeListener : IJavaObject
-        {
-            void OnPageScrollStateChanged(int state);
-
-            void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels);
-
-            void OnPageSelected(int position);
-        }
-
         public class PageSelectedEventArgs : EventArgs
         {
             public PageSelectedEventArgs(int position)
@@ -336,13 +282,5 @@ namespace Android.Support.V4.View
     public static class GravityCompat
     {
         public const int Start = 8388611;
-        public const int End = 8388613;
-    }
-
-    public static class ViewCompat
-    {
-        public static void SetElevation(View view, float elevation) => view.Elevation = elevation;
-
-        public static int GenerateViewId() => Android.Content.Res.ResourceTable.GetOrCreateId(null, "generated_" + Guid.NewGuid().ToString("N"));
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the support library's v4 widgets: DrawerLayout (a side drawer that opens and closes, with drawer
-// listeners), NestedScrollView, SwipeRefreshLayout (Refreshing and the Refresh event).
+// listeners) and NestedScrollView.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -14,10 +14,6 @@ namespace Android.Support.V4.Widget
 
     public class DrawerLayout : ViewGroup
     {
-        public const int LockModeUnlocked = 0;
-        public const int LockModeLockedClosed = 1;
-        public const int LockModeLockedOpen = 2;
-
         private readonly List<IDrawerListener> _listeners = new List<IDrawerListener>();
         private readonly HashSet<View> _open = new HashSet<View>();
 
@@ -29,32 +25,11 @@ namespace Android.Support.V4.Widget
         {
         }
 
-        public DrawerLayout(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
-        {
-        }
-
-        protected DrawerLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public int DrawerLockMode { get; private set; }
-
         public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
 
         public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
 
         public void AddDrawerListener(IDrawerListener listener) => _listeners.Add(listener);
-
-        public void RemoveDrawerListener(IDrawerListener listener) => _listeners.Remove(listener);
-
-        public void SetDrawerListener(IDrawerListener listener)
-        {
-            _listeners.Clear();
-            if (listener != null)
-                _listeners.Add(listener);
-        }
-
-        public void SetDrawerLockMode(int lockMode) => DrawerLockMode = lockMode;
 
         public void OpenDrawer(int gravity) => OpenDrawer(FindDrawer(gravity));
 
@@ -90,10 +65,6 @@ namespace Android.Support.V4.Widget
         }
 
         public bool IsDrawerOpen(int drawerGravity) => FindDrawer(drawerGravity) is View drawer && _open.Contains(drawer);
-
-        public bool IsDrawerOpen(View drawer) => _open.Contains(drawer);
-
-        public bool IsDrawerVisible(int drawerGravity) => IsDrawerOpen(drawerGravity);
 
         // The child laid out as a drawer on that side (its layout_gravity); any drawer child for Start when none says so.
         private View FindDrawer(int gravity)
@@ -145,11 +116,6 @@ namespace Android.Support.V4.Widget
             {
             }
 
-            public LayoutParams(int width, int height, int gravity) : base(width, height)
-            {
-                Gravity = (GravityFlags)gravity;
-            }
-
             public LayoutParams(ViewGroup.LayoutParams source) : base(source)
             {
                 if (source is LayoutParams drawer)
@@ -167,10 +133,6 @@ namespace Android.Support.V4.Widget
             void OnDrawerClosed(View drawerView);
 
             void OnDrawerOpened(View drawerView);
-
-            void OnDrawerSlide(View drawerView, float slideOffset);
-
-            void OnDrawerStateChanged(int newState);
         }
 
         public class DrawerOpenedEventArgs : EventArgs
@@ -196,25 +158,8 @@ namespace Android.Support.V4.Widget
 
     public class NestedScrollView : FrameLayout
     {
-        public NestedScrollView(Context context) : base(context)
-        {
-        }
-
         public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public NestedScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected NestedScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public bool FillViewport { get; set; }
-
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
     }
-
 }

@@ -1,5 +1,5 @@
 // Stand-in for the support library's AppCompat widgets: the framework widgets under their AppCompat names
-// (AppCompatSpinner, AppCompatImageView, AppCompatTextView, ...), CardView and SwitchCompat.
+// (AppCompatSpinner, AppCompatImageView, AppCompatEditText), PercentRelativeLayout and the custom tabs intent.
 using System;
 using Android.Content;
 using Android.Runtime;
@@ -10,38 +10,14 @@ namespace Android.Support.V7.Widget
 {
     public class AppCompatSpinner : Spinner
     {
-        public AppCompatSpinner(Context context) : base(context)
-        {
-        }
-
         public AppCompatSpinner(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public AppCompatSpinner(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected AppCompatSpinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }
 
     public class AppCompatImageView : ImageView
     {
-        public AppCompatImageView(Context context) : base(context)
-        {
-        }
-
         public AppCompatImageView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public AppCompatImageView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected AppCompatImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }
@@ -49,10 +25,6 @@ namespace Android.Support.V7.Widget
     public class AppCompatEditText : EditText
     {
         public AppCompatEditText(Context context) : base(context)
-        {
-        }
-
-        public AppCompatEditText(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
 
@@ -64,30 +36,16 @@ namespace Android.Support.V7.Widget
         {
         }
     }
-
 }
 
 namespace Android.Support.Percent
 {
     public class PercentRelativeLayout : RelativeLayout
     {
-        public PercentRelativeLayout(Context context) : base(context)
-        {
-        }
-
         public PercentRelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public PercentRelativeLayout(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
-        {
-        }
-
-        protected PercentRelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
     }
-
 }
 
 namespace Android.Support.CustomTabs
@@ -121,10 +79,6 @@ namespace Android.Support.CustomTabs
                 _toolbarColor = color;
                 return this;
             }
-
-            public Builder SetShowTitle(bool showTitle) => this;
-
-            public Builder AddDefaultShareMenuItem() => this;
 
             public CustomTabsIntent Build() => new CustomTabsIntent(new Intent(Intent.ActionView));
         }

@@ -1,13 +1,12 @@
 // Stand-in for MvvmCross 4.x (MvvmCross.Binding.Droid.Views): the adapter of MvvmCross list views and spinners: one
-// view per item of ItemsSource, made from ItemTemplateId (DropDownItemTemplateId for drop-down views) and bound to
-// the item (MvxListItemView), or a text view with the item's text when no template is set. A source that raises
-// CollectionChanged refreshes the views.
+// view per item of ItemsSource, made from ItemTemplateId and bound to the item (MvxListItemView), or a text view with
+// the item's text when no template is set (DropDownItemTemplateId is kept, not used: no drop-down is shown). A
+// source that raises CollectionChanged refreshes the views.
 using System.Collections;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
 using MvvmCross.Binding.Droid.BindingContext;
-using MvvmCross.Platform.Droid;
 
 namespace MvvmCross.Binding.Droid.Views
 {
@@ -75,27 +74,6 @@ namespace MvvmCross.Binding.Droid.Views
 
         public object GetRawItem(int position) => _itemsSource.ItemAt(position);
 
-        public int GetPosition(object item)
-        {
-            var position = 0;
-            foreach (var candidate in _itemsSource.Items ?? new object[0])
-            {
-                if (Equals(candidate, item))
-                {
-                    return position;
-                }
-
-                position++;
-            }
-
-            return -1;
-        }
-
-        public override Java.Lang.Object GetItem(int position)
-        {
-            return new MvxJavaContainer(GetRawItem(position));
-        }
-
         public override long GetItemId(int position)
         {
             return position;
@@ -104,11 +82,6 @@ namespace MvvmCross.Binding.Droid.Views
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             return GetBindableView(convertView, GetRawItem(position), ItemTemplateId);
-        }
-
-        public override View GetDropDownView(int position, View convertView, ViewGroup parent)
-        {
-            return GetBindableView(convertView, GetRawItem(position), DropDownItemTemplateId != 0 ? DropDownItemTemplateId : ItemTemplateId);
         }
 
         protected virtual View GetBindableView(View convertView, object dataContext, int templateId)

@@ -8,11 +8,7 @@ namespace MvvmCross.Droid.Shared.Caching
 {
     public interface IMvxCachedFragmentInfo
     {
-        string Tag { get; }
-
         Type FragmentType { get; }
-
-        Type ViewModelType { get; }
 
         bool AddToBackStack { get; set; }
 

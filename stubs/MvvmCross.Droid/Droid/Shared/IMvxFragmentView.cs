@@ -6,6 +6,5 @@ namespace MvvmCross.Droid.Shared.Fragments
 {
     public interface IMvxFragmentView : IMvxView, IMvxBindingContextOwner
     {
-        string UniqueImmutableCacheTag { get; }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for MvvmCross 4.x (MvvmCross.Droid.Views): the activity presenter. Show starts the activity of the request
 // (CreateIntentForRequest, through IMvxAndroidViewModelRequestTranslator) from the top activity; a close hint finishes
-// the top activity when it shows that view model; hint handlers (AddPresentationHintHandler) come first.
+// the top activity when it shows that view model.
 using Android.App;
 using Android.Content;
 using MvvmCross.Core.ViewModels;
@@ -47,11 +47,6 @@ namespace MvvmCross.Droid.Views
 
         public override void ChangePresentation(MvxPresentationHint hint)
         {
-            if (HandlePresentationChange(hint))
-            {
-                return;
-            }
-
             var closeHint = hint as MvxClosePresentationHint;
             if (closeHint != null)
             {

@@ -18,11 +18,6 @@ namespace MvvmCross.Binding.Binders
             }
         }
 
-        public void AddOrOverwrite<T>(string name)
-        {
-            AddOrOverwrite(typeof(T), name);
-        }
-
         public string DefaultFor(Type type)
         {
             lock (_lock)

@@ -9,17 +9,11 @@ namespace MvvmCross.Binding.BindingContext
 {
     public interface IMvxBindingContext : IMvxDataConsumer
     {
-        event EventHandler DataContextChanged;
-
         void DelayBind(Action action);
 
         IMvxUpdateableBinding AddBinding(object target, MvxBindingDescription description, object clearKey = null);
 
         void AddBindings(object target, string bindingText, object clearKey = null);
-
-        void RegisterBinding(object target, IMvxUpdateableBinding binding);
-
-        void ClearBindings(object clearKey);
 
         void ClearAllBindings();
     }

@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross 4.x (MvvmCross.Binding.BindingContext): the binding context. Bindings are kept with a
-// clear key (their target unless another is given) so that ClearBindings(key) and ClearAllBindings dispose them.
+// clear key (their target unless another is given) so that ClearAllBindings disposes them.
 // DelayBind runs the action when a data context is set, at once if there is one already.
 using System;
 using System.Collections.Generic;
@@ -15,10 +15,6 @@ namespace MvvmCross.Binding.BindingContext
         private readonly List<Action> _delayedActions = new List<Action>();
         private readonly object _lock = new object();
         private object _dataContext;
-
-        public MvxBindingContext()
-        {
-        }
 
         public MvxBindingContext(object dataContext)
         {
@@ -72,29 +68,6 @@ namespace MvvmCross.Binding.BindingContext
             foreach (var description in MvxBindingTextParser.Parse(bindingText))
             {
                 AddBinding(target, description, clearKey);
-            }
-        }
-
-        public void RegisterBinding(object target, IMvxUpdateableBinding binding)
-        {
-            lock (_lock)
-            {
-                _bindings.Add(new KeyValuePair<object, IMvxUpdateableBinding>(target, binding));
-            }
-        }
-
-        public void ClearBindings(object clearKey)
-        {
-            List<IMvxUpdateableBinding> removed;
-            lock (_lock)
-            {
-                removed = _bindings.Where(b => Equals(b.Key, clearKey)).Select(b => b.Value).ToList();
-                _bindings.RemoveAll(b => Equals(b.Key, clearKey));
-            }
-
-            foreach (var binding in removed)
-            {
-                binding.Dispose();
             }
         }
 

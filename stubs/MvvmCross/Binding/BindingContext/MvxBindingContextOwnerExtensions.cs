@@ -1,8 +1,7 @@
 // Stand-in for MvvmCross 4.x (MvvmCross.Binding.BindingContext): the binding calls a binding context owner makes:
-// CreateBindingSet, DelayBind, AddBindings (target -> binding text), ClearBindings, ClearAllBindings.
+// CreateBindingSet, DelayBind, AddBindings (target -> binding text).
 using System;
 using System.Collections.Generic;
-using MvvmCross.Binding.Bindings;
 
 namespace MvvmCross.Binding.BindingContext
 {
@@ -25,26 +24,6 @@ namespace MvvmCross.Binding.BindingContext
             {
                 ContextOf(owner).AddBindings(pair.Key, pair.Value, clearKey);
             }
-        }
-
-        public static void AddBindings(this IMvxBindingContextOwner owner, object target, string bindingText, object clearKey = null)
-        {
-            ContextOf(owner).AddBindings(target, bindingText, clearKey);
-        }
-
-        public static void AddBinding(this IMvxBindingContextOwner owner, object target, IMvxUpdateableBinding binding)
-        {
-            ContextOf(owner).RegisterBinding(target, binding);
-        }
-
-        public static void ClearBindings(this IMvxBindingContextOwner owner, object clearKey)
-        {
-            ContextOf(owner).ClearBindings(clearKey);
-        }
-
-        public static void ClearAllBindings(this IMvxBindingContextOwner owner)
-        {
-            ContextOf(owner).ClearAllBindings();
         }
 
         internal static IMvxBindingContext ContextOf(IMvxBindingContextOwner owner)

@@ -1,6 +1,6 @@
 // Stand-in for MvvmCross 4.x (MvvmCross.Binding.BindingContext): the fluent binding description:
 // .For(target property) .To(source path) or .SourceDescribed(source text) .WithConversion(converter or name, parameter)
-// .WithFallback(value) .OneWay()/.TwoWay()/.OneWayToSource()/.OneTime() and .Apply().
+// .OneWay()/.TwoWay()/.OneWayToSource() and .Apply().
 using System;
 using System.Linq.Expressions;
 using MvvmCross.Binding.Binders;
@@ -61,12 +61,6 @@ namespace MvvmCross.Binding.BindingContext
             return this;
         }
 
-        public MvxFluentBindingDescription<TTarget, TSource> WithFallback(object fallbackValue)
-        {
-            BindingDescription.FallbackValue = fallbackValue;
-            return this;
-        }
-
         public MvxFluentBindingDescription<TTarget, TSource> Mode(MvxBindingMode mode)
         {
             BindingDescription.Mode = mode;
@@ -78,7 +72,5 @@ namespace MvvmCross.Binding.BindingContext
         public MvxFluentBindingDescription<TTarget, TSource> TwoWay() => Mode(MvxBindingMode.TwoWay);
 
         public MvxFluentBindingDescription<TTarget, TSource> OneWayToSource() => Mode(MvxBindingMode.OneWayToSource);
-
-        public MvxFluentBindingDescription<TTarget, TSource> OneTime() => Mode(MvxBindingMode.OneTime);
     }
 }

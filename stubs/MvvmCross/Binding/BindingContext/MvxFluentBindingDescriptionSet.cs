@@ -15,11 +15,6 @@ namespace MvvmCross.Binding.BindingContext
             _bindingContextOwner = bindingContextOwner;
         }
 
-        public MvxFluentBindingDescription<TOwningTarget, TSource> Bind()
-        {
-            return Bind(_bindingContextOwner);
-        }
-
         public MvxFluentBindingDescription<TChildTarget, TSource> Bind<TChildTarget>(TChildTarget childTarget) where TChildTarget : class
         {
             var description = new MvxFluentBindingDescription<TChildTarget, TSource>(_bindingContextOwner, childTarget);

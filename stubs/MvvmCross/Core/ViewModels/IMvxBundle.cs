@@ -8,10 +8,6 @@ namespace MvvmCross.Core.ViewModels
     {
         IDictionary<string, string> Data { get; }
 
-        void Write(object toStore);
-
-        T Read<T>() where T : new();
-
         object Read(Type type);
     }
 }

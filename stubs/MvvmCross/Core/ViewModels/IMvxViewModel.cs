@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross 4.x (MvvmCross.Core.ViewModels): a view model's life as the loader drives it:
-// Init from the request's parameters, ReloadState from a saved state, Start; SaveState for the platform.
+// Init from the request's parameters, ReloadState from a saved state, Start.
 namespace MvvmCross.Core.ViewModels
 {
     public interface IMvxViewModel
@@ -11,7 +11,5 @@ namespace MvvmCross.Core.ViewModels
         void ReloadState(IMvxBundle state);
 
         void Start();
-
-        void SaveState(IMvxBundle state);
     }
 }

@@ -28,11 +28,6 @@ namespace MvvmCross.Core.ViewModels
             return (_allowConcurrentExecutions || !IsRunning) && CanExecuteImpl(parameter);
         }
 
-        public bool CanExecute()
-        {
-            return CanExecute(null);
-        }
-
         public void Execute(object parameter)
         {
             ExecuteAsync(parameter).ContinueWith(

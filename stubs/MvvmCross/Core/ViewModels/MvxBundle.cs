@@ -1,5 +1,5 @@
-// Stand-in for MvvmCross 4.x (MvvmCross.Core.ViewModels): the bundle. Write stores an object's simple properties
-// (strings, numbers, enums, dates, ...) as strings; Read makes an object and fills its simple properties by name.
+// Stand-in for MvvmCross 4.x (MvvmCross.Core.ViewModels): the bundle, string data by name. Read makes an object and
+// fills its simple properties (strings, numbers, enums, dates, ...) by name.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,19 +19,6 @@ namespace MvvmCross.Core.ViewModels
         }
 
         public IDictionary<string, string> Data { get; }
-
-        public void Write(object toStore)
-        {
-            foreach (var pair in MvxBundleMethods.ToSimplePropertyDictionary(toStore))
-            {
-                Data[pair.Key] = pair.Value;
-            }
-        }
-
-        public T Read<T>() where T : new()
-        {
-            return (T)Read(typeof(T));
-        }
 
         public object Read(Type type)
         {

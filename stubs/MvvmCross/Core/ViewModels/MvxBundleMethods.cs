@@ -58,16 +58,6 @@ namespace MvvmCross.Core.ViewModels
             }
         }
 
-        public static void CallSaveStateMethods(object target, IMvxBundle bundle)
-        {
-            var methods = target.GetType().GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
-                .Where(m => m.Name == "SaveState" && m.GetParameters().Length == 0 && m.ReturnType != typeof(void));
-            foreach (var method in methods)
-            {
-                bundle.Write(Invoke(target, method, new object[0]));
-            }
-        }
-
         private static object[] ArgumentsFor(MethodInfo method, IMvxBundle bundle)
         {
             var parameters = method.GetParameters();

@@ -22,11 +22,6 @@ namespace MvvmCross.Core.ViewModels
             return _canExecute == null || _canExecute();
         }
 
-        public bool CanExecute()
-        {
-            return CanExecute(null);
-        }
-
         public void Execute(object parameter)
         {
             if (CanExecute(parameter))
@@ -55,11 +50,6 @@ namespace MvvmCross.Core.ViewModels
         public bool CanExecute(object parameter)
         {
             return _canExecute == null || _canExecute(ToParameter(parameter));
-        }
-
-        public bool CanExecute()
-        {
-            return CanExecute(null);
         }
 
         public void Execute(object parameter)

@@ -1,6 +1,5 @@
 // Stand-in for MvvmCross 4.x (MvvmCross.Core.ViewModels): INotifyPropertyChanged with SetProperty and
-// RaisePropertyChanged. As in MvvmCross, PropertyChanged is raised through the main-thread dispatcher unless
-// ShouldAlwaysRaiseInpcOnUserInterfaceThread(false) is set.
+// RaisePropertyChanged. As in MvvmCross (by default), PropertyChanged is raised through the main-thread dispatcher.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,19 +12,7 @@ namespace MvvmCross.Core.ViewModels
 {
     public abstract class MvxNotifyPropertyChanged : MvxMainThreadDispatchingObject, INotifyPropertyChanged
     {
-        private bool _shouldAlwaysRaiseInpcOnUserInterfaceThread = true;
-
         public event PropertyChangedEventHandler PropertyChanged;
-
-        public bool ShouldAlwaysRaiseInpcOnUserInterfaceThread()
-        {
-            return _shouldAlwaysRaiseInpcOnUserInterfaceThread;
-        }
-
-        public void ShouldAlwaysRaiseInpcOnUserInterfaceThread(bool value)
-        {
-            _shouldAlwaysRaiseInpcOnUserInterfaceThread = value;
-        }
 
         protected void RaisePropertyChanged<T>(Expression<Func<T>> property)
         {
@@ -44,14 +31,7 @@ namespace MvvmCross.Core.ViewModels
 
         public virtual void RaisePropertyChanged(PropertyChangedEventArgs changedArgs)
         {
-            if (_shouldAlwaysRaiseInpcOnUserInterfaceThread)
-            {
-                InvokeOnMainThread(() => PropertyChanged?.Invoke(this, changedArgs));
-            }
-            else
-            {
-                PropertyChanged?.Invoke(this, changedArgs);
-            }
+            InvokeOnMainThread(() => PropertyChanged?.Invoke(this, changedArgs));
         }
 
         protected virtual bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)

@@ -1,6 +1,6 @@
 // Stand-in for MvvmCross 4.x (MvvmCross.Core.ViewModels): the view model base. Init calls the view model's public
 // methods named Init with the parameters matched by name; ReloadFromBundle calls those named ReloadState the same
-// way; SaveStateToBundle writes what the methods named SaveState return.
+// way.
 namespace MvvmCross.Core.ViewModels
 {
     public abstract class MvxViewModel : MvxNavigatingObject, IMvxViewModel
@@ -21,11 +21,6 @@ namespace MvvmCross.Core.ViewModels
             ReloadFromBundle(state);
         }
 
-        void IMvxViewModel.SaveState(IMvxBundle state)
-        {
-            SaveStateToBundle(state);
-        }
-
         protected virtual void InitFromBundle(IMvxBundle parameters)
         {
             MvxBundleMethods.CallBundleMethods(this, "Init", parameters);
@@ -34,11 +29,6 @@ namespace MvvmCross.Core.ViewModels
         protected virtual void ReloadFromBundle(IMvxBundle state)
         {
             MvxBundleMethods.CallBundleMethods(this, "ReloadState", state);
-        }
-
-        protected virtual void SaveStateToBundle(IMvxBundle bundle)
-        {
-            MvxBundleMethods.CallSaveStateMethods(this, bundle);
         }
     }
 }

@@ -10,16 +10,10 @@ namespace MvvmCross.Core.ViewModels
     public class MvxViewModelByNameLookup : IMvxViewModelByNameLookup, IMvxViewModelByNameRegistry
     {
         private readonly Dictionary<string, Type> _byName = new Dictionary<string, Type>();
-        private readonly Dictionary<string, Type> _byFullName = new Dictionary<string, Type>();
 
         public bool TryLookupByName(string name, out Type viewModelType)
         {
             return _byName.TryGetValue(name, out viewModelType);
-        }
-
-        public bool TryLookupByFullName(string name, out Type viewModelType)
-        {
-            return _byFullName.TryGetValue(name, out viewModelType);
         }
 
         public void Add(Type viewModelType)
@@ -28,13 +22,6 @@ namespace MvvmCross.Core.ViewModels
             {
                 _byName[viewModelType.Name] = viewModelType;
             }
-
-            _byFullName[viewModelType.FullName] = viewModelType;
-        }
-
-        public void Add<TViewModel>() where TViewModel : IMvxViewModel
-        {
-            Add(typeof(TViewModel));
         }
 
         public void AddAll(Assembly assembly)

@@ -35,17 +35,4 @@ namespace MvvmCross.Core.ViewModels
             return new MvxViewModelRequest(viewModelType, null, null, MvxRequestedBy.Unknown);
         }
     }
-
-    public class MvxViewModelRequest<TViewModel> : MvxViewModelRequest where TViewModel : IMvxViewModel
-    {
-        public MvxViewModelRequest(IMvxBundle parameterBundle, IMvxBundle presentationBundle, MvxRequestedBy requestedBy)
-            : base(typeof(TViewModel), parameterBundle, presentationBundle, requestedBy)
-        {
-        }
-
-        public static MvxViewModelRequest GetDefaultRequest()
-        {
-            return GetDefaultRequest(typeof(TViewModel));
-        }
-    }
 }

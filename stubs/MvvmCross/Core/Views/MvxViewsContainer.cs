@@ -1,7 +1,6 @@
 // Stand-in for MvvmCross 4.x (MvvmCross.Core.Views): the views container; GetViewType of an unknown view model throws.
 using System;
 using System.Collections.Generic;
-using MvvmCross.Core.ViewModels;
 
 namespace MvvmCross.Core.Views
 {
@@ -16,11 +15,6 @@ namespace MvvmCross.Core.Views
             {
                 _viewTypes[viewModelType] = viewType;
             }
-        }
-
-        public void Add<TViewModel, TView>() where TViewModel : IMvxViewModel where TView : IMvxView
-        {
-            Add(typeof(TViewModel), typeof(TView));
         }
 
         public void AddAll(IDictionary<Type, Type> viewModelViewLookup)

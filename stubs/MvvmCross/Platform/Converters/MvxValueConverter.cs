@@ -7,19 +7,6 @@ using MvvmCross.Binding;
 
 namespace MvvmCross.Platform.Converters
 {
-    public abstract class MvxValueConverter : IMvxValueConverter
-    {
-        public virtual object Convert(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            return MvxBindingConstant.UnsetValue;
-        }
-
-        public virtual object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            return MvxBindingConstant.UnsetValue;
-        }
-    }
-
     public abstract class MvxValueConverter<TFrom, TTo> : IMvxValueConverter
     {
         object IMvxValueConverter.Convert(object value, Type targetType, object parameter, CultureInfo culture)

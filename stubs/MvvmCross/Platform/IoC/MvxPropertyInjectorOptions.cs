@@ -26,10 +26,5 @@ namespace MvvmCross.Platform.IoC
         {
             InjectIntoProperties = MvxPropertyInjection.MvxInjectInterfaceProperties
         };
-
-        public static IMvxPropertyInjectorOptions All { get; } = new MvxPropertyInjectorOptions
-        {
-            InjectIntoProperties = MvxPropertyInjection.AllInterfaceProperties
-        };
     }
 }

@@ -121,21 +121,6 @@ namespace MvvmCross.Platform.IoC
             throw new MvxIoCResolveException("Failed to construct {0}: cannot resolve parameter {1}", type.FullName, missing);
         }
 
-        public void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom
-        {
-            RegisterType(typeof(TFrom), typeof(TTo));
-        }
-
-        public void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class
-        {
-            RegisterType(typeof(TInterface), () => constructor());
-        }
-
-        public void RegisterType(Type tFrom, Type tTo)
-        {
-            RegisterType(tFrom, () => IoCConstruct(tTo));
-        }
-
         public void RegisterType(Type t, Func<object> constructor)
         {
             SetResolver(t, constructor);

@@ -23,12 +23,6 @@ namespace MvvmCross.Platform.WeakSubscription
             return new MvxNamedNotifyPropertyChangedEventSubscription<T>(source, PropertyNameOf(property), eventHandler);
         }
 
-        public static MvxNamedNotifyPropertyChangedEventSubscription<object> WeakSubscribe(this INotifyPropertyChanged source,
-            string propertyName, EventHandler<PropertyChangedEventArgs> eventHandler)
-        {
-            return new MvxNamedNotifyPropertyChangedEventSubscription<object>(source, propertyName, eventHandler);
-        }
-
         public static MvxNotifyCollectionChangedEventSubscription WeakSubscribe(this INotifyCollectionChanged source,
             EventHandler<NotifyCollectionChangedEventArgs> eventHandler)
         {

@@ -37,8 +37,6 @@ namespace MvvmCross.Droid.Support.V4
             set { DataContext = value; OnViewModelSet(); }
         }
 
-        public virtual string UniqueImmutableCacheTag => Tag;
-
         public virtual void OnViewModelSet()
         {
         }

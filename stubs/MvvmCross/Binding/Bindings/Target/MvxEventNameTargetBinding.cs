@@ -11,10 +11,6 @@ namespace MvvmCross.Binding.Bindings.Target
         private IDisposable _subscription;
         private ICommand _command;
 
-        public MvxEventNameTargetBinding(object target, string targetEventName) : this(target, target.GetType().GetEvent(targetEventName))
-        {
-        }
-
         public MvxEventNameTargetBinding(object target, EventInfo targetEvent) : base(target)
         {
             _subscription = MvxEventSubscription.Subscribe(target, targetEvent, OnEvent);

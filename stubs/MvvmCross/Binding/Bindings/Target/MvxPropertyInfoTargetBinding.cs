@@ -27,13 +27,4 @@ namespace MvvmCross.Binding.Bindings.Target
             TargetPropertyInfo.SetValue(target, value);
         }
     }
-
-    public class MvxPropertyInfoTargetBinding<TView> : MvxPropertyInfoTargetBinding where TView : class
-    {
-        public MvxPropertyInfoTargetBinding(object target, PropertyInfo targetPropertyInfo) : base(target, targetPropertyInfo)
-        {
-        }
-
-        protected TView View => Target as TView;
-    }
 }

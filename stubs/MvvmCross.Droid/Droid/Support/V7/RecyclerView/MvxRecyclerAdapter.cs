@@ -21,8 +21,6 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
         IMvxTemplateSelector ItemTemplateSelector { get; set; }
 
         ICommand ItemClick { get; set; }
-
-        object GetItem(int position);
     }
 
     public class MvxRecyclerAdapter : RecyclerViewWidget.Adapter, IMvxRecyclerAdapter

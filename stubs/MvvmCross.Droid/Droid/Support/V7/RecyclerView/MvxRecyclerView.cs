@@ -18,10 +18,6 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
         {
         }
 
-        public MvxRecyclerView(Context context, IAttributeSet attrs, int defStyle) : this(context, attrs, defStyle, new MvxRecyclerAdapter())
-        {
-        }
-
         public MvxRecyclerView(Context context, IAttributeSet attrs, int defStyle, IMvxRecyclerAdapter adapter)
             : base(context, attrs, defStyle)
         {

@@ -11,14 +11,5 @@ namespace MvvmCross.Binding.Bindings.Target.Construction
         {
             registry.AddOrOverwrite(typeof(TView), customName, target => creator((TView)target));
         }
-
-        // Binds targetType's property targetName with bindingType, made as new bindingType(target, propertyInfo).
-        public static void RegisterPropertyInfoBindingFactory(this IMvxTargetBindingFactoryRegistry registry, Type bindingType,
-            Type targetType, string targetName)
-        {
-            registry.AddOrOverwrite(targetType, targetName, target =>
-                (IMvxTargetBinding)Activator.CreateInstance(bindingType, target,
-                    MvxTargetBindingFactoryRegistry.FindProperty(target.GetType(), targetName)));
-        }
     }
 }
