@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace PrirodexServer
 {
-    public class ServerData
+    public partial class ServerData
     {
         public List<AppVersion> AppVersions { get; set; } = new List<AppVersion>();
         public Network Network { get; set; } = new Network();
@@ -25,7 +25,7 @@ namespace PrirodexServer
 
     // What the operator's network knows of the phone: the MSISDN it is on-net as (null: off-net, e.g. on Wi-Fi)
     // and the host of the secure on-net services.
-    public class Network
+    public partial class Network
     {
         public string OnnetMsisdn { get; set; }
         public string SecureHost { get; set; } = "onnetsecure.portal.example";
@@ -44,7 +44,7 @@ namespace PrirodexServer
         public int ItemOrder { get; set; }
     }
 
-    public class Subscriber
+    public partial class Subscriber
     {
         public long UserId { get; set; }
         public string Username { get; set; }
@@ -62,7 +62,7 @@ namespace PrirodexServer
         public List<Account> Accounts { get; set; } = new List<Account>();
     }
 
-    public class Account
+    public partial class Account
     {
         public string BanNumber { get; set; }
         public string BanName { get; set; }
@@ -80,7 +80,7 @@ namespace PrirodexServer
     }
 
     // A product on an account: a mobile number (M), fixed line (F), fixed-line look-alike (FL) or ISP (I).
-    public class Service
+    public partial class Service
     {
         public string ServiceId { get; set; }
         public string ServiceNumber { get; set; }
@@ -96,7 +96,7 @@ namespace PrirodexServer
         public Balances Balances { get; set; } = new Balances();
     }
 
-    public class Balances
+    public partial class Balances
     {
         public decimal Airtime { get; set; }
         public decimal DataMB { get; set; }

@@ -10,7 +10,7 @@ using System.Text.Json;
 
 namespace PrirodexServer
 {
-    public class ServerState
+    public partial class ServerState
     {
         public const int MaxFailedLogins = 3;
         public const int MaxOtpAttempts = 3;
