@@ -7,7 +7,7 @@
 //   tap ID          taps the view (a button, link, checkbox, tab, menu item; "home" is the toolbar's home button)
 //   type ID TEXT    types TEXT (the rest of the line) into the field
 //   back            presses the back key
-//   screen          prints the screen again
+//   screen          prints the screen again, once the app has done the UI work that came in meanwhile
 //   quit            ends the program
 // ID is a view's id name as printed; "name#2" is the second view of that name on the screen.
 // The app's resources are read from its output folder (Resources/, Assets/, Properties/AndroidManifest.xml, copied
@@ -69,6 +69,7 @@ namespace Device
                     case "quit":
                         return 0;
                     case "screen":
+                        Run(() => { });
                         PrintScreen();
                         break;
                     case "back":

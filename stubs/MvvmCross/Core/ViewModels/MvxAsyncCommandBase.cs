@@ -28,11 +28,17 @@ namespace MvvmCross.Core.ViewModels
             return (_allowConcurrentExecutions || !IsRunning) && CanExecuteImpl(parameter);
         }
 
-        public void Execute(object parameter)
+        // As MvvmCross's, an async void method: the UI thread's synchronization context counts it as work under way.
+        public async void Execute(object parameter)
         {
-            ExecuteAsync(parameter).ContinueWith(
-                task => Console.Error.WriteLine("mvx Error: exception in {0}: {1}", GetType().Name, task.Exception.GetBaseException()),
-                TaskContinuationOptions.OnlyOnFaulted);
+            try
+            {
+                await ExecuteAsync(parameter);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("mvx Error: exception in {0}: {1}", GetType().Name, e.GetBaseException());
+            }
         }
 
         public void Execute()
