@@ -1200,7 +1200,7 @@ private BaseResourceModel _voiceResourcesModel = new BaseResourceModel();
                     SelectedBill.Amount));
                 ShowViewModel<PayBillViewModel>(new
                 {
-                    lockerId = payBillRequest,
+                    paymentNav = payBillRequest,
                     eftReference = eftReference
                 });
             }

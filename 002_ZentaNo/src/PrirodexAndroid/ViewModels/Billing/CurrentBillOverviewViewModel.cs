@@ -73,7 +73,7 @@ namespace ZentaNo.ViewModels
 			get
 			{
                 return _payNowCommand ?? (_payNowCommand = new MvxCommand(() => ShowViewModel<PayBillViewModel> (
-                    PaymentNavigation.CreatePayBillRequest(FinancialAccount.AccountNumber, Source, FixedOrMobile, BillingDetail.TotalDue, false)
+                    new { paymentNav = JsonConvert.SerializeObject(PaymentNavigation.CreatePayBillRequest(FinancialAccount.AccountNumber, Source, FixedOrMobile, BillingDetail.TotalDue, false)) }
                     )));
             }
 		}

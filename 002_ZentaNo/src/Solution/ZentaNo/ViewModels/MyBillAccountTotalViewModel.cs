@@ -261,7 +261,7 @@ namespace ZentaNo.ViewModels
                     }
 
                     var payBillRequestJson = JsonConvert.SerializeObject(PaymentNavigation.CreatePayBillRequest(AccountNumber, SelectedBill?.Source, SelectedBill?.DomainIndicator?.ToLower() == "f" ? "fixed" : "mobile", AmountOutstanding));
-                    ShowViewModel<PayBillViewModel>(new { payBillRequestJson, eftReference });
+                    ShowViewModel<PayBillViewModel>(new { paymentNav = payBillRequestJson, eftReference });
                 }));
             }
         }

@@ -489,7 +489,7 @@ namespace ZentaNo.ViewModels
                                                                      string requestJson = JsonConvert.SerializeObject(request);
 
                                                                      ShowViewModel<PayBillViewModel>(
-                                                                         new {request = requestJson, eftRef = EftReferenceNumber});
+                                                                         new {paymentNav = requestJson, eftReference = EftReferenceNumber});
                                                                  }));
             }
         }

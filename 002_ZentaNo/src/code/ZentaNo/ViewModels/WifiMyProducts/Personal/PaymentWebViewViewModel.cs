@@ -66,7 +66,7 @@ namespace ZentaNo.ViewModels
 		public IMvxCommand SuccessCommand {
 			get {
 				return _successCommand ??
-				(_successCommand = new MvxCommand (() => ShowViewModel<PayBillFinalViewModel> (new { nav = JsonConvert.SerializeObject (new PaymentResultNavigation (true, PaymentNavigation)) })));
+				(_successCommand = new MvxCommand (() => ShowViewModel<PayBillFinalViewModel> (new { prn = JsonConvert.SerializeObject (new PaymentResultNavigation (true, PaymentNavigation)) })));
 			}
 		}
 
@@ -75,7 +75,7 @@ namespace ZentaNo.ViewModels
 		public IMvxCommand FailedCommand {
 			get {
 				return _failedCommand ??
-				(_failedCommand = new MvxCommand (() => ShowViewModel<PayBillFinalViewModel> (new { nav = JsonConvert.SerializeObject (new PaymentResultNavigation (false, PaymentNavigation)) })));
+				(_failedCommand = new MvxCommand (() => ShowViewModel<PayBillFinalViewModel> (new { prn = JsonConvert.SerializeObject (new PaymentResultNavigation (false, PaymentNavigation)) })));
 			}
 		}
 
