@@ -2,7 +2,8 @@
 // It loads ZentaNo.Droid, starts its [Activity(MainLauncher = true)] activity through the Android stand-in's host
 // (Android.App.ActivityHost), lets the app's own code run (Setup, App, the presenter, the next activities and
 // fragments), pumps the UI thread until the app is idle, and then prints the screen: the activity, its fragments, each
-// visible view with its id name and text, the options menu, the dialogs with their buttons and the last toast.
+// visible view with its id name and text (a web view: its page's address, and its text, fields and links), the options
+// menu, the dialogs with their buttons and the last toast.
 // Commands, one a line on standard input:
 //   tap ID          taps the view (a button, link, checkbox, tab, menu item; "home" is the toolbar's home button)
 //   type ID TEXT    types TEXT (the rest of the line) into the field
@@ -329,6 +330,9 @@ namespace Device
                     details.Add("\"" + OneLine(text) + "\"");
                 }
             }
+            // A web view shows the address of its page; the page's text, fields and links are its children.
+            if (view is Android.Webkit.WebView webView && webView.Url != null)
+                details.Add("page " + webView.Url);
             // The window's own content frame holds every screen; it is left out.
             if ((name == null || name == "android:content") && details.Count == 0)
                 return null;
