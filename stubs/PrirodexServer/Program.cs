@@ -67,6 +67,7 @@ namespace PrirodexServer
             CredentialEndpoints.Map(app, state);
             MenuEndpoints.Map(app, state);
             BillingEndpoints.Map(app, state);
+            PaymentEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
