@@ -88,5 +88,26 @@ namespace ZentaNo.Tests
                 Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
             }
         }
+
+        [Fact]
+        public void AForgottenPasswordIsResetWithTheOtpAndTheNewOneLogsIn()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+
+            phone.Send("tap forgot_password");
+            phone.Send("type fp1_email thandi.mokoena@mail.example");
+            phone.Send("tap fp1_reset");
+            phone.Send("type fp2_otp 000000");
+            Assert.Contains("The one-time PIN you entered is incorrect", phone.Send("tap fp2_submit"));
+            phone.Send("tap defaultButton");
+            phone.Send("type fp2_otp " + server.OtpFor("0821234567"));
+            phone.Send("tap fp2_submit");
+            phone.Send("type fp3_password Newpass123");
+            phone.Send("type fp3_confirm Newpass123");
+            Assert.Contains("successfully reset", phone.Send("tap fp3_set"));
+
+            Assert.Contains("Hi Thandi", phone.Send("tap fp4_continue"));
+        }
     }
 }

@@ -46,7 +46,7 @@ namespace ZentaNo.ViewModels
 			{
 				return _LoginCommand ?? (_LoginCommand = new MvxCommand(() =>
 					{
-						ShowViewModel<LoginViewModel>(new { username = _username, password = _password, rememberMe = true });
+						ShowViewModel<LoginViewModel>(new { username = _username, password = _password, loginImmediately = true });
 					}));
 			}
 		}

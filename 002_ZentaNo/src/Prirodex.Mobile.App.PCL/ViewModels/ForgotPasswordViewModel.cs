@@ -75,7 +75,7 @@ namespace ZentaNo.ViewModels
 
 							if (!string.IsNullOrWhiteSpace(response))
 							{
-								ShowViewModel<ForgotPasswordStep2ViewModel>(new { email = EmailAddress });
+								ShowViewModel<ForgotPasswordStep2ViewModel>(new { username = EmailAddress });
 							}
 						}
 					}
