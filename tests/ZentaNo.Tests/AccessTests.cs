@@ -109,5 +109,27 @@ namespace ZentaNo.Tests
 
             Assert.Contains("Hi Thandi", phone.Send("tap fp4_continue"));
         }
+
+        [Fact]
+        public void AThirdWrongPasswordLocksTheAccountAndUnlockLeadsToResettingThePassword()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+
+            phone.Send("type edit_username sipho.dlamini@mail.example");
+            foreach (var wrong in new[] { "Wrong1234", "Wrong1235" })
+            {
+                phone.Send("type edit_secret " + wrong);
+                phone.Send("tap button");
+                phone.Send("tap defaultButton");
+            }
+            phone.Send("type edit_secret Wrong1236");
+            Assert.Contains("we have locked your Prirodex account", phone.Send("tap button"));
+            phone.Send("tap whiteButton");
+
+            phone.Send("type edit_secret Sipho2024");
+            Assert.Contains("we have locked your Prirodex account", phone.Send("tap button"));
+            Assert.Contains("ForgottenPasswordStep1Fragment", phone.Send("tap greenButton"));
+        }
     }
 }
