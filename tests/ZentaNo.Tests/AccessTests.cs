@@ -131,5 +131,34 @@ namespace ZentaNo.Tests
             Assert.Contains("we have locked your Prirodex account", phone.Send("tap button"));
             Assert.Contains("ForgottenPasswordStep1Fragment", phone.Send("tap greenButton"));
         }
+
+        [Fact]
+        public void RegisteringOnThePhoneWithTheOtpLogsTheNewSubscriberInToLinkAccounts()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+
+            phone.Send("tap register_button");
+            foreach (var field in new[] { "reg_email", "reg_confirm_email" })
+                phone.Send("type " + field + " thandi.mokoena@mail.example");
+            phone.Send("type reg_firstname Nomsa");
+            phone.Send("type reg_surname Khumalo");
+            phone.Send("tap spinner_item#3");
+            phone.Send("type reg_id_number B7654321");
+            phone.Send("type reg_password Nomsa2024");
+            phone.Send("type reg_confirm_password Nomsa2024");
+            phone.Send("type reg_cellphone 0827778888");
+            Assert.Contains("A profile with this email address already exists", phone.Send("tap reg_continue"));
+            phone.Send("tap defaultButton");
+            foreach (var field in new[] { "reg_email", "reg_confirm_email" })
+                phone.Send("type " + field + " nomsa.khumalo@mail.example");
+            phone.Send("tap reg_continue");
+
+            phone.Send("type reg_otp 111111");
+            Assert.Contains("The one-time PIN you entered is incorrect", phone.Send("tap reg_submit"));
+            phone.Send("tap defaultButton");
+            phone.Send("type reg_otp " + server.OtpFor("0827778888"));
+            Assert.Contains("LinkAccountStep1Fragment", phone.Send("tap reg_submit"));
+        }
     }
 }

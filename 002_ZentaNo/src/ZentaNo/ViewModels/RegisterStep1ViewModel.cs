@@ -317,7 +317,7 @@ namespace ZentaNo.ViewModels
 							// save profile details
 							SettingsManager.SetProfile(new MyProfile() { FirstName = FirstName, LastName = Surname, UserName = EmailAddress });
 
-							ShowViewModel<RegisterStep2ViewModel>(new { emailaddress = EmailAddress, firstname = FirstName, password = Password });
+							ShowViewModel<RegisterStep2ViewModel>(new { username = EmailAddress, firstname = FirstName, password = Password });
 						}
 						catch(NotConnectedException)
 						{
