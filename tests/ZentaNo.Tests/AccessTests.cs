@@ -160,5 +160,23 @@ namespace ZentaNo.Tests
             phone.Send("type reg_otp " + server.OtpFor("0827778888"));
             Assert.Contains("LinkAccountStep1Fragment", phone.Send("tap reg_submit"));
         }
+
+        [Fact]
+        public void AForgottenUsernameIsSentToTheProfileOfTheIdNumberAndAnUnknownIdIsRefused()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+
+            phone.Send("tap forgot_username");
+            phone.Send("tap spinner_item#3");
+            phone.Send("type fc_id_number Z9999999");
+            Assert.Contains("We could not find a profile with this ID number", phone.Send("tap fc_send"));
+            phone.Send("tap defaultButton");
+
+            phone.Send("tap spinner_item#2");
+            phone.Send("type fc_id_number 8501015800088");
+            Assert.Contains("Your credentials have been sent to th************@mail.example", phone.Send("tap fc_send"));
+            Assert.NotEmpty(server.ConsoleLine("Email to thandi.mokoena@mail.example: your Prirodex username is"));
+        }
     }
 }

@@ -79,10 +79,19 @@ namespace ZentaNo.Tests
             Url = WaitForLine(@"listening on (http://127\.0\.0\.1:\d+)").Groups[1].Value;
         }
 
+        /// <summary>The backend started with more arguments (such as --onnet or --app-version).</summary>
+        public PrirodexServer(params string[] arguments) : base("PrirodexServer", "0 " + string.Join(" ", arguments))
+        {
+            Url = WaitForLine(@"listening on (http://127\.0\.0\.1:\d+)").Groups[1].Value;
+        }
+
         public string Url { get; }
 
         /// <summary>The last OTP the server "texted" to that number.</summary>
         public string OtpFor(string number) => WaitForLine(@"OTP for " + Regex.Escape(number) + @": (\d+)").Groups[1].Value;
+
+        /// <summary>The first line of the server's console that matches the pattern, once it is there.</summary>
+        public string ConsoleLine(string pattern) => WaitForLine(pattern).Value;
     }
 
     /// <summary>The phone stand-in running the app against the server; each command answers with the screen.</summary>
