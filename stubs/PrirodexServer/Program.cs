@@ -68,6 +68,7 @@ namespace PrirodexServer
             MenuEndpoints.Map(app, state);
             BillingEndpoints.Map(app, state);
             PaymentEndpoints.Map(app, state);
+            AccessEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
