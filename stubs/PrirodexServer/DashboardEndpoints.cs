@@ -116,6 +116,91 @@ namespace PrirodexServer
                     }
                 });
             });
+
+            Api.Protected(app, state, "/eportal/eBilling/api/getBillingUsageHistorySummary", (subscriber, values, context) =>
+                UsageSummary(state, subscriber, values));
+            Api.Protected(app, state, "/eportal/eBilling/api/getBillingUsageHistoryDetail", (subscriber, values, context) =>
+                UsageDetail(state, subscriber, values));
+        }
+
+        // The account's monthly usage summary (one row a product, month and kind) for the six months up to billMonth:
+        // voice in seconds (CALL_DURATION), data in MB (USAGE_MB), SMSs (TOTAL).
+        private static IResult UsageSummary(ServerState state, Subscriber subscriber, RequestValues values)
+        {
+            var account = subscriber.Accounts.FirstOrDefault(a => a.BanNumber == values["accountNumber"]);
+            if (account == null || !DateTime.TryParseExact(values["billMonth"], "dd/MMM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out var billMonth))
+                return Reply.Refused("usage-001", "Usage unknown", "We could not find the usage of this account.");
+            var rows = new List<object>();
+            var report = 0;
+            foreach (var service in account.Services.Where(s => string.IsNullOrEmpty(values["msisdn"]) || s.ServiceNumber == values["msisdn"]))
+            {
+                for (var month = billMonth; month > billMonth.AddMonths(-6); month = month.AddMonths(-1))
+                {
+                    var used = MonthOf(state, service, month);
+                    if (used == null)
+                        continue;
+                    rows.Add(SummaryRow(++report, account, subscriber, service, month, "VOICE", (used.VoiceMinutes * 60).ToString(CultureInfo.InvariantCulture), "-", "-"));
+                    rows.Add(SummaryRow(++report, account, subscriber, service, month, "DATA", "-", ((int)used.DataMB).ToString(CultureInfo.InvariantCulture), "-"));
+                    rows.Add(SummaryRow(++report, account, subscriber, service, month, "SMS", "-", "-", used.Sms.ToString(CultureInfo.InvariantCulture)));
+                }
+            }
+            return Reply.Ok(new { resultRow = rows });
+        }
+
+        private static object SummaryRow(int report, Account account, Subscriber subscriber, Service service, DateTime month, string eventType, string seconds, string megabytes, string total)
+        {
+            var columns = new Dictionary<string, string>
+            {
+                ["BILL_MONTH"] = month.ToString("yyyy-MM-dd"),
+                ["REPORT_NO"] = report.ToString(CultureInfo.InvariantCulture),
+                ["BA_NO"] = account.BanNumber,
+                ["CUSTOMER_ID"] = subscriber.CrmCustomerId,
+                ["START_DATE_TIME"] = month.ToString("yyyy-MM-dd"),
+                ["PRODUCT"] = service.ProductName,
+                ["ORIGINATING_MSISDN"] = service.ServiceNumber,
+                ["DESTINATION_MSISDN"] = "-",
+                ["CALL_DURATION"] = seconds,
+                ["USAGE_MB"] = megabytes,
+                ["EVENT_TYPE"] = eventType,
+                ["DURATION"] = seconds,
+                ["CHARGE_AMT"] = "-",
+                ["TOTAL"] = total
+            };
+            return new { column = columns.Select(c => new { columnName = c.Key, columnValue = c.Value }).ToList() };
+        }
+
+        // A product's usage records between two dates, one a kind and month: voice (its charged duration in seconds is
+        // the record's cost), gprs (MB) and sms.
+        private static IResult UsageDetail(ServerState state, Subscriber subscriber, RequestValues values)
+        {
+            var (_, service) = ServerState.Owned(subscriber, s => s.ServiceNumber == values["serviceid"]);
+            if (service == null || !DateTime.TryParse(values["startdate"], CultureInfo.InvariantCulture, DateTimeStyles.None, out var from)
+                || !DateTime.TryParse(values["enddate"], CultureInfo.InvariantCulture, DateTimeStyles.None, out var to))
+                return Reply.Refused("usage-002", "Usage unknown", "We could not find the usage of this product.");
+            var records = new List<object>();
+            for (var month = StartOfMonth(); month.AddMonths(1) > from; month = month.AddMonths(-1))
+            {
+                var used = MonthOf(state, service, month);
+                if (used == null)
+                    break;
+                var at = month == StartOfMonth() ? DateTime.Today : month.AddMonths(1).AddDays(-1);
+                if (at > to)
+                    continue;
+                records.Add(new { usageDateTime = at, chargeType = "voice", cost = (double)used.VoiceMinutes * 60, usageAmount = (double)used.VoiceMinutes * 60 });
+                records.Add(new { usageDateTime = at, chargeType = "gprs", cost = 0.0, usageAmount = (double)used.DataMB });
+                records.Add(new { usageDateTime = at, chargeType = "sms", cost = 0.0, usageAmount = (double)used.Sms });
+            }
+            return Reply.Ok(new { billingUsage = new { usageHistoryDetails = records } });
+        }
+
+        // What the product used in a month: this month's use, or its history's entry; null before its history.
+        private static MonthUsage MonthOf(ServerState state, Service service, DateTime month)
+        {
+            var usage = state.UsageOf(service.ServiceNumber);
+            var monthsAgo = (StartOfMonth().Year - month.Year) * 12 + StartOfMonth().Month - month.Month;
+            if (monthsAgo == 0)
+                return new MonthUsage { DataMB = usage.DataUsedMB, Sms = usage.SmsUsed, VoiceMinutes = usage.VoiceUsedMinutes };
+            return monthsAgo > 0 && monthsAgo <= usage.History.Count ? usage.History[monthsAgo - 1] : null;
         }
 
         // The public and the protected twin of an onnet service that answers for one number (the request's msisdn).

@@ -510,7 +510,8 @@ namespace ZentaNo.Droid
 			public const int verticalScroll = 2131494417;
 			public const int viewPager = 2131494418;
 			public const int view_all_products = 2131494419;
-			public const int view_pager_carousel = 2131494420;
+			// The dashboard's chart carousel (carousel), which ProgressChartFragment names so.
+			public const int view_pager_carousel = 2131494205;
 			public const int view_underline = 2131494421;
 			public const int viewpager = 2131494422;
 			public const int webView = 2131494423;
