@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using Xunit;
 
@@ -8,9 +9,9 @@ namespace ZentaNo.Tests
     public class DashboardTests
     {
         /// <summary>Logs the subscriber in to the logged-in tab.</summary>
-        static Phone LoggedIn(PrirodexServer server, string username, string password)
+        static Phone LoggedIn(PrirodexServer server, string username, string password, string storage = null)
         {
-            var phone = new Phone(server);
+            var phone = new Phone(server, storage);
             phone.Send("type edit_username " + username);
             phone.Send("type edit_secret " + password);
             phone.Send("tap button");
@@ -20,10 +21,10 @@ namespace ZentaNo.Tests
         }
 
         /// <summary>The screen once it shows the text: the app's background loads may finish after the phone is idle.</summary>
-        static string Until(Phone phone, string text)
+        static string Until(Phone phone, params string[] texts)
         {
             var deadline = DateTime.UtcNow.AddSeconds(30);
-            while (!phone.Screen.Contains(text) && DateTime.UtcNow < deadline)
+            while (!texts.All(phone.Screen.Contains) && DateTime.UtcNow < deadline)
             {
                 Thread.Sleep(200);
                 phone.Send("screen");
@@ -46,6 +47,42 @@ namespace ZentaNo.Tests
             Assert.Contains("remainingAmountLabel  TextView  \"2\"", screen);
             Assert.Contains("\"66% LEFT\"", screen);
             Assert.Contains("\"R35.5\"", screen);
+        }
+    
+        [Fact]
+        public void TheChosenPrimaryProductShowsItsUsageAndBalancesAndIsKept()
+        {
+            using var server = new PrirodexServer();
+            var storage = Phone.NewStorage();
+            using (var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123", storage))
+            {
+                Until(phone, "spinner_item#2");
+                phone.Send("tap spinner_item#2");
+                var screen = Until(phone, "Total Due", "MINS used");
+                Assert.Contains("amount_left_value  PrirodexTextView  \"200\"", screen);
+                Assert.Contains("\"MINS used\"", screen);
+                Assert.Contains("\"R35.5\"", screen);
+                Assert.Contains("\"2\"", phone.Send("tap arrow_right"));
+                Assert.Contains("\"GB LEFT\"", phone.Screen);
+            }
+
+            using var again = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123", storage);
+            Assert.Contains("\"MINS left\"", Until(again, "MINS left"));
+            Assert.Contains("\"My phone\"", again.Screen);
+        }
+
+        [Fact]
+        public void APrepaidSubscriberSeesTheDataAndAirtimeOfTheirProduct()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "sipho.dlamini@mail.example", "Sipho2024");
+            Until(phone, "spinner_item#2");
+            phone.Send("tap spinner_item#2");
+            var screen = Until(phone, "MB LEFT", "R12.75");
+
+            Assert.Contains("amount_left_value  PrirodexTextView  \"500\"", screen);
+            Assert.Contains("\"R12.75\"", screen);
+            Assert.DoesNotContain("Total Due", screen);
         }
     }
 }
