@@ -1,8 +1,10 @@
 // Stand-in for the operator Prirodex's backend: one server on 127.0.0.1 answering every host the app's services name
 // (apps.portal.example, beta-login.portal.example, apps.operator.example, apps.carrier.example, onnet and onnetsecure
 // ...), routed by path alone, with its state in memory seeded from data.json.
-// Usage: PrirodexServer [PORT | --urls URL] [--data FILE]; port 5080 when none is given, 0 for a free one. The
-// address it listens on is printed once it has started.
+// Usage: PrirodexServer [PORT | --urls URL] [--data FILE] [--app-version VERSION [--force-upgrade]] [--onnet MSISDN];
+// port 5080 when none is given, 0 for a free one. The address it listens on is printed once it has started.
+// --app-version makes VERSION the newest app version (--force-upgrade: the app must update), --onnet puts the phone
+// on the Prirodex network as MSISDN.
 using System;
 using System.IO;
 using System.Linq;
@@ -19,6 +21,8 @@ namespace PrirodexServer
         {
             var url = "http://127.0.0.1:5080";
             var dataFile = Path.Combine(AppContext.BaseDirectory, "data.json");
+            string appVersion = null, onnetMsisdn = null;
+            var forceUpgrade = false;
             for (var i = 0; i < args.Length; i++)
             {
                 var arg = args[i];
@@ -37,18 +41,40 @@ namespace PrirodexServer
                     else
                         dataFile = args[++i];
                 }
+                else if ((arg == "--app-version" || arg == "--onnet") && i + 1 < args.Length)
+                {
+                    if (arg == "--app-version")
+                        appVersion = args[++i];
+                    else
+                        onnetMsisdn = args[++i];
+                }
+                else if (arg == "--force-upgrade")
+                {
+                    forceUpgrade = true;
+                }
                 else if (int.TryParse(arg, out var port))
                 {
                     url = "http://127.0.0.1:" + port;
                 }
                 else
                 {
-                    Console.Error.WriteLine("Usage: PrirodexServer [PORT | --urls URL] [--data FILE]");
+                    Console.Error.WriteLine("Usage: PrirodexServer [PORT | --urls URL] [--data FILE] [--app-version VERSION [--force-upgrade]] [--onnet MSISDN]");
                     Environment.Exit(2);
                 }
             }
 
             var state = ServerState.Load(dataFile);
+            if (appVersion != null)
+            {
+                foreach (var version in state.Data.AppVersions)
+                {
+                    version.Version = appVersion;
+                    version.ForceUpgrade = forceUpgrade;
+                    version.Description = "Version " + appVersion + " of the Prirodex app is out.";
+                }
+            }
+            if (onnetMsisdn != null)
+                state.Data.Network.OnnetMsisdn = onnetMsisdn;
 
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
             builder.Logging.SetMinimumLevel(LogLevel.Warning);

@@ -178,5 +178,21 @@ namespace ZentaNo.Tests
             Assert.Contains("Your credentials have been sent to th************@mail.example", phone.Send("tap fc_send"));
             Assert.NotEmpty(server.ConsoleLine("Email to thandi.mokoena@mail.example: your Prirodex username is"));
         }
+
+        [Fact]
+        public void ANewerAppVersionAsksForTheUpdateWhichOnlyAForcedOneDoesNotLetTheUserSkip()
+        {
+            using (var forcing = new PrirodexServer("--app-version", "2.0", "--force-upgrade"))
+            using (var phone = new Phone(forcing))
+            {
+                Assert.Contains("Version 2.0 of the Prirodex app is out.", phone.Screen);
+                Assert.DoesNotContain("update_required_continue", phone.Screen);
+            }
+
+            using var server = new PrirodexServer("--app-version", "2.0");
+            using var again = new Phone(server);
+            Assert.Contains("opened outside the app: android.intent.action.VIEW https://play.google.com/store/apps/details?id=", again.Send("tap UpdateAppBtn"));
+            Assert.Contains("LoginFragment", again.Send("tap update_required_continue"));
+        }
     }
 }

@@ -75,7 +75,7 @@ namespace ZentaNo.ViewModels
 
 					if (new Version(response.Payload.Version) > currentVersion)
 					{
-						ShowViewModel<UpdateRequiredViewModel>(new {description = response.Payload.Description,updateUrl = response.Payload.IosUrl,forceUpgrade = response.Payload.ForceUpgrade});
+						ShowViewModel<UpdateRequiredViewModel>(new {description = response.Payload.Description,iosUrl = response.Payload.IosUrl,forceUpdate = response.Payload.ForceUpgrade});
 						return;
 					}
 				}
