@@ -194,5 +194,21 @@ namespace ZentaNo.Tests
             Assert.Contains("opened outside the app: android.intent.action.VIEW https://play.google.com/store/apps/details?id=", again.Send("tap UpdateAppBtn"));
             Assert.Contains("LoginFragment", again.Send("tap update_required_continue"));
         }
+
+        [Fact]
+        public void OnThePrirodexNetworkAnUnprotectedNumberUsesTheAppWithoutLoginAndAProtectedOneLogsIn()
+        {
+            using (var server = new PrirodexServer("--onnet", "0731112222"))
+            using (var phone = new Phone(server))
+            {
+                Assert.Contains("ONNETTabActivity", phone.Screen);
+                Assert.Contains("DashboardFragment", phone.Screen);
+                Assert.Contains("menuTitle  PrirodexTextView  \"0731112222\"", phone.Send("tap home"));
+            }
+
+            using var protectedServer = new PrirodexServer("--onnet", "0839876543");
+            using var again = new Phone(protectedServer);
+            Assert.Contains("LoginFragment", again.Screen);
+        }
     }
 }
