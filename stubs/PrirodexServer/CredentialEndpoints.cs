@@ -167,7 +167,7 @@ namespace PrirodexServer
         };
 
         // The same rule as the app's: at least 8 characters, a letter, a capital letter and a number.
-        private static string PasswordError(string password)
+        internal static string PasswordError(string password)
         {
             password ??= "";
             var valid = password.Length >= 8 && password.Any(char.IsLetter) && password.Any(char.IsUpper) && password.Any(char.IsDigit);
