@@ -157,7 +157,7 @@ namespace ZentaNo.ViewModels
         {
             ShowViewModel<GenericWebViewViewModel>(new
             {
-                link = WebViewLink.TermsAndConditions,
+                webViewLink = WebViewLink.TermsAndConditions,
                 goBack = GenericWebViewGoBack.JustPopMe,
                 analyticsTitle = WebViewLink.TermsAndConditions.ToAnalyticsTitle(),
                 dismissalType = DismissalType.Back

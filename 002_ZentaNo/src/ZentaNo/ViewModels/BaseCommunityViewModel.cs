@@ -12,7 +12,7 @@ namespace ZentaNo.ViewModels
 		public IMvxCommand GotoCommunityCommand 
 		{ 
 			get { return _gotoCommunityCommand ?? (_gotoCommunityCommand = new MvxCommand (() =>{
-						ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.Community, goBack = GenericWebViewGoBack.JustPopMe});
+						ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.Community, goBack = GenericWebViewGoBack.JustPopMe});
 					}));}
 		}
 	}

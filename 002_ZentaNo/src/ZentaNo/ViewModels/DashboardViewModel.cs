@@ -1105,7 +1105,7 @@ private BaseResourceModel _voiceResourcesModel = new BaseResourceModel();
                                                      {
                                                          ShowViewModel<GenericWebViewViewModel>(new
                                                          {
-                                                             urlToLoad = WebViewLink.AdvertGiph,
+                                                             webViewLink = WebViewLink.AdvertGiph,
                                                              goBackTo = GenericWebViewGoBack.JustPopMe,
                                                              title = WebViewLink.AdvertGiph.ToAnalyticsTitle(),
                                                              dismissalType = DismissalType.Back

@@ -104,7 +104,7 @@ namespace ZentaNo.ViewModels
                 return _deviceSupportCommand ?? (_deviceSupportCommand = new MvxCommand(() => ShowViewModel<GenericWebViewViewModel>
                                                                                         (new
                                                                                          {
-                                                                                             Link = WebViewLink.DeviceSupportUrl,
+                                                                                             webViewLink = WebViewLink.DeviceSupportUrl,
                                                                                              GoBack = GenericWebViewGoBack.JustPopMe,
                                                                                              Title = "Device Support",
                                                                                              PopStyle = DismissalType.Back

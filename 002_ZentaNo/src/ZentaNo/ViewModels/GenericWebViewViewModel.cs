@@ -40,12 +40,12 @@ namespace ZentaNo.ViewModels
 		/// <param name="webViewUrl">Web view URL.</param>
 		/// <param name="goBackLocation">Go back location.</param>
 		/// <param name="title">Title.</param>
-		public void Init(ZentaNo.Enumerations.WebViewLink webViewUrl, GenericWebViewGoBack goBackLocation, string title, string customUrl, DismissalType dismissalType = DismissalType.Close)
+		public void Init(ZentaNo.Enumerations.WebViewLink webViewLink, GenericWebViewGoBack goBack, string title, string customUrl, DismissalType dismissalType = DismissalType.Close)
 		{
-			WebViewUrl = webViewUrl == WebViewLink.CustomUrl ? customUrl : webViewUrl.ToURLLink();
+			WebViewUrl = webViewLink == WebViewLink.CustomUrl ? customUrl : webViewLink.ToURLLink();
 			Title = title;
-			_goBackLocation = goBackLocation;
-			_analyticsTitle = webViewUrl == WebViewLink.CustomUrl ? title : webViewUrl.ToAnalyticsTitle();
+			_goBackLocation = goBack;
+			_analyticsTitle = webViewLink == WebViewLink.CustomUrl ? title : webViewLink.ToAnalyticsTitle();
 			DismissType = dismissalType;
 		}
 

@@ -36,31 +36,31 @@ public void Init()
 		{
 			Title = "Mobile",
 			ImageName = "icon_help_log_issue.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.Mobile, goBack = GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.Mobile.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.Mobile, goBack = GenericWebViewGoBack.JustPopMe, title=WebViewLink.Mobile.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},
 		new GetHelpItemViewModel
 		{
 			Title = "Fixed",
 			ImageName = "fixed.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.Fixed, goBack = GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.Fixed.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.Fixed, goBack = GenericWebViewGoBack.JustPopMe, title=WebViewLink.Fixed.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},
 		new GetHelpItemViewModel
 		{
 			Title = "Top 10 Journeys",
 			ImageName = "top10.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.Top10journeys, goBack = GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.Top10journeys.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.Top10journeys, goBack = GenericWebViewGoBack.JustPopMe, title=WebViewLink.Top10journeys.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},		
 		new GetHelpItemViewModel
 		{
 			Title = "Accounts",
 			ImageName = "icon_help_log_issue.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.Accounts, goBack = GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.Accounts.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.Accounts, goBack = GenericWebViewGoBack.JustPopMe, title=WebViewLink.Accounts.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},
 		new GetHelpItemViewModel
 		{
 			Title = "Device Setup",
 			ImageName = "icon_help_log_issue.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.DeviceSetup, goBack = GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.DeviceSetup.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.DeviceSetup, goBack = GenericWebViewGoBack.JustPopMe, title=WebViewLink.DeviceSetup.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},
 		new GetHelpItemViewModel
 		{
@@ -82,43 +82,43 @@ public void Init()
 		{
 			Title = "Support and Downloads",
 			ImageName = "icon_help_log_issue.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.SupportandDownloads, goBack = GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.SupportandDownloads.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.SupportandDownloads, goBack = GenericWebViewGoBack.JustPopMe, title=WebViewLink.SupportandDownloads.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},		
 		new GetHelpItemViewModel
 		{
 			Title = "Log a Fault",
 			ImageName = "icon_help_log_issue.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.LogAFault, goBack = GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.LogAFault.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.LogAFault, goBack = GenericWebViewGoBack.JustPopMe, title=WebViewLink.LogAFault.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},
 		new GetHelpItemViewModel
 		{
 			Title = "Find A Store",
 			ImageName = "icon_help_find_store.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.FindAStore, goBack = GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.FindAStore.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.FindAStore, goBack = GenericWebViewGoBack.JustPopMe, title=WebViewLink.FindAStore.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},
 		new GetHelpItemViewModel
 		{
 			Title = "Check Coverage",
 			ImageName = "icon_help_coverage.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.CheckCoverage, goBack=GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.CheckCoverage.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.CheckCoverage, goBack=GenericWebViewGoBack.JustPopMe, title=WebViewLink.CheckCoverage.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},
 		new GetHelpItemViewModel
 		{
 			Title = "Chat To An Agent",
 			ImageName = "icon_help_chat_agent.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.ChatToAgent, goBack=GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.ChatToAgent.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.ChatToAgent, goBack=GenericWebViewGoBack.JustPopMe, title=WebViewLink.ChatToAgent.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},
 		new GetHelpItemViewModel
 		{
 			Title = "Ask The Community",
 			ImageName = "icon_help_community.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.Community, goBack=GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.Community.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.Community, goBack=GenericWebViewGoBack.JustPopMe, title=WebViewLink.Community.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},		
 		new GetHelpItemViewModel
 		{
 			Title = "Cancel your service",
 			ImageName = "icon_help_log_issue.png",
-			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.CancelService, goBack=GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.CancelService.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back}))
+			Command = new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.CancelService, goBack=GenericWebViewGoBack.JustPopMe, title=WebViewLink.CancelService.ToAnalyticsTitle(), dismissalType=DismissalType.Back}))
 		},
 		new GetHelpItemViewModel
 		{
@@ -130,13 +130,13 @@ public void Init()
 				{
 					Title = "Email",
 					ImageName = "icon_help_talk_to_us_email.png",
-					Command=new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{ type = WebViewLink.EmailUs, goBack = GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.EmailUs.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back})),
+					Command=new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{ webViewLink = WebViewLink.EmailUs, goBack = GenericWebViewGoBack.JustPopMe, title=WebViewLink.EmailUs.ToAnalyticsTitle(), dismissalType=DismissalType.Back})),
 				},
 				new GetHelpItemViewModel
 				{
 					Title = "Phone",
 					ImageName = "icon_help_talk_to_us_phone.png",
-					Command=new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{type = WebViewLink.PhoneUs, goBack = GenericWebViewGoBack.JustPopMe, ReportScreenViewTitle=WebViewLink.PhoneUs.ToAnalyticsTitle(), pushOnStackOrDismiss=DismissalType.Back})),
+					Command=new MvxCommand(()=>ShowViewModel<GenericWebViewViewModel>(new{webViewLink = WebViewLink.PhoneUs, goBack = GenericWebViewGoBack.JustPopMe, title=WebViewLink.PhoneUs.ToAnalyticsTitle(), dismissalType=DismissalType.Back})),
 				},
 				new GetHelpItemViewModel
 				{

@@ -309,7 +309,7 @@ namespace ZentaNo.ViewModels
             {
                 return _openTAndCCommand ?? (_openTAndCCommand = new MvxCommand(() =>
                 {
-                    this.ShowViewModel<GenericWebViewViewModel>(new { url = WebViewLink.TermsAndConditions, goback = GenericWebViewGoBack.JustPopMe, title = WebViewLink.TermsAndConditions.ToAnalyticsTitle(), dismissalType = DismissalType.Back });
+                    this.ShowViewModel<GenericWebViewViewModel>(new { webViewLink = WebViewLink.TermsAndConditions, goBack = GenericWebViewGoBack.JustPopMe, title = WebViewLink.TermsAndConditions.ToAnalyticsTitle(), dismissalType = DismissalType.Back });
                 }));
             }
         }

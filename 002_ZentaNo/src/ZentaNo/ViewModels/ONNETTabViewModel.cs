@@ -250,7 +250,7 @@ namespace ZentaNo.ViewModels
                 ShowViewModel<GenericWebViewViewModel>(
                     new
                     {
-                        Link = WebViewLink.Shop,
+                        webViewLink = WebViewLink.Shop,
                         GoBack = GenericWebViewGoBack.JustPopMe,
                         AnalyticsTitle = WebViewLink.Shop.ToAnalyticsTitle(),
                         Dismissal = DismissalType.Back

@@ -369,7 +369,7 @@ namespace ZentaNo.ViewModels
 			{
 				return _openTAndCCommand ?? (_openTAndCCommand = new MvxCommand(() =>
 				{
-					ShowViewModel<GenericWebViewViewModel>(new { pageEnum = WebViewLink.TermsAndConditions, goBack = GenericWebViewGoBack.JustPopMe, 
+					ShowViewModel<GenericWebViewViewModel>(new { webViewLink = WebViewLink.TermsAndConditions, goBack = GenericWebViewGoBack.JustPopMe, 
 																 analyticsTitle = WebViewLink.TermsAndConditions.ToAnalyticsTitle(),
 																 dismissalType = DismissalType.Back,
 							});

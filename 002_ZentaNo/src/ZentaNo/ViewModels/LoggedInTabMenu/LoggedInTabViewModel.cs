@@ -79,7 +79,7 @@ namespace ZentaNo.ViewModels
         {
             get
             {
-                return _navigateToDealsCommand ?? (_navigateToDealsCommand = new MvxCommand(() => ShowViewModel<GenericWebViewViewModel>(new { link = WebViewLink.Shop, back = GenericWebViewGoBack.JustPopMe, title = WebViewLink.Shop.ToAnalyticsTitle(), dismissal = DismissalType.Back })));
+                return _navigateToDealsCommand ?? (_navigateToDealsCommand = new MvxCommand(() => ShowViewModel<GenericWebViewViewModel>(new { webViewLink = WebViewLink.Shop, goBack = GenericWebViewGoBack.JustPopMe, title = WebViewLink.Shop.ToAnalyticsTitle(), dismissalType = DismissalType.Back })));
             }
         }
 
@@ -93,7 +93,7 @@ namespace ZentaNo.ViewModels
         {
             get
             {
-                return _navigateToShopCommand ?? (_navigateToShopCommand = new MvxCommand(() => ShowViewModel<GenericWebViewViewModel>(new { link = WebViewLink.Shop, back = GenericWebViewGoBack.JustPopMe, title = WebViewLink.Shop.ToAnalyticsTitle(), dismissal = DismissalType.Back })));
+                return _navigateToShopCommand ?? (_navigateToShopCommand = new MvxCommand(() => ShowViewModel<GenericWebViewViewModel>(new { webViewLink = WebViewLink.Shop, goBack = GenericWebViewGoBack.JustPopMe, title = WebViewLink.Shop.ToAnalyticsTitle(), dismissalType = DismissalType.Back })));
             }
         }
     }

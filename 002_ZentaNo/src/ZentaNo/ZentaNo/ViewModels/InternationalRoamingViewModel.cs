@@ -96,7 +96,7 @@ namespace ZentaNo.ViewModels
                 return _loadWebViewCommand ?? (_loadWebViewCommand = new MvxCommand(() =>
                 ShowViewModel<GenericWebViewViewModel>(new
                 {
-                    ItemType = WebViewLink.ViewInternationalRoamingStatus,
+                    webViewLink = WebViewLink.ViewInternationalRoamingStatus,
                     ContactUs = GenericWebViewGoBack.JustPopMe,
                     Title = "International Roaming",
                     CustomDismissal = DismissalType.Back

@@ -304,7 +304,7 @@ namespace ZentaNo.ViewModels
         {
             ShowViewModel<GenericWebViewViewModel>(new
             {
-                navigateTo = WebViewLink.Shop,
+                webViewLink = WebViewLink.Shop,
                 goBack = GenericWebViewGoBack.JustPopMe,
                 pageTitle = WebViewLink.Shop.ToAnalyticsTitle(),
                 dismissalType = DismissalType.Back
@@ -315,7 +315,7 @@ namespace ZentaNo.ViewModels
         {
             ShowViewModel<GenericWebViewViewModel>(new
             {
-                navigateTo = WebViewLink.FindAStore,
+                webViewLink = WebViewLink.FindAStore,
                 goBack = GenericWebViewGoBack.JustPopMe,
                 pageTitle = WebViewLink.FindAStore.ToAnalyticsTitle(),
                 dismissalType = DismissalType.Back
@@ -326,7 +326,7 @@ namespace ZentaNo.ViewModels
         {
             ShowViewModel<GenericWebViewViewModel>(new
             {
-                navigateTo = WebViewLink.CheckCoverage,
+                webViewLink = WebViewLink.CheckCoverage,
                 goBack = GenericWebViewGoBack.JustPopMe,
                 pageTitle = WebViewLink.CheckCoverage.ToAnalyticsTitle(),
                 dismissalType = DismissalType.Back
@@ -372,7 +372,7 @@ namespace ZentaNo.ViewModels
             {
                 ShowViewModel<GenericWebViewViewModel>(new
                 {
-                    navigateTo = WebViewLink.CustomUrl,
+                    webViewLink = WebViewLink.CustomUrl,
                     goBack = GenericWebViewGoBack.JustPopMe,
                     pageTitle = pageTitle,
                     dismissalType = DismissalType.Back,

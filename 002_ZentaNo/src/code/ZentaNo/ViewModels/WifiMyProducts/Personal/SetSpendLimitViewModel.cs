@@ -180,7 +180,7 @@ namespace ZentaNo.ViewModels
 				return _showTsAndCsCommand ??
 				(_showTsAndCsCommand = new MvxCommand (() => ShowViewModel<GenericWebViewViewModel> (
 					new {
-					WebViewLink = WebViewLink.TermsAndConditions, 
+					webViewLink = WebViewLink.TermsAndConditions, 
 					GoBackTo = GenericWebViewGoBack.JustPopMe,
 					Title = WebViewLink.TermsAndConditions.ToAnalyticsTitle(),
 					DismissalType = DismissalType.Back
