@@ -73,7 +73,7 @@ namespace ZentaNo.ViewModels
             {
                 return _getInContactCommand ?? (_getInContactCommand = new MvxCommand(() =>
                 {
-                    ShowViewModel<GetHelpDetailViewModel>(new { Title = "Talk To Us" });
+                    ShowViewModel<GetHelpDetailViewModel>(new { key = "Talk To Us" });
                 }));
             }
         } 

@@ -312,7 +312,7 @@ namespace ZentaNo.ViewModels
                         AccountsIsSelected = false;
                         DeviceSetupIsSelected = false;
 
-                        ShowViewModel<GetHelpDetailViewModel>(new { viewModelTitle = "How To Use The App" }); 
+                        ShowViewModel<GetHelpDetailViewModel>(new { key = "How To Use The App" }); 
                     }));
             }
         }
@@ -419,7 +419,7 @@ namespace ZentaNo.ViewModels
                         AccountsIsSelected = false;
                         DeviceSetupIsSelected = false;
 
-                        ShowViewModel<GetHelpDetailViewModel>(new { viewModelTitle = "Talk To Us" }); 
+                        ShowViewModel<GetHelpDetailViewModel>(new { key = "Talk To Us" }); 
                     }));
             }
         }

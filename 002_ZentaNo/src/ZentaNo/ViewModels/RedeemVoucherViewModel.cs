@@ -145,7 +145,7 @@ namespace ZentaNo.ViewModels
             {
                 return _contactUsTabletCommand ?? (_contactUsTabletCommand = new MvxCommand(() =>
                 {
-                    ShowViewModel<GetHelpDetailViewModel>(new { Title = "Talk To Us" });
+                    ShowViewModel<GetHelpDetailViewModel>(new { key = "Talk To Us" });
                 }));
             }
         }

@@ -275,7 +275,7 @@ namespace ZentaNo.ViewModels
 					ShowViewModel<LoggedInTabViewModel>(null, new MvxBundle(new Dictionary<string, string> {
 						{ "NavigationMode", "BackOrInPlace" },
 					}));
-					ShowViewModel<GetHelpDetailViewModel>(new { title = "Talk To Us" });
+					ShowViewModel<GetHelpDetailViewModel>(new { key = "Talk To Us" });
 
 					Close(this);
 				}));

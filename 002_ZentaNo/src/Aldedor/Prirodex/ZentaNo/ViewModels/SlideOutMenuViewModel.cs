@@ -150,7 +150,7 @@ namespace ZentaNo.ViewModels
 
         private void NavigateToTalkToUs()
         {
-            ShowViewModel<GetHelpDetailViewModel>(new { title = "Talk To Us" });
+            ShowViewModel<GetHelpDetailViewModel>(new { key = "Talk To Us" });
         }
 
         private IMvxCommand _changePasswordCommand;
