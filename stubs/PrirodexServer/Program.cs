@@ -93,6 +93,7 @@ namespace PrirodexServer
             CredentialEndpoints.Map(app, state);
             MenuEndpoints.Map(app, state);
             AccessEndpoints.Map(app, state);
+            DashboardEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
