@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using AutoMapper;
 using MvvmCross.Core.ViewModels;
+using Newtonsoft.Json;
 using ZentaNo.Enumerations;
 using ZentaNo.Exceptions;
 using ZentaNo.Helpers;
@@ -244,9 +245,9 @@ namespace ZentaNo.ViewModels
                     {
                         ShowViewModel<LogAnIssueExistingIssuesViewModel>(new
                         {
-                            listItems = ListItems,
-                            supplierId = _supplierID,
-                            entitlementStatus = resp.payload.serviceEntitlement.entitlementSummary.EntitlementStatus,
+                            listItems = JsonConvert.SerializeObject(ListItems),
+                            number = _supplierID,
+                            serviceEntitled = resp.payload.serviceEntitlement.entitlementSummary.EntitlementStatus,
                             serviceDescription = resp.payload.serviceEntitlement.entitlementSummary.ServiceDescription
                         });
                     }
@@ -254,8 +255,8 @@ namespace ZentaNo.ViewModels
                     {
                         ShowViewModel<LogAnIssueContactFormViewModel>(new
                         {
-                            supplierId = _supplierID,
-                            entitlementStatus = resp.payload.serviceEntitlement.entitlementSummary.EntitlementStatus,
+                            phoneNumber = _supplierID,
+                            serviceEntitled = resp.payload.serviceEntitlement.entitlementSummary.EntitlementStatus,
                             serviceDescription = resp.payload.serviceEntitlement.entitlementSummary.ServiceDescription,
                             symptom = "",
                             reference = "",

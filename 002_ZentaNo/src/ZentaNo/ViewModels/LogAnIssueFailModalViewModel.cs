@@ -16,7 +16,7 @@ namespace ZentaNo.ViewModels
             {
                 return _talkToUsCommand ?? (_talkToUsCommand = new MvxCommand(() => 
                 {
-                    ShowViewModel<GetHelpDetailViewModel>(new { sectionName = "Talk To Us"});
+                    ShowViewModel<GetHelpDetailViewModel>(new { key = "Talk To Us"});
                 }));
             }
         }

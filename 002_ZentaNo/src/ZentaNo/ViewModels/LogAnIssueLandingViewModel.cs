@@ -63,7 +63,7 @@ namespace ZentaNo.ViewModels
                         ShowViewModel<LogAnIssueExistingIssuesViewModel>(new
                         {
                             number = Number,
-                            entitlementStatus = entitlement.payload.serviceEntitlement.entitlementSummary.EntitlementStatus,
+                            serviceEntitled = entitlement.payload.serviceEntitlement.entitlementSummary.EntitlementStatus,
                             serviceDescription = entitlement.payload.serviceEntitlement.entitlementSummary.ServiceDescription
                         });
                     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using MvvmCross.Core.ViewModels;
+using Newtonsoft.Json;
 using ZentaNo.Enumerations;
 using ZentaNo.Helpers;
 using ZentaNo.Managers;
@@ -51,9 +52,9 @@ namespace ZentaNo.ViewModels
         }
         #endregion
 
-        public void Init(ObservableCollection<LogAnIssueExistingIssuesItemViewModel> listItems, string number, string serviceEntitled, string serviceDescription)
+        public void Init(string listItems, string number, string serviceEntitled, string serviceDescription)
         {
-            ListItems = listItems;
+            ListItems = listItems == null ? null : JsonConvert.DeserializeObject<ObservableCollection<LogAnIssueExistingIssuesItemViewModel>>(listItems);
             _number = number;
             _serviceEntitled = serviceEntitled;
             _serviceDescription = serviceDescription;
@@ -83,7 +84,7 @@ namespace ZentaNo.ViewModels
             get
             {
                 return _continueCommand ?? (_continueCommand = new MvxCommand(() =>
-                    ShowViewModel<LogAnIssueContactFormViewModel>(new { number = _number, serviceEntitled = _serviceEntitled, serviceDescription = _serviceDescription, customerFaults = _customerFaults, bulkFaults = _bulkFaults, probableRootCause = _probableRootCause })
+                    ShowViewModel<LogAnIssueTestsViewModel>(new { number = _number, serviceEntitled = _serviceEntitled, serviceDescription = _serviceDescription, customerFaults = _customerFaults, bulkFaults = _bulkFaults, probableRootCause = _probableRootCause })
                 ));
             }
         }
