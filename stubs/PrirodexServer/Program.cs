@@ -67,6 +67,7 @@ namespace PrirodexServer
             CredentialEndpoints.Map(app, state);
             MenuEndpoints.Map(app, state);
             IssueEndpoints.Map(app, state);
+            AccessEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
