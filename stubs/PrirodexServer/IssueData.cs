@@ -1,7 +1,7 @@
 // Stand-in for the Prirodex backend's fault-management records (job J50): the state of each line as the network sees
 // it (area, registration and signal of a mobile line, sync and noise of a fixed line, a bar for unpaid bills), the
 // network outages of an area, the line tests each kind of product has, the symptoms a fault can be logged with, and,
-// in the server's state, the line tests started and the fault tickets logged.
+// in the server's state, the line tests started. A logged fault is kept as a case (CaseData.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,23 +71,9 @@ namespace PrirodexServer
         public DateTime Started { get; set; }
     }
 
-    public class FaultTicket
-    {
-        public string Reference { get; set; }
-        public string ServiceNumber { get; set; }
-        public string TicketType { get; set; }
-        public string TicketSubtype { get; set; }
-        public string Symptom { get; set; }
-        public string Description { get; set; }
-        public string Mobile { get; set; }
-        public string EmailAddress { get; set; }
-        public DateTime Logged { get; set; }
-    }
-
     public partial class ServerState
     {
         public List<LineTestRun> LineTestRuns { get; } = new List<LineTestRun>();
-        public List<FaultTicket> FaultTickets { get; } = new List<FaultTicket>();
 
         // The service with that number, with the account it is on; null when no subscriber has it.
         public (Account Account, Service Service)? FaultLine(string number) =>

@@ -1,7 +1,8 @@
 // Stand-in for the Prirodex backend's fault management (jaguar public api, job J50): whether a line may have a fault
 // logged (entitlement), the outages affecting it, its line tests and their results, the symptoms of its kind of
 // product, the system it is billed on, and logging the fault ticket. Every reply is worked out from the line's
-// account, service and state in the data and from the tests and tickets kept; the ticket's SMS goes to the console.
+// account, service and state in the data and from the tests kept; a fault ticket is kept as a case of the line's
+// owner (so tracking lists it) and its SMS goes to the console.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -207,27 +208,30 @@ namespace PrirodexServer
                     return Reply.Refused("fault-004", "Not entitled", why);
                 if (string.IsNullOrWhiteSpace(values["mobile"]))
                     return Reply.BadRequest("A contact number is needed to log a fault.");
-                var ticket = new FaultTicket
+                var owner = state.Data.Subscribers.First(s => s.Accounts.Contains(account));
+                var ticket = state.AddCase(new CaseRecord
                 {
-                    Reference = "FLT" + (200001 + state.FaultTickets.Count),
+                    CaseInd = "fault",
+                    CrmContactId = owner.CrmContactId,
+                    Title = values["attribute2"] ?? values["symptom"],
+                    Type1 = values["tickettype"],
+                    Type2 = values["ticketsubtype"],
+                    Type3 = values["symptom"],
+                    Status = "Logged",
+                    Source = "CPH",
                     ServiceNumber = service.ServiceNumber,
-                    TicketType = values["tickettype"],
-                    TicketSubtype = values["ticketsubtype"],
-                    Symptom = values["attribute2"] ?? values["symptom"],
-                    Description = values["description"],
-                    Mobile = values["mobile"],
-                    EmailAddress = values["emailaddress"],
-                    Logged = DateTime.Now
-                };
-                state.FaultTickets.Add(ticket);
-                Console.WriteLine($"SMS to {ticket.Mobile}: Your fault on {ticket.ServiceNumber} ({ticket.Symptom}) is logged with reference {ticket.Reference}.");
+                    ContactNumber = values["mobile"],
+                    Email = values["emailaddress"],
+                    LogNotes = new List<string> { values["description"] }
+                }, "FLT");
+                Console.WriteLine($"SMS to {ticket.ContactNumber}: Your fault on {ticket.ServiceNumber} ({ticket.Title}) is logged with reference {ticket.CaseReference}.");
                 return Reply.Ok(new
                 {
                     createTicketInteraction = new
                     {
                         clientReference = values["clientreference"],
-                        externalReference = ticket.Reference,
-                        destinationReference = ticket.Reference
+                        externalReference = ticket.CaseReference,
+                        destinationReference = ticket.CaseReference
                     }
                 });
             });
