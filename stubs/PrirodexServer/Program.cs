@@ -96,6 +96,9 @@ namespace PrirodexServer
             PaymentEndpoints.Map(app, state);
             AccessEndpoints.Map(app, state);
             DashboardEndpoints.Map(app, state);
+            IssueEndpoints.Map(app, state);
+            AccessEndpoints.Map(app, state);
+            PaymentEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
