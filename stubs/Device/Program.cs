@@ -29,6 +29,9 @@ namespace Device
     public static class Program
     {
         private const int IdleTimeoutMilliseconds = 30000;
+        // How long the UI thread must stay quiet to count as idle: longer than the app's own short waits (it waits
+        // 150 ms for the side menu to close before it navigates).
+        private const int QuietMilliseconds = 250;
         private const string Commands = "tap ID, type ID TEXT, back, screen, quit";
 
         private static int _toastsSeen;
@@ -181,7 +184,7 @@ namespace Device
             {
                 try
                 {
-                    if (!ActivityHost.RunUntilIdle(IdleTimeoutMilliseconds))
+                    if (!ActivityHost.RunUntilIdle(IdleTimeoutMilliseconds, QuietMilliseconds))
                         Console.WriteLine("(the app is still busy after " + IdleTimeoutMilliseconds / 1000 + " s)");
                     return;
                 }

@@ -206,8 +206,9 @@ namespace Android.Support.Design.Widget
                 _tab = tab;
                 Orientation = Android.Widget.Orientation.Vertical;
                 Clickable = true;
+                // The title's id is the design library's (design_layout_tab_text: android:id/text1).
                 IconView = new ImageView(context) { Visibility = ViewStates.Gone };
-                TextView = new TextView(context);
+                TextView = new TextView(context) { Id = global::Android.Resource.Id.Text1 };
                 AddView(IconView);
                 AddView(TextView);
                 Click += (sender, e) => _tab.Select();

@@ -1,0 +1,68 @@
+// Stand-in for the Prirodex backend's Command Centre records (jobs J20, J31, J34-J37): which self-service options each
+// kind of product has (the feasibility matrix), the bundles a product may buy (the bundle catalogue), the ISP
+// recharge bundles, the airtime vouchers, and what the state keeps per number (OTPs of airtime transfers, advances).
+using System;
+using System.Collections.Generic;
+
+namespace PrirodexServer
+{
+    public partial class ServerData
+    {
+        // The Command Centre options enabled for a product, keyed "productTypeIndicator:planType" (e.g. "M:Prepaid").
+        public Dictionary<string, List<string>> Feasibility { get; set; } = new Dictionary<string, List<string>>();
+        public List<BundleCategory> BundleCatalogue { get; set; } = new List<BundleCategory>();
+        public List<IspBundleCategory> IspBundles { get; set; } = new List<IspBundleCategory>();
+    }
+
+    // A kind of bundle the Command Centre lists (its Description is the menu's value, e.g. ^databundles), for the
+    // product types and plan types named; its bundles are either in groups (Daily, Monthly) or listed directly.
+    public class BundleCategory
+    {
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public string MoreInfoText { get; set; }
+        public List<string> ProductTypes { get; set; } = new List<string>();
+        public List<string> PlanTypes { get; set; } = new List<string>();
+        public List<BundleGroup> Groups { get; set; } = new List<BundleGroup>();
+        public List<BundleOffer> Bundles { get; set; } = new List<BundleOffer>();
+    }
+
+    public class BundleGroup
+    {
+        public string Name { get; set; }
+        public List<BundleOffer> Bundles { get; set; } = new List<BundleOffer>();
+    }
+
+    // A bundle on sale: its reference, price in rand and what it adds to the product (data in MB, SMSs, minutes).
+    public class BundleOffer
+    {
+        public string ProductName { get; set; }
+        public string HuaweiRef { get; set; }
+        public string Type { get; set; }
+        public decimal Price { get; set; }
+        public decimal DataMB { get; set; }
+        public int Sms { get; set; }
+        public int VoiceMinutes { get; set; }
+    }
+
+    public class IspBundleCategory
+    {
+        public string BundleType { get; set; }
+        public List<IspBundle> Bundles { get; set; } = new List<IspBundle>();
+    }
+
+    public class IspBundle
+    {
+        public string Code { get; set; }
+        public string Description { get; set; }
+        public string Volume { get; set; }
+        public int PriceInCents { get; set; }
+        public int ValidDays { get; set; } = 30;
+    }
+
+    public partial class Service
+    {
+        // The ISP account's access user name (ISP products), which the recharge eligibility is asked with.
+        public string IspAccessUserName { get; set; }
+    }
+}
