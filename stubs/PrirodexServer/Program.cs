@@ -99,6 +99,7 @@ namespace PrirodexServer
             IssueEndpoints.Map(app, state);
             AccessEndpoints.Map(app, state);
             PaymentEndpoints.Map(app, state);
+            CommandCentreEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
