@@ -66,6 +66,7 @@ namespace PrirodexServer
             LoginEndpoints.Map(app, state);
             CredentialEndpoints.Map(app, state);
             MenuEndpoints.Map(app, state);
+            CommandCentreManageEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
