@@ -122,7 +122,7 @@ namespace ZentaNo.ViewModels
                     }
 
                     var caseAdditionalArgs = GetMoveLineRequestParams();
-                    await CaseManager.CreateCaseAsync(CaseType.MoveLine, ContactId, AccountSource, nameof(MoveLineStep3ViewModel), null, caseAdditionalArgs);
+                    MoveLineModel.ReferenceNumber = await CaseManager.CreateCaseAsync(CaseType.MoveLine, ContactId, AccountSource, nameof(MoveLineStep3ViewModel), null, caseAdditionalArgs);
 
                     MoveLineModel.WasSuccessful = MoveLineModel.ReferenceNumber != null;
                     await MoveLineManager.SetMoveLineModelAsync(MoveLineModel);

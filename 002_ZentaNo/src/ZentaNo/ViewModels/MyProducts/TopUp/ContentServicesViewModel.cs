@@ -249,7 +249,7 @@ namespace ZentaNo.ViewModels
 		{
 			ShowViewModel<PopupViewModel>(new
 			{
-				subscriberMsisdn = SubscriberMSISDN,
+				key = SubscriberMSISDN,
 				partnerMsisdn = PartnerMSISDN,
 				partnerId = PartnerId,
 				tokenId = TokenId
@@ -265,7 +265,7 @@ namespace ZentaNo.ViewModels
 		{
 			ShowViewModel<AcceptPopupViewModel>(new
 			{
-				subscriberMsisdn = SubscriberMSISDN,
+				key = SubscriberMSISDN,
 				transactionId = TransactionId,
 				partnerId = PartnerId,
 				tokenId = TokenId
@@ -276,7 +276,7 @@ namespace ZentaNo.ViewModels
 		{
 			ShowViewModel<RejectPopupViewModel>(new
 			{
-				subscriberMsisdn = SubscriberMSISDN,
+				key = SubscriberMSISDN,
 				transactionId = TransactionId,
 				partnerId = PartnerId,
 				tokenId = TokenId

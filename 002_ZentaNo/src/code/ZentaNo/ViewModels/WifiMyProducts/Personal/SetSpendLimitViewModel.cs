@@ -152,7 +152,7 @@ namespace ZentaNo.ViewModels
 											ShowViewModel<SetSpendLimitSuccessViewModel> ();
 											break;
 										case SetSpendLimit.Permanent:
-											ShowViewModel<SetSpendLimitConfirmViewModel> (new { MSISDN = PlanNumber, SpendLimit = double.Parse(SelectedMaxSpendAmount.Tag), SpendLimitType = LimitTypeToSet});
+											ShowViewModel<SetSpendLimitConfirmViewModel> (new { msisdn = PlanNumber, spendLimit = double.Parse(SelectedMaxSpendAmount.Tag), type = LimitTypeToSet});
 											break;
 										default:
 											throw new ArgumentOutOfRangeException ("LimitTypeToSet", string.Format ("No set spend limit exists for: {0}", LimitTypeToSet));

@@ -136,7 +136,7 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.Subscription
 
 				ShowViewModel<ContentSubscriptionsOverviewViewModel>((new
 								                                 {
-								                                     MobileNumber = msidn,
+								                                     key = msidn,
 							                                         PartnerMSISDN = PartnerMSISDN,
 						                                             PartnerId = PartnerId,
 					                                                 TokenId = TokenId

@@ -309,7 +309,7 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.Subscription
                 SubscriberResponse = "Yes";
                 //Update the subscriber response
               await ProductManager.RequestUpdateDoubleOptInStatusAsync(SubscriberMSISDN, TransactionId, PartnerId, SubscriberResponse, TokenId,"AcceptPopupViewModel");
-                ShowViewModel<ContentSubscriptionsOverviewViewModel>(new { SubscriberMSISDN = SubscriberMSISDN, TransactionId = TransactionId, PartnerId= PartnerId,  SubscriberResponse = SubscriberResponse, TokenId = TokenId });
+                ShowViewModel<ContentSubscriptionsOverviewViewModel>(new { key = SubscriberMSISDN, TransactionId = TransactionId, PartnerId= PartnerId,  SubscriberResponse = SubscriberResponse, TokenId = TokenId });
                InvokeOnMainThread(() => ShowModalPopup("Success", "Successfully, Accepted the service!", showBottomClose: true));
             }
             catch (NotConnectedException ex)

@@ -306,11 +306,11 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.Subscription
             try
             {
 
-                SubscriberResponse = "Yes";
-                SubscriberMSISDN = ServiceId;
+                SubscriberResponse = "No";
+                ServiceId = SubscriberMSISDN;
                 //Update the subscriber response
                 await ProductManager.RequestUpdateDoubleOptInStatusAsync(SubscriberMSISDN, TransactionId, PartnerId, SubscriberResponse, TokenId, "RejectPopupViewModel");
-                ShowViewModel<ContentSubscriptionsOverviewViewModel>(new { SubscriberMSISDN = SubscriberMSISDN, TransactionId = TransactionId, PartnerId = PartnerId, SubscriberResponse = SubscriberResponse, TokenId = TokenId });
+                ShowViewModel<ContentSubscriptionsOverviewViewModel>(new { key = SubscriberMSISDN, TransactionId = TransactionId, PartnerId = PartnerId, SubscriberResponse = SubscriberResponse, TokenId = TokenId });
                 InvokeOnMainThread(() => ShowModalPopup("Success", "Successfully, Rejected the service!", showBottomClose: true));
             }
             catch (NotConnectedException ex)

@@ -1,0 +1,17 @@
+using Android.Runtime;
+using MvvmCross.Droid.Shared.Attributes;
+using ZentaNo.ViewModels;
+using ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.OutOfBundleBehaviour;
+
+namespace ZentaNo.Droid.Views.Products.Mobile.CommandCentre.Manage
+{
+    [MvxFragment(typeof(GenericContainerViewModel), Resource.Id.genericContainer, true)]
+    [Register("zentano.droid.views.OutOfBundleSuccessFragment")]
+    public class OutOfBundleSuccessFragment : BaseFragment<OutOfBundleSuccessViewModel>
+    {
+        protected override int FragmentId
+        {
+            get { return Resource.Layout.outOfBundleSuccess; }
+        }
+    }
+}
