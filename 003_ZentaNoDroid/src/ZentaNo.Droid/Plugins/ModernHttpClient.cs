@@ -20,6 +20,18 @@ namespace ZentaNo.Droid.Plugins
     {
         public const string ServerSetting = "PRIRODEX_SERVER";
 
+        public ModernHttpClient()
+        {
+            // The app's own web requests (the move-line map asks Google's services with a WebClient) follow the setting too.
+            var server = Environment.GetEnvironmentVariable(ServerSetting);
+            if (!string.IsNullOrWhiteSpace(server))
+            {
+#pragma warning disable SYSLIB0014 // WebRequest is what WebClient uses.
+                WebRequest.RegisterPrefix("http", new ServerRedirectRequestCreator(new Uri(server.Trim(), UriKind.Absolute)));
+#pragma warning restore SYSLIB0014
+            }
+        }
+
         public HttpMessageHandler GetNativeHandler(CookieContainer cookieContainer)
         {
             var handler = new HttpClientHandler
@@ -46,6 +58,26 @@ namespace ZentaNo.Droid.Plugins
             };
         }
 
+        static Uri Redirect(Uri uri, Uri server) =>
+            new UriBuilder(uri) { Scheme = server.Scheme, Host = server.Host, Port = server.Port }.Uri;
+
+        /// <summary>
+        /// Makes the web requests of http and https addresses for the given server, with the same path and query.
+        /// </summary>
+        private class ServerRedirectRequestCreator : IWebRequestCreate
+        {
+            private readonly Uri _server;
+
+            public ServerRedirectRequestCreator(Uri server)
+            {
+                _server = server;
+            }
+
+#pragma warning disable SYSLIB0014
+            public WebRequest Create(Uri uri) => WebRequest.CreateHttp(Redirect(uri, _server));
+#pragma warning restore SYSLIB0014
+        }
+
         /// <summary>
         /// Sends each request to the given server instead of the host it names, with the same path and query.
         /// </summary>
@@ -60,12 +92,7 @@ namespace ZentaNo.Droid.Plugins
 
             protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
-                request.RequestUri = new UriBuilder(request.RequestUri)
-                {
-                    Scheme = _server.Scheme,
-                    Host = _server.Host,
-                    Port = _server.Port
-                }.Uri;
+                request.RequestUri = Redirect(request.RequestUri, _server);
 
                 return base.SendAsync(request, cancellationToken);
             }
