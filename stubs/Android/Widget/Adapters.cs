@@ -328,6 +328,8 @@ namespace Android.Widget
         }
     }
 
+    // Shows the suggestions of a newly set adapter as its drop-down list (a dialog), unless the text already is one of
+    // them; tapping a suggestion puts it into the field and raises ItemClick.
     public class AutoCompleteTextView : EditText
     {
         private IListAdapter _adapter;
@@ -339,7 +341,53 @@ namespace Android.Widget
         public IListAdapter Adapter
         {
             get => _adapter;
-            set => _adapter = value;
+            set
+            {
+                _adapter = value;
+                ShowDropDown();
+            }
+        }
+
+        private void ShowDropDown()
+        {
+            if (_adapter == null || _adapter.Count == 0 || !IsShown)
+                return;
+            var dialog = new global::Android.App.Dialog(Context);
+            var list = new LinearLayout(Context) { Orientation = Orientation.Vertical };
+            for (var i = 0; i < _adapter.Count; i++)
+            {
+                var position = i;
+                var item = _adapter.GetView(i, null, list);
+                var text = ItemText(item);
+                if (text == Text)
+                    return;
+                item.Clickable = true;
+                item.Click += (sender, e) =>
+                {
+                    dialog.Dismiss();
+                    Text = text;
+                    ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(null, item, position, position));
+                };
+                list.AddView(item);
+            }
+            dialog.SetContentView(list);
+            dialog.Show();
+        }
+
+        private static string ItemText(View view)
+        {
+            if (view is TextView text)
+                return text.Text;
+            if (view is ViewGroup group)
+            {
+                for (var i = 0; i < group.ChildCount; i++)
+                {
+                    var found = ItemText(group.GetChildAt(i));
+                    if (found != null)
+                        return found;
+                }
+            }
+            return null;
         }
 
         public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;

@@ -756,7 +756,6 @@ namespace ZentaNo.Droid
 			public const int my_profile_navigation_fragment_tablet = 2130969255;
 			public const int mybill_fragment = 2130969256;
 			public const int outOfBundle = 2130969257;
-			public const int outOfBundleSuccess = 2130971313;
 			public const int pay_bill_fragment = 2130969258;
 			public const int paymenthistory_fragment = 2130969259;
 			public const int paymenthistorydetails = 2130969260;

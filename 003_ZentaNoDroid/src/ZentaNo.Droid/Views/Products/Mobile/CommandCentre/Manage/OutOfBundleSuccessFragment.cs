@@ -11,7 +11,7 @@ namespace ZentaNo.Droid.Views.Products.Mobile.CommandCentre.Manage
     {
         protected override int FragmentId
         {
-            get { return Resource.Layout.outOfBundleSuccess; }
+            get { return Resource.Layout.products_fragment_manage_out_of_bundle_success; }
         }
     }
 }
