@@ -287,37 +287,11 @@ namespace Android.Widget
         }
     }
 
-    // Shows its selected item; the items are its children (the drop-down views), the selected one visible. A tap opens
-    // its drop-down list, a dialog of the items; tapping one there selects it.
+    // Shows its selected item; the items are its children (the drop-down views), the selected one visible.
     public class Spinner : AbsSpinner
     {
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            Clickable = true;
-        }
-
-        public override bool PerformClick()
-        {
-            base.PerformClick();
-            if (Count == 0)
-                return true;
-            var dialog = new global::Android.App.Dialog(Context);
-            var list = new LinearLayout(Context) { Orientation = Orientation.Vertical };
-            for (var i = 0; i < Count; i++)
-            {
-                var position = i;
-                var item = RawAdapter.GetView(i, null, list);
-                item.Clickable = true;
-                item.Click += (sender, e) =>
-                {
-                    SetSelection(position);
-                    dialog.Dismiss();
-                };
-                list.AddView(item);
-            }
-            dialog.SetContentView(list);
-            dialog.Show();
-            return true;
         }
 
         internal override void Populate()
