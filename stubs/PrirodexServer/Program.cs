@@ -94,6 +94,7 @@ namespace PrirodexServer
             MenuEndpoints.Map(app, state);
             CommandCentreManageEndpoints.Map(app, state);
             AccessEndpoints.Map(app, state);
+            CommandCentreEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
