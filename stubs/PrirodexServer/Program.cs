@@ -95,6 +95,7 @@ namespace PrirodexServer
             CommandCentreManageEndpoints.Map(app, state);
             AccessEndpoints.Map(app, state);
             CommandCentreEndpoints.Map(app, state);
+            DashboardEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
