@@ -88,5 +88,111 @@ namespace ZentaNo.Tests
                 Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
             }
         }
+
+        [Fact]
+        public void AForgottenPasswordIsResetWithTheOtpAndTheNewOneLogsIn()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+
+            phone.Send("tap forgot_password");
+            phone.Send("type fp1_email thandi.mokoena@mail.example");
+            phone.Send("tap fp1_reset");
+            phone.Send("type fp2_otp 000000");
+            Assert.Contains("The one-time PIN you entered is incorrect", phone.Send("tap fp2_submit"));
+            phone.Send("tap defaultButton");
+            phone.Send("type fp2_otp " + server.OtpFor("0821234567"));
+            phone.Send("tap fp2_submit");
+            phone.Send("type fp3_password Newpass123");
+            phone.Send("type fp3_confirm Newpass123");
+            Assert.Contains("successfully reset", phone.Send("tap fp3_set"));
+
+            Assert.Contains("Hi Thandi", phone.Send("tap fp4_continue"));
+        }
+
+        [Fact]
+        public void AThirdWrongPasswordLocksTheAccountAndUnlockLeadsToResettingThePassword()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+
+            phone.Send("type edit_username sipho.dlamini@mail.example");
+            foreach (var wrong in new[] { "Wrong1234", "Wrong1235" })
+            {
+                phone.Send("type edit_secret " + wrong);
+                phone.Send("tap button");
+                phone.Send("tap defaultButton");
+            }
+            phone.Send("type edit_secret Wrong1236");
+            Assert.Contains("we have locked your Prirodex account", phone.Send("tap button"));
+            phone.Send("tap whiteButton");
+
+            phone.Send("type edit_secret Sipho2024");
+            Assert.Contains("we have locked your Prirodex account", phone.Send("tap button"));
+            Assert.Contains("ForgottenPasswordStep1Fragment", phone.Send("tap greenButton"));
+        }
+
+        [Fact]
+        public void RegisteringOnThePhoneWithTheOtpLogsTheNewSubscriberInToLinkAccounts()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+
+            phone.Send("tap register_button");
+            foreach (var field in new[] { "reg_email", "reg_confirm_email" })
+                phone.Send("type " + field + " thandi.mokoena@mail.example");
+            phone.Send("type reg_firstname Nomsa");
+            phone.Send("type reg_surname Khumalo");
+            phone.Send("tap spinner_item#3");
+            phone.Send("type reg_id_number B7654321");
+            phone.Send("type reg_password Nomsa2024");
+            phone.Send("type reg_confirm_password Nomsa2024");
+            phone.Send("type reg_cellphone 0827778888");
+            Assert.Contains("A profile with this email address already exists", phone.Send("tap reg_continue"));
+            phone.Send("tap defaultButton");
+            foreach (var field in new[] { "reg_email", "reg_confirm_email" })
+                phone.Send("type " + field + " nomsa.khumalo@mail.example");
+            phone.Send("tap reg_continue");
+
+            phone.Send("type reg_otp 111111");
+            Assert.Contains("The one-time PIN you entered is incorrect", phone.Send("tap reg_submit"));
+            phone.Send("tap defaultButton");
+            phone.Send("type reg_otp " + server.OtpFor("0827778888"));
+            Assert.Contains("LinkAccountStep1Fragment", phone.Send("tap reg_submit"));
+        }
+
+        [Fact]
+        public void AForgottenUsernameIsSentToTheProfileOfTheIdNumberAndAnUnknownIdIsRefused()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+
+            phone.Send("tap forgot_username");
+            phone.Send("tap spinner_item#3");
+            phone.Send("type fc_id_number Z9999999");
+            Assert.Contains("We could not find a profile with this ID number", phone.Send("tap fc_send"));
+            phone.Send("tap defaultButton");
+
+            phone.Send("tap spinner_item#2");
+            phone.Send("type fc_id_number 8501015800088");
+            Assert.Contains("Your credentials have been sent to th************@mail.example", phone.Send("tap fc_send"));
+            Assert.NotEmpty(server.ConsoleLine("Email to thandi.mokoena@mail.example: your Prirodex username is"));
+        }
+
+        [Fact]
+        public void ANewerAppVersionAsksForTheUpdateWhichOnlyAForcedOneDoesNotLetTheUserSkip()
+        {
+            using (var forcing = new PrirodexServer("--app-version", "2.0", "--force-upgrade"))
+            using (var phone = new Phone(forcing))
+            {
+                Assert.Contains("Version 2.0 of the Prirodex app is out.", phone.Screen);
+                Assert.DoesNotContain("update_required_continue", phone.Screen);
+            }
+
+            using var server = new PrirodexServer("--app-version", "2.0");
+            using var again = new Phone(server);
+            Assert.Contains("opened outside the app: android.intent.action.VIEW https://play.google.com/store/apps/details?id=", again.Send("tap UpdateAppBtn"));
+            Assert.Contains("LoginFragment", again.Send("tap update_required_continue"));
+        }
     }
 }
