@@ -97,13 +97,8 @@ namespace PrirodexServer
             AccessEndpoints.Map(app, state);
             DashboardEndpoints.Map(app, state);
             IssueEndpoints.Map(app, state);
-            AccessEndpoints.Map(app, state);
-            PaymentEndpoints.Map(app, state);
             CommandCentreEndpoints.Map(app, state);
             CommandCentreManageEndpoints.Map(app, state);
-            AccessEndpoints.Map(app, state);
-            CommandCentreEndpoints.Map(app, state);
-            DashboardEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);

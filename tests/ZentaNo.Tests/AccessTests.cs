@@ -210,5 +210,32 @@ namespace ZentaNo.Tests
             using var again = new Phone(protectedServer);
             Assert.Contains("LoginFragment", again.Screen);
         }
+
+        [Fact]
+        public void ChangingThePasswordFromTheSideMenuChecksTheCurrentOneAndKeepsTheNewOne()
+        {
+            using var server = new PrirodexServer();
+            using (var phone = new Phone(server))
+            {
+                phone.Send("type edit_username thandi.mokoena@mail.example");
+                phone.Send("type edit_secret Prirodex123");
+                phone.Send("tap button");
+                phone.Send("tap welcome_next");
+                phone.Send("tap home");
+                phone.Send("tap navChangePassword");
+                phone.Send("type cp_current Wrong12345");
+                phone.Send("type cp_new Newpass123");
+                phone.Send("type cp_confirm Newpass123");
+                Assert.Contains("Your current password is incorrect.", phone.Send("tap cp_change"));
+                phone.Send("tap defaultButton");
+                phone.Send("type cp_current Prirodex123");
+                Assert.Contains("Your password has been changed.", phone.Send("tap cp_change"));
+            }
+
+            using var again = new Phone(server);
+            again.Send("type edit_username thandi.mokoena@mail.example");
+            again.Send("type edit_secret Newpass123");
+            Assert.Contains("Hi Thandi", again.Send("tap button"));
+        }
     }
 }
