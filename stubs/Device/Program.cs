@@ -2,12 +2,13 @@
 // It loads ZentaNo.Droid, starts its [Activity(MainLauncher = true)] activity through the Android stand-in's host
 // (Android.App.ActivityHost), lets the app's own code run (Setup, App, the presenter, the next activities and
 // fragments), pumps the UI thread until the app is idle, and then prints the screen: the activity, its fragments, each
-// visible view with its id name and text, the options menu, the dialogs with their buttons and the last toast.
+// visible view with its id name and text (a web view: its page's address, and its text, fields and links), the options
+// menu, the dialogs with their buttons and the last toast.
 // Commands, one a line on standard input:
 //   tap ID          taps the view (a button, link, checkbox, tab, menu item; "home" is the toolbar's home button)
 //   type ID TEXT    types TEXT (the rest of the line) into the field
 //   back            presses the back key
-//   screen          prints the screen again
+//   screen          prints the screen again, once the app has done the UI work that came in meanwhile
 //   quit            ends the program
 // ID is a view's id name as printed; "name#2" is the second view of that name on the screen.
 // The app's resources are read from its output folder (Resources/, Assets/, Properties/AndroidManifest.xml, copied
@@ -69,6 +70,7 @@ namespace Device
                     case "quit":
                         return 0;
                     case "screen":
+                        Run(() => { });
                         PrintScreen();
                         break;
                     case "back":
@@ -329,6 +331,9 @@ namespace Device
                     details.Add("\"" + OneLine(text) + "\"");
                 }
             }
+            // A web view shows the address of its page; the page's text, fields and links are its children.
+            if (view is Android.Webkit.WebView webView && webView.Url != null)
+                details.Add("page " + webView.Url);
             // The window's own content frame holds every screen; it is left out.
             if ((name == null || name == "android:content") && details.Count == 0)
                 return null;
