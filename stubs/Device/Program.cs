@@ -30,6 +30,9 @@ namespace Device
     public static class Program
     {
         private const int IdleTimeoutMilliseconds = 30000;
+        // How long the UI thread must stay quiet to count as idle: long enough for app work that waits a moment on the
+        // UI thread before it goes on (the side menu closes its drawer for 150 ms before it navigates).
+        private const int QuietMilliseconds = 250;
         private const string Commands = "tap ID, type ID TEXT, back, screen, quit";
 
         private static int _toastsSeen;
@@ -182,7 +185,7 @@ namespace Device
             {
                 try
                 {
-                    if (!ActivityHost.RunUntilIdle(IdleTimeoutMilliseconds))
+                    if (!ActivityHost.RunUntilIdle(IdleTimeoutMilliseconds, QuietMilliseconds))
                         Console.WriteLine("(the app is still busy after " + IdleTimeoutMilliseconds / 1000 + " s)");
                     return;
                 }

@@ -1,6 +1,7 @@
 // Stand-in for MvvmCross (MvvmCross.Core.ViewModels): the async command base. While an execution runs, the command
-// cannot execute again unless concurrent executions are allowed. Execute starts the task without waiting; an
-// exception from it is written to standard error (ExecuteAsync lets the caller see it).
+// cannot execute again unless concurrent executions are allowed. Execute runs it as an async void method, as
+// MvvmCross does, so the UI thread's synchronization context counts it as running until it ends; an exception from it
+// is written to standard error (ExecuteAsync lets the caller see it).
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -28,11 +29,16 @@ namespace MvvmCross.Core.ViewModels
             return (_allowConcurrentExecutions || !IsRunning) && CanExecuteImpl(parameter);
         }
 
-        public void Execute(object parameter)
+        public async void Execute(object parameter)
         {
-            ExecuteAsync(parameter).ContinueWith(
-                task => Console.Error.WriteLine("mvx Error: exception in {0}: {1}", GetType().Name, task.Exception.GetBaseException()),
-                TaskContinuationOptions.OnlyOnFaulted);
+            try
+            {
+                await ExecuteAsync(parameter);
+            }
+            catch (Exception exception)
+            {
+                Console.Error.WriteLine("mvx Error: exception in {0}: {1}", GetType().Name, exception.GetBaseException());
+            }
         }
 
         public void Execute()
