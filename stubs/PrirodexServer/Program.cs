@@ -95,6 +95,7 @@ namespace PrirodexServer
             DashboardEndpoints.Map(app, state);
             BillingEndpoints.Map(app, state);
             PaymentEndpoints.Map(app, state);
+            IssueEndpoints.Map(app, state);
             AccessEndpoints.Map(app, state);
 
             app.Start();
