@@ -97,6 +97,7 @@ namespace PrirodexServer
             PaymentEndpoints.Map(app, state);
             IssueEndpoints.Map(app, state);
             AccessEndpoints.Map(app, state);
+            CommandCentreEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
