@@ -159,6 +159,10 @@ namespace Android.Widget
 
     public class RadioButton : CompoundButton
     {
+        public RadioButton(Context context, IAttributeSet attrs) : this(context, attrs, 0)
+        {
+        }
+
         public RadioButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
         {
         }
