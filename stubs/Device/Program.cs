@@ -30,8 +30,8 @@ namespace Device
     public static class Program
     {
         private const int IdleTimeoutMilliseconds = 30000;
-        // How long the UI thread must stay quiet to count as idle: longer than the app's own short waits (it waits
-        // 150 ms for the side menu to close before it navigates).
+        // How long the UI thread must stay quiet to count as idle: long enough for app work that waits a moment on the
+        // UI thread before it goes on (the side menu closes its drawer for 150 ms before it navigates).
         private const int QuietMilliseconds = 250;
         private const string Commands = "tap ID, type ID TEXT, back, screen, quit";
 

@@ -92,11 +92,11 @@ namespace PrirodexServer
             LoginEndpoints.Map(app, state);
             CredentialEndpoints.Map(app, state);
             MenuEndpoints.Map(app, state);
+            DashboardEndpoints.Map(app, state);
             BillingEndpoints.Map(app, state);
             PaymentEndpoints.Map(app, state);
-            AccessEndpoints.Map(app, state);
-            DashboardEndpoints.Map(app, state);
             IssueEndpoints.Map(app, state);
+            AccessEndpoints.Map(app, state);
             CommandCentreEndpoints.Map(app, state);
             CommandCentreManageEndpoints.Map(app, state);
 
