@@ -84,5 +84,22 @@ namespace ZentaNo.Tests
             Assert.Contains("\"R12.75\"", screen);
             Assert.DoesNotContain("Total Due", screen);
         }
+    
+        [Fact]
+        public void TheUsageHistoryChartShowsTheProductsDataMonthByMonth()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            Until(phone, "spinner_item#2");
+            phone.Send("tap spinner_item#2");
+            Until(phone, "historyGraphButton");
+            phone.Send("tap arrow_right");
+            var screen = phone.Send("tap historyGraphButton");
+
+            Assert.Contains("UsageHistoryChartFragment", screen);
+            var lastMonth = DateTime.Today.AddDays(1 - DateTime.Today.Day).AddMonths(-1).ToString("MMM yyyy");
+            Assert.Matches("usage_month#6  PrirodexTextView  \"" + lastMonth + "\"\\s+usage_amount#6  PrirodexTextView  \"2900\"\\s+usage_unit#6  PrirodexTextView  \"MB\"", screen);
+            Assert.Contains("usage_amount#7  PrirodexTextView  \"1024\"", screen);
+        }
     }
 }

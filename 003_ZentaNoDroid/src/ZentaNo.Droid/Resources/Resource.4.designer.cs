@@ -795,6 +795,8 @@ namespace ZentaNo.Droid
 			public const int transferDataStep1Tablet = 2130969292;
 			public const int tutorial_fragment = 2130969293;
 			public const int usage_history_fragment = 2130969294;
+			// A month of the usage history chart: a layout file of its own, so Android gives it an id.
+			public const int usage_history_month_item = 2130969909;
 			public const int welcome_fragment_tablet = 2130969295;
 		}
 		public partial class Menu
