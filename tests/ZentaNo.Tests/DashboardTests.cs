@@ -101,5 +101,20 @@ namespace ZentaNo.Tests
             Assert.Matches("usage_month#6  PrirodexTextView  \"" + lastMonth + "\"\\s+usage_amount#6  PrirodexTextView  \"2900\"\\s+usage_unit#6  PrirodexTextView  \"MB\"", screen);
             Assert.Contains("usage_amount#7  PrirodexTextView  \"1024\"", screen);
         }
+    
+        [Fact]
+        public void AProductsUsageShowsItsDataVoiceAndSmsPages()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            phone.Send("tap tabLayoutTextView#2");
+            Until(phone, "usageLabelButton");
+            var data = phone.Send("tap usageLabelButton");
+
+            Assert.Contains("PersonalDashboardContainerFragment", data);
+            Assert.Matches("left_amount  PrirodexTextView  \"2\"\\s+left_title  PrirodexTextView  \"GB left\"", data);
+            Assert.Matches("left_amount  PrirodexTextView  \"200\"\\s+left_title  PrirodexTextView  \"MINS left\"", phone.Send("tap android:text1#2"));
+            Assert.Matches("used_amount  PrirodexTextView  \"50\"\\s+used_title  PrirodexTextView  \"SMS used\"", phone.Send("tap android:text1#3"));
+        }
     }
 }

@@ -44,7 +44,19 @@ namespace Android.App
 
         public TManager FragmentManager { get; private set; }
 
-        public TManager ChildFragmentManager => _childManager ?? (_childManager = NewChildManager());
+        // Made on first use, in the state the fragment has reached, as its children follow it from then on.
+        public TManager ChildFragmentManager
+        {
+            get
+            {
+                if (_childManager == null)
+                {
+                    _childManager = NewChildManager();
+                    _childManager.Engine.DispatchState(((IManagedFragment)this).State);
+                }
+                return _childManager;
+            }
+        }
 
         public TFragment ParentFragment { get; private set; }
 
