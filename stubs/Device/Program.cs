@@ -7,6 +7,7 @@
 // Commands, one a line on standard input:
 //   tap ID          taps the view (a button, link, checkbox, tab, menu item; "home" is the toolbar's home button)
 //   type ID TEXT    types TEXT (the rest of the line) into the field
+//   done ID         presses the keyboard's action key (Done) in the field
 //   back            presses the back key
 //   screen          prints the screen again, once the app has done the UI work that came in meanwhile
 //   quit            ends the program
@@ -33,7 +34,7 @@ namespace Device
         // How long the UI thread must stay quiet to count as idle: long enough for app work that waits a moment on the
         // UI thread before it goes on (the side menu closes its drawer for 150 ms before it navigates).
         private const int QuietMilliseconds = 250;
-        private const string Commands = "tap ID, type ID TEXT, back, screen, quit";
+        private const string Commands = "tap ID, type ID TEXT, done ID, back, screen, quit";
 
         private static int _toastsSeen;
         private static int _externalIntentsSeen;
@@ -94,6 +95,9 @@ namespace Device
                         else
                             Answer(Type(id, idEnd < 0 ? string.Empty : rest.Substring(idEnd + 1)));
                         break;
+                    case "done":
+                        Answer(Done(rest.Trim()));
+                        break;
                     default:
                         Console.WriteLine("Unknown command '" + command + "'. Commands: " + Commands + ".");
                         break;
@@ -138,17 +142,34 @@ namespace Device
 
         private static string Type(string name, string text)
         {
-            var view = Find(name, out var problem);
-            if (view == null)
-                return problem;
-            // A composite field (such as the app's PrirodexValidateEditText) takes the text in its edit box.
-            var field = view as EditText ?? Descendants(view).OfType<EditText>().FirstOrDefault(ActivityHost.IsVisibleToUser);
+            var field = Field(name, out var problem);
             if (field == null)
-                return name + " is not a text field.";
+                return problem;
             if (!field.Enabled)
                 return "Can't type into " + name + ": it is disabled.";
             Run(() => ActivityHost.EnterText(field, text));
             return null;
+        }
+
+        private static string Done(string name)
+        {
+            var field = Field(name, out var problem);
+            if (field == null)
+                return problem;
+            Run(() => field.OnEditorAction(Android.Views.InputMethods.ImeAction.Done));
+            return null;
+        }
+
+        // The text field of that name; a composite field (such as the app's PrirodexValidateEditText) is its edit box.
+        private static EditText Field(string name, out string problem)
+        {
+            var view = Find(name, out problem);
+            if (view == null)
+                return null;
+            var field = view as EditText ?? Descendants(view).OfType<EditText>().FirstOrDefault(ActivityHost.IsVisibleToUser);
+            if (field == null)
+                problem = name + " is not a text field.";
+            return field;
         }
 
         // The visible view of that name in the dialog in front, else on the activity's screen.

@@ -1,6 +1,7 @@
 // Stand-in for the Prirodex backend's product and usage services (jobs J13-J19, J30): a product's details (eCustomer
-// getProduct), its wallet (onnet getBalance), its subscription (onnet getSubscriptionDetails), its remaining
-// allowances (onnet getFreeResources, eBilling getFixedVoiceFreeResources, getPrirodexInternetServiceUsage). Every
+// getProduct) and its or its account's name (updateFriendlyName), its wallet (onnet getBalance), its subscription
+// (onnet getSubscriptionDetails), its remaining allowances (onnet getFreeResources, eBilling getFixedVoiceFreeResources,
+// getPrirodexInternetServiceUsage) and its usage by month (eBilling getBillingUsageHistorySummary and Detail). Every
 // figure is computed from the product's Balances and its usage record (DashboardData.cs). The onnet services answer a
 // logged-in subscriber for their own numbers, and without login only for the number the phone is on-net as.
 using System;
@@ -115,6 +116,22 @@ namespace PrirodexServer
                         }
                     }
                 });
+            });
+
+            // Renames one of the subscriber's products (type serviceNumber) or billing accounts (type banNumber).
+            Api.Protected(app, state, "/eportal/eCustomer/api/updateFriendlyName", (subscriber, values, context) =>
+            {
+                var name = values["friendlyName"]?.Trim();
+                var number = values["banOrServiceNumber"];
+                if (string.IsNullOrEmpty(name))
+                    return Reply.Refused("name-001", "Name missing", "Please give a name.");
+                if (values["type"] == "banNumber" && subscriber.Accounts.FirstOrDefault(a => a.BanNumber == number) is Account account)
+                    account.FriendlyName = name;
+                else if (values["type"] == "serviceNumber" && ServerState.Owned(subscriber, s => s.ServiceNumber == number).Service is Service service)
+                    service.FriendlyName = name;
+                else
+                    return Reply.Refused("name-002", "Not yours", "This number is not linked to your profile.");
+                return Reply.Ok();
             });
 
             Api.Protected(app, state, "/eportal/eBilling/api/getBillingUsageHistorySummary", (subscriber, values, context) =>

@@ -116,5 +116,19 @@ namespace ZentaNo.Tests
             Assert.Matches("left_amount  PrirodexTextView  \"200\"\\s+left_title  PrirodexTextView  \"MINS left\"", phone.Send("tap android:text1#2"));
             Assert.Matches("used_amount  PrirodexTextView  \"50\"\\s+used_title  PrirodexTextView  \"SMS used\"", phone.Send("tap android:text1#3"));
         }
+    
+        [Fact]
+        public void ARenamedProductKeepsItsNewNameAfterARefresh()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            phone.Send("tap tabLayoutTextView#2");
+            Until(phone, "usageLabelButton");
+
+            phone.Send("type friendlyNameTextView Work phone");
+            phone.Send("done friendlyNameTextView");
+            phone.Send("type friendlyNameTextView Not saved");
+            Assert.Contains("friendlyNameTextView  EditText  \"Work phone\"", phone.Send("tap general_refresh"));
+        }
     }
 }

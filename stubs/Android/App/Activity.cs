@@ -220,6 +220,13 @@ namespace Android.App
         // The options menu as last built (null until the activity resumed).
         public IMenu OptionsMenu { get; private set; }
 
+        // The options menu is made again (once the activity has one).
+        public virtual void InvalidateOptionsMenu()
+        {
+            if (OptionsMenu != null)
+                BuildOptionsMenu();
+        }
+
         internal virtual void DispatchFragmentsState(FragmentState state)
         {
             FragmentsState = state;

@@ -258,6 +258,8 @@ namespace Android.App
             _activity = activity;
             ParentFragment = parent;
             Engine = new FragmentEngine(id => parent != null ? parent.View?.FindViewById(id) : activity.FindViewById(id));
+            // Other fragments may bring other options: the activity's menu is made again.
+            Engine.Changed += (sender, e) => Activity?.InvalidateOptionsMenu();
         }
 
         internal TActivity Activity => _activity ?? ParentFragment?.Activity;

@@ -122,6 +122,9 @@ namespace Android.App
 
         public event EventHandler BackStackChanged;
 
+        // The fragments shown changed (a transaction ran or the back stack was popped).
+        public event EventHandler Changed;
+
         // The fragment shown in that container (or made from the <fragment> element with that id), the last added first.
         public IManagedFragment FindById(int id)
         {
@@ -227,6 +230,7 @@ namespace Android.App
             {
                 _executing = false;
             }
+            Changed?.Invoke(this, EventArgs.Empty);
         }
 
         private void DoAdd(IManagedFragment fragment, int containerId, string tag, FragmentTransactionRecord record)
@@ -320,6 +324,7 @@ namespace Android.App
                 }
             }
             BackStackChanged?.Invoke(this, EventArgs.Empty);
+            Changed?.Invoke(this, EventArgs.Empty);
             return true;
         }
 

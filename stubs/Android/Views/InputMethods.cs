@@ -6,6 +6,7 @@ namespace Android.Views.InputMethods
 {
     public enum ImeAction
     {
+        Done = 6,
     }
 
     [System.Flags]

@@ -132,6 +132,10 @@ namespace Android.Widget
 
         public event EventHandler<EditorActionEventArgs> EditorAction;
 
+        // The keyboard's action key (Done, Go, ...) pressed in the field.
+        public virtual void OnEditorAction(Android.Views.InputMethods.ImeAction actionCode) =>
+            EditorAction?.Invoke(this, new EditorActionEventArgs());
+
         // The text as an editable: edits through it set the view's text.
         public IEditable EditableText => new ViewEditable(this);
 
