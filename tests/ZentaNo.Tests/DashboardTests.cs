@@ -8,8 +8,8 @@ namespace ZentaNo.Tests
     /// <summary>The dashboard and products jobs (J13-J19, J30), against the backend stand-in.</summary>
     public class DashboardTests
     {
-        /// <summary>Logs the subscriber in to the logged-in tab.</summary>
-        static Phone LoggedIn(PrirodexServer server, string username, string password, string storage = null)
+        /// <summary>Logs the subscriber (Thandi, postpaid, unless another is named) in to the logged-in tab.</summary>
+        static Phone LoggedIn(PrirodexServer server, string username = "thandi.mokoena@mail.example", string password = "Prirodex123", string storage = null)
         {
             var phone = new Phone(server, storage);
             phone.Send("type edit_username " + username);
@@ -32,14 +32,28 @@ namespace ZentaNo.Tests
             return phone.Screen;
         }
 
+        /// <summary>Picks the first product in the dashboard's drop-down; the screen once it shows the texts.</summary>
+        static string ChoosePrimaryProduct(Phone phone, params string[] texts)
+        {
+            Until(phone, "spinner_item#2");
+            phone.Send("tap spinner_item#2");
+            return Until(phone, texts);
+        }
+
+        /// <summary>The Products tab once its products have loaded.</summary>
+        static string ProductsTab(Phone phone)
+        {
+            phone.Send("tap tabLayoutTextView#2");
+            return Until(phone, "usageLabelButton", "LEFT");
+        }
+
         [Fact]
         public void TheProductsTabListsEachProductWithItsRemainingAllowanceAndBalance()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            using var phone = LoggedIn(server);
 
-            phone.Send("tap tabLayoutTextView#2");
-            var screen = Until(phone, "GIGABYTES LEFT");
+            var screen = ProductsTab(phone);
 
             Assert.Contains("Mobile (1)", screen);
             Assert.Contains("Home (1)", screen);
@@ -48,17 +62,15 @@ namespace ZentaNo.Tests
             Assert.Contains("\"66% LEFT\"", screen);
             Assert.Contains("\"R35.5\"", screen);
         }
-    
+
         [Fact]
         public void TheChosenPrimaryProductShowsItsUsageAndBalancesAndIsKept()
         {
             using var server = new PrirodexServer();
             var storage = Phone.NewStorage();
-            using (var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123", storage))
+            using (var phone = LoggedIn(server, storage: storage))
             {
-                Until(phone, "spinner_item#2");
-                phone.Send("tap spinner_item#2");
-                var screen = Until(phone, "Total Due", "MINS used");
+                var screen = ChoosePrimaryProduct(phone, "Total Due", "MINS used");
                 Assert.Contains("amount_left_value  PrirodexTextView  \"200\"", screen);
                 Assert.Contains("\"MINS used\"", screen);
                 Assert.Contains("\"R35.5\"", screen);
@@ -66,7 +78,7 @@ namespace ZentaNo.Tests
                 Assert.Contains("\"GB LEFT\"", phone.Screen);
             }
 
-            using var again = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123", storage);
+            using var again = LoggedIn(server, storage: storage);
             Assert.Contains("\"MINS left\"", Until(again, "MINS left"));
             Assert.Contains("\"My phone\"", again.Screen);
         }
@@ -76,23 +88,19 @@ namespace ZentaNo.Tests
         {
             using var server = new PrirodexServer();
             using var phone = LoggedIn(server, "sipho.dlamini@mail.example", "Sipho2024");
-            Until(phone, "spinner_item#2");
-            phone.Send("tap spinner_item#2");
-            var screen = Until(phone, "MB LEFT", "R12.75");
+            var screen = ChoosePrimaryProduct(phone, "MB LEFT", "R12.75");
 
             Assert.Contains("amount_left_value  PrirodexTextView  \"500\"", screen);
             Assert.Contains("\"R12.75\"", screen);
             Assert.DoesNotContain("Total Due", screen);
         }
-    
+
         [Fact]
         public void TheUsageHistoryChartShowsTheProductsDataMonthByMonth()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
-            Until(phone, "spinner_item#2");
-            phone.Send("tap spinner_item#2");
-            Until(phone, "historyGraphButton");
+            using var phone = LoggedIn(server);
+            ChoosePrimaryProduct(phone, "historyGraphButton");
             phone.Send("tap arrow_right");
             var screen = phone.Send("tap historyGraphButton");
 
@@ -101,14 +109,13 @@ namespace ZentaNo.Tests
             Assert.Matches("usage_month#6  PrirodexTextView  \"" + lastMonth + "\"\\s+usage_amount#6  PrirodexTextView  \"2900\"\\s+usage_unit#6  PrirodexTextView  \"MB\"", screen);
             Assert.Contains("usage_amount#7  PrirodexTextView  \"1024\"", screen);
         }
-    
+
         [Fact]
         public void AProductsUsageShowsItsDataVoiceAndSmsPages()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
-            phone.Send("tap tabLayoutTextView#2");
-            Until(phone, "usageLabelButton");
+            using var phone = LoggedIn(server);
+            ProductsTab(phone);
             var data = phone.Send("tap usageLabelButton");
 
             Assert.Contains("PersonalDashboardContainerFragment", data);
@@ -116,14 +123,13 @@ namespace ZentaNo.Tests
             Assert.Matches("left_amount  PrirodexTextView  \"200\"\\s+left_title  PrirodexTextView  \"MINS left\"", phone.Send("tap android:text1#2"));
             Assert.Matches("used_amount  PrirodexTextView  \"50\"\\s+used_title  PrirodexTextView  \"SMS used\"", phone.Send("tap android:text1#3"));
         }
-    
+
         [Fact]
         public void ARenamedProductKeepsItsNewNameAfterARefresh()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
-            phone.Send("tap tabLayoutTextView#2");
-            Until(phone, "usageLabelButton");
+            using var phone = LoggedIn(server);
+            ProductsTab(phone);
 
             phone.Send("type friendlyNameTextView Work phone");
             phone.Send("done friendlyNameTextView");
