@@ -136,5 +136,18 @@ namespace ZentaNo.Tests
             phone.Send("type friendlyNameTextView Not saved");
             Assert.Contains("friendlyNameTextView  EditText  \"Work phone\"", phone.Send("tap general_refresh"));
         }
+    
+        [Fact]
+        public void TheSideMenusQuickLinksComeFromTheServerAndGoWhereTheirValuesSay()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server);
+            var menu = phone.Send("tap home");
+
+            Assert.Matches("quick_link  PrirodexTextView  \"Top up\"[\\s\\S]*quick_link#6  PrirodexTextView  \"Find a store\"", menu);
+            Assert.Contains("MyProductsFragment", phone.Send("tap quick_link#3"));
+            phone.Send("tap home");
+            Assert.Contains("opened outside the app: android.intent.action.VIEW http://www.provider.example/today/storelocator/", phone.Send("tap quick_link#6"));
+        }
     }
 }

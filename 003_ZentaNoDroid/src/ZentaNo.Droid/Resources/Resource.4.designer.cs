@@ -797,6 +797,8 @@ namespace ZentaNo.Droid
 			public const int usage_history_fragment = 2130969294;
 			// A month of the usage history chart: a layout file of its own, so Android gives it an id.
 			public const int usage_history_month_item = 2130969909;
+			// A quick link of the side menu: a layout file of its own, so Android gives it an id.
+			public const int slide_out_menu_item = 2130969910;
 			public const int welcome_fragment_tablet = 2130969295;
 		}
 		public partial class Menu
