@@ -149,5 +149,19 @@ namespace ZentaNo.Tests
             phone.Send("tap home");
             Assert.Contains("opened outside the app: android.intent.action.VIEW http://www.provider.example/today/storelocator/", phone.Send("tap quick_link#6"));
         }
+    
+        [Fact]
+        public void OnNetThePrepaidWalletShowsTheNumbersProductAndAirtime()
+        {
+            using var server = new PrirodexServer("--onnet", "0731112222");
+            using var phone = new Phone(server);
+            Until(phone, "ONNETTabActivity", "R12.75");
+            phone.Send("tap tabLayoutTextView#3");
+            var wallet = Until(phone, "wallet_msisdn");
+
+            Assert.Contains("wallet_product_name  PrirodexTextView  \"Prirodex Prepaid\"", wallet);
+            Assert.Contains("wallet_msisdn  PrirodexTextView  \"0731112222\"", wallet);
+            Assert.Matches("balanceDescription  PrirodexTextView  \"Airtime\"\\s+balanceAmount  PrirodexTextView  \"R12.75\"", wallet);
+        }
     }
 }
