@@ -8,6 +8,7 @@
 //   tap ID          taps the view (a button, link, checkbox, tab, menu item; "home" is the toolbar's home button)
 //   type ID TEXT    types TEXT (the rest of the line) into the field
 //   done ID         presses the keyboard's action key (Done) in the field
+//   swipe ID DIR    swipes across the view: DIR is left, right, up or down
 //   back            presses the back key
 //   screen          prints the screen again, once the app has done the UI work that came in meanwhile
 //   quit            ends the program
@@ -34,7 +35,7 @@ namespace Device
         // How long the UI thread must stay quiet to count as idle: long enough for app work that waits a moment on the
         // UI thread before it goes on (the side menu closes its drawer for 150 ms before it navigates).
         private const int QuietMilliseconds = 250;
-        private const string Commands = "tap ID, type ID TEXT, done ID, back, screen, quit";
+        private const string Commands = "tap ID, type ID TEXT, done ID, swipe ID DIR, back, screen, quit";
 
         private static int _toastsSeen;
         private static int _externalIntentsSeen;
@@ -94,6 +95,13 @@ namespace Device
                             Console.WriteLine("Usage: type ID TEXT");
                         else
                             Answer(Type(id, idEnd < 0 ? string.Empty : rest.Substring(idEnd + 1)));
+                        break;
+                    case "swipe":
+                        var parts = rest.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        if (parts.Length != 2)
+                            Console.WriteLine("Usage: swipe ID left|right|up|down");
+                        else
+                            Answer(Swipe(parts[0], parts[1]));
                         break;
                     case "done":
                         Answer(Done(rest.Trim()));
@@ -157,6 +165,24 @@ namespace Device
             if (field == null)
                 return problem;
             Run(() => field.OnEditorAction(Android.Views.InputMethods.ImeAction.Done));
+            return null;
+        }
+
+        // A finger put down in the middle of the view and lifted 400 pixels away in that direction.
+        private static string Swipe(string name, string direction)
+        {
+            var view = Find(name, out var problem);
+            if (view == null)
+                return problem;
+            var (dx, dy) = direction switch { "left" => (-400, 0), "right" => (400, 0), "up" => (0, -400), "down" => (0, 400), _ => (0, 0) };
+            if (dx == 0 && dy == 0)
+                return "Swipe left, right, up or down.";
+            float x = view.Width / 2f, y = view.Height / 2f;
+            Run(() =>
+            {
+                view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, x, y, 0));
+                view.DispatchTouchEvent(MotionEvent.Obtain(0, 100, MotionEventActions.Up, x + dx, y + dy, 0));
+            });
             return null;
         }
 

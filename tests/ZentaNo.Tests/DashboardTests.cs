@@ -163,5 +163,24 @@ namespace ZentaNo.Tests
             Assert.Contains("wallet_msisdn  PrirodexTextView  \"0731112222\"", wallet);
             Assert.Matches("balanceDescription  PrirodexTextView  \"Airtime\"\\s+balanceAmount  PrirodexTextView  \"R12.75\"", wallet);
         }
+    
+        [Fact]
+        public void TheDashboardTutorialStepsForwardAndBackAndClosesToTheDashboard()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server);
+            ChoosePrimaryProduct(phone, "Total Due");
+
+            Assert.Contains("landing_layout", phone.Send("tap prirodex_start_tutorial"));
+            Assert.Contains("tutorial_bubble  PrirodexTextView  \"Use this BURGER MENU", phone.Send("swipe tutorial_blocker left"));
+            Assert.Contains("This label indicates which product", phone.Send("swipe tutorial_blocker left"));
+            Assert.Contains("BURGER MENU", phone.Send("swipe tutorial_blocker right"));
+
+            var dashboard = phone.Send("swipe tutorial_blocker up");
+            Assert.Contains("LoggedInTabActivity", dashboard);
+            Assert.Contains("DashboardFragment", dashboard);
+            Assert.Contains("landing_layout", phone.Send("tap prirodex_start_tutorial"));
+            Assert.Contains("LoggedInTabActivity", phone.Send("back"));
+        }
     }
 }

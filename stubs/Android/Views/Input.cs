@@ -25,6 +25,17 @@ namespace Android.Views
         private readonly float _x;
         private readonly float _y;
 
+        private MotionEvent(MotionEventActions action, float x, float y)
+        {
+            Action = action;
+            _x = x;
+            _y = y;
+        }
+
+        // A touch event at (x, y) in the view's coordinates.
+        public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState) =>
+            new MotionEvent(action, x, y);
+
         public MotionEventActions Action { get; }
 
         public float RawX => _x;

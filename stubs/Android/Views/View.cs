@@ -226,6 +226,22 @@ namespace Android.Views
             return handled;
         }
 
+        // A touch event for this view: its Touch handlers or touch listener get it first, then OnTouchEvent.
+        public virtual bool DispatchTouchEvent(MotionEvent e)
+        {
+            var touch = Touch;
+            if (touch != null)
+            {
+                var args = new TouchEventArgs(true, e);
+                touch(this, args);
+                if (args.Handled)
+                    return true;
+            }
+            if (_onTouchListener != null && _onTouchListener.OnTouch(this, e))
+                return true;
+            return OnTouchEvent(e);
+        }
+
         public virtual bool OnTouchEvent(MotionEvent e)
         {
             if (!Enabled)
@@ -587,6 +603,14 @@ namespace Android.Views
 
         public class TouchEventArgs : EventArgs
         {
+            public TouchEventArgs(bool handled, MotionEvent e)
+            {
+                Handled = handled;
+                Event = e;
+            }
+
+            public bool Handled { get; set; }
+
             public MotionEvent Event { get; }
         }
 
