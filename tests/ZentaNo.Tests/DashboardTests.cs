@@ -1,7 +1,13 @@
 using System;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using MvvmCross.Droid.Platform;
+using MvvmCross.Platform;
 using Xunit;
+using ZentaNo.Droid;
+using ZentaNo.Managers;
 
 namespace ZentaNo.Tests
 {
@@ -181,6 +187,33 @@ namespace ZentaNo.Tests
             Assert.Contains("DashboardFragment", dashboard);
             Assert.Contains("landing_layout", phone.Send("tap prirodex_start_tutorial"));
             Assert.Contains("LoggedInTabActivity", phone.Send("back"));
+        }
+    
+        [Fact]
+        public async Task TheBackendAnswersForTheSubscribersOwnProductsOnlyAndKeepsNoEmptyName()
+        {
+            using var server = new PrirodexServer();
+            Environment.SetEnvironmentVariable("PRIRODEX_SERVER", server.Url);
+            try
+            {
+                ActivityHost.Reset();
+                MvxAndroidSetupSingleton.ClearSingleton();
+                ActivityHost.AppAssembly = typeof(Resource).Assembly;
+                MvxAndroidSetupSingleton.EnsureSingletonAvailable(ActivityHost.Application).EnsureInitialized();
+                await Mvx.Resolve<IUserAccountManager>().LoginAsync("thandi.mokoena@mail.example", "Prirodex123", "test");
+                var products = Mvx.Resolve<IProductsManager>();
+
+                Assert.Equal(24, (await products.GetAccountDetailsAsync("PRD-SMART200", "test")).MonthsTotal);
+                Assert.Equal("My phone", (await products.GetSubscriptionDetailsAsync("0821234567", "test")).Payload.Name);
+                await Assert.ThrowsAnyAsync<Exception>(() => products.GetSubscriptionDetailsAsync("0731112222", "test"));
+                await Assert.ThrowsAnyAsync<Exception>(() => products.GetAccountDetailsAsync("PRD-PREPAID", "test"));
+                await Assert.ThrowsAnyAsync<Exception>(() => products.UpdateAccountServiceFriendlyNameAsync("serviceNumber", "0731112222", "Mine now", "test"));
+                await Assert.ThrowsAnyAsync<Exception>(() => products.UpdateAccountServiceFriendlyNameAsync("serviceNumber", "0821234567", " ", "test"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
+            }
         }
     }
 }
