@@ -220,6 +220,8 @@ namespace ZentaNo.ViewModels
 					await CacheHelper.ClearCacheAsync();
 
                     await SettingsManager.DeleteProfile();
+                    SettingsManager.SetRememberMe(false);
+                    Mvx.Resolve<IUserAccountManager>().DeleteCredentials();
                     Mvx.Resolve<ICookieContainerCache>().SetCookieContainer(new CookieContainer());
 
                     if (SettingsManager.IsLoggedIn())
@@ -245,7 +247,7 @@ namespace ZentaNo.ViewModels
 					Mvx.Resolve<ICookieContainerCache>().SetCookieContainer(new CookieContainer());
 
 					if (SettingsManager.IsLoggedIn())
-						ShowViewModel<SplashLoaderViewModel>(new { isSessionExpired = true });
+						ShowViewModel<SplashLoaderViewModel>(new { sessionExpired = true });
 	            }));
 	        }
 	    }
