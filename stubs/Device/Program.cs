@@ -8,7 +8,7 @@
 //   tap ID          taps the view (a button, link, checkbox, tab, menu item; "home" is the toolbar's home button)
 //   type ID TEXT    types TEXT (the rest of the line) into the field
 //   back            presses the back key
-//   screen          prints the screen again
+//   screen          prints the screen again, once the app has done the UI work that came in meanwhile
 //   quit            ends the program
 // ID is a view's id name as printed; "name#2" is the second view of that name on the screen.
 // The app's resources are read from its output folder (Resources/, Assets/, Properties/AndroidManifest.xml, copied
@@ -30,8 +30,8 @@ namespace Device
     public static class Program
     {
         private const int IdleTimeoutMilliseconds = 30000;
-        // How long the UI thread must stay quiet to count as idle: longer than the app's own short waits (it waits
-        // 150 ms for the side menu to close before it navigates).
+        // How long the UI thread must stay quiet to count as idle: long enough for app work that waits a moment on the
+        // UI thread before it goes on (the side menu closes its drawer for 150 ms before it navigates).
         private const int QuietMilliseconds = 250;
         private const string Commands = "tap ID, type ID TEXT, back, screen, quit";
 
@@ -73,6 +73,7 @@ namespace Device
                     case "quit":
                         return 0;
                     case "screen":
+                        Run(() => { });
                         PrintScreen();
                         break;
                     case "back":
