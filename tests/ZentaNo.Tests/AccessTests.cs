@@ -237,5 +237,48 @@ namespace ZentaNo.Tests
             again.Send("type edit_secret Newpass123");
             Assert.Contains("Hi Thandi", again.Send("tap button"));
         }
+
+        [Fact]
+        public void LoggingOutFromTheSideMenuBringsTheLoginScreenAndForgetsTheRememberedLogin()
+        {
+            using var server = new PrirodexServer();
+            var storage = Phone.NewStorage();
+            using (var phone = new Phone(server, storage))
+            {
+                phone.Send("type edit_username sipho.dlamini@mail.example");
+                phone.Send("type edit_secret Sipho2024");
+                phone.Send("tap remember_me");
+                phone.Send("tap button");
+                phone.Send("tap welcome_next");
+                phone.Send("tap home");
+                Assert.Contains("LoginFragment", phone.Send("tap navLogout"));
+            }
+
+            using var again = new Phone(server, storage);
+            Assert.Contains("LoginFragment", again.Screen);
+        }
+
+        [Fact]
+        public void ACallWithASessionTheRestartedBackendNoLongerKnowsTakesTheSessionExpiredPathToTheLoginScreen()
+        {
+            var first = new PrirodexServer();
+            var port = new Uri(first.Url).Port.ToString();
+            using var phone = new Phone(first);
+            phone.Send("type edit_username thandi.mokoena@mail.example");
+            phone.Send("type edit_secret Prirodex123");
+            phone.Send("tap button");
+            phone.Send("tap welcome_next");
+            phone.Send("tap home");
+            phone.Send("tap navChangePassword");
+            phone.Send("type cp_current Prirodex123");
+            phone.Send("type cp_new Newpass123");
+            phone.Send("type cp_confirm Newpass123");
+            first.Dispose();
+
+            using var restarted = new PrirodexServer(port);
+            var screen = phone.Send("tap cp_change");
+            Assert.Contains("Your session has expired", screen);
+            Assert.Contains("LoginFragment", screen);
+        }
     }
 }

@@ -128,7 +128,7 @@ namespace ZentaNo.ViewModels
 					}
 					else
 					{
-						ShowViewModel<LoggedOutTabViewModel>();
+						ShowViewModel<LoggedOutTabViewModel>(new { sessionExpired = _sessionExpired });
 					}
 				}
 			}
