@@ -280,5 +280,24 @@ namespace ZentaNo.Tests
             Assert.Contains("Your session has expired", screen);
             Assert.Contains("LoginFragment", screen);
         }
+
+        [Fact]
+        public void DeregisteringFromTheSideMenuRemovesTheProfileWhoseLoginIsThenRefused()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            phone.Send("type edit_username sipho.dlamini@mail.example");
+            phone.Send("type edit_secret Sipho2024");
+            phone.Send("tap button");
+            phone.Send("tap welcome_next");
+            phone.Send("tap home");
+            phone.Send("tap navDeregister");
+            Assert.Contains("LoginFragment", phone.Send("tap deregister_button"));
+            Assert.NotEmpty(server.ConsoleLine("Profile sipho.dlamini@mail.example deregistered"));
+
+            phone.Send("type edit_username sipho.dlamini@mail.example");
+            phone.Send("type edit_secret Sipho2024");
+            Assert.Contains("The username or password entered is incorrect", phone.Send("tap button"));
+        }
     }
 }

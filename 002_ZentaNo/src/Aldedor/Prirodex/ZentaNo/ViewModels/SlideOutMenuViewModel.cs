@@ -169,6 +169,17 @@ namespace ZentaNo.ViewModels
             ShowViewModel<MyProfileAccountPasswordViewModel>();
         }
 
+        private IMvxCommand _deregisterCommand;
+
+        public IMvxCommand DeregisterCommand
+        {
+            get
+            {
+                return _deregisterCommand ??
+                        (_deregisterCommand = new MvxCommand(() => ShowViewModel<DeregisterViewModel>()));
+            }
+        }
+
         private IMvxCommand _trackCommand;
 
         public IMvxCommand TrackCommand
