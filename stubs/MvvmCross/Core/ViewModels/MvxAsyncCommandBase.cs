@@ -1,7 +1,6 @@
 // Stand-in for MvvmCross (MvvmCross.Core.ViewModels): the async command base. While an execution runs, the command
-// cannot execute again unless concurrent executions are allowed. Execute runs it as an async void method, as
-// MvvmCross does, so the UI thread's synchronization context counts it as running until it ends; an exception from it
-// is written to standard error (ExecuteAsync lets the caller see it).
+// cannot execute again unless concurrent executions are allowed. Execute starts the task without waiting; an
+// exception from it is written to standard error (ExecuteAsync lets the caller see it).
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -29,15 +28,16 @@ namespace MvvmCross.Core.ViewModels
             return (_allowConcurrentExecutions || !IsRunning) && CanExecuteImpl(parameter);
         }
 
+        // As MvvmCross's, an async void method: the UI thread's synchronization context counts it as work under way.
         public async void Execute(object parameter)
         {
             try
             {
                 await ExecuteAsync(parameter);
             }
-            catch (Exception exception)
+            catch (Exception e)
             {
-                Console.Error.WriteLine("mvx Error: exception in {0}: {1}", GetType().Name, exception.GetBaseException());
+                Console.Error.WriteLine("mvx Error: exception in {0}: {1}", GetType().Name, e.GetBaseException());
             }
         }
 

@@ -152,7 +152,7 @@ namespace ZentaNo.ViewModels
 											ShowViewModel<SetSpendLimitSuccessViewModel> ();
 											break;
 										case SetSpendLimit.Permanent:
-											ShowViewModel<SetSpendLimitConfirmViewModel> (new { MSISDN = PlanNumber, SpendLimit = double.Parse(SelectedMaxSpendAmount.Tag), SpendLimitType = LimitTypeToSet});
+											ShowViewModel<SetSpendLimitConfirmViewModel> (new { msisdn = PlanNumber, spendLimit = double.Parse(SelectedMaxSpendAmount.Tag), type = LimitTypeToSet});
 											break;
 										default:
 											throw new ArgumentOutOfRangeException ("LimitTypeToSet", string.Format ("No set spend limit exists for: {0}", LimitTypeToSet));
@@ -180,7 +180,7 @@ namespace ZentaNo.ViewModels
 				return _showTsAndCsCommand ??
 				(_showTsAndCsCommand = new MvxCommand (() => ShowViewModel<GenericWebViewViewModel> (
 					new {
-					WebViewLink = WebViewLink.TermsAndConditions, 
+					webViewLink = WebViewLink.TermsAndConditions, 
 					GoBackTo = GenericWebViewGoBack.JustPopMe,
 					Title = WebViewLink.TermsAndConditions.ToAnalyticsTitle(),
 					DismissalType = DismissalType.Back
