@@ -36,8 +36,7 @@ namespace ZentaNo.Tests
             phone.Send("type contact_form_contact_number 0821234567");
             phone.Send("tap contact_form_terms");
             Assert.Contains("Your issue has been logged", phone.Send("tap contact_form_continue"));
-            var sms = server.WaitForLine(@"SMS to 0821234567: Your fault on 0117654321 \(There is noise on the line\) is logged with reference (FLT-\d+)");
-            Assert.True(sms.Success);
+            Assert.Matches(@"reference FLT-\d+", server.ConsoleLine(@"SMS to 0821234567: Your fault on 0117654321 \(There is noise on the line\) is logged with reference \S+"));
         }
 
         [Fact]
