@@ -96,6 +96,7 @@ namespace PrirodexServer
             BillingEndpoints.Map(app, state);
             PaymentEndpoints.Map(app, state);
             IssueEndpoints.Map(app, state);
+            AppointmentEndpoints.Map(app, state);
             AccessEndpoints.Map(app, state);
             CommandCentreEndpoints.Map(app, state);
             CommandCentreManageEndpoints.Map(app, state);

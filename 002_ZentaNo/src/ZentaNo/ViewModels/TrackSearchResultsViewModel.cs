@@ -109,7 +109,7 @@ namespace ZentaNo.ViewModels
 						{
 							string serializedNavigationModel = JsonConvert.SerializeObject(vm);
 
-							ShowViewModel<TrackingItemViewModel>(new { navigationModelStr = serializedNavigationModel });
+							ShowViewModel<TrackingItemViewModel>(new { trackingItem = serializedNavigationModel });
 						}
 					});
 

@@ -124,6 +124,7 @@ namespace ZentaNo.Droid
 			public const int Quick_Link_Vouchers = 2130837533;
 			public const int Quick_Link_Wifi = 2130837534;
 			public const int Success_Icon = 2130837535;
+			public const int appointments = 2130837700;
 			public const int arrow_left_white = 2130837536;
 			public const int arrow_right_white = 2130837537;
 			public const int back_green = 2130837538;
@@ -162,6 +163,8 @@ namespace ZentaNo.Droid
 			public const int nav_track_active = 2130837571;
 			public const int nav_track_inactive = 2130837572;
 			public const int new_usage_chart_progress = 2130837573;
+			public const int orders = 2130837701;
+			public const int problemtrack = 2130837702;
 			public const int progress_bar = 2130837574;
 			public const int progress_bar_1 = 2130837575;
 			public const int progress_bar_2 = 2130837576;

@@ -70,6 +70,9 @@ namespace ZentaNo.Droid.Views
         {
             switch (type)
             {
+                case TrackingItemType.ProblemTrackingHistory:
+                case TrackingItemType.YourOrders:
+                case TrackingItemType.Appointments:
                 case TrackingItemType.InProgress:
                     return 2130969008;
                 case TrackingItemType.Completed:

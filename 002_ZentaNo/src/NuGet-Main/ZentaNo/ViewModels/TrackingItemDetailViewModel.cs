@@ -315,9 +315,9 @@ namespace ZentaNo.ViewModels
 		private void RescheduleAppointmentAsync()
 		{
 			ShowViewModel<AppointmentRescheduleViewModel>(new {
-                referenceNo = ReferenceNo,
-                currentAppointmentDate = ActivityDate,
-                currentAppointmentTime = StartTime
+                phoneNumber = ReferenceNo,
+                date = ActivityDate,
+                startTime = StartTime
 			});
 		}
 

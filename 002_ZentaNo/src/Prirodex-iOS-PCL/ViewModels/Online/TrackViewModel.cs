@@ -272,7 +272,7 @@ namespace ZentaNo.ViewModels
                 {
                     if (allEmpty && !string.IsNullOrEmpty(_referenceNumber))
                     {
-                        ShowViewModel<TrackSearchNoResultsViewModel>(new { trackviewmodel = JsonConvert.SerializeObject(TrackingItems) });
+                        ShowViewModel<TrackSearchNoResultsViewModel>(new { trackingItemsStr = JsonConvert.SerializeObject(TrackingItems) });
                     }
                     else
                     {
@@ -492,7 +492,7 @@ namespace ZentaNo.ViewModels
                             IsBusy = true;
                             ShowViewModel<TrackingItemViewModel>(new
                             {
-                                trackitemnavigation = JsonConvert.SerializeObject(vm)
+                                trackingItem = JsonConvert.SerializeObject(vm)
                             });
                             IsBusy = false;
                         }

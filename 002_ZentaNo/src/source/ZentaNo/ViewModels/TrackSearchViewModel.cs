@@ -191,9 +191,9 @@ namespace ZentaNo.ViewModels
                                                                {
                                                                     //If true --> Show No results screen
                                                                     if (totalItems == 0)
-                                                                       ShowViewModel<TrackSearchNoResultsViewModel>(new { navString = JsonConvert.SerializeObject(TrackingItems) });
+                                                                       ShowViewModel<TrackSearchNoResultsViewModel>(new { trackingItemsStr = JsonConvert.SerializeObject(TrackingItems) });
                                                                     else
-                                                                        ShowViewModel<TrackSearchResultsViewModel>(new { navString = JsonConvert.SerializeObject(TrackingItems) });
+                                                                        ShowViewModel<TrackSearchResultsViewModel>(new { trackingItemsStr = JsonConvert.SerializeObject(TrackingItems) });
                                                                }
                                                            }
                                                            catch (NotConnectedException ex)

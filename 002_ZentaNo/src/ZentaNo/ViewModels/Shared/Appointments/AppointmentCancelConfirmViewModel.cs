@@ -63,6 +63,7 @@ namespace ZentaNo.ViewModels
 				IsBusy = true;
 				try
 				{
+					await Mvx.Resolve<IAppointmentManager>().CancelAppointmentAsync(_referenceNo, nameof(TrackingItemDetailViewModel));
 					ShowViewModel<TrackViewModel>();
 				}
 				catch (NotConnectedException)
