@@ -24,6 +24,11 @@ namespace ZentaNo.Droid.Views
 					return Resource.Layout.task_notification_detail;
 				case TrackingItemType.Survey:
 					return Resource.Layout.task_survey_detail;
+				case TrackingItemType.ProblemTrackingHistory:
+				case TrackingItemType.YourOrders:
+					return Resource.Layout.track_fragment_item_details;
+				case TrackingItemType.Appointments:
+					return Resource.Layout.track_fragment_appointment_details;
 				default:
 					throw new ArgumentOutOfRangeException(nameof(type), $"No matching tracking type [{type}]");
 			}
