@@ -1,11 +1,14 @@
 // Stand-in for MvvmCross 4.x (MvvmCross.Core.ViewModels): how parameters travel as strings. An object's simple
 // properties become the string dictionary of a request; a view model's Init (or ReloadState) methods are called
 // with each parameter read by its name and converted to its type (missing ones get their default), or, for a
-// method with one parameter of a complex type, with an object made from the bundle and filled by property name.
+// method with one parameter of a complex type, with an object made from the bundle and filled by property name. An
+// Init that returns a task counts as running on the calling thread's synchronization context until it ends.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Threading.Tasks;
 using MvvmCross.Platform;
 
 namespace MvvmCross.Core.ViewModels
@@ -106,7 +109,17 @@ namespace MvvmCross.Core.ViewModels
         {
             try
             {
-                return method.Invoke(target, arguments);
+                var result = method.Invoke(target, arguments);
+                // An Init that returns a task goes on after it returns: the calling thread's context counts it as
+                // running until it ends, as it counts an async void Init.
+                var context = SynchronizationContext.Current;
+                if (result is Task task && !task.IsCompleted && context != null)
+                {
+                    context.OperationStarted();
+                    task.ContinueWith(_ => context.OperationCompleted(), TaskScheduler.Default);
+                }
+
+                return result;
             }
             catch (TargetInvocationException exception)
             {
