@@ -55,6 +55,25 @@ namespace PrirodexServer
                         new { description = "Eligible bundles", name = service.ServiceNumber, hasProducts = false, numberOfBundlesRecursive = kinds.Sum(k => k.numberOfBundlesRecursive), nodeChildren = kinds }
                     });
                 });
+
+                // Buys an eligible bundle with the product's airtime: the price comes off the airtime and the bundle's
+                // data, SMSs and minutes are added to the product's allowances (job J31).
+                OnNumber(app, state, access, "purchaseBundle", (service, values) =>
+                {
+                    var offer = EligibleBundles(state, service).SelectMany(c => c.Bundles.Concat(c.Groups.SelectMany(g => g.Bundles)))
+                        .FirstOrDefault(b => b.HuaweiRef == values["huaweiRef"]);
+                    if (offer == null)
+                        return Reply.Refused("bundle-001", "Bundle unknown", "This bundle is not available for your number.");
+                    if (service.Balances.Airtime < offer.Price)
+                        return Reply.Refused("bundle-002", "Not enough airtime", "You do not have enough airtime to buy the " + offer.ProductName + " bundle. Your airtime balance is " + Rand(service.Balances.Airtime) + ".");
+
+                    service.Balances.Airtime -= offer.Price;
+                    service.Balances.DataMB += offer.DataMB;
+                    service.Balances.Sms += offer.Sms;
+                    service.Balances.VoiceMinutes += offer.VoiceMinutes;
+                    Console.WriteLine($"Bundle {offer.HuaweiRef} bought for {service.ServiceNumber}: airtime {Rand(service.Balances.Airtime)}, data {service.Balances.DataMB} MB");
+                    return Reply.Ok(new { isImmediatelyAvailable = true }, "Your " + offer.ProductName + " bundle is ready to use.");
+                });
             }
 
             // An ISP account may buy top-up data while it is active; the bundles are valid from today.
@@ -125,6 +144,8 @@ namespace PrirodexServer
             service.Status != "Active" ? Enumerable.Empty<BundleCategory>()
                 : state.Data.BundleCatalogue.Where(c => c.ProductTypes.Contains(service.ProductTypeIndicator) && c.PlanTypes.Contains(service.PlanType));
 
+        public static string Rand(decimal amount) => "R" + amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+
         private static object Offer(BundleOffer b, int rank) => new
         {
             productName = b.ProductName,
@@ -132,7 +153,7 @@ namespace PrirodexServer
             type = b.Type,
             rank = rank + 1,
             price = b.Price,
-            priceFormatted = "R" + b.Price.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)
+            priceFormatted = Rand(b.Price)
         };
     }
 }

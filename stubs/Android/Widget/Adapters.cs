@@ -287,7 +287,8 @@ namespace Android.Widget
         }
     }
 
-    // Shows its selected item; the items are its children (the drop-down views), the selected one visible.
+    // Shows its selected item; the items are its children (the drop-down views), the selected one visible. A tap on an
+    // item view picks it, as a tap in the opened drop-down does.
     public class Spinner : AbsSpinner
     {
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs)
@@ -297,6 +298,13 @@ namespace Android.Widget
         internal override void Populate()
         {
             base.Populate();
+            for (var i = 0; i < ChildCount; i++)
+            {
+                var position = i;
+                var item = GetChildAt(i);
+                item.Clickable = true;
+                item.Click += (sender, e) => SetSelection(position);
+            }
             if (SelectedItemPosition == InvalidPosition && Count > 0)
                 SetSelection(0);
         }

@@ -166,7 +166,7 @@ namespace ZentaNo.ViewModels
                 this.IsBusy = true;
                 var response = await this.ProductsManager.PurchaseBundleAsync(this.Msisdn, this.SpCode, "ConfirmBundleViewModel").ConfigureAwait(false);
 
-                this.ShowViewModel<PayBillFinalViewModel>(new { paymentResult = JsonConvert.SerializeObject(new PaymentResultNavigation(response.ResultCode == 0, PaymentDetail)), message = response.FriendlyCustomerMessage });
+                this.ShowViewModel<PayBillFinalViewModel>(new { prn = JsonConvert.SerializeObject(new PaymentResultNavigation(response.ResultCode == 0, PaymentDetail)), friendlyErrorMessage = response.FriendlyCustomerMessage });
             }
             catch (NotConnectedException)
             {
@@ -176,13 +176,13 @@ namespace ZentaNo.ViewModels
             {
                 this.LoginSessionExpiredCommand.Execute();
             }
-            catch (WebServiceException)
+            catch (WebServiceException ex)
             {
-                this.ShowViewModel<PayBillFinalViewModel>(new { paymentResult = JsonConvert.SerializeObject(new PaymentResultNavigation(false, this.PaymentDetail)), message = "" });
+                this.ShowViewModel<PayBillFinalViewModel>(new { prn = JsonConvert.SerializeObject(new PaymentResultNavigation(false, this.PaymentDetail)), friendlyErrorMessage = ex.Message });
             }
             catch (System.Exception ex)
             {
-                this.ShowViewModel<PayBillFinalViewModel>(new { paymentResult = JsonConvert.SerializeObject(new PaymentResultNavigation(false, this.PaymentDetail)), message = ex.Message });
+                this.ShowViewModel<PayBillFinalViewModel>(new { prn = JsonConvert.SerializeObject(new PaymentResultNavigation(false, this.PaymentDetail)), friendlyErrorMessage = ex.Message });
             }
             finally
             {
