@@ -12,6 +12,16 @@ namespace PrirodexServer
         public Dictionary<string, List<string>> Feasibility { get; set; } = new Dictionary<string, List<string>>();
         public List<BundleCategory> BundleCatalogue { get; set; } = new List<BundleCategory>();
         public List<IspBundleCategory> IspBundles { get; set; } = new List<IspBundleCategory>();
+        public List<Voucher> Vouchers { get; set; } = new List<Voucher>();
+    }
+
+    // An airtime or data voucher: its PIN, what it adds, and the number it was loaded on once redeemed.
+    public class Voucher
+    {
+        public string Pin { get; set; }
+        public decimal Airtime { get; set; }
+        public decimal DataMB { get; set; }
+        public string RedeemedBy { get; set; }
     }
 
     // A kind of bundle the Command Centre lists (its Description is the menu's value, e.g. ^databundles), for the

@@ -76,6 +76,25 @@ namespace PrirodexServer
                 });
             }
 
+            // Loads a voucher onto any Prirodex number (job J34): its airtime or data is added; each PIN works once.
+            Api.Public(app, state, "/onnet/public/api/redeemVoucher", (values, context) =>
+            {
+                var service = FindService(state, values["msisdn"]?.Replace(" ", ""));
+                if (service == null)
+                    return Reply.Refused("voucher-001", "Number unknown", "This is not a Prirodex number.");
+                var voucher = state.Data.Vouchers.FirstOrDefault(v => v.Pin == values["voucher"]?.Replace(" ", ""));
+                if (voucher == null)
+                    return Reply.Refused("voucher-002", "Voucher unknown", "This voucher PIN is not valid. Please check it and try again.");
+                if (voucher.RedeemedBy != null)
+                    return Reply.Refused("voucher-003", "Voucher used", "This voucher has already been redeemed.");
+
+                voucher.RedeemedBy = service.ServiceNumber;
+                service.Balances.Airtime += voucher.Airtime;
+                service.Balances.DataMB += voucher.DataMB;
+                Console.WriteLine($"Voucher {voucher.Pin} redeemed for {service.ServiceNumber}: airtime {Rand(service.Balances.Airtime)}, data {service.Balances.DataMB} MB");
+                return Reply.Ok(null, voucher.Airtime > 0 ? Rand(voucher.Airtime) + " airtime was loaded on " + service.ServiceNumber + "." : voucher.DataMB + " MB data was loaded on " + service.ServiceNumber + ".");
+            });
+
             // An ISP account may buy top-up data while it is active; the bundles are valid from today.
             Api.Protected(app, state, "/eportal/eBilling/api/getISPRechargeEligibility", (subscriber, values, context) =>
             {

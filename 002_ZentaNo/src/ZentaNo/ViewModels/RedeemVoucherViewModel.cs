@@ -84,7 +84,7 @@ namespace ZentaNo.ViewModels
                         {
                             IsBusy = true;
                             await ProductsManager.RedeemVoucherAsync(this.MobileNumber, this.VoucherPIN, nameof(RedeemVoucherViewModel));
-                            ShowViewModel<RedeemVoucherSuccessViewModel>(new { phoneNumber = MobileNumber });
+                            ShowViewModel<RedeemVoucherSuccessViewModel>(new { mobileNumber = MobileNumber });
                         }
                         catch (NotConnectedException)
                         {
@@ -145,7 +145,7 @@ namespace ZentaNo.ViewModels
             {
                 return _contactUsTabletCommand ?? (_contactUsTabletCommand = new MvxCommand(() =>
                 {
-                    ShowViewModel<GetHelpDetailViewModel>(new { Title = "Talk To Us" });
+                    ShowViewModel<GetHelpDetailViewModel>(new { key = "Talk To Us" });
                 }));
             }
         }
