@@ -75,4 +75,17 @@ namespace PrirodexServer
         // The ISP account's access user name (ISP products), which the recharge eligibility is asked with.
         public string IspAccessUserName { get; set; }
     }
+
+    public partial class ServerState
+    {
+        // Airtime transfers waiting for the donor's OTP, by the requesting user.
+        public Dictionary<string, AirtimeTransfer> PendingAirtimeTransfers { get; } = new Dictionary<string, AirtimeTransfer>(StringComparer.OrdinalIgnoreCase);
+    }
+
+    public class AirtimeTransfer
+    {
+        public Service Donor { get; set; }
+        public Service Recipient { get; set; }
+        public decimal Amount { get; set; }
+    }
 }

@@ -95,6 +95,47 @@ namespace PrirodexServer
                 return Reply.Ok(null, voucher.Airtime > 0 ? Rand(voucher.Airtime) + " airtime was loaded on " + service.ServiceNumber + "." : voucher.DataMB + " MB data was loaded on " + service.ServiceNumber + ".");
             });
 
+            // Airtime transfer, logged in (job J35): the donor (one of the user's numbers) asks to give an amount of its
+            // airtime to another Prirodex number; an OTP goes to the donor, and the transfer is made when it comes back.
+            Api.Protected(app, state, "/onnet/protected/api/initiateTransferAirtime", (subscriber, values, context) =>
+            {
+                var donor = subscriber.Accounts.SelectMany(a => a.Services).FirstOrDefault(s => s.ServiceNumber == values["donor"]);
+                if (donor == null)
+                    return NotYours();
+                var refusal = CheckAirtimeTransfer(state, donor, values, out var recipient, out var amount);
+                if (refusal != null)
+                    return refusal;
+
+                state.PendingAirtimeTransfers[subscriber.Username] = new AirtimeTransfer { Donor = donor, Recipient = recipient, Amount = amount };
+                state.SendOtp("transferairtime", subscriber.Username, donor.ServiceNumber);
+                return Reply.Ok(new { sendOTP = "success" }, "We have sent a one-time PIN to " + Api.Masked(donor.ServiceNumber) + ".");
+            });
+
+            Api.Protected(app, state, "/onnet/protected/api/completeTransferAirtime", (subscriber, values, context) =>
+            {
+                if (!state.PendingAirtimeTransfers.TryGetValue(subscriber.Username, out var transfer))
+                    return Reply.Refused("transfer-005", "No transfer", "There is no airtime transfer waiting for a one-time PIN.");
+                var error = state.CheckOtp("transferairtime", subscriber.Username, values["otp"], true);
+                if (error != null)
+                {
+                    if (error != "otp_wrong")
+                        state.PendingAirtimeTransfers.Remove(subscriber.Username);
+                    return Reply.Refused(error, "Transfer failed", error == "otp_wrong" ? "The one-time PIN is not correct." : "The one-time PIN has expired. Please start the transfer again.");
+                }
+                state.PendingAirtimeTransfers.Remove(subscriber.Username);
+                return MoveAirtime(transfer.Donor, transfer.Recipient, transfer.Amount);
+            });
+
+            // On-net without login the phone's own number gives the airtime at once.
+            Api.Public(app, state, "/onnet/public/api/transferAirtime", (values, context) =>
+            {
+                var donor = values["donor"] == state.Data.Network.OnnetMsisdn ? FindService(state, values["donor"]) : null;
+                if (donor == null)
+                    return NotYours();
+                var refusal = CheckAirtimeTransfer(state, donor, values, out var recipient, out var amount);
+                return refusal ?? MoveAirtime(donor, recipient, amount);
+            });
+
             // An ISP account may buy top-up data while it is active; the bundles are valid from today.
             Api.Protected(app, state, "/eportal/eBilling/api/getISPRechargeEligibility", (subscriber, values, context) =>
             {
@@ -162,6 +203,29 @@ namespace PrirodexServer
         public static IEnumerable<BundleCategory> EligibleBundles(ServerState state, Service service) =>
             service.Status != "Active" ? Enumerable.Empty<BundleCategory>()
                 : state.Data.BundleCatalogue.Where(c => c.ProductTypes.Contains(service.ProductTypeIndicator) && c.PlanTypes.Contains(service.PlanType));
+
+        private static IResult CheckAirtimeTransfer(ServerState state, Service donor, RequestValues values, out Service recipient, out decimal amount)
+        {
+            recipient = FindService(state, values["recipient"]?.Replace(" ", ""));
+            decimal.TryParse(values["amount"], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out amount);
+            if (recipient == null || recipient == donor || recipient.ProductTypeIndicator != "M")
+                return Reply.Refused("transfer-001", "Recipient unknown", "Airtime can only be transferred to another Prirodex mobile number.");
+            if (amount <= 0)
+                return Reply.Refused("transfer-002", "Amount", "Please choose an amount to transfer.");
+            if (amount > donor.Balances.Airtime)
+                return Reply.Refused("transfer-003", "Not enough airtime", "You cannot transfer " + Rand(amount) + ": your airtime balance is " + Rand(donor.Balances.Airtime) + ".");
+            return null;
+        }
+
+        private static IResult MoveAirtime(Service donor, Service recipient, decimal amount)
+        {
+            if (amount > donor.Balances.Airtime)
+                return Reply.Refused("transfer-003", "Not enough airtime", "You cannot transfer " + Rand(amount) + ": your airtime balance is " + Rand(donor.Balances.Airtime) + ".", new { transferAirtime = false });
+            donor.Balances.Airtime -= amount;
+            recipient.Balances.Airtime += amount;
+            Console.WriteLine($"Airtime {Rand(amount)} moved from {donor.ServiceNumber} ({Rand(donor.Balances.Airtime)}) to {recipient.ServiceNumber} ({Rand(recipient.Balances.Airtime)})");
+            return Reply.Ok(new { transferAirtime = true }, Rand(amount) + " airtime was transferred to " + recipient.ServiceNumber + ".");
+        }
 
         public static string Rand(decimal amount) => "R" + amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
 
