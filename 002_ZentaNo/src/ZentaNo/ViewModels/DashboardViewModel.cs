@@ -1105,7 +1105,7 @@ private BaseResourceModel _voiceResourcesModel = new BaseResourceModel();
                                                      {
                                                          ShowViewModel<GenericWebViewViewModel>(new
                                                          {
-                                                             urlToLoad = WebViewLink.AdvertGiph,
+                                                             webViewLink = WebViewLink.AdvertGiph,
                                                              goBackTo = GenericWebViewGoBack.JustPopMe,
                                                              title = WebViewLink.AdvertGiph.ToAnalyticsTitle(),
                                                              dismissalType = DismissalType.Back
@@ -1200,7 +1200,7 @@ private BaseResourceModel _voiceResourcesModel = new BaseResourceModel();
                     SelectedBill.Amount));
                 ShowViewModel<PayBillViewModel>(new
                 {
-                    lockerId = payBillRequest,
+                    paymentNav = payBillRequest,
                     eftReference = eftReference
                 });
             }

@@ -317,7 +317,7 @@ namespace ZentaNo.ViewModels
 							// save profile details
 							SettingsManager.SetProfile(new MyProfile() { FirstName = FirstName, LastName = Surname, UserName = EmailAddress });
 
-							ShowViewModel<RegisterStep2ViewModel>(new { emailaddress = EmailAddress, firstname = FirstName, password = Password });
+							ShowViewModel<RegisterStep2ViewModel>(new { username = EmailAddress, firstname = FirstName, password = Password });
 						}
 						catch(NotConnectedException)
 						{
@@ -369,7 +369,7 @@ namespace ZentaNo.ViewModels
 			{
 				return _openTAndCCommand ?? (_openTAndCCommand = new MvxCommand(() =>
 				{
-					ShowViewModel<GenericWebViewViewModel>(new { pageEnum = WebViewLink.TermsAndConditions, goBack = GenericWebViewGoBack.JustPopMe, 
+					ShowViewModel<GenericWebViewViewModel>(new { webViewLink = WebViewLink.TermsAndConditions, goBack = GenericWebViewGoBack.JustPopMe, 
 																 analyticsTitle = WebViewLink.TermsAndConditions.ToAnalyticsTitle(),
 																 dismissalType = DismissalType.Back,
 							});
