@@ -13,6 +13,18 @@ namespace PrirodexServer
         public List<BundleCategory> BundleCatalogue { get; set; } = new List<BundleCategory>();
         public List<IspBundleCategory> IspBundles { get; set; } = new List<IspBundleCategory>();
         public List<Voucher> Vouchers { get; set; } = new List<Voucher>();
+        public List<TransferableResource> TransferableResources { get; set; } = new List<TransferableResource>();
+    }
+
+    // A kind of allowance one mobile number may give another (job J36): its code, name, the balance it comes from
+    // ("data" in MB or "sms") and the amounts that can be given, with their unit.
+    public class TransferableResource
+    {
+        public string UnitsType { get; set; }
+        public string Name { get; set; }
+        public string Balance { get; set; }
+        public string Unit { get; set; }
+        public List<int> Denominations { get; set; } = new List<int>();
     }
 
     // An airtime or data voucher: its PIN, what it adds, and the number it was loaded on once redeemed.

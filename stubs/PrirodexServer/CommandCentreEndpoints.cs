@@ -136,6 +136,58 @@ namespace PrirodexServer
                 return refusal ?? MoveAirtime(donor, recipient, amount);
             });
 
+            // Data transfer (job J36): what the donor can give the recipient (each kind of allowance it has, with the
+            // amounts it has enough for), and the transfer itself, which moves the amount from one number to the other.
+            Api.Protected(app, state, "/onnet/protected/api/queryTransferableResources", (subscriber, values, context) =>
+            {
+                var donor = subscriber.Accounts.SelectMany(a => a.Services).FirstOrDefault(s => s.ServiceNumber == values["donor"]);
+                if (donor == null)
+                    return NotYours();
+                var recipient = FindService(state, values["recipient"]?.Replace(" ", ""));
+                if (recipient == null || recipient == donor || recipient.ProductTypeIndicator != "M")
+                    return Reply.Refused("transfer-001", "Recipient unknown", "Data can only be transferred to another Prirodex mobile number.");
+
+                var resources = state.Data.TransferableResources.Where(r => Left(donor, r) > 0).ToList();
+                return Reply.Ok(new
+                {
+                    resourceList = resources.Select(r => new { unitsType = r.UnitsType, unitsTypeName = r.Name, unitsLeftAmount = Left(donor, r).ToString(System.Globalization.CultureInfo.InvariantCulture) }).ToList(),
+                    demoninationList = resources.Select(r => new
+                    {
+                        productName = r.Name,
+                        denominations = r.Denominations.Where(d => d <= Left(donor, r)).Select(d => new { desc = d + " " + r.Unit, amount = d.ToString() }).ToList()
+                    }).ToList()
+                });
+            });
+
+            Api.Protected(app, state, "/onnet/protected/api/transferData", (subscriber, values, context) =>
+            {
+                var donor = subscriber.Accounts.SelectMany(a => a.Services).FirstOrDefault(s => s.ServiceNumber == values["donor"]);
+                if (donor == null)
+                    return NotYours();
+                var recipient = FindService(state, values["recipient"]?.Replace(" ", ""));
+                var resource = state.Data.TransferableResources.FirstOrDefault(r => r.UnitsType == values["resource"]);
+                int.TryParse(values["denomination"], out var amount);
+                if (recipient == null || recipient == donor || recipient.ProductTypeIndicator != "M")
+                    return Reply.Refused("transfer-001", "Recipient unknown", "Data can only be transferred to another Prirodex mobile number.");
+                if (resource == null || !resource.Denominations.Contains(amount))
+                    return Reply.Refused("transfer-004", "Amount", "Please choose what to transfer and how much.");
+                if (amount > Left(donor, resource))
+                    return Reply.Refused("transfer-003", "Not enough " + resource.Name, "You do not have " + amount + " " + resource.Unit + " to transfer.");
+
+                if (resource.Balance == "sms")
+                {
+                    donor.Balances.Sms -= amount;
+                    recipient.Balances.Sms += amount;
+                }
+                else
+                {
+                    donor.Balances.DataMB -= amount;
+                    recipient.Balances.DataMB += amount;
+                }
+                Console.WriteLine($"{resource.Name} {amount} {resource.Unit} moved from {donor.ServiceNumber} ({Left(donor, resource)}) to {recipient.ServiceNumber} ({Left(recipient, resource)})");
+                return Reply.Ok(new { }, amount + " " + resource.Unit + " was transferred to " + recipient.ServiceNumber + ".");
+            });
+
             // An ISP account may buy top-up data while it is active; the bundles are valid from today.
             Api.Protected(app, state, "/eportal/eBilling/api/getISPRechargeEligibility", (subscriber, values, context) =>
             {
@@ -226,6 +278,9 @@ namespace PrirodexServer
             Console.WriteLine($"Airtime {Rand(amount)} moved from {donor.ServiceNumber} ({Rand(donor.Balances.Airtime)}) to {recipient.ServiceNumber} ({Rand(recipient.Balances.Airtime)})");
             return Reply.Ok(new { transferAirtime = true }, Rand(amount) + " airtime was transferred to " + recipient.ServiceNumber + ".");
         }
+
+        private static decimal Left(Service service, TransferableResource resource) =>
+            resource.Balance == "sms" ? service.Balances.Sms : service.Balances.DataMB;
 
         public static string Rand(decimal amount) => "R" + amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
 

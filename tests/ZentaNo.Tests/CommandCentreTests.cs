@@ -122,5 +122,27 @@ namespace ZentaNo.Tests
             Assert.Contains("TransferAirtimeSuccessFragment", phone.Send("tap transfer_airtime_otp_continue"));
             Assert.Contains("from 0731112222 (R2.75) to 0839876543 (R10.00)", server.ConsoleLine("Airtime R10.00 moved.*"));
         }
+    
+        [Fact]
+        public void DataIsTransferredFromWhatTheDonorHasAndTooMuchShowsTheFailureScreen()
+        {
+            using var server = new PrirodexServer();
+            using var phone = CommandCentre(server, "manageLabelButton");
+
+            phone.Send("tap command_centre_item_name#2");
+            Assert.Contains("Mobile Number can't be empty", phone.Send("tap transfer_data_step1_button"));
+            phone.Send("type transfer_data_step1_mobile_number 0839876543");
+            phone.Send("tap transfer_data_step1_button");
+            Assert.Contains("\"500 MB\"", phone.Send("tap spinner_item#2"));
+            Assert.DoesNotContain("\"1024 MB\"", phone.Screen);
+
+            phone.Send("tap spinner_item#7");
+            Assert.Contains("TransferDataSuccesPopup", phone.Send("tap transfer_data_button"));
+            Assert.Contains("from 0731112222 (250) to 0839876543 (10490)", server.ConsoleLine("Data 250 MB moved.*"));
+
+            phone.Send("tap transferAirtimeResultCancelButton");
+            phone.Send("tap spinner_item#8");
+            Assert.Contains("TransferDataFailureFragment", phone.Send("tap transfer_data_button"));
+        }
     }
 }

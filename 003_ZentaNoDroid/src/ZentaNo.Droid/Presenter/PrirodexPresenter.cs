@@ -257,6 +257,11 @@ namespace ZentaNo.Droid.Presenter
                 ShowTransferAirtimeFailurePopup(request);
                 return true;
             }
+            if (request.ViewModelType == typeof(TransferDataSuccessViewModel) && (!_isMobile))
+            {
+                ShowTransferDataSuccesPopup(request);
+                return true;
+            }
             if (request.ViewModelType == typeof(MoveLineStep4ViewModel) && (!_isMobile))
             {
                 ShowMoveLineSuccesFailurePopup(request);
@@ -284,6 +289,13 @@ namespace ZentaNo.Droid.Presenter
         {
             var viewModel = MvxViewModelLoader.LoadViewModel(request, null) as TransferAirtimeFailureViewModel;
             var popup = new TransferAirtimeFailurePopup(TopActivity, viewModel);
+            popup.Show();
+        }
+
+        void ShowTransferDataSuccesPopup(MvxViewModelRequest request)
+        {
+            var viewModel = MvxViewModelLoader.LoadViewModel(request, null) as TransferDataSuccessViewModel;
+            var popup = new TransferDataSuccesPopup(TopActivity, viewModel);
             popup.Show();
         }
 

@@ -127,6 +127,12 @@ namespace MvvmCross.Binding.Bindings
             {
                 UpdateTargetFromSource();
             }
+            else if (_updatingSource)
+            {
+                // As MvvmCross's source step, the changed source is read again (its getter runs); the value is not
+                // echoed back to the target that set it.
+                _observation?.TryGetValue(out _);
+            }
         }
 
         private void UpdateTargetFromSource()

@@ -58,7 +58,7 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.TransfereData
         {
             if (Validate())
             {
-                ShowViewModel<TransferDataViewModel>(new { dataBundleCode = _productDetail.PlanNumber, mobileNumber = MobileNumber });
+                ShowViewModel<TransferDataViewModel>(new { hostNumber = _productDetail.PlanNumber, recepientnumber = MobileNumber });
             }
         }
 

@@ -200,8 +200,7 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.TransfereData
 				try
 				{
 					await ProductsManager.InitiateTransferDataAsync(Host,Reciepient,_selectedBundles.Id.ToString(),_selectedTransferAmount.Id.ToString(),"TransferDataViewModel");
-
-
+					ShowViewModel<TransferDataSuccessViewModel>(CreateProductBaseNavigation(CommandCentreColumn.Manage));
 				}
 				catch (NotConnectedException)
 				{
@@ -210,6 +209,10 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.TransfereData
 				catch (NotLoggedInException)
 				{
 					LoginSessionExpiredCommand.Execute();
+				}
+				catch (WebServiceException w) when (w.ErrorCode == 1)
+				{
+					ShowViewModel<TransferDataFailureViewModel>(CreateProductBaseNavigation(CommandCentreColumn.Manage));
 				}
 				catch (WebServiceException w)
 				{
