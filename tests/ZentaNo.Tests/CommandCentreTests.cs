@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Threading;
 using Xunit;
 
 namespace ZentaNo.Tests
@@ -11,29 +8,12 @@ namespace ZentaNo.Tests
         /// <summary>Logs Sipho (prepaid, R12.75 airtime) in and opens his phone's Command Centre from the Products tab.</summary>
         static Phone CommandCentre(PrirodexServer server, string button = "topupLabelButton")
         {
-            var phone = new Phone(server);
-            phone.Send("type edit_username sipho.dlamini@mail.example");
-            phone.Send("type edit_secret Sipho2024");
-            phone.Send("tap button");
-            Until(phone, "welcome_next");
-            phone.Send("tap welcome_next");
+            var phone = DashboardTests.LoggedIn(server, "sipho.dlamini@mail.example", "Sipho2024");
             phone.Send("tap tabLayoutTextView#2");
-            Until(phone, button);
+            DashboardTests.Until(phone, button);
             phone.Send("tap " + button);
-            Until(phone, "command_centre_item_name");
+            DashboardTests.Until(phone, "command_centre_item_name");
             return phone;
-        }
-
-        /// <summary>The screen once it shows the texts: the app's background loads may finish after the phone is idle.</summary>
-        static string Until(Phone phone, params string[] texts)
-        {
-            var deadline = DateTime.UtcNow.AddSeconds(30);
-            while (!texts.All(phone.Screen.Contains) && DateTime.UtcNow < deadline)
-            {
-                Thread.Sleep(200);
-                phone.Send("screen");
-            }
-            return phone.Screen;
         }
 
         [Fact]

@@ -9,7 +9,7 @@ namespace ZentaNo.Tests
     public class DashboardTests
     {
         /// <summary>Logs the subscriber in to the logged-in tab.</summary>
-        static Phone LoggedIn(PrirodexServer server, string username, string password, string storage = null)
+        internal static Phone LoggedIn(PrirodexServer server, string username, string password, string storage = null)
         {
             var phone = new Phone(server, storage);
             phone.Send("type edit_username " + username);
@@ -21,7 +21,7 @@ namespace ZentaNo.Tests
         }
 
         /// <summary>The screen once it shows the text: the app's background loads may finish after the phone is idle.</summary>
-        static string Until(Phone phone, params string[] texts)
+        internal static string Until(Phone phone, params string[] texts)
         {
             var deadline = DateTime.UtcNow.AddSeconds(30);
             while (!texts.All(phone.Screen.Contains) && DateTime.UtcNow < deadline)
