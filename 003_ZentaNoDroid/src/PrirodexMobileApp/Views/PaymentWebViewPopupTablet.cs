@@ -89,6 +89,7 @@ namespace ZentaNo.Droid.Views
                 { PurchaseType.PayBill, "file:///android_asset/PaymentGateway/paybill.html" },
                 { PurchaseType.BuyBundles, "file:///android_asset/PaymentGateway/purchasebundle.html" },
                 { PurchaseType.TopUp, "file:///android_asset/PaymentGateway/isptopup.html" },
+                { PurchaseType.FLLATopup, "file:///android_asset/PaymentGateway/isptopup.html" },
                 { PurchaseType.OtherNumber, "file:///android_asset/PaymentGateway/purchaseairtime.html" }
            };
 
@@ -98,6 +99,7 @@ namespace ZentaNo.Droid.Views
                 { PurchaseType.PayBill, "https://apps.provider.example/fascis/cc/pb/success" },
                 { PurchaseType.BuyBundles, "https://apps.provider.example/fascis/cc/bp/success" },
                 { PurchaseType.TopUp, "https://apps.provider.example/fascis/cc/ti/success" },
+                { PurchaseType.FLLATopup, "https://apps.provider.example/fascis/cc/ti/success" },
                 { PurchaseType.OtherNumber, "https://apps.provider.example/fascis/cc/air/success" }
             };
 
@@ -107,6 +109,7 @@ namespace ZentaNo.Droid.Views
                 { PurchaseType.PayBill, "https://apps.provider.example/fascis/cc/pb/mad/fascis/cc/pb/fail" },
                 { PurchaseType.BuyBundles, "https://apps.provider.example/fascis/cc/bp/fail" },
                 { PurchaseType.TopUp, "https://apps.provider.example/fascis/cc/ti/fail" },
+                { PurchaseType.FLLATopup, "https://apps.provider.example/fascis/cc/ti/fail" },
                 { PurchaseType.OtherNumber, "https://apps.provider.example/fascis/cc/air/fail" }
             };
 
@@ -116,6 +119,7 @@ namespace ZentaNo.Droid.Views
                 { PurchaseType.PayBill, "https://apps.provider.example/fascis/cc/pb/mad/fascis/cc/pb/cancel" },
                 { PurchaseType.BuyBundles, "https://apps.provider.example/fascis/cc/bp/cancel" },
                 { PurchaseType.TopUp, "https://apps.provider.example/fascis/cc/ti/cancel" },
+                { PurchaseType.FLLATopup, "https://apps.provider.example/fascis/cc/ti/cancel" },
                 { PurchaseType.OtherNumber, "https://apps.provider.example/fascis/cc/air/cancel" }
             };
 
@@ -178,6 +182,7 @@ namespace ZentaNo.Droid.Views
                 case PurchaseType.BuyBundles:
                     return $"{url}?msisdn={ViewModel.PaymentNavigation.Msisdn}&spCode={ViewModel.PaymentNavigation.SpCode}&bundleName={ViewModel.PaymentNavigation.BundleName}&bundleType={ViewModel.PaymentNavigation.BundleType}&title={ViewModel.PaymentNavigation.Title}&description={ViewModel.PaymentNavigation.Description}";
                 case PurchaseType.TopUp:
+                case PurchaseType.FLLATopup:
                     return $"{url}?tiUsername={ViewModel.PaymentNavigation.TiUsername}&product={ViewModel.PaymentNavigation.Product}&amount={ViewModel.PaymentNavigation.PaymentAmount}";
                 case PurchaseType.OtherNumber:
                     return $"{url}?telNumber={ViewModel.PaymentNavigation.TelNumber}&amount={ViewModel.PaymentNavigation.PaymentAmount}";
