@@ -3,7 +3,9 @@
 // names (a bill, a bundle, an ISP or fixed-line look-alike top-up, airtime); on submit it redirects to the completion
 // URL the app's payment web view matches (apps.provider.example/fascis/cc/...: success, fail; cancel from the form's
 // link). Being a payment stand-in it declines every payment, unless a test's own call has set it to approve:
-// POST /fascis/cc/approve with approve=true (false declines again). Only an approved payment is applied to the state.
+// POST /fascis/cc/approve with approve=true (false declines again). Only an approved payment is applied to the state:
+// a bill payment joins the account's payments (the amount due goes down), airtime is added to the number's airtime, a
+// bundle (or FLLA top-up) adds its allowances to the number, an ISP top-up adds its data to the ISP product.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -79,7 +81,8 @@ namespace PrirodexServer
                 case "pb":
                     return "Bill payment of " + Rands(Cents(values["amount"])) + " to account " + values["account"];
                 case "bp":
-                    return values["bundleName"] + " (" + values["bundleType"] + ") for " + values["msisdn"];
+                    var offer = OfferOf(state, CommandCentreEndpoints.FindService(state, values["msisdn"]), values["spCode"]);
+                    return values["bundleName"] + " (" + values["bundleType"] + ") for " + values["msisdn"] + (offer == null ? "" : ": " + Rands(offer.Price * 100));
                 case "ti":
                     return "Top-up " + values["product"] + " of " + Rands(Cents(values["amount"])) + " for " + values["tiUsername"];
                 default:
@@ -90,21 +93,47 @@ namespace PrirodexServer
         // Applies an approved payment to the state; why it could not be, or null.
         private static string Apply(string kind, RequestValues values, ServerState state)
         {
-            switch (kind)
+            if (kind == "pb")
             {
-                case "air":
-                    var service = ServiceOf(values["telNumber"], state);
-                    if (service == null)
-                        return "no such number";
-                    service.Balances.Airtime += Cents(values["amount"]) / 100m;
-                    return null;
-                default:
-                    return "nothing to apply it to";
+                var account = state.Data.Subscribers.SelectMany(s => s.Accounts)
+                    .FirstOrDefault(a => a.BanNumber == values["account"] || a.CrmFinancialAccountId == values["account"]);
+                if (account == null)
+                    return "no such account";
+                var billing = state.Billing(account);
+                billing.Payments.Add(new Payment { InvoiceNumber = billing.InvoicesByDate.LastOrDefault()?.InvoiceNumber, Date = DateTime.Now, Amount = Cents(values["amount"]) / 100m, Type = "Card" });
+                return null;
             }
+
+            var service = kind == "ti"
+                ? state.Data.Subscribers.SelectMany(s => s.Accounts).SelectMany(a => a.Services).FirstOrDefault(s => s.IspAccessUserName != null && string.Equals(s.IspAccessUserName, values["tiUsername"], StringComparison.OrdinalIgnoreCase))
+                : CommandCentreEndpoints.FindService(state, kind == "air" ? values["telNumber"] : values["msisdn"]);
+            if (service == null)
+                return "no such number";
+            if (kind == "air")
+            {
+                service.Balances.Airtime += Cents(values["amount"]) / 100m;
+                return null;
+            }
+
+            // A bundle, or an FLLA top-up: an offer of the product's eligible bundles; an ISP top-up: an ISP bundle.
+            var code = kind == "bp" ? values["spCode"] : values["product"];
+            var offer = OfferOf(state, service, code);
+            var ispBundle = state.Data.IspBundles.SelectMany(t => t.Bundles).FirstOrDefault(b => b.Code == code);
+            if (offer == null && (kind == "bp" || ispBundle == null))
+                return "no such bundle";
+            service.Balances.DataMB += offer?.DataMB ?? VolumeMB(ispBundle.Volume);
+            service.Balances.Sms += offer?.Sms ?? 0;
+            service.Balances.VoiceMinutes += offer?.VoiceMinutes ?? 0;
+            return null;
         }
 
-        private static Service ServiceOf(string number, ServerState state) =>
-            state.Data.Subscribers.SelectMany(s => s.Accounts).SelectMany(a => a.Services).FirstOrDefault(s => s.ServiceNumber == number);
+        private static BundleOffer OfferOf(ServerState state, Service service, string huaweiRef) =>
+            service == null ? null : CommandCentreEndpoints.EligibleBundles(state, service)
+                .SelectMany(c => c.Bundles.Concat(c.Groups.SelectMany(g => g.Bundles))).FirstOrDefault(b => b.HuaweiRef == huaweiRef);
+
+        // "10GB", "500MB": the volume in MB.
+        private static decimal VolumeMB(string volume) =>
+            decimal.Parse(volume.Substring(0, volume.Length - 2), CultureInfo.InvariantCulture) * (volume.EndsWith("GB", StringComparison.OrdinalIgnoreCase) ? 1024 : 1);
 
         private static decimal Cents(string amount) =>
             decimal.TryParse(amount, NumberStyles.Number, CultureInfo.InvariantCulture, out var cents) ? Math.Truncate(cents) : 0;
