@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading;
+using Xunit;
+
+namespace ZentaNo.Tests
+{
+    /// <summary>The card payment jobs (J25, J31-J33 by card), from the app's start against the backend stand-in, whose
+    /// card gateway declines a payment unless the test has it approve.</summary>
+    public class PaymentTests
+    {
+        /// <summary>Gives the command, then looks again while the app is still at work, until the screen shows the text.</summary>
+        static string Until(Phone phone, string command, string expected)
+        {
+            var screen = phone.Send(command);
+            for (var i = 0; i < 60 && !screen.Contains(expected); i++)
+            {
+                Thread.Sleep(250);
+                screen = phone.Send("screen");
+            }
+            return screen;
+        }
+
+        static Phone LoggedIn(PrirodexServer server, string username, string password)
+        {
+            var phone = new Phone(server);
+            phone.Send("type edit_username " + username);
+            phone.Send("type edit_secret " + password);
+            Until(phone, "tap button", "welcome_next");
+            Until(phone, "tap welcome_next", "LoggedInTabActivity");
+            return phone;
+        }
+
+        /// <summary>The test's own call to the card gateway: approve the payments that follow.</summary>
+        static void Approve(PrirodexServer server)
+        {
+            using var http = new HttpClient();
+            http.PostAsync(server.Url + "/fascis/cc/approve", new FormUrlEncodedContent(new Dictionary<string, string> { ["approve"] = "true" })).Result.EnsureSuccessStatusCode();
+        }
+
+        /// <summary>On the card gateway's page: types the card and pays; the screen once the app shows the result.</summary>
+        static string PayByCard(Phone phone)
+        {
+            phone.Send("type cardNumber 4111111111111111");
+            phone.Send("type cardHolder T Mokoena");
+            phone.Send("type expiry 12/29");
+            phone.Send("type cvv 123");
+            return Until(phone, "tap pay", "PayBillFinalPopUp");
+        }
+
+        [Fact]
+        public void AirtimeByCardIsDeclinedUntilTheGatewayApprovesAndThenTheAirtimeBalanceGoesUp()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            Until(phone, "tap tabLayoutTextView#2", "topupLabelButton");
+            Until(phone, "tap topupLabelButton", "Buy airtime by card.");
+            Until(phone, "tap command_centre_item_name#4", "GetAirtimeActivity");
+            phone.Send("type amountEditText 60");
+            Until(phone, "tap nextButton", "purchaseairtime.html?telNumber=0821234567&amount=6000");
+            Assert.Contains("Airtime of R 60.00 for 0821234567", Until(phone, "tap continue", "cardNumber"));
+
+            var declined = PayByCard(phone);
+            Assert.Contains("title  PrirodexTextView  \"Failed\"", declined);
+            Assert.Contains("Please try again.", declined);
+
+            Approve(server);
+            phone.Send("tap retry_button");
+            var approved = PayByCard(phone);
+            Assert.Contains("You have successfully purchased Airtime.", approved);
+
+            phone.Send("tap cancel_button");
+            phone.Send("tap close_img");
+            phone.Send("back");
+            phone.Send("back");
+            Assert.Contains("\"R95.5\"", Until(phone, "tap prirodex_refresh", "R95.5"));
+        }
+    }
+}
