@@ -75,5 +75,34 @@ namespace ZentaNo.Tests
             phone.Send("back");
             Assert.Contains("\"R95.5\"", Until(phone, "tap prirodex_refresh", "R95.5"));
         }
+
+        [Fact]
+        public void ADataBundleByCardIsDeclinedUntilTheGatewayApprovesAndThenTheProductHasItsData()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            Until(phone, "tap tabLayoutTextView#2", "topupLabelButton");
+            Until(phone, "tap topupLabelButton", "command_centre_item_name");
+            Until(phone, "tap command_centre_item_name", "GPRSBundlesActivity");
+            phone.Send("tap spinner_item#3");
+            phone.Send("tap spinner_item#5");
+            phone.Send("tap spinner_item#9");
+            Until(phone, "tap data_bundle_next", "purchasebundle.html?msisdn=0821234567&spCode=DATA-M-1024");
+            Assert.Contains("1GB Monthly (Data Bundles) for 0821234567: R 85.00", Until(phone, "tap continue", "cardNumber"));
+
+            var declined = PayByCard(phone);
+            Assert.Contains("title  PrirodexTextView  \"Failed\"", declined);
+
+            Approve(server);
+            phone.Send("tap retry_button");
+            Assert.Contains("You have successfully purchased a 1GB Monthly bundle!", PayByCard(phone));
+
+            phone.Send("tap cancel_button");
+            phone.Send("tap close_img");
+            phone.Send("back");
+            phone.Send("back");
+            // 2048 MB left and the 1024 MB bought
+            Assert.Contains("remainingAmountLabel  TextView  \"3\"", Until(phone, "tap prirodex_refresh", "remainingAmountLabel  TextView  \"3\""));
+        }
     }
 }
