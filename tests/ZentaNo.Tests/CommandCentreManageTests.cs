@@ -13,7 +13,8 @@ namespace ZentaNo.Tests
             phone.Send("type edit_secret Prirodex123");
             phone.Send("tap button");
             phone.Send("tap welcome_next");
-            phone.Send("tap tabLayoutTextView#2");
+            var products = phone.Send("tap tabLayoutTextView#2");
+            Assert.True(products.Contains(page), products);
             Assert.Contains("CommandCentreContainerActivity", phone.Send("tap " + page));
             return phone;
         }
