@@ -92,10 +92,13 @@ namespace PrirodexServer
             LoginEndpoints.Map(app, state);
             CredentialEndpoints.Map(app, state);
             MenuEndpoints.Map(app, state);
-            CommandCentreManageEndpoints.Map(app, state);
+            DashboardEndpoints.Map(app, state);
+            BillingEndpoints.Map(app, state);
+            PaymentEndpoints.Map(app, state);
+            IssueEndpoints.Map(app, state);
             AccessEndpoints.Map(app, state);
             CommandCentreEndpoints.Map(app, state);
-            DashboardEndpoints.Map(app, state);
+            CommandCentreManageEndpoints.Map(app, state);
 
             app.Start();
             Console.WriteLine("Prirodex server listening on " + string.Join(", ", app.Urls) + " with " + state.Data.Subscribers.Count + " subscribers from " + dataFile);
