@@ -25,6 +25,8 @@ namespace PrirodexServer
         public string Imei { get; set; }
         public string DeviceMake { get; set; }
         public string DeviceModel { get; set; }
+        // The product's roaming option as getProduct gives it: Yes_Roaming or No_Roaming; null: not known.
+        public string Roaming { get; set; }
         public List<ContentSubscription> ContentSubscriptions { get; set; } = new List<ContentSubscription>();
         // The SIMs that share this number's bundles; null: not a multi-SIM contract.
         public MultiSimGroup MultiSim { get; set; }

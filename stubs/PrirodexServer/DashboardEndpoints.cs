@@ -148,6 +148,8 @@ namespace PrirodexServer
             }
             if (!string.IsNullOrEmpty(usage.AccessUserName))
                 attributes.Add(Attribute(3, "Access_User_Name", usage.AccessUserName, "Access user name"));
+            if (state.Data.ManagedLines.TryGetValue(service.ServiceNumber, out var line) && line.Roaming != null)
+                attributes.Add(Attribute(4, "Roaming_Options", line.Roaming, "International roaming"));
             return new
             {
                 id = long.Parse(new string(service.ServiceNumber.Where(char.IsDigit).ToArray()), CultureInfo.InvariantCulture),

@@ -37,4 +37,116 @@ namespace ZentaNo.Tests
             Assert.Contains("spend_limit_permanent  PrirodexTextView  \"500\"", phone.Send("tap command_centre_item_name"));
         }
     }
+
+        [Fact]
+        public void TheOutOfBundleBehaviourChangesAndShowsWhenTheScreenOpensAgain()
+        {
+            using var server = new PrirodexServer();
+            using var phone = OpenCommandCentre(server);
+            Assert.Contains("Always re-direct service to OOB page", phone.Send("tap command_centre_item_name#8"));
+
+            phone.Send("tap oob_no_redirect");
+            Assert.Contains("OutOfBundleSuccessFragment", phone.Send("tap oob_save"));
+            phone.Send("back");
+            Assert.Contains("Never re-direct", phone.Send("tap command_centre_item_name#8"));
+        }
+
+        [Fact]
+        public void AContentServiceIsAcceptedAnotherOptedOutAndTheListShowsIt()
+        {
+            using var server = new PrirodexServer();
+            using var phone = OpenCommandCentre(server, "subscriptionLabletButton");
+            Assert.Contains("content_service_status  PrirodexTextView  \"Pending\"", phone.Send("tap command_centre_item_name"));
+
+            phone.Send("tap content_service_accept");
+            var accepted = phone.Send("tap accept_yes");
+            Assert.Contains("Successfully, Accepted the service!", accepted);
+            Assert.Contains("content_service_status  PrirodexTextView  \"Active\"", accepted);
+
+            phone.Send("tap defaultButton");
+            phone.Send("tap content_service_opt_out#2");
+            var optedOut = phone.Send("tap cancel_yes");
+            Assert.DoesNotContain("Soccer Alerts", optedOut);
+            server.ConsoleLine("unsubscribed from Soccer Alerts");
+        }
+
+        [Fact]
+        public void ThePukIsShownForTheRightPasswordOnly()
+        {
+            using var server = new PrirodexServer();
+            using var phone = OpenCommandCentre(server);
+            phone.Send("tap command_centre_item_name#4");
+            Assert.Contains("Password can't be empty", phone.Send("tap puk_show"));
+
+            phone.Send("type puk_password NotMyPassword");
+            Assert.Contains("The password you entered is incorrect.", phone.Send("tap puk_show"));
+            phone.Send("tap defaultButton");
+            phone.Send("type puk_password Prirodex123");
+            Assert.Contains("puk_number  PrirodexTextView  \"48213759\"", phone.Send("tap puk_show"));
+        }
+
+        [Fact]
+        public void DeviceDetailsShowTheImeiMakeAndModel()
+        {
+            using var server = new PrirodexServer();
+            using var phone = OpenCommandCentre(server, "subscriptionLabletButton");
+            var screen = phone.Send("tap command_centre_item_name#3");
+            Assert.Contains("\"356938035643809\"", screen);
+            Assert.Contains("\"Samsung Galaxy S9\"", screen);
+        }
+
+        [Fact]
+        public void BlacklistingADeviceLogsACaseAndShowsItsNumber()
+        {
+            using var server = new PrirodexServer();
+            using var phone = OpenCommandCentre(server);
+            phone.Send("tap command_centre_item_name#5");
+            Assert.Contains("Please select a reason for blacklisting.", phone.Send("tap blacklist_button"));
+
+            phone.Send("tap blacklist_device");
+            phone.Send("tap spinner_item#3");
+            phone.Send("type blacklist_contact_number 0821234567");
+            var done = phone.Send("tap blacklist_button");
+            Assert.Contains("Blacklist Device create case: '" + server.ConsoleLine(@"CAS-\d+(?= logged)") + "'", done);
+        }
+
+        [Fact]
+        public void AnUpgradeRequestLogsACaseAndShowsItsReference()
+        {
+            using var server = new PrirodexServer();
+            using var phone = OpenCommandCentre(server, "subscriptionLabletButton");
+            var upgrade = phone.Send("tap command_centre_item_name#2");
+            Assert.Contains("upgrade_months_complete", upgrade);
+            Assert.Contains("How can we get hold of you", phone.Send("tap upgrade_request"));
+
+            phone.Send("type upgrade_contact_number 0821234567");
+            var done = phone.Send("tap upgrade_request");
+            Assert.Contains("UpgradeStep2Fragment", done);
+            Assert.Contains(server.ConsoleLine(@"CAS-\d+(?= logged)"), done);
+        }
+
+        [Fact]
+        public void ANewPrimarySimIsSetAndShowsWhenTheScreenOpensAgain()
+        {
+            using var server = new PrirodexServer();
+            using var phone = OpenCommandCentre(server);
+            phone.Send("tap command_centre_item_name#6");
+            Assert.Contains("Please select a primary SIM number.", phone.Send("tap multisim_set_primary"));
+
+            phone.Send("tap spinner_item#3");
+            phone.Send("tap multisim_set_primary");
+            phone.Send("tap defaultButton");
+            phone.Send("back");
+            Assert.Contains("multisim_primary  PrirodexTextView  \"0821234568\"", phone.Send("tap command_centre_item_name#6"));
+        }
+
+        [Fact]
+        public void RoamingShowsTheProductsStatusAndOpensItsPage()
+        {
+            using var server = new PrirodexServer();
+            using var phone = OpenCommandCentre(server);
+            Assert.Contains("roaming_status  PrirodexTextView  \"Roaming\"", phone.Send("tap command_centre_item_name#7"));
+            Assert.Contains("opened outside the app: android.intent.action.VIEW https://www.provider.example/today/help/international-roaming/", phone.Send("tap roaming_more"));
+        }
+    }
 }
