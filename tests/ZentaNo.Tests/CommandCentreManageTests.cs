@@ -36,7 +36,6 @@ namespace ZentaNo.Tests
             phone.Send("back");
             Assert.Contains("spend_limit_permanent  PrirodexTextView  \"500\"", phone.Send("tap command_centre_item_name"));
         }
-    }
 
         [Fact]
         public void TheOutOfBundleBehaviourChangesAndShowsWhenTheScreenOpensAgain()
