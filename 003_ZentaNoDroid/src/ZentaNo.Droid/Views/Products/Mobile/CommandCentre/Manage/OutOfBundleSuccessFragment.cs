@@ -5,7 +5,7 @@ using ZentaNo.ViewModels.MyProducts.CommandCentre.Manage.OutOfBundleBehaviour;
 
 namespace ZentaNo.Droid.Views.Products.Mobile.CommandCentre.Manage
 {
-    [MvxFragment(typeof(GenericContainerViewModel), Resource.Id.genericContainer, true)]
+    [MvxFragment(typeof(GenericContainerViewModel), Resource.Id.genericContainer, false)]
     [Register("zentano.droid.views.OutOfBundleSuccessFragment")]
     public class OutOfBundleSuccessFragment : BaseFragment<OutOfBundleSuccessViewModel>
     {
