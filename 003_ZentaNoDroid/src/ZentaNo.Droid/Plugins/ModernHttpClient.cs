@@ -27,7 +27,9 @@ namespace ZentaNo.Droid.Plugins
             if (!string.IsNullOrWhiteSpace(server))
             {
 #pragma warning disable SYSLIB0014 // WebRequest is what WebClient uses.
-                WebRequest.RegisterPrefix("http", new ServerRedirectRequestCreator(new Uri(server.Trim(), UriKind.Absolute)));
+                var creator = new ServerRedirectRequestCreator(new Uri(server.Trim(), UriKind.Absolute));
+                WebRequest.RegisterPrefix("http://", creator);
+                WebRequest.RegisterPrefix("https://", creator);
 #pragma warning restore SYSLIB0014
             }
         }
