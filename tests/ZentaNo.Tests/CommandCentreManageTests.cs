@@ -147,5 +147,50 @@ namespace ZentaNo.Tests
             Assert.Contains("roaming_status  PrirodexTextView  \"Roaming\"", phone.Send("tap command_centre_item_name#7"));
             Assert.Contains("opened outside the app: android.intent.action.VIEW https://www.provider.example/today/help/international-roaming/", phone.Send("tap roaming_more"));
         }
+
+        // Logs Sipho (who has a fibre line) in and opens "Let's Help You Move" from his mobile's Command Centre.
+        static Phone OpenMoveLine(PrirodexServer server)
+        {
+            var phone = new Phone(server);
+            phone.Send("type edit_username sipho.dlamini@mail.example");
+            phone.Send("type edit_secret Sipho2024");
+            phone.Send("tap button");
+            phone.Send("tap welcome_next");
+            phone.Send("tap tabLayoutTextView#2");
+            phone.Send("tap manageLabelButton");
+            Assert.Contains("MoveLineStep1Fragment", phone.Send("tap command_centre_item_name#7"));
+            return phone;
+        }
+
+        [Fact]
+        public void ALineMovesToAnAddressFoundOnTheMapWithCoverageAndTheCaseIsShown()
+        {
+            using var server = new PrirodexServer();
+            using var phone = OpenMoveLine(server);
+            Assert.Contains("12 Long Street, Cape Town, South Africa", phone.Send("type address_input long"));
+            phone.Send("tap android:text1");
+            Assert.Contains("coverage_fibre  CheckBox  [x] \"Fibre (100Mbps)\"", phone.Send("tap check_coverage_button"));
+            Assert.Contains("move_product  CheckBox  [x] \"0118765432\"", phone.Send("tap move_proceed"));
+
+            Assert.Contains("How can we get hold of you", phone.Send("tap move_request"));
+            phone.Send("type move_contact_number 0731112222");
+            phone.Send("tap move_terms");
+            Assert.Contains("successfully submitted", phone.Send("tap move_request"));
+            var summary = phone.Send("tap move_ok");
+            Assert.Contains("MoveLineStep5Fragment", summary);
+            Assert.Contains(server.ConsoleLine(@"CAS-\d+(?= logged for CRMC-100002: Request to move)"), summary);
+        }
+
+        [Fact]
+        public void AnAddressWithoutCoverageIsRefused()
+        {
+            using var server = new PrirodexServer();
+            using var phone = OpenMoveLine(server);
+            phone.Send("type address_input karoo");
+            phone.Send("tap android:text1");
+            var refused = phone.Send("tap check_coverage_button");
+            Assert.Contains("MoveLineStep1Fragment", refused);
+            Assert.Contains("We are currently encountering a problem retrieving your info.", refused);
+        }
     }
 }
