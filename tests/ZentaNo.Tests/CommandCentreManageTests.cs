@@ -5,12 +5,14 @@ namespace ZentaNo.Tests
     /// <summary>The Command Centre's manage and subscription items (J38-J47) on the phone, against the backend stand-in.</summary>
     public class CommandCentreManageTests
     {
-        // Logs Thandi in and opens the Command Centre of her mobile (Manage page) from the Products tab.
-        static Phone OpenCommandCentre(PrirodexServer server, string page = "manageLabelButton")
+        // Logs a subscriber in (Thandi unless named) and opens the Command Centre of the mobile (Manage page unless named)
+        // from the Products tab.
+        static Phone OpenCommandCentre(PrirodexServer server, string page = "manageLabelButton",
+            string username = "thandi.mokoena@mail.example", string password = "Prirodex123")
         {
             var phone = new Phone(server);
-            phone.Send("type edit_username thandi.mokoena@mail.example");
-            phone.Send("type edit_secret Prirodex123");
+            phone.Send("type edit_username " + username);
+            phone.Send("type edit_secret " + password);
             phone.Send("tap button");
             phone.Send("tap welcome_next");
             var products = phone.Send("tap tabLayoutTextView#2");
@@ -151,13 +153,7 @@ namespace ZentaNo.Tests
         // Logs Sipho (who has a fibre line) in and opens "Let's Help You Move" from his mobile's Command Centre.
         static Phone OpenMoveLine(PrirodexServer server)
         {
-            var phone = new Phone(server);
-            phone.Send("type edit_username sipho.dlamini@mail.example");
-            phone.Send("type edit_secret Sipho2024");
-            phone.Send("tap button");
-            phone.Send("tap welcome_next");
-            phone.Send("tap tabLayoutTextView#2");
-            phone.Send("tap manageLabelButton");
+            var phone = OpenCommandCentre(server, username: "sipho.dlamini@mail.example", password: "Sipho2024");
             Assert.Contains("MoveLineStep1Fragment", phone.Send("tap command_centre_item_name#7"));
             return phone;
         }
