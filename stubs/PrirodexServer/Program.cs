@@ -92,6 +92,7 @@ namespace PrirodexServer
             LoginEndpoints.Map(app, state);
             CredentialEndpoints.Map(app, state);
             MenuEndpoints.Map(app, state);
+            InboxEndpoints.Map(app, state);
             DashboardEndpoints.Map(app, state);
             BillingEndpoints.Map(app, state);
             PaymentEndpoints.Map(app, state);
