@@ -23,6 +23,7 @@ namespace ZentaNo.ViewModels
         public override async void Start()
         {
             base.Start();
+            await GetInboxMessagesAsync();
         }
 
 		public override string GoogleAnalyticsTitle { get { return "Archive | Inbox"; } }

@@ -402,6 +402,7 @@ namespace ZentaNo.Droid
 			public const int myBillProductWalletRecyclerView = 2131494309;
 			public const int myProductsList = 2131494310;
 			public const int navChangePassword = 2131494311;
+			public const int navInbox = 2131494467;
 			public const int navLogAFault = 2131494312;
 			public const int navLogout = 2131494313;
 			public const int navTrack = 2131494314;

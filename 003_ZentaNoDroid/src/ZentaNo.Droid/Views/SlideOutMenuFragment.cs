@@ -46,6 +46,10 @@ namespace ZentaNo.Droid.Views
 
             ViewModel.CloseMenuBeforeNavigatingAsync = CloseDrawerAsync;
 
+            _navInbox = view.FindViewById<LinearLayout>(Resource.Id.navInbox);
+            if (_navInbox != null)
+                _navInbox.Click += NavInbox_Click;
+
             _navTrack = view.FindViewById<LinearLayout>(Resource.Id.navTrack);
             if (_navTrack != null)
                 _navTrack.Click += NavTrack_Click;
