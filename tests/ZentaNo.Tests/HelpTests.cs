@@ -7,13 +7,14 @@ namespace ZentaNo.Tests
     {
         const string Opened = "opened outside the app: android.intent.action.VIEW ";
 
-        static Phone LoggedIn(PrirodexServer server)
+        static Phone LoggedIn(PrirodexServer server, string storage = null)
         {
-            var phone = new Phone(server);
+            var phone = new Phone(server, storage);
             phone.Send("type edit_username thandi.mokoena@mail.example");
             phone.Send("type edit_secret Prirodex123");
-            phone.Send("tap button");
-            Assert.Contains("LoggedInTabActivity", phone.Send("tap welcome_next"));
+            // The welcome screen shows at the first login on a phone only.
+            if (!phone.Send("tap button").Contains("LoggedInTabActivity"))
+                Assert.Contains("LoggedInTabActivity", phone.Send("tap welcome_next"));
             return phone;
         }
 
@@ -62,6 +63,35 @@ namespace ZentaNo.Tests
             Assert.Contains("SMSActivity", sms);
             Assert.Contains("CALL ME request to 31236", sms);
             Assert.Contains(Opened + "https://community.provider.example/", phone.Send("tap question2Text"));
+        }
+        [Fact]
+        public void TheInboxShowsTheLastYearsMessagesAndKeepsReadAndArchivedAcrossRestarts()
+        {
+            using var server = new PrirodexServer();
+            var storage = Phone.NewStorage();
+            using (var phone = LoggedIn(server, storage))
+            {
+                phone.Send("tap home");
+                var inbox = phone.Send("tap navInbox");
+                Assert.Contains("inbox_message_title  PrirodexTextView  \"Your bill is ready\"", inbox);
+                Assert.Contains("\"Welcome to Prirodex Smart 200\"", inbox);
+                Assert.DoesNotContain("Old notice", inbox);
+
+                Assert.Contains("A technician will visit on Friday", phone.Send("tap inbox_message_title#2"));
+                Assert.Contains("inbox_message_status#3  PrirodexTextView  \"Read\"", phone.Send("back"));
+
+                phone.Send("tap ShowArchiveButton");
+                phone.Send("tap inbox_message_title");
+                phone.Send("tap SaveSelectedMessagesButton");
+                Assert.Contains("inbox_archive_title  PrirodexTextView  \"Your bill is ready\"", phone.Send("tap EnterArchivingModeButton"));
+            }
+
+            using var again = LoggedIn(server, storage);
+            again.Send("tap home");
+            var kept = again.Send("tap navInbox");
+            Assert.DoesNotContain("Your bill is ready", kept);
+            Assert.Contains("inbox_message_status#2  PrirodexTextView  \"Read\"", kept);
+            Assert.Contains("inbox_message_title#2  PrirodexTextView  \"Technician appointment\"", kept);
         }
     }
 }
