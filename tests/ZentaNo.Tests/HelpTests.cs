@@ -93,5 +93,27 @@ namespace ZentaNo.Tests
             Assert.Contains("inbox_message_status#2  PrirodexTextView  \"Read\"", kept);
             Assert.Contains("inbox_message_title#2  PrirodexTextView  \"Technician appointment\"", kept);
         }
+        [Fact]
+        public void TheShopTabOpensTheDealsPage()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server);
+
+            var shop = phone.Send("tap tabLayoutTextView#5");
+            Assert.Contains(Opened + "http://deals.provider.example?mode=app", shop);
+            Assert.Contains("LoggedInTabActivity", shop);
+        }
+
+        [Fact]
+        public void OnNetTheHelpAndShopTabsWorkWithoutALogin()
+        {
+            using var server = new PrirodexServer("--onnet", "0821234567");
+            using var phone = new Phone(server);
+            Assert.Contains("ONNETTabActivity", phone.Screen);
+
+            Assert.Contains("get_help_item_title#13  PrirodexTextView  \"Ask The Community\"", phone.Send("tap tabLayoutTextView#4"));
+            Assert.Contains(Opened + "https://community.provider.example/", phone.Send("tap get_help_item_title#13"));
+            Assert.Contains(Opened + "http://deals.provider.example?mode=app", phone.Send("tap tabLayoutTextView#5"));
+        }
     }
 }
