@@ -19,7 +19,7 @@ namespace ZentaNo.Tests
         }
 
         [Fact]
-        public void EachLinkOfTheLoginScreenOpensItsOwnPage()
+        public void EachLinkOfTheLoginAndRegisterScreensOpensItsOwnPage()
         {
             using var server = new PrirodexServer();
             using var phone = new Phone(server);
@@ -29,6 +29,9 @@ namespace ZentaNo.Tests
             Assert.Contains(Opened + "https://community.provider.example/", phone.Send("tap login_community"));
             Assert.Contains(Opened + "https://www.provider.example/today/help/chat-to-an-agent/", phone.Send("tap login_agent"));
             Assert.Contains("LoggedOutTabActivity", phone.Screen);
+
+            phone.Send("tap register_button");
+            Assert.Contains(Opened + "https://www.provider.example/today/legal/terms-and-conditions/", phone.Send("tap reg_terms"));
         }
 
         [Fact]
@@ -42,6 +45,8 @@ namespace ZentaNo.Tests
             Assert.Contains("get_help_item_title#10  PrirodexTextView  \"Find A Store\"", help);
             Assert.Contains(Opened + "https://assist.provider.example/provider-gethelp/?hh&hf&fs=10#/va/FIXEDLIN3", phone.Send("tap get_help_item_title#3"));
 
+            Assert.Contains("get_help_item_title  PrirodexTextView  \"Dashboard Tutorial\"", phone.Send("tap get_help_item_title"));
+            phone.Send("back");
             phone.Send("type get_help_search talk");
             var detail = phone.Send("tap get_help_item_title");
             Assert.Contains("GetHelpDetailActivity", detail);
