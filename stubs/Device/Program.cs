@@ -70,6 +70,8 @@ namespace Device
                     case "quit":
                         return 0;
                     case "screen":
+                        // The UI thread runs what arrived since the last command (a reply's continuation), as a phone's does.
+                        Run(() => { });
                         PrintScreen();
                         break;
                     case "back":

@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using Xunit;
 
@@ -10,7 +11,7 @@ namespace ZentaNo.Tests
         static string Until(Phone phone, string command, string expected)
         {
             var screen = phone.Send(command);
-            for (var i = 0; i < 60 && !screen.Contains(expected); i++)
+            for (var deadline = DateTime.UtcNow.AddSeconds(90); !screen.Contains(expected) && DateTime.UtcNow < deadline;)
             {
                 Thread.Sleep(250);
                 screen = phone.Send("screen");
@@ -36,10 +37,24 @@ namespace ZentaNo.Tests
 
             var screen = OpenAccounts(phone);
 
-            Assert.Contains("MyBillFragment", screen);
+            Assert.True(screen.Contains("MyBillFragment"), screen);
             Assert.Contains("\"Household\"", screen);
             // 3670.80 invoiced over six months less 2937.05 paid
             Assert.Contains("\"R733.75\"", screen);
+        }
+
+        [Fact]
+        public void AnAccountOpensItsOverviewWithItsTotalAndProducts()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenAccounts(phone);
+
+            var screen = Until(phone, "tap mybill_item_title", "account_item_title");
+
+            Assert.Contains("MyBillAccountTotalFragment", screen);
+            Assert.Contains("\"R733.75\"", screen);
+            Assert.Contains("\"Home phone\"", screen);
         }
     }
 }
