@@ -29,6 +29,13 @@ namespace ZentaNo.Tests
             return Until(phone, "tap tabLayoutTextView#3", "mybill_item_amount");
         }
 
+        /// <summary>Logs Thandi in and opens her account's overview.</summary>
+        static string OpenOverview(Phone phone)
+        {
+            OpenAccounts(phone);
+            return Until(phone, "tap mybill_item_title", "account_item_title");
+        }
+
         [Fact]
         public void TheAccountsTabShowsEachBillingAccountWithItsAmountDue()
         {
@@ -48,13 +55,27 @@ namespace ZentaNo.Tests
         {
             using var server = new PrirodexServer();
             using var phone = new Phone(server);
-            OpenAccounts(phone);
-
-            var screen = Until(phone, "tap mybill_item_title", "account_item_title");
+            var screen = OpenOverview(phone);
 
             Assert.Contains("MyBillAccountTotalFragment", screen);
             Assert.Contains("\"R733.75\"", screen);
             Assert.Contains("\"Home phone\"", screen);
+        }
+
+        [Fact]
+        public void HowToPayAndEftShowTheAccountsReference()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+
+            var popup = Until(phone, "tap account_total_how_do_i_pay", "eftRefLabel");
+            Assert.Contains("HowDoIPayPopup", popup);
+            Assert.Contains("eftRefLabel  PrirodexTextView  \"PRZ4001234567\"", popup);
+
+            phone.Send("tap defaultButton");
+            var eft = Until(phone, "tap account_total_eft", "eft_reference");
+            Assert.Contains("eft_reference  PrirodexTextView  \"PRZ4001234567\"", eft);
         }
     }
 }
