@@ -73,7 +73,7 @@ namespace PrirodexServer
                 {
                     financialAccount = new
                     {
-                        accountNumber = BillingId(account),
+                        accountNumber = account.BanNumber,
                         baNumber = account.BanNumber,
                         serviceId = account.Services.FirstOrDefault()?.ServiceId,
                         eftReference = billing.EftReference,
@@ -82,10 +82,6 @@ namespace PrirodexServer
                 });
             });
         }
-
-        // The id the account is billed and paid under: the CRM financial account on NGBSS, else the BAN.
-        public static string BillingId(Account account) =>
-            string.Equals(account.Source, "NGBSS", StringComparison.OrdinalIgnoreCase) ? account.CrmFinancialAccountId : account.BanNumber;
 
         public static IResult NotYourAccount() =>
             Reply.Refused("bill-001", "Account unknown", "This account is not linked to your profile.");

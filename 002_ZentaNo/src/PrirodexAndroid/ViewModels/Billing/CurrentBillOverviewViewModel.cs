@@ -86,7 +86,7 @@ namespace ZentaNo.ViewModels
 				return _disputeCommand ?? (_disputeCommand = new MvxCommand(() => ShowViewModel<DisputeBillViewModel>(
 					new
 					{
-						financialAccount = JsonConvert.SerializeObject(FinancialAccount)
+						financialAccountStr = JsonConvert.SerializeObject(FinancialAccount)
 					})));
 			}
 		}
@@ -101,7 +101,7 @@ namespace ZentaNo.ViewModels
 						(
 							new 
 							{
-								forDate = JsonConvert.SerializeObject(SelectedMonthSummary.ForDate)
+								selectedMonth = JsonConvert.SerializeObject(SelectedMonthSummary.ForDate)
 							}
 						)));
             }

@@ -112,7 +112,7 @@ namespace ZentaNo.ViewModels
 				return _disputeCommand ?? (_disputeCommand = new MvxCommand(() => ShowViewModel<DisputeBillViewModel>(
 					new
 					{
-						financialAccount = JsonConvert.SerializeObject(FinancialAccount)
+						financialAccountStr = JsonConvert.SerializeObject(FinancialAccount)
 					})));
 			}
 		}
@@ -127,7 +127,7 @@ namespace ZentaNo.ViewModels
                         (
                             new
                             {
-                                forDate = JsonConvert.SerializeObject(SelectedMonthSummary.ForDate)
+                                selectedMonth = JsonConvert.SerializeObject(SelectedMonthSummary.ForDate)
                             }
                         )));
             }

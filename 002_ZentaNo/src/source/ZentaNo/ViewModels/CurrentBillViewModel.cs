@@ -416,7 +416,7 @@ namespace ZentaNo.ViewModels
             {
                 return _showDispute ?? (_showDispute = new MvxCommand(() =>
                 {
-                    ShowViewModel<DisputeBillViewModel>(new { data = JsonConvert.SerializeObject(FinancialAccount) });
+                    ShowViewModel<DisputeBillViewModel>(new { financialAccountStr = JsonConvert.SerializeObject(FinancialAccount) });
                 }));
             }
         }
@@ -429,7 +429,7 @@ namespace ZentaNo.ViewModels
 			{
 				return _showEmailBill ?? (_showEmailBill = new MvxCommand(() =>
 				{
-				    ShowViewModel<EmailBillViewModel>(new { billMonthDate = JsonConvert.SerializeObject(SelectedMonthSummary?.ForDate) });
+				    ShowViewModel<EmailBillViewModel>(new { selectedMonth = JsonConvert.SerializeObject(SelectedMonthSummary?.ForDate) });
 
                 }));
 			}
@@ -442,7 +442,7 @@ namespace ZentaNo.ViewModels
             {
                 return _showEFT ?? (_showEFT = new MvxCommand(() =>
                                                                  {
-                                                                     ShowViewModel<HowDoIPayViewModel>(new { reference = EftReferenceNumber});
+                                                                     ShowViewModel<HowDoIPayViewModel>(new { eftReference = EftReferenceNumber});
                                                                  }));
             }
         }
@@ -455,7 +455,7 @@ namespace ZentaNo.ViewModels
 			{
 				return _howDoIPayCommand ?? (_howDoIPayCommand = new MvxCommand(() =>
 				{
-					ShowViewModel<HowDoIPayViewModel>(new { reference = EftReferenceNumber });
+					ShowViewModel<HowDoIPayViewModel>(new { eftReference = EftReferenceNumber });
 				}));
 			}
 		}
