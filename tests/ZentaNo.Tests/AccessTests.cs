@@ -178,5 +178,126 @@ namespace ZentaNo.Tests
             Assert.Contains("Your credentials have been sent to th************@mail.example", phone.Send("tap fc_send"));
             Assert.NotEmpty(server.ConsoleLine("Email to thandi.mokoena@mail.example: your Prirodex username is"));
         }
+
+        [Fact]
+        public void ANewerAppVersionAsksForTheUpdateWhichOnlyAForcedOneDoesNotLetTheUserSkip()
+        {
+            using (var forcing = new PrirodexServer("--app-version", "2.0", "--force-upgrade"))
+            using (var phone = new Phone(forcing))
+            {
+                Assert.Contains("Version 2.0 of the Prirodex app is out.", phone.Screen);
+                Assert.DoesNotContain("update_required_continue", phone.Screen);
+            }
+
+            using var server = new PrirodexServer("--app-version", "2.0");
+            using var again = new Phone(server);
+            Assert.Contains("opened outside the app: android.intent.action.VIEW https://play.google.com/store/apps/details?id=", again.Send("tap UpdateAppBtn"));
+            Assert.Contains("LoginFragment", again.Send("tap update_required_continue"));
+        }
+
+        [Fact]
+        public void OnThePrirodexNetworkAnUnprotectedNumberUsesTheAppWithoutLoginAndAProtectedOneLogsIn()
+        {
+            using (var server = new PrirodexServer("--onnet", "0731112222"))
+            using (var phone = new Phone(server))
+            {
+                Assert.Contains("ONNETTabActivity", phone.Screen);
+                Assert.Contains("DashboardFragment", phone.Screen);
+                Assert.Contains("menuTitle  PrirodexTextView  \"0731112222\"", phone.Send("tap home"));
+            }
+
+            using var protectedServer = new PrirodexServer("--onnet", "0839876543");
+            using var again = new Phone(protectedServer);
+            Assert.Contains("LoginFragment", again.Screen);
+        }
+
+        [Fact]
+        public void ChangingThePasswordFromTheSideMenuChecksTheCurrentOneAndKeepsTheNewOne()
+        {
+            using var server = new PrirodexServer();
+            using (var phone = new Phone(server))
+            {
+                phone.Send("type edit_username thandi.mokoena@mail.example");
+                phone.Send("type edit_secret Prirodex123");
+                phone.Send("tap button");
+                phone.Send("tap welcome_next");
+                phone.Send("tap home");
+                phone.Send("tap navChangePassword");
+                phone.Send("type cp_current Wrong12345");
+                phone.Send("type cp_new Newpass123");
+                phone.Send("type cp_confirm Newpass123");
+                Assert.Contains("Your current password is incorrect.", phone.Send("tap cp_change"));
+                phone.Send("tap defaultButton");
+                phone.Send("type cp_current Prirodex123");
+                Assert.Contains("Your password has been changed.", phone.Send("tap cp_change"));
+            }
+
+            using var again = new Phone(server);
+            again.Send("type edit_username thandi.mokoena@mail.example");
+            again.Send("type edit_secret Newpass123");
+            Assert.Contains("Hi Thandi", again.Send("tap button"));
+        }
+
+        [Fact]
+        public void LoggingOutFromTheSideMenuBringsTheLoginScreenAndForgetsTheRememberedLogin()
+        {
+            using var server = new PrirodexServer();
+            var storage = Phone.NewStorage();
+            using (var phone = new Phone(server, storage))
+            {
+                phone.Send("type edit_username sipho.dlamini@mail.example");
+                phone.Send("type edit_secret Sipho2024");
+                phone.Send("tap remember_me");
+                phone.Send("tap button");
+                phone.Send("tap welcome_next");
+                phone.Send("tap home");
+                Assert.Contains("LoginFragment", phone.Send("tap navLogout"));
+            }
+
+            using var again = new Phone(server, storage);
+            Assert.Contains("LoginFragment", again.Screen);
+        }
+
+        [Fact]
+        public void ACallWithASessionTheRestartedBackendNoLongerKnowsTakesTheSessionExpiredPathToTheLoginScreen()
+        {
+            var first = new PrirodexServer();
+            var port = new Uri(first.Url).Port.ToString();
+            using var phone = new Phone(first);
+            phone.Send("type edit_username thandi.mokoena@mail.example");
+            phone.Send("type edit_secret Prirodex123");
+            phone.Send("tap button");
+            phone.Send("tap welcome_next");
+            phone.Send("tap home");
+            phone.Send("tap navChangePassword");
+            phone.Send("type cp_current Prirodex123");
+            phone.Send("type cp_new Newpass123");
+            phone.Send("type cp_confirm Newpass123");
+            first.Dispose();
+
+            using var restarted = new PrirodexServer(port);
+            var screen = phone.Send("tap cp_change");
+            Assert.Contains("Your session has expired", screen);
+            Assert.Contains("LoginFragment", screen);
+        }
+
+        [Fact]
+        public void DeregisteringFromTheSideMenuRemovesTheProfileWhoseLoginIsThenRefused()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            phone.Send("type edit_username sipho.dlamini@mail.example");
+            phone.Send("type edit_secret Sipho2024");
+            phone.Send("tap button");
+            phone.Send("tap welcome_next");
+            phone.Send("tap home");
+            phone.Send("tap navDeregister");
+            Assert.Contains("LoginFragment", phone.Send("tap deregister_button"));
+            Assert.NotEmpty(server.ConsoleLine("Profile sipho.dlamini@mail.example deregistered"));
+
+            phone.Send("type edit_username sipho.dlamini@mail.example");
+            phone.Send("type edit_secret Sipho2024");
+            Assert.Contains("The username or password entered is incorrect", phone.Send("tap button"));
+        }
     }
 }

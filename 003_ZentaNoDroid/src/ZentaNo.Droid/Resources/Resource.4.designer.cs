@@ -124,6 +124,7 @@ namespace ZentaNo.Droid
 			public const int Quick_Link_Vouchers = 2130837533;
 			public const int Quick_Link_Wifi = 2130837534;
 			public const int Success_Icon = 2130837535;
+			public const int appointments = 2130837700;
 			public const int arrow_left_white = 2130837536;
 			public const int arrow_right_white = 2130837537;
 			public const int back_green = 2130837538;
@@ -162,6 +163,8 @@ namespace ZentaNo.Droid
 			public const int nav_track_active = 2130837571;
 			public const int nav_track_inactive = 2130837572;
 			public const int new_usage_chart_progress = 2130837573;
+			public const int orders = 2130837701;
+			public const int problemtrack = 2130837702;
 			public const int progress_bar = 2130837574;
 			public const int progress_bar_1 = 2130837575;
 			public const int progress_bar_2 = 2130837576;
@@ -181,7 +184,8 @@ namespace ZentaNo.Droid
 			public const int AmountRemainingValue = 2131494089;
 			public const int AmountUsedText = 2131494090;
 			public const int AmountUsedValue = 2131494091;
-			public const int Andomaindetected = 2131494092;
+			// The tab activities' content frame (content_frame), which MyProductsFragment and PersonalDashboardContainerFragment name so.
+			public const int Andomaindetected = 2131493130;
 			public const int AsOfDateTextView = 2131494093;
 			public const int BlacklistWarningLabel = 2131494094;
 			public const int BundleTypeTabLayout = 2131494095;
@@ -401,6 +405,7 @@ namespace ZentaNo.Droid
 			public const int myBillProductWalletRecyclerView = 2131494309;
 			public const int myProductsList = 2131494310;
 			public const int navChangePassword = 2131494311;
+			public const int navInbox = 2131494467;
 			public const int navLogAFault = 2131494312;
 			public const int navLogout = 2131494313;
 			public const int navTrack = 2131494314;
@@ -509,7 +514,8 @@ namespace ZentaNo.Droid
 			public const int verticalScroll = 2131494417;
 			public const int viewPager = 2131494418;
 			public const int view_all_products = 2131494419;
-			public const int view_pager_carousel = 2131494420;
+			// The dashboard's chart carousel (carousel), which ProgressChartFragment names so.
+			public const int view_pager_carousel = 2131494205;
 			public const int view_underline = 2131494421;
 			public const int viewpager = 2131494422;
 			public const int webView = 2131494423;
@@ -793,6 +799,8 @@ namespace ZentaNo.Droid
 			public const int transferDataStep1Tablet = 2130969292;
 			public const int tutorial_fragment = 2130969293;
 			public const int usage_history_fragment = 2130969294;
+			// A month of the usage history chart: a layout file of its own, so Android gives it an id.
+			public const int usage_history_month_item = 2130969909;
 			public const int welcome_fragment_tablet = 2130969295;
 		}
 		public partial class Menu
