@@ -77,5 +77,20 @@ namespace ZentaNo.Tests
             var eft = Until(phone, "tap account_total_eft", "eft_reference");
             Assert.Contains("eft_reference  PrirodexTextView  \"PRZ4001234567\"", eft);
         }
+
+        [Fact]
+        public void TheCurrentBillShowsLastMonthsBillWithTheBalanceCarried()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+
+            var screen = Until(phone, "tap account_total_current_bill", "current_bill_row_amount#6");
+
+            Assert.Contains("current_bill_total  PrirodexTextView  \"R733.75\"", screen);
+            // October's 612.40 less the 500.00 paid towards it, carried into November's bill
+            Assert.Contains("current_bill_row_amount  TextView  \"R 112.40\"", screen);
+            Assert.Contains("current_bill_row_amount#6  TextView  \"R 733.75\"", screen);
+        }
     }
 }
