@@ -92,5 +92,20 @@ namespace ZentaNo.Tests
             Assert.Contains("current_bill_row_amount  TextView  \"R 112.40\"", screen);
             Assert.Contains("current_bill_row_amount#6  TextView  \"R 733.75\"", screen);
         }
+
+        [Fact]
+        public void PaymentHistoryListsThePaymentsAndOneOpensItsDetails()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+
+            var history = Until(phone, "tap account_total_payment_history", "payment_item_amount#6");
+            Assert.Contains("payment_item_type#2  PrirodexTextView  \"Card\"", history);
+
+            var details = Until(phone, "tap payment_item_date#2", "PaymentHistoryInvoicePopup");
+            Assert.Contains("\"R 290.00\"", details);
+            Assert.Contains("\"Invoice Number: INV-70000103\"", details);
+        }
     }
 }
