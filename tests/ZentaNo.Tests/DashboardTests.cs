@@ -144,6 +144,25 @@ namespace ZentaNo.Tests
         }
     
         [Fact]
+        public void ABillingAccountRenamedOnItsOverviewKeepsTheNameAndItsProductOpensTheWallet()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server);
+            phone.Send("tap tabLayoutTextView#3");
+            Until(phone, "mybill_item_title");
+            phone.Send("tap mybill_item_title");
+            Until(phone, "account_item_title");
+
+            phone.Send("type account_total_name Family account");
+            phone.Send("done account_total_name");
+            phone.Send("tap account_item_title");
+            Assert.Matches("balanceDescription  PrirodexTextView  \"Airtime\"\\s+balanceAmount  PrirodexTextView  \"R35.5\"", Until(phone, "balanceAmount"));
+            phone.Send("back");
+            phone.Send("back");
+            Assert.Contains("mybill_item_title  PrirodexTextView  \"Family account\"", phone.Send("tap menu_refresh"));
+        }
+
+        [Fact]
         public void TheSideMenusQuickLinksComeFromTheServerAndGoWhereTheirValuesSay()
         {
             using var server = new PrirodexServer();
