@@ -99,6 +99,8 @@ namespace ZentaNo.Tests
             Assert.Contains("amount_left_value  PrirodexTextView  \"500\"", screen);
             Assert.Contains("\"R12.75\"", screen);
             Assert.DoesNotContain("Total Due", screen);
+            phone.Send("tap prirodex_refresh");
+            Assert.Contains("amount_left_value  PrirodexTextView  \"500\"", Until(phone, "MB LEFT", "R12.75"));
         }
 
         [Fact]
