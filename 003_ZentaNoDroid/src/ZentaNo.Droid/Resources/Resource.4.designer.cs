@@ -525,6 +525,8 @@ namespace ZentaNo.Droid
 		}
 		public partial class Layout
 		{
+			// A product found for linking (LinkAccountStep4's list): a layout file of its own, so Android gives it an id.
+			public const int link_account_item_template = 2130969950;
 			public const int AccessAppModalPopup = 2130969025;
 			public const int AccountSettingsBillingAddressView = 2130969026;
 			public const int AccountSettingsCaseContactView = 2130969027;
