@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.App;
 using MvvmCross.Droid.Platform;
@@ -298,6 +299,70 @@ namespace ZentaNo.Tests
             phone.Send("type edit_username sipho.dlamini@mail.example");
             phone.Send("type edit_secret Sipho2024");
             Assert.Contains("The username or password entered is incorrect", phone.Send("tap button"));
+        }
+
+        [Fact]
+        public void ASubscriberWithNoAccountsLinksHerMobileWithTheOtpAndItShowsAmongHerProducts()
+        {
+            using var server = new PrirodexServer();
+            var storage = Phone.NewStorage();
+            using (var first = new Phone(server, storage))
+            {
+                first.Send("type edit_username lerato.nkosi@mail.example");
+                first.Send("type edit_secret Lerato2024");
+                first.Send("tap remember_me");
+                first.Send("tap button");
+                first.Send("tap welcome_next");
+            }
+
+            using var phone = new Phone(server, storage);
+            Assert.Contains("LinkAccountStep1Fragment", phone.Screen);
+            phone.Send("tap link_account_continue");
+            phone.Send("tap spinner_item#2");
+            phone.Send("tap spinner_item#8");
+            phone.Send("type link2_mobile 0845556666");
+            phone.Send("type link2_id_number A12345678");
+            phone.Send("type link2_friendly_name Lerato phone");
+            phone.Send("tap link2_terms");
+            phone.Send("tap link2_continue");
+            phone.Send("type link3_otp 000000");
+            Assert.Contains("The one-time PIN you entered is incorrect", phone.Send("tap link3_submit"));
+            phone.Send("tap defaultButton");
+            phone.Send("type link3_otp " + server.OtpFor("0845556666"));
+            Assert.Contains("link_item_number  PrirodexTextView  \"0845556666\"", phone.Send("tap link3_submit"));
+            Assert.Contains("\"Lerato phone\"", phone.Send("tap link4_continue"));
+        }
+
+        [Fact]
+        public void NotMyAccountLogsAnUnlinkCaseWhoseReferenceTheAppShows()
+        {
+            using var server = new PrirodexServer();
+            var storage = Phone.NewStorage();
+            using (var first = new Phone(server, storage))
+            {
+                first.Send("type edit_username lerato.nkosi@mail.example");
+                first.Send("type edit_secret Lerato2024");
+                first.Send("tap remember_me");
+                first.Send("tap button");
+                first.Send("tap welcome_next");
+            }
+
+            using var phone = new Phone(server, storage);
+            phone.Send("tap link_account_continue");
+            phone.Send("tap spinner_item#4");
+            phone.Send("tap spinner_item#8");
+            phone.Send("type link2_home_landline 0214441234");
+            phone.Send("type link2_home_account 4004441234");
+            phone.Send("type link2_id_number A12345678");
+            phone.Send("type link2_friendly_name Home");
+            phone.Send("tap link2_terms");
+            phone.Send("tap link2_continue");
+            phone.Send("tap android:text1#2");
+            Assert.Contains("Please confirm that 0214441234 is not your account", phone.Send("tap link_item_not_mine"));
+
+            var reference = Regex.Match(phone.Send("tap requestRemoval_button"), @"Case reference number: (CAS-\d+)").Groups[1].Value;
+            Assert.StartsWith("CAS-", reference);
+            Assert.NotEmpty(server.ConsoleLine("Case " + reference + " logged for CRMC-100003: Un-link a contact from a customer"));
         }
     }
 }
