@@ -305,17 +305,7 @@ namespace ZentaNo.Tests
         public void ASubscriberWithNoAccountsLinksHerMobileWithTheOtpAndItShowsAmongHerProducts()
         {
             using var server = new PrirodexServer();
-            var storage = Phone.NewStorage();
-            using (var first = new Phone(server, storage))
-            {
-                first.Send("type edit_username lerato.nkosi@mail.example");
-                first.Send("type edit_secret Lerato2024");
-                first.Send("tap remember_me");
-                first.Send("tap button");
-                first.Send("tap welcome_next");
-            }
-
-            using var phone = new Phone(server, storage);
+            using var phone = LeratoStartingAgainAfterHerFirstLogin(server);
             Assert.Contains("LinkAccountStep1Fragment", phone.Screen);
             phone.Send("tap link_account_continue");
             phone.Send("tap spinner_item#2");
@@ -337,17 +327,7 @@ namespace ZentaNo.Tests
         public void NotMyAccountLogsAnUnlinkCaseWhoseReferenceTheAppShows()
         {
             using var server = new PrirodexServer();
-            var storage = Phone.NewStorage();
-            using (var first = new Phone(server, storage))
-            {
-                first.Send("type edit_username lerato.nkosi@mail.example");
-                first.Send("type edit_secret Lerato2024");
-                first.Send("tap remember_me");
-                first.Send("tap button");
-                first.Send("tap welcome_next");
-            }
-
-            using var phone = new Phone(server, storage);
+            using var phone = LeratoStartingAgainAfterHerFirstLogin(server);
             phone.Send("tap link_account_continue");
             phone.Send("tap spinner_item#4");
             phone.Send("tap spinner_item#8");
@@ -363,6 +343,24 @@ namespace ZentaNo.Tests
             var reference = Regex.Match(phone.Send("tap requestRemoval_button"), @"Case reference number: (CAS-\d+)").Groups[1].Value;
             Assert.StartsWith("CAS-", reference);
             Assert.NotEmpty(server.ConsoleLine("Case " + reference + " logged for CRMC-100003: Un-link a contact from a customer"));
+        }
+
+        /// <summary>
+        /// Lerato (no accounts yet) logs in remembered and passes the welcome screen; the app started again logs her in
+        /// and offers to link accounts.
+        /// </summary>
+        static Phone LeratoStartingAgainAfterHerFirstLogin(PrirodexServer server)
+        {
+            var storage = Phone.NewStorage();
+            using (var first = new Phone(server, storage))
+            {
+                first.Send("type edit_username lerato.nkosi@mail.example");
+                first.Send("type edit_secret Lerato2024");
+                first.Send("tap remember_me");
+                first.Send("tap button");
+                first.Send("tap welcome_next");
+            }
+            return new Phone(server, storage);
         }
     }
 }
