@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.App;
@@ -6,6 +7,8 @@ using MvvmCross.Droid.Platform;
 using MvvmCross.Platform;
 using Xunit;
 using ZentaNo.Droid;
+using ZentaNo.Enumerations;
+using ZentaNo.Exceptions;
 using ZentaNo.Managers;
 
 namespace ZentaNo.Tests
@@ -67,13 +70,9 @@ namespace ZentaNo.Tests
         public async Task RegisteringWithTheOtpTheServerSentLetsTheNewSubscriberLogIn()
         {
             using var server = new PrirodexServer();
-            Environment.SetEnvironmentVariable("PRIRODEX_SERVER", server.Url);
             try
             {
-                ActivityHost.Reset();
-                MvxAndroidSetupSingleton.ClearSingleton();
-                ActivityHost.AppAssembly = typeof(Resource).Assembly;
-                MvxAndroidSetupSingleton.EnsureSingletonAvailable(ActivityHost.Application).EnsureInitialized();
+                StartAppInProcess(server);
                 var accounts = Mvx.Resolve<IUserAccountManager>();
 
                 await accounts.GetRegistrationOTPAsync("nomsa.khumalo@mail.example", "Nomsa", "Khumalo", "Passport", "B7654321", "Nomsa2024",
@@ -345,6 +344,46 @@ namespace ZentaNo.Tests
             Assert.NotEmpty(server.ConsoleLine("Case " + reference + " logged for CRMC-100003: Un-link a contact from a customer"));
         }
 
+
+        [Fact]
+        public async Task CasesAndLinksFollowTheBackendsRecordsAndRefuseWhatTheyDoNotMatch()
+        {
+            using var server = new PrirodexServer();
+            try
+            {
+                StartAppInProcess(server);
+                await Mvx.Resolve<IUserAccountManager>().LoginAsync("thandi.mokoena@mail.example", "Prirodex123", "test");
+                var cases = Mvx.Resolve<ICaseManager>();
+                var orders = Mvx.Resolve<IOrdersManager>();
+
+                var reference = await cases.CreateCaseAsync(CaseType.BillingDispute, "CRMC-100001", "CMSS", "test", null, "Charged twice", "Please call back");
+                var ticket = await cases.CreateTicketAsync("0821234567", "0821234567", "thandi.mokoena@mail.example", "test", "Roaming charges");
+                await Assert.ThrowsAsync<WebServiceException>(() => cases.CreateCaseAsync(CaseType.BillingDispute, "CRMC-100002", "IN", "test"));
+                await Assert.ThrowsAsync<WebServiceException>(() => cases.CreateTicketAsync("0731112222", "0731112222", "", "test", "Not hers"));
+
+                var byId = await orders.GetCustomerCasesDetailFromIdAsync("8501015800088", "test", DateTime.Now.AddYears(-1), DateTime.Now);
+                var logged = byId.Cases.Single(c => c.CaseReference == reference);
+                Assert.Equal("Lodge a billing dispute", logged.CaseTitle);
+                Assert.Equal("Charged twice" + Environment.NewLine + "Please call back", logged.LogNotes);
+                Assert.Same(TrackingItemStatus.Logged, logged.Status);
+                Assert.Contains(byId.Cases, c => c.CaseReference == ticket);
+                Assert.Equal(new[] { "CAS-100002" }, (await orders.GetCustomerCasesDetailFromMsisdnAsync("0117654321", "test")).Cases.Select(c => c.CaseReference));
+                Assert.Empty((await orders.GetCustomerCasesDetailFromIdAsync("9006150123089", "test")).Cases);
+                Assert.Equal("ORD-300001", (await orders.GetCustomerOrdersDetailsAsync("8501015800088", "test")).OrderDetails.Single().OrderNumber);
+
+                var accounts = Mvx.Resolve<IUserAccountManager>();
+                var wrongId = await Assert.ThrowsAsync<WebServiceException>(() => accounts.LinkAccountFixedLineAsync("thandi.mokoena@mail.example", "SA ID", "8501015800088", "0214441234", "4004441234", "Home", "test"));
+                Assert.Equal("The ID number does not match the account holder's.", wrongId.Message);
+                var wrongAccount = await Assert.ThrowsAsync<WebServiceException>(() => accounts.LinkAccountBusinessFixedLineAsync("thandi.mokoena@mail.example", "Passport", "A12345678", "4004441234", "0117778888", "2019/123456/07", "Studio", "test"));
+                Assert.Equal("The account number does not match this number's account.", wrongAccount.Message);
+                var wrongRegistration = await Assert.ThrowsAsync<WebServiceException>(() => accounts.LinkAccountBusinessFixedLineAsync("thandi.mokoena@mail.example", "Passport", "A12345678", "4007778888", "0117778888", "2000/000000/07", "Studio", "test"));
+                Assert.Equal("The business registration number does not match the account's.", wrongRegistration.Message);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
+            }
+        }
         /// <summary>
         /// Lerato (no accounts yet) logs in remembered and passes the welcome screen; the app started again logs her in
         /// and offers to link accounts.
@@ -361,6 +400,16 @@ namespace ZentaNo.Tests
                 first.Send("tap welcome_next");
             }
             return new Phone(server, storage);
+        }
+
+        /// <summary>The app set up in this process against the server, as the phone's start sets it up, without a screen.</summary>
+        static void StartAppInProcess(PrirodexServer server)
+        {
+            Environment.SetEnvironmentVariable("PRIRODEX_SERVER", server.Url);
+            ActivityHost.Reset();
+            MvxAndroidSetupSingleton.ClearSingleton();
+            ActivityHost.AppAssembly = typeof(Resource).Assembly;
+            MvxAndroidSetupSingleton.EnsureSingletonAvailable(ActivityHost.Application).EnsureInitialized();
         }
     }
 }
