@@ -55,7 +55,138 @@ namespace PrirodexServer
                         new { description = "Eligible bundles", name = service.ServiceNumber, hasProducts = false, numberOfBundlesRecursive = kinds.Sum(k => k.numberOfBundlesRecursive), nodeChildren = kinds }
                     });
                 });
+
+                // Buys an eligible bundle with the product's airtime: the price comes off the airtime and the bundle's
+                // data, SMSs and minutes are added to the product's allowances (job J31).
+                OnNumber(app, state, access, "purchaseBundle", (service, values) =>
+                {
+                    var offer = EligibleBundles(state, service).SelectMany(c => c.Bundles.Concat(c.Groups.SelectMany(g => g.Bundles)))
+                        .FirstOrDefault(b => b.HuaweiRef == values["huaweiRef"]);
+                    if (offer == null)
+                        return Reply.Refused("bundle-001", "Bundle unknown", "This bundle is not available for your number.");
+                    if (service.Balances.Airtime < offer.Price)
+                        return Reply.Refused("bundle-002", "Not enough airtime", "You do not have enough airtime to buy the " + offer.ProductName + " bundle. Your airtime balance is " + Rand(service.Balances.Airtime) + ".");
+
+                    service.Balances.Airtime -= offer.Price;
+                    service.Balances.DataMB += offer.DataMB;
+                    service.Balances.Sms += offer.Sms;
+                    service.Balances.VoiceMinutes += offer.VoiceMinutes;
+                    Console.WriteLine($"Bundle {offer.HuaweiRef} bought for {service.ServiceNumber}: airtime {Rand(service.Balances.Airtime)}, data {service.Balances.DataMB} MB");
+                    return Reply.Ok(new { isImmediatelyAvailable = true }, "Your " + offer.ProductName + " bundle is ready to use.");
+                });
             }
+
+            // Loads a voucher onto any Prirodex number (job J34): its airtime or data is added; each PIN works once.
+            Api.Public(app, state, "/onnet/public/api/redeemVoucher", (values, context) =>
+            {
+                var service = FindService(state, values["msisdn"]?.Replace(" ", ""));
+                if (service == null)
+                    return Reply.Refused("voucher-001", "Number unknown", "This is not a Prirodex number.");
+                var voucher = state.Data.Vouchers.FirstOrDefault(v => v.Pin == values["voucher"]?.Replace(" ", ""));
+                if (voucher == null)
+                    return Reply.Refused("voucher-002", "Voucher unknown", "This voucher PIN is not valid. Please check it and try again.");
+                if (voucher.RedeemedBy != null)
+                    return Reply.Refused("voucher-003", "Voucher used", "This voucher has already been redeemed.");
+
+                voucher.RedeemedBy = service.ServiceNumber;
+                service.Balances.Airtime += voucher.Airtime;
+                service.Balances.DataMB += voucher.DataMB;
+                Console.WriteLine($"Voucher {voucher.Pin} redeemed for {service.ServiceNumber}: airtime {Rand(service.Balances.Airtime)}, data {service.Balances.DataMB} MB");
+                return Reply.Ok(null, voucher.Airtime > 0 ? Rand(voucher.Airtime) + " airtime was loaded on " + service.ServiceNumber + "." : voucher.DataMB + " MB data was loaded on " + service.ServiceNumber + ".");
+            });
+
+            // Airtime transfer, logged in (job J35): the donor (one of the user's numbers) asks to give an amount of its
+            // airtime to another Prirodex number; an OTP goes to the donor, and the transfer is made when it comes back.
+            Api.Protected(app, state, "/onnet/protected/api/initiateTransferAirtime", (subscriber, values, context) =>
+            {
+                var donor = subscriber.Accounts.SelectMany(a => a.Services).FirstOrDefault(s => s.ServiceNumber == values["donor"]);
+                if (donor == null)
+                    return NotYours();
+                var refusal = CheckAirtimeTransfer(state, donor, values, out var recipient, out var amount);
+                if (refusal != null)
+                    return refusal;
+
+                state.PendingAirtimeTransfers[subscriber.Username] = new AirtimeTransfer { Donor = donor, Recipient = recipient, Amount = amount };
+                state.SendOtp("transferairtime", subscriber.Username, donor.ServiceNumber);
+                return Reply.Ok(new { sendOTP = "success" }, "We have sent a one-time PIN to " + Api.Masked(donor.ServiceNumber) + ".");
+            });
+
+            Api.Protected(app, state, "/onnet/protected/api/completeTransferAirtime", (subscriber, values, context) =>
+            {
+                if (!state.PendingAirtimeTransfers.TryGetValue(subscriber.Username, out var transfer))
+                    return Reply.Refused("transfer-005", "No transfer", "There is no airtime transfer waiting for a one-time PIN.");
+                var error = state.CheckOtp("transferairtime", subscriber.Username, values["otp"], true);
+                if (error != null)
+                {
+                    if (error != "otp_wrong")
+                        state.PendingAirtimeTransfers.Remove(subscriber.Username);
+                    return Reply.Refused(error, "Transfer failed", error == "otp_wrong" ? "The one-time PIN is not correct." : "The one-time PIN has expired. Please start the transfer again.");
+                }
+                state.PendingAirtimeTransfers.Remove(subscriber.Username);
+                return MoveAirtime(transfer.Donor, transfer.Recipient, transfer.Amount);
+            });
+
+            // On-net without login the phone's own number gives the airtime at once.
+            Api.Public(app, state, "/onnet/public/api/transferAirtime", (values, context) =>
+            {
+                var donor = values["donor"] == state.Data.Network.OnnetMsisdn ? FindService(state, values["donor"]) : null;
+                if (donor == null)
+                    return NotYours();
+                var refusal = CheckAirtimeTransfer(state, donor, values, out var recipient, out var amount);
+                return refusal ?? MoveAirtime(donor, recipient, amount);
+            });
+
+            // Data transfer (job J36): what the donor can give the recipient (each kind of allowance it has, with the
+            // amounts it has enough for), and the transfer itself, which moves the amount from one number to the other.
+            Api.Protected(app, state, "/onnet/protected/api/queryTransferableResources", (subscriber, values, context) =>
+            {
+                var donor = subscriber.Accounts.SelectMany(a => a.Services).FirstOrDefault(s => s.ServiceNumber == values["donor"]);
+                if (donor == null)
+                    return NotYours();
+                var recipient = FindService(state, values["recipient"]?.Replace(" ", ""));
+                if (recipient == null || recipient == donor || recipient.ProductTypeIndicator != "M")
+                    return Reply.Refused("transfer-001", "Recipient unknown", "Data can only be transferred to another Prirodex mobile number.");
+
+                var resources = state.Data.TransferableResources.Where(r => Left(donor, r) > 0).ToList();
+                return Reply.Ok(new
+                {
+                    resourceList = resources.Select(r => new { unitsType = r.UnitsType, unitsTypeName = r.Name, unitsLeftAmount = Left(donor, r).ToString(System.Globalization.CultureInfo.InvariantCulture) }).ToList(),
+                    demoninationList = resources.Select(r => new
+                    {
+                        productName = r.Name,
+                        denominations = r.Denominations.Where(d => d <= Left(donor, r)).Select(d => new { desc = d + " " + r.Unit, amount = d.ToString() }).ToList()
+                    }).ToList()
+                });
+            });
+
+            Api.Protected(app, state, "/onnet/protected/api/transferData", (subscriber, values, context) =>
+            {
+                var donor = subscriber.Accounts.SelectMany(a => a.Services).FirstOrDefault(s => s.ServiceNumber == values["donor"]);
+                if (donor == null)
+                    return NotYours();
+                var recipient = FindService(state, values["recipient"]?.Replace(" ", ""));
+                var resource = state.Data.TransferableResources.FirstOrDefault(r => r.UnitsType == values["resource"]);
+                int.TryParse(values["denomination"], out var amount);
+                if (recipient == null || recipient == donor || recipient.ProductTypeIndicator != "M")
+                    return Reply.Refused("transfer-001", "Recipient unknown", "Data can only be transferred to another Prirodex mobile number.");
+                if (resource == null || !resource.Denominations.Contains(amount))
+                    return Reply.Refused("transfer-004", "Amount", "Please choose what to transfer and how much.");
+                if (amount > Left(donor, resource))
+                    return Reply.Refused("transfer-003", "Not enough " + resource.Name, "You do not have " + amount + " " + resource.Unit + " to transfer.");
+
+                if (resource.Balance == "sms")
+                {
+                    donor.Balances.Sms -= amount;
+                    recipient.Balances.Sms += amount;
+                }
+                else
+                {
+                    donor.Balances.DataMB -= amount;
+                    recipient.Balances.DataMB += amount;
+                }
+                Console.WriteLine($"{resource.Name} {amount} {resource.Unit} moved from {donor.ServiceNumber} ({Left(donor, resource)}) to {recipient.ServiceNumber} ({Left(recipient, resource)})");
+                return Reply.Ok(new { }, amount + " " + resource.Unit + " was transferred to " + recipient.ServiceNumber + ".");
+            });
 
             // An ISP account may buy top-up data while it is active; the bundles are valid from today.
             Api.Protected(app, state, "/eportal/eBilling/api/getISPRechargeEligibility", (subscriber, values, context) =>
@@ -125,6 +256,34 @@ namespace PrirodexServer
             service.Status != "Active" ? Enumerable.Empty<BundleCategory>()
                 : state.Data.BundleCatalogue.Where(c => c.ProductTypes.Contains(service.ProductTypeIndicator) && c.PlanTypes.Contains(service.PlanType));
 
+        private static IResult CheckAirtimeTransfer(ServerState state, Service donor, RequestValues values, out Service recipient, out decimal amount)
+        {
+            recipient = FindService(state, values["recipient"]?.Replace(" ", ""));
+            decimal.TryParse(values["amount"], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out amount);
+            if (recipient == null || recipient == donor || recipient.ProductTypeIndicator != "M")
+                return Reply.Refused("transfer-001", "Recipient unknown", "Airtime can only be transferred to another Prirodex mobile number.");
+            if (amount <= 0)
+                return Reply.Refused("transfer-002", "Amount", "Please choose an amount to transfer.");
+            if (amount > donor.Balances.Airtime)
+                return Reply.Refused("transfer-003", "Not enough airtime", "You cannot transfer " + Rand(amount) + ": your airtime balance is " + Rand(donor.Balances.Airtime) + ".");
+            return null;
+        }
+
+        private static IResult MoveAirtime(Service donor, Service recipient, decimal amount)
+        {
+            if (amount > donor.Balances.Airtime)
+                return Reply.Refused("transfer-003", "Not enough airtime", "You cannot transfer " + Rand(amount) + ": your airtime balance is " + Rand(donor.Balances.Airtime) + ".", new { transferAirtime = false });
+            donor.Balances.Airtime -= amount;
+            recipient.Balances.Airtime += amount;
+            Console.WriteLine($"Airtime {Rand(amount)} moved from {donor.ServiceNumber} ({Rand(donor.Balances.Airtime)}) to {recipient.ServiceNumber} ({Rand(recipient.Balances.Airtime)})");
+            return Reply.Ok(new { transferAirtime = true }, Rand(amount) + " airtime was transferred to " + recipient.ServiceNumber + ".");
+        }
+
+        private static decimal Left(Service service, TransferableResource resource) =>
+            resource.Balance == "sms" ? service.Balances.Sms : service.Balances.DataMB;
+
+        public static string Rand(decimal amount) => "R" + amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+
         private static object Offer(BundleOffer b, int rank) => new
         {
             productName = b.ProductName,
@@ -132,7 +291,7 @@ namespace PrirodexServer
             type = b.Type,
             rank = rank + 1,
             price = b.Price,
-            priceFormatted = "R" + b.Price.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)
+            priceFormatted = Rand(b.Price)
         };
     }
 }

@@ -9,7 +9,7 @@ namespace ZentaNo.Tests
     public class DashboardTests
     {
         /// <summary>Logs the subscriber in to the logged-in tab.</summary>
-        static Phone LoggedIn(PrirodexServer server, string username, string password, string storage = null)
+        internal static Phone LoggedIn(PrirodexServer server, string username, string password, string storage = null)
         {
             var phone = new Phone(server, storage);
             phone.Send("type edit_username " + username);
@@ -21,7 +21,7 @@ namespace ZentaNo.Tests
         }
 
         /// <summary>The screen once it shows the text: the app's background loads may finish after the phone is idle.</summary>
-        static string Until(Phone phone, params string[] texts)
+        internal static string Until(Phone phone, params string[] texts)
         {
             var deadline = DateTime.UtcNow.AddSeconds(30);
             while (!texts.All(phone.Screen.Contains) && DateTime.UtcNow < deadline)
@@ -100,6 +100,35 @@ namespace ZentaNo.Tests
             var lastMonth = DateTime.Today.AddDays(1 - DateTime.Today.Day).AddMonths(-1).ToString("MMM yyyy");
             Assert.Matches("usage_month#6  PrirodexTextView  \"" + lastMonth + "\"\\s+usage_amount#6  PrirodexTextView  \"2900\"\\s+usage_unit#6  PrirodexTextView  \"MB\"", screen);
             Assert.Contains("usage_amount#7  PrirodexTextView  \"1024\"", screen);
+        }
+    
+        [Fact]
+        public void AProductsUsageShowsItsDataVoiceAndSmsPages()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            phone.Send("tap tabLayoutTextView#2");
+            Until(phone, "usageLabelButton");
+            var data = phone.Send("tap usageLabelButton");
+
+            Assert.Contains("PersonalDashboardContainerFragment", data);
+            Assert.Matches("left_amount  PrirodexTextView  \"2\"\\s+left_title  PrirodexTextView  \"GB left\"", data);
+            Assert.Matches("left_amount  PrirodexTextView  \"200\"\\s+left_title  PrirodexTextView  \"MINS left\"", phone.Send("tap android:text1#2"));
+            Assert.Matches("used_amount  PrirodexTextView  \"50\"\\s+used_title  PrirodexTextView  \"SMS used\"", phone.Send("tap android:text1#3"));
+        }
+    
+        [Fact]
+        public void ARenamedProductKeepsItsNewNameAfterARefresh()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            phone.Send("tap tabLayoutTextView#2");
+            Until(phone, "usageLabelButton");
+
+            phone.Send("type friendlyNameTextView Work phone");
+            phone.Send("done friendlyNameTextView");
+            phone.Send("type friendlyNameTextView Not saved");
+            Assert.Contains("friendlyNameTextView  EditText  \"Work phone\"", phone.Send("tap general_refresh"));
         }
     }
 }

@@ -84,7 +84,7 @@ namespace ZentaNo.ViewModels
                         {
                             IsBusy = true;
                             await ProductsManager.RedeemVoucherAsync(this.MobileNumber, this.VoucherPIN, nameof(RedeemVoucherViewModel));
-                            ShowViewModel<RedeemVoucherSuccessViewModel>(new { phoneNumber = MobileNumber });
+                            ShowViewModel<RedeemVoucherSuccessViewModel>(new { mobileNumber = MobileNumber });
                         }
                         catch (NotConnectedException)
                         {
