@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using Xunit;
 
@@ -10,7 +11,7 @@ namespace ZentaNo.Tests
         static string Until(Phone phone, string command, string expected)
         {
             var screen = phone.Send(command);
-            for (var i = 0; i < 60 && !screen.Contains(expected); i++)
+            for (var deadline = DateTime.UtcNow.AddSeconds(90); !screen.Contains(expected) && DateTime.UtcNow < deadline;)
             {
                 Thread.Sleep(250);
                 screen = phone.Send("screen");
@@ -28,6 +29,13 @@ namespace ZentaNo.Tests
             return Until(phone, "tap tabLayoutTextView#3", "mybill_item_amount");
         }
 
+        /// <summary>Logs Thandi in and opens her account's overview.</summary>
+        static string OpenOverview(Phone phone)
+        {
+            OpenAccounts(phone);
+            return Until(phone, "tap mybill_item_title", "account_item_title");
+        }
+
         [Fact]
         public void TheAccountsTabShowsEachBillingAccountWithItsAmountDue()
         {
@@ -36,10 +44,68 @@ namespace ZentaNo.Tests
 
             var screen = OpenAccounts(phone);
 
-            Assert.Contains("MyBillFragment", screen);
+            Assert.True(screen.Contains("MyBillFragment"), screen);
             Assert.Contains("\"Household\"", screen);
             // 3670.80 invoiced over six months less 2937.05 paid
             Assert.Contains("\"R733.75\"", screen);
+        }
+
+        [Fact]
+        public void AnAccountOpensItsOverviewWithItsTotalAndProducts()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            var screen = OpenOverview(phone);
+
+            Assert.Contains("MyBillAccountTotalFragment", screen);
+            Assert.Contains("\"R733.75\"", screen);
+            Assert.Contains("\"Home phone\"", screen);
+        }
+
+        [Fact]
+        public void HowToPayAndEftShowTheAccountsReference()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+
+            var popup = Until(phone, "tap account_total_how_do_i_pay", "eftRefLabel");
+            Assert.Contains("HowDoIPayPopup", popup);
+            Assert.Contains("eftRefLabel  PrirodexTextView  \"PRZ4001234567\"", popup);
+
+            phone.Send("tap defaultButton");
+            var eft = Until(phone, "tap account_total_eft", "eft_reference");
+            Assert.Contains("eft_reference  PrirodexTextView  \"PRZ4001234567\"", eft);
+        }
+
+        [Fact]
+        public void TheCurrentBillShowsLastMonthsBillWithTheBalanceCarried()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+
+            var screen = Until(phone, "tap account_total_current_bill", "current_bill_row_amount#6");
+
+            Assert.Contains("current_bill_total  PrirodexTextView  \"R733.75\"", screen);
+            // October's 612.40 less the 500.00 paid towards it, carried into November's bill
+            Assert.Contains("current_bill_row_amount  TextView  \"R 112.40\"", screen);
+            Assert.Contains("current_bill_row_amount#6  TextView  \"R 733.75\"", screen);
+        }
+
+        [Fact]
+        public void PaymentHistoryListsThePaymentsAndOneOpensItsDetails()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+
+            var history = Until(phone, "tap account_total_payment_history", "payment_item_amount#6");
+            Assert.Contains("payment_item_type#2  PrirodexTextView  \"Card\"", history);
+
+            var details = Until(phone, "tap payment_item_date#2", "PaymentHistoryInvoicePopup");
+            Assert.Contains("\"R 290.00\"", details);
+            Assert.Contains("\"Invoice Number: INV-70000103\"", details);
         }
     }
 }
