@@ -61,6 +61,18 @@ namespace PrirodexServer
 
     public partial class ServerState
     {
+        // The invoice each user asked to have e-mailed, and where to, until the OTP sent for it is given.
+        private readonly Dictionary<string, (Invoice Invoice, string Email)> _invoiceMails = new Dictionary<string, (Invoice, string)>(StringComparer.OrdinalIgnoreCase);
+
+        public void AwaitInvoiceOtp(Subscriber subscriber, Invoice invoice, string email)
+        {
+            _invoiceMails[subscriber.Username] = (invoice, email);
+            SendOtp("invoice", subscriber.Username, subscriber.ContactNumber);
+        }
+
+        public (Invoice Invoice, string Email)? InvoiceMail(Subscriber subscriber) =>
+            _invoiceMails.TryGetValue(subscriber.Username, out var mail) ? mail : null;
+
         // The subscriber's account with this BAN or CRM financial account id, or null.
         public static Account OwnAccount(Subscriber subscriber, string banOrFaId) =>
             string.IsNullOrWhiteSpace(banOrFaId) ? null

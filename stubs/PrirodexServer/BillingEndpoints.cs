@@ -1,7 +1,8 @@
 // Stand-in for the Prirodex backend's billing services (eportal eCustomer and eBilling): an account's amount due
 // (getAccountOutstandingBalance, jobs J13 and J21) and its financial summary - the bills of a period with the balances
-// carried and the payments made towards each (getAccountFinancialSummary, jobs J13 and J22-J24, J26). Only the
-// subscriber's own accounts are answered.
+// carried and the payments made towards each (getAccountFinancialSummary, jobs J13 and J22-J24, J26); e-mailing an
+// invoice (getInvoices, sendInvoiceOTP, sendInvoicePDF; J27), the OTP and the "sent" mail going to the console. Only
+// the subscriber's own accounts are answered.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -81,6 +82,52 @@ namespace PrirodexServer
                     }
                 });
             });
+
+            Api.Protected(app, state, "/eportal/eBilling/api/getInvoices", (subscriber, values, context) => Invoices(state, subscriber, values));
+            Api.Protected(app, state, "/eportal/eBilling/api/sendInvoiceOTP", (subscriber, values, context) => SendInvoiceOtp(state, subscriber, values));
+            Api.Protected(app, state, "/eportal/eBilling/api/sendInvoicePDF", (subscriber, values, context) => SendInvoicePdf(state, subscriber, values));
+        }
+
+        // The account's invoices dated from fromdate to todate (yyyy-MM-dd), newest first.
+        private static IResult Invoices(ServerState state, Subscriber subscriber, RequestValues values)
+        {
+            var account = ServerState.OwnAccount(subscriber, values["baID"]);
+            if (account == null)
+                return NotYourAccount();
+            var from = DateTime.TryParse(values["fromdate"], CultureInfo.InvariantCulture, DateTimeStyles.None, out var f) ? f : DateTime.MinValue;
+            var to = DateTime.TryParse(values["todate"], CultureInfo.InvariantCulture, DateTimeStyles.None, out var t) ? t : DateTime.MaxValue;
+            return Reply.Ok(new
+            {
+                invoices = state.Billing(account).InvoicesByDate.Reverse().Where(i => i.BillDate >= from && i.BillDate <= to).Select(i => new
+                {
+                    documentHeader = new { documentID = i.DocId, billDate = i.BillDate, startPeriod = new DateTime(i.BillDate.Year, i.BillDate.Month, 1) }
+                }).ToList()
+            });
+        }
+
+        // The OTP for e-mailing one of the subscriber's invoices goes to their contact number.
+        private static IResult SendInvoiceOtp(ServerState state, Subscriber subscriber, RequestValues values)
+        {
+            var email = values["emailAddress"]?.Trim();
+            if (string.IsNullOrEmpty(email) || !email.Contains('@'))
+                return Reply.Refused("bill-003", "E-mail address", "Please enter a valid e-mail address.");
+            var invoice = subscriber.Accounts.SelectMany(a => state.Billing(a).Invoices).FirstOrDefault(i => i.DocId == values["docID"]);
+            if (invoice == null)
+                return Reply.Refused("bill-004", "Invoice unknown", "We could not find this invoice on your accounts.");
+            state.AwaitInvoiceOtp(subscriber, invoice, email);
+            return Reply.Ok(null, "We have sent a one-time PIN to " + Api.Masked(subscriber.ContactNumber) + ".");
+        }
+
+        // The right OTP sends the invoice asked for to the address given (the console stands in for the mail).
+        private static IResult SendInvoicePdf(ServerState state, Subscriber subscriber, RequestValues values)
+        {
+            var mail = state.InvoiceMail(subscriber);
+            var error = mail == null ? "otp_missing" : state.CheckOtp("invoice", subscriber.Username, values["otp"], true);
+            if (error != null)
+                return Reply.Refused(error, "One-time PIN", "The one-time PIN is not correct. Please check it, or ask for a new one.");
+            var (invoice, email) = mail.Value;
+            Console.WriteLine("Invoice " + invoice.InvoiceNumber + " (" + invoice.BillDate.ToString("MMMM yyyy", CultureInfo.InvariantCulture) + ", " + invoice.DocId + ") e-mailed to " + email);
+            return Reply.Ok(null, "Your invoice is on its way to " + email + ".");
         }
 
         public static IResult NotYourAccount() =>

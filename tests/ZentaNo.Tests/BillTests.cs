@@ -107,5 +107,26 @@ namespace ZentaNo.Tests
             Assert.Contains("\"R 290.00\"", details);
             Assert.Contains("\"Invoice Number: INV-70000103\"", details);
         }
+
+        [Fact]
+        public void EmailingABillNeedsTheOtpTheServerSent()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+            Until(phone, "tap account_total_current_bill", "current_bill_overview_email");
+            Until(phone, "tap current_bill_overview_email", "email_bill_send");
+            Until(phone, "tap email_bill_send", "email_bill_otp_submit");
+            var otp = server.OtpFor("0821234567");
+
+            phone.Send("type email_bill_otp " + (otp == "000000" ? "111111" : "000000"));
+            var refused = Until(phone, "tap email_bill_otp_submit", "email_bill_otp_submit");
+            Assert.DoesNotContain("EmailBillFinalFragment", refused);
+
+            phone.Send("type email_bill_otp " + otp);
+            var sent = Until(phone, "tap email_bill_otp_submit", "email_bill_final_text");
+            var month = DateTime.Today.AddMonths(-1).ToString("MMMM yyyy");
+            Assert.Contains("Your " + month + " invoice will arrive in your inbox shortly.", sent);
+        }
     }
 }
