@@ -14,6 +14,37 @@ namespace PrirodexServer
         public List<IspBundleCategory> IspBundles { get; set; } = new List<IspBundleCategory>();
         public List<Voucher> Vouchers { get; set; } = new List<Voucher>();
         public List<TransferableResource> TransferableResources { get; set; } = new List<TransferableResource>();
+        public AdvanceOffers AdvanceOffers { get; set; } = new AdvanceOffers();
+    }
+
+    // What a prepaid number may take as an airtime or data advance ("emergency top-up", job J37), for the plan types
+    // named, and the fee added to what is owed.
+    public class AdvanceOffers
+    {
+        public List<string> PlanTypes { get; set; } = new List<string>();
+        public decimal FeePercent { get; set; }
+        public List<AdvanceOffer> Airtime { get; set; } = new List<AdvanceOffer>();
+        public List<AdvanceOffer> Data { get; set; } = new List<AdvanceOffer>();
+    }
+
+    public class AdvanceOffer
+    {
+        public string BundleName { get; set; }
+        public string BundleSize { get; set; }
+        public string Period { get; set; }
+        public decimal Amount { get; set; }
+        public decimal DataMB { get; set; }
+    }
+
+    // An advance a number took: what it was, its fee and what is still owed.
+    public class AdvanceLoan
+    {
+        public string TransactionId { get; set; }
+        public int Type { get; set; }
+        public DateTime Date { get; set; }
+        public decimal Amount { get; set; }
+        public decimal Fee { get; set; }
+        public decimal Paid { get; set; }
     }
 
     // A kind of allowance one mobile number may give another (job J36): its code, name, the balance it comes from
@@ -86,6 +117,9 @@ namespace PrirodexServer
     {
         // The ISP account's access user name (ISP products), which the recharge eligibility is asked with.
         public string IspAccessUserName { get; set; }
+
+        // The airtime and data advances the number took (job J37).
+        public List<AdvanceLoan> Advances { get; set; } = new List<AdvanceLoan>();
     }
 
     public partial class ServerState

@@ -188,6 +188,87 @@ namespace PrirodexServer
                 return Reply.Ok(new { }, amount + " " + resource.Unit + " was transferred to " + recipient.ServiceNumber + ".");
             });
 
+            // Airtime and data advances (job J37): a prepaid number that owes nothing may take one; it is added at once
+            // and owed with its fee; the history lists each with what is still owed.
+            OnNumber(app, state, "protected", "getEmergencyTopUpEligibility", (service, values) =>
+            {
+                var offers = state.Data.AdvanceOffers;
+                if (!offers.PlanTypes.Contains(service.PlanType) || service.Status != "Active")
+                    return Reply.Refused("advance-001", "Not eligible", "This number cannot take an advance.");
+                var owed = Owed(service);
+                if (owed > 0)
+                    return Reply.Refused("advance-002", "Not eligible", "You still owe " + Rand(owed) + " on an earlier advance. Top up to pay it back before you take another.");
+
+                object Eligible(List<AdvanceOffer> list) => new
+                {
+                    eligiblePurchase = list.Select(o => new { bundleName = o.BundleName, bundleSize = o.BundleSize, period = o.Period, amount = o.Amount.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) }).ToList()
+                };
+                return Reply.Ok(new
+                {
+                    msisdn = service.ServiceNumber,
+                    rechargeType = values["rechargeType"],
+                    airtime = Eligible(offers.Airtime),
+                    data = Eligible(offers.Data),
+                    product = Eligible(new List<AdvanceOffer>())
+                });
+            });
+
+            OnNumber(app, state, "protected", "purchaseAirtimeAdvance", (service, values) =>
+            {
+                var offers = state.Data.AdvanceOffers;
+                if (!offers.PlanTypes.Contains(service.PlanType) || Owed(service) > 0)
+                    return Reply.Refused("advance-002", "Not eligible", "This number cannot take an advance now.");
+                var isAirtime = values["airtimeIndicator"] == "1";
+                var offer = isAirtime
+                    ? offers.Airtime.FirstOrDefault(o => o.Amount.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) == values["loanAmount"])
+                    : offers.Data.FirstOrDefault(o => o.BundleName == values["nameOfPurchase"]);
+                if (offer == null)
+                    return Reply.Refused("advance-003", "Advance unknown", "This advance is not available.");
+
+                var loan = new AdvanceLoan
+                {
+                    TransactionId = "ADV" + (100000 + state.Data.Subscribers.SelectMany(s => s.Accounts).SelectMany(a => a.Services).Sum(s => s.Advances.Count) + 1),
+                    Type = isAirtime ? 1 : 2,
+                    Date = DateTime.Now,
+                    Amount = offer.Amount,
+                    Fee = Math.Round(offer.Amount * offers.FeePercent / 100, 2)
+                };
+                service.Advances.Add(loan);
+                if (isAirtime)
+                    service.Balances.Airtime += offer.Amount;
+                else
+                    service.Balances.DataMB += offer.DataMB;
+                Console.WriteLine($"Advance {loan.TransactionId} for {service.ServiceNumber}: {(isAirtime ? Rand(offer.Amount) + " airtime" : offer.BundleSize + " data")}, owed {Rand(Owed(service))}");
+                return Reply.Ok(new { loanTransactionID = loan.TransactionId }, "Your advance was added. " + Rand(loan.Amount + loan.Fee) + " will be taken from your next top-up.");
+            });
+
+            OnNumber(app, state, "protected", "getAirtimeAdvanceHistory", (service, values) =>
+            {
+                var from = DateTime.TryParse(values["startDate"], out var start) ? start.Date : DateTime.MinValue;
+                var until = DateTime.TryParse(values["endDate"], out var end) ? end.Date.AddDays(1) : DateTime.MaxValue;
+                var loans = service.Advances.Where(l => l.Date >= from && l.Date < until).ToList();
+                return Reply.Ok(new
+                {
+                    msisdn = service.ServiceNumber,
+                    blacklistStatus = 0,
+                    outstandingAmount = Owed(service),
+                    totalRemainingAmount = Owed(service),
+                    loans = loans.Count == 0 ? null : loans.Select(l => new
+                    {
+                        loanTransactionID = l.TransactionId,
+                        loanType = l.Type,
+                        initialLoanAmount = l.Amount,
+                        loanTransactionDate = l.Date,
+                        loanHandlingFee = l.Fee,
+                        repaymentAmount = l.Amount + l.Fee,
+                        totalRepaymentAmount = l.Amount + l.Fee,
+                        loanStatus = l.Paid >= l.Amount + l.Fee ? 1 : 0,
+                        paidAmount = l.Paid,
+                        remainingAmount = l.Amount + l.Fee - l.Paid
+                    }).ToList()
+                });
+            });
+
             // An ISP account may buy top-up data while it is active; the bundles are valid from today.
             Api.Protected(app, state, "/eportal/eBilling/api/getISPRechargeEligibility", (subscriber, values, context) =>
             {
@@ -278,6 +359,8 @@ namespace PrirodexServer
             Console.WriteLine($"Airtime {Rand(amount)} moved from {donor.ServiceNumber} ({Rand(donor.Balances.Airtime)}) to {recipient.ServiceNumber} ({Rand(recipient.Balances.Airtime)})");
             return Reply.Ok(new { transferAirtime = true }, Rand(amount) + " airtime was transferred to " + recipient.ServiceNumber + ".");
         }
+
+        private static decimal Owed(Service service) => service.Advances.Sum(l => l.Amount + l.Fee - l.Paid);
 
         private static decimal Left(Service service, TransferableResource resource) =>
             resource.Balance == "sms" ? service.Balances.Sms : service.Balances.DataMB;

@@ -10,7 +10,9 @@ namespace ZentaNo.Tests
         {
             var phone = DashboardTests.LoggedIn(server, "sipho.dlamini@mail.example", "Sipho2024");
             phone.Send("tap tabLayoutTextView#2");
-            DashboardTests.Until(phone, button);
+            // The products load in the background; on a busy machine that can take longer than one wait.
+            for (var wait = 0; wait < 3 && !phone.Screen.Contains(button); wait++)
+                DashboardTests.Until(phone, button);
             phone.Send("tap " + button);
             DashboardTests.Until(phone, "command_centre_item_name");
             return phone;
@@ -123,6 +125,49 @@ namespace ZentaNo.Tests
             phone.Send("tap transferAirtimeResultCancelButton");
             phone.Send("tap spinner_item#8");
             Assert.Contains("TransferDataFailureFragment", phone.Send("tap transfer_data_button"));
+        }
+    
+        [Fact]
+        public void AnAirtimeAdvanceIsAddedAndOwedAndListedAndAnotherIsRefused()
+        {
+            using var server = new PrirodexServer();
+            using var phone = CommandCentre(server);
+
+            phone.Send("tap command_centre_item_name#4");
+            DashboardTests.Until(phone, "\"R10\"");
+            phone.Send("tap spinner_item#3");
+            Assert.Contains("You need to accept the Terms and Conditions", phone.Send("tap btn_PurchaseAdvance"));
+            phone.Send("tap advance_terms");
+            Assert.Contains("TopupSuccessFragment", phone.Send("tap btn_PurchaseAdvance"));
+            Assert.Contains("10.00 airtime, owed R11.00", server.ConsoleLine("Advance ADV\\d+ for 0731112222.*"));
+
+            phone.Send("back");
+            phone.Send("tap advance_history_button");
+            phone.Send("type advance_history_start_date " + System.DateTime.Today.AddDays(-7).ToString("yyyy-MM-dd"));
+            phone.Send("type advance_history_end_date " + System.DateTime.Today.ToString("yyyy-MM-dd"));
+            var history = phone.Send("tap advance_history_view");
+            Assert.Contains("advance_transaction  PrirodexTextView  \"ADV", history);
+            Assert.Contains("\"11\"", history);
+
+            phone.Send("back");
+            phone.Send("back");
+            phone.Send("tap command_centre_item_name#4");
+            Assert.Contains("No Airtime options loaded", DashboardTests.Until(phone, "GenericModalPopup"));
+        }
+
+        [Fact]
+        public void TheNumbersProtectionShowsAndIsChanged()
+        {
+            using var server = new PrirodexServer();
+            using var phone = CommandCentre(server, "manageLabelButton");
+
+            phone.Send("tap command_centre_item_name#7");
+            var screen = DashboardTests.Until(phone, "protection_enabled");
+            Assert.Contains("protection_enabled  CheckBox  [x]", screen);
+            phone.Send("tap protection_enabled");
+            phone.Send("back");
+            phone.Send("tap command_centre_item_name#7");
+            Assert.Contains("protection_enabled  CheckBox  [ ]", DashboardTests.Until(phone, "protection_enabled"));
         }
     }
 }
