@@ -1,15 +1,21 @@
 using System;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using MvvmCross.Droid.Platform;
+using MvvmCross.Platform;
 using Xunit;
+using ZentaNo.Droid;
+using ZentaNo.Managers;
 
 namespace ZentaNo.Tests
 {
     /// <summary>The dashboard and products jobs (J13-J19, J30), against the backend stand-in.</summary>
     public class DashboardTests
     {
-        /// <summary>Logs the subscriber in to the logged-in tab.</summary>
-        internal static Phone LoggedIn(PrirodexServer server, string username, string password, string storage = null)
+        /// <summary>Logs the subscriber (Thandi, postpaid, unless another is named) in to the logged-in tab.</summary>
+        internal static Phone LoggedIn(PrirodexServer server, string username = "thandi.mokoena@mail.example", string password = "Prirodex123", string storage = null)
         {
             var phone = new Phone(server, storage);
             phone.Send("type edit_username " + username);
@@ -32,14 +38,28 @@ namespace ZentaNo.Tests
             return phone.Screen;
         }
 
+        /// <summary>Picks the first product in the dashboard's drop-down; the screen once it shows the texts.</summary>
+        static string ChoosePrimaryProduct(Phone phone, params string[] texts)
+        {
+            Until(phone, "spinner_item#2");
+            phone.Send("tap spinner_item#2");
+            return Until(phone, texts);
+        }
+
+        /// <summary>The Products tab once its products have loaded.</summary>
+        static string ProductsTab(Phone phone)
+        {
+            phone.Send("tap tabLayoutTextView#2");
+            return Until(phone, "usageLabelButton", "LEFT");
+        }
+
         [Fact]
         public void TheProductsTabListsEachProductWithItsRemainingAllowanceAndBalance()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            using var phone = LoggedIn(server);
 
-            phone.Send("tap tabLayoutTextView#2");
-            var screen = Until(phone, "GIGABYTES LEFT");
+            var screen = ProductsTab(phone);
 
             Assert.Contains("Mobile (1)", screen);
             Assert.Contains("Home (1)", screen);
@@ -48,17 +68,15 @@ namespace ZentaNo.Tests
             Assert.Contains("\"66% LEFT\"", screen);
             Assert.Contains("\"R35.5\"", screen);
         }
-    
+
         [Fact]
         public void TheChosenPrimaryProductShowsItsUsageAndBalancesAndIsKept()
         {
             using var server = new PrirodexServer();
             var storage = Phone.NewStorage();
-            using (var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123", storage))
+            using (var phone = LoggedIn(server, storage: storage))
             {
-                Until(phone, "spinner_item#2");
-                phone.Send("tap spinner_item#2");
-                var screen = Until(phone, "Total Due", "MINS used");
+                var screen = ChoosePrimaryProduct(phone, "Total Due", "MINS used");
                 Assert.Contains("amount_left_value  PrirodexTextView  \"200\"", screen);
                 Assert.Contains("\"MINS used\"", screen);
                 Assert.Contains("\"R35.5\"", screen);
@@ -66,7 +84,7 @@ namespace ZentaNo.Tests
                 Assert.Contains("\"GB LEFT\"", phone.Screen);
             }
 
-            using var again = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123", storage);
+            using var again = LoggedIn(server, storage: storage);
             Assert.Contains("\"MINS left\"", Until(again, "MINS left"));
             Assert.Contains("\"My phone\"", again.Screen);
         }
@@ -76,23 +94,19 @@ namespace ZentaNo.Tests
         {
             using var server = new PrirodexServer();
             using var phone = LoggedIn(server, "sipho.dlamini@mail.example", "Sipho2024");
-            Until(phone, "spinner_item#2");
-            phone.Send("tap spinner_item#2");
-            var screen = Until(phone, "MB LEFT", "R12.75");
+            var screen = ChoosePrimaryProduct(phone, "MB LEFT", "R12.75");
 
             Assert.Contains("amount_left_value  PrirodexTextView  \"500\"", screen);
             Assert.Contains("\"R12.75\"", screen);
             Assert.DoesNotContain("Total Due", screen);
         }
-    
+
         [Fact]
         public void TheUsageHistoryChartShowsTheProductsDataMonthByMonth()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
-            Until(phone, "spinner_item#2");
-            phone.Send("tap spinner_item#2");
-            Until(phone, "historyGraphButton");
+            using var phone = LoggedIn(server);
+            ChoosePrimaryProduct(phone, "historyGraphButton");
             phone.Send("tap arrow_right");
             var screen = phone.Send("tap historyGraphButton");
 
@@ -101,14 +115,13 @@ namespace ZentaNo.Tests
             Assert.Matches("usage_month#6  PrirodexTextView  \"" + lastMonth + "\"\\s+usage_amount#6  PrirodexTextView  \"2900\"\\s+usage_unit#6  PrirodexTextView  \"MB\"", screen);
             Assert.Contains("usage_amount#7  PrirodexTextView  \"1024\"", screen);
         }
-    
+
         [Fact]
         public void AProductsUsageShowsItsDataVoiceAndSmsPages()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
-            phone.Send("tap tabLayoutTextView#2");
-            Until(phone, "usageLabelButton");
+            using var phone = LoggedIn(server);
+            ProductsTab(phone);
             var data = phone.Send("tap usageLabelButton");
 
             Assert.Contains("PersonalDashboardContainerFragment", data);
@@ -116,19 +129,91 @@ namespace ZentaNo.Tests
             Assert.Matches("left_amount  PrirodexTextView  \"200\"\\s+left_title  PrirodexTextView  \"MINS left\"", phone.Send("tap android:text1#2"));
             Assert.Matches("used_amount  PrirodexTextView  \"50\"\\s+used_title  PrirodexTextView  \"SMS used\"", phone.Send("tap android:text1#3"));
         }
-    
+
         [Fact]
         public void ARenamedProductKeepsItsNewNameAfterARefresh()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
-            phone.Send("tap tabLayoutTextView#2");
-            Until(phone, "usageLabelButton");
+            using var phone = LoggedIn(server);
+            ProductsTab(phone);
 
             phone.Send("type friendlyNameTextView Work phone");
             phone.Send("done friendlyNameTextView");
             phone.Send("type friendlyNameTextView Not saved");
             Assert.Contains("friendlyNameTextView  EditText  \"Work phone\"", phone.Send("tap general_refresh"));
+        }
+    
+        [Fact]
+        public void TheSideMenusQuickLinksComeFromTheServerAndGoWhereTheirValuesSay()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server);
+            var menu = phone.Send("tap home");
+
+            Assert.Matches("quick_link  PrirodexTextView  \"Top up\"[\\s\\S]*quick_link#6  PrirodexTextView  \"Find a store\"", menu);
+            Assert.Contains("MyProductsFragment", phone.Send("tap quick_link#3"));
+            phone.Send("tap home");
+            Assert.Contains("opened outside the app: android.intent.action.VIEW http://www.provider.example/today/storelocator/", phone.Send("tap quick_link#6"));
+        }
+    
+        [Fact]
+        public void OnNetThePrepaidWalletShowsTheNumbersProductAndAirtime()
+        {
+            using var server = new PrirodexServer("--onnet", "0731112222");
+            using var phone = new Phone(server);
+            Until(phone, "ONNETTabActivity", "R12.75");
+            phone.Send("tap tabLayoutTextView#3");
+            var wallet = Until(phone, "wallet_msisdn");
+
+            Assert.Contains("wallet_product_name  PrirodexTextView  \"Prirodex Prepaid\"", wallet);
+            Assert.Contains("wallet_msisdn  PrirodexTextView  \"0731112222\"", wallet);
+            Assert.Matches("balanceDescription  PrirodexTextView  \"Airtime\"\\s+balanceAmount  PrirodexTextView  \"R12.75\"", wallet);
+        }
+    
+        [Fact]
+        public void TheDashboardTutorialStepsForwardAndBackAndClosesToTheDashboard()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server);
+            ChoosePrimaryProduct(phone, "Total Due");
+
+            Assert.Contains("landing_layout", phone.Send("tap prirodex_start_tutorial"));
+            Assert.Contains("tutorial_bubble  PrirodexTextView  \"Use this BURGER MENU", phone.Send("swipe tutorial_blocker left"));
+            Assert.Contains("This label indicates which product", phone.Send("swipe tutorial_blocker left"));
+            Assert.Contains("BURGER MENU", phone.Send("swipe tutorial_blocker right"));
+
+            var dashboard = phone.Send("swipe tutorial_blocker up");
+            Assert.Contains("LoggedInTabActivity", dashboard);
+            Assert.Contains("DashboardFragment", dashboard);
+            Assert.Contains("landing_layout", phone.Send("tap prirodex_start_tutorial"));
+            Assert.Contains("LoggedInTabActivity", phone.Send("back"));
+        }
+    
+        [Fact]
+        public async Task TheBackendAnswersForTheSubscribersOwnProductsOnlyAndKeepsNoEmptyName()
+        {
+            using var server = new PrirodexServer();
+            Environment.SetEnvironmentVariable("PRIRODEX_SERVER", server.Url);
+            try
+            {
+                ActivityHost.Reset();
+                MvxAndroidSetupSingleton.ClearSingleton();
+                ActivityHost.AppAssembly = typeof(Resource).Assembly;
+                MvxAndroidSetupSingleton.EnsureSingletonAvailable(ActivityHost.Application).EnsureInitialized();
+                await Mvx.Resolve<IUserAccountManager>().LoginAsync("thandi.mokoena@mail.example", "Prirodex123", "test");
+                var products = Mvx.Resolve<IProductsManager>();
+
+                Assert.Equal(24, (await products.GetAccountDetailsAsync("PRD-SMART200", "test")).MonthsTotal);
+                Assert.Equal("My phone", (await products.GetSubscriptionDetailsAsync("0821234567", "test")).Payload.Name);
+                await Assert.ThrowsAnyAsync<Exception>(() => products.GetSubscriptionDetailsAsync("0731112222", "test"));
+                await Assert.ThrowsAnyAsync<Exception>(() => products.GetAccountDetailsAsync("PRD-PREPAID", "test"));
+                await Assert.ThrowsAnyAsync<Exception>(() => products.UpdateAccountServiceFriendlyNameAsync("serviceNumber", "0731112222", "Mine now", "test"));
+                await Assert.ThrowsAnyAsync<Exception>(() => products.UpdateAccountServiceFriendlyNameAsync("serviceNumber", "0821234567", " ", "test"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
+            }
         }
     }
 }
