@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace ZentaNo.Tests
@@ -18,6 +19,14 @@ namespace ZentaNo.Tests
             return phone;
         }
 
+        /// <summary>The id of the shown Command Centre item of that name (command_centre_item_name#N).</summary>
+        static string Item(Phone phone, string name)
+        {
+            var names = phone.Screen.Split('\n').Where(line => line.Contains("command_centre_item_name")).ToList();
+            var index = names.FindIndex(line => line.EndsWith("\"" + name + "\""));
+            return "command_centre_item_name" + (index > 0 ? "#" + (index + 1) : "");
+        }
+
         [Fact]
         public void AProductsCommandCentreListsWhatItsFeasibilityAndEligibleBundlesOffer()
         {
@@ -34,6 +43,23 @@ namespace ZentaNo.Tests
             Assert.Contains("\"Data Bundles\"", topUp);
             Assert.Contains("\"SMS/MMS Bundles\"", topUp);
             Assert.Contains("\"Emergency Top Up\"", topUp);
+        }
+
+        [Fact]
+        public void TheSideMenusTopUpListsTheMobileAndIspProductsAndOpensTheChosenOnesCommandCentre()
+        {
+            using var server = new PrirodexServer();
+            using var phone = DashboardTests.LoggedIn(server, "sipho.dlamini@mail.example", "Sipho2024");
+
+            phone.Send("tap home");
+            var products = phone.Send("tap quick_link");
+            Assert.Contains("TopupQuickLinkFragment", products);
+            Assert.Contains("\"Router\"", products);
+
+            phone.Send("tap topup_product_name#2");
+            var commandCentre = DashboardTests.Until(phone, "command_centre_item_name");
+            Assert.Contains("CommandCentreContainerActivity", commandCentre);
+            Assert.DoesNotContain("\"Minutes\"", commandCentre);
         }
 
         [Fact]
@@ -65,7 +91,7 @@ namespace ZentaNo.Tests
             using var server = new PrirodexServer();
             using var phone = CommandCentre(server);
 
-            phone.Send("tap command_centre_item_name#5");
+            phone.Send("tap " + Item(phone, "Redeem Voucher"));
             Assert.Contains("Voucher PIN can't be empty", phone.Send("tap NextButton"));
 
             phone.Send("type MobileNumberEditText 0731112222");
@@ -111,7 +137,7 @@ namespace ZentaNo.Tests
             using var server = new PrirodexServer();
             using var phone = CommandCentre(server, "manageLabelButton");
 
-            phone.Send("tap command_centre_item_name#2");
+            phone.Send("tap " + Item(phone, "Transfer Data Bundles"));
             Assert.Contains("Mobile Number can't be empty", phone.Send("tap transfer_data_step1_button"));
             phone.Send("type transfer_data_step1_mobile_number 0839876543");
             phone.Send("tap transfer_data_step1_button");
@@ -133,7 +159,7 @@ namespace ZentaNo.Tests
             using var server = new PrirodexServer();
             using var phone = CommandCentre(server);
 
-            phone.Send("tap command_centre_item_name#4");
+            phone.Send("tap " + Item(phone, "Emergency Top Up"));
             DashboardTests.Until(phone, "\"R10\"");
             phone.Send("tap spinner_item#3");
             Assert.Contains("You need to accept the Terms and Conditions", phone.Send("tap btn_PurchaseAdvance"));
@@ -151,7 +177,7 @@ namespace ZentaNo.Tests
 
             phone.Send("back");
             phone.Send("back");
-            phone.Send("tap command_centre_item_name#4");
+            phone.Send("tap " + Item(phone, "Emergency Top Up"));
             Assert.Contains("No Airtime options loaded", DashboardTests.Until(phone, "GenericModalPopup"));
         }
 
@@ -161,12 +187,12 @@ namespace ZentaNo.Tests
             using var server = new PrirodexServer();
             using var phone = CommandCentre(server, "manageLabelButton");
 
-            phone.Send("tap command_centre_item_name#7");
+            phone.Send("tap " + Item(phone, "Protect Your Mobile Number"));
             var screen = DashboardTests.Until(phone, "protection_enabled");
             Assert.Contains("protection_enabled  CheckBox  [x]", screen);
             phone.Send("tap protection_enabled");
             phone.Send("back");
-            phone.Send("tap command_centre_item_name#7");
+            phone.Send("tap " + Item(phone, "Protect Your Mobile Number"));
             Assert.Contains("protection_enabled  CheckBox  [ ]", DashboardTests.Until(phone, "protection_enabled"));
         }
     }
