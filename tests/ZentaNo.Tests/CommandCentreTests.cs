@@ -46,7 +46,7 @@ namespace ZentaNo.Tests
         }
 
         [Fact]
-        public void TheSideMenusTopUpListsTheMobileAndIspProductsAndOpensTheChosenOnesCommandCentre()
+        public void TheSideMenusTopUpOpensAnIspProductsCommandCentreWithNothingToSubscribeTo()
         {
             using var server = new PrirodexServer();
             using var phone = DashboardTests.LoggedIn(server, "sipho.dlamini@mail.example", "Sipho2024");
@@ -56,10 +56,11 @@ namespace ZentaNo.Tests
             Assert.Contains("TopupQuickLinkFragment", products);
             Assert.Contains("\"Router\"", products);
 
-            phone.Send("tap topup_product_name#2");
+            phone.Send("tap topup_product_name#3");
             var commandCentre = DashboardTests.Until(phone, "command_centre_item_name");
-            Assert.Contains("CommandCentreContainerActivity", commandCentre);
-            Assert.DoesNotContain("\"Minutes\"", commandCentre);
+            Assert.Contains("\"ISP Bundles\"", commandCentre);
+            Assert.DoesNotContain("\"Data Bundles\"", commandCentre);
+            Assert.Contains("\"We are unable to load your info at this point\"", phone.Send("tap android:text1#2"));
         }
 
         [Fact]
