@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Threading;
 using Xunit;
 
 namespace ZentaNo.Tests
@@ -11,29 +8,12 @@ namespace ZentaNo.Tests
         /// <summary>Logs Sipho (prepaid, R12.75 airtime) in and opens his phone's Command Centre from the Products tab.</summary>
         static Phone CommandCentre(PrirodexServer server, string button = "topupLabelButton")
         {
-            var phone = new Phone(server);
-            phone.Send("type edit_username sipho.dlamini@mail.example");
-            phone.Send("type edit_secret Sipho2024");
-            phone.Send("tap button");
-            Until(phone, "welcome_next");
-            phone.Send("tap welcome_next");
+            var phone = DashboardTests.LoggedIn(server, "sipho.dlamini@mail.example", "Sipho2024");
             phone.Send("tap tabLayoutTextView#2");
-            Until(phone, button);
+            DashboardTests.Until(phone, button);
             phone.Send("tap " + button);
-            Until(phone, "command_centre_item_name");
+            DashboardTests.Until(phone, "command_centre_item_name");
             return phone;
-        }
-
-        /// <summary>The screen once it shows the texts: the app's background loads may finish after the phone is idle.</summary>
-        static string Until(Phone phone, params string[] texts)
-        {
-            var deadline = DateTime.UtcNow.AddSeconds(30);
-            while (!texts.All(phone.Screen.Contains) && DateTime.UtcNow < deadline)
-            {
-                Thread.Sleep(200);
-                phone.Send("screen");
-            }
-            return phone.Screen;
         }
 
         [Fact]
@@ -121,6 +101,28 @@ namespace ZentaNo.Tests
             phone.Send("type transfer_airtime_otp " + otp);
             Assert.Contains("TransferAirtimeSuccessFragment", phone.Send("tap transfer_airtime_otp_continue"));
             Assert.Contains("from 0731112222 (R2.75) to 0839876543 (R10.00)", server.ConsoleLine("Airtime R10.00 moved.*"));
+        }
+    
+        [Fact]
+        public void DataIsTransferredFromWhatTheDonorHasAndTooMuchShowsTheFailureScreen()
+        {
+            using var server = new PrirodexServer();
+            using var phone = CommandCentre(server, "manageLabelButton");
+
+            phone.Send("tap command_centre_item_name#2");
+            Assert.Contains("Mobile Number can't be empty", phone.Send("tap transfer_data_step1_button"));
+            phone.Send("type transfer_data_step1_mobile_number 0839876543");
+            phone.Send("tap transfer_data_step1_button");
+            Assert.Contains("\"500 MB\"", phone.Send("tap spinner_item#2"));
+            Assert.DoesNotContain("\"1024 MB\"", phone.Screen);
+
+            phone.Send("tap spinner_item#7");
+            Assert.Contains("TransferDataSuccesPopup", phone.Send("tap transfer_data_button"));
+            Assert.Contains("from 0731112222 (250) to 0839876543 (10490)", server.ConsoleLine("Data 250 MB moved.*"));
+
+            phone.Send("tap transferAirtimeResultCancelButton");
+            phone.Send("tap spinner_item#8");
+            Assert.Contains("TransferDataFailureFragment", phone.Send("tap transfer_data_button"));
         }
     }
 }
