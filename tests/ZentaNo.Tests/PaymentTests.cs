@@ -104,5 +104,32 @@ namespace ZentaNo.Tests
             // 2048 MB left and the 1024 MB bought
             Assert.Contains("remainingAmountLabel  TextView  \"3\"", Until(phone, "tap prirodex_refresh", "remainingAmountLabel  TextView  \"3\""));
         }
+
+        [Fact]
+        public void ABillPaidByCardFromTheDashboardIsDeclinedUntilTheGatewayApprovesAndThenTheAmountDueGoesDown()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            Until(phone, "screen", "spinner_item#3");
+            Until(phone, "tap spinner_item#3", "pay_now_button");
+            var payBill = Until(phone, "tap pay_now_button", "PayBillFragment");
+            Assert.Contains("amountOutstandingTextView  PrirodexTextView  \"733.75\"", payBill);
+            phone.Send("type amountEditText 200");
+            Until(phone, "tap continueButton", "paybill.html?amount=20000&stack=NGBSS&typestack=mobile&account=FA-700001");
+            Assert.Contains("Bill payment of R 200.00 to account FA-700001", Until(phone, "tap continue", "cardNumber"));
+
+            Assert.Contains("\"Payment unsuccessful\"", PayByCard(phone));
+
+            Approve(server);
+            phone.Send("tap retry_button");
+            var approved = PayByCard(phone);
+            Assert.Contains("\"Payment successful\"", approved);
+            Assert.Contains("*Please note that it will take up to 3 days to reflect.", approved);
+
+            phone.Send("tap cancel_button");
+            phone.Send("tap close_img");
+            phone.Send("back");
+            Assert.Contains("bill_amount  PrirodexTextView  \"R533.75\"", Until(phone, "tap prirodex_refresh", "R533.75"));
+        }
     }
 }
