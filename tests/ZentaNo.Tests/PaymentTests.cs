@@ -131,5 +131,25 @@ namespace ZentaNo.Tests
             phone.Send("back");
             Assert.Contains("bill_amount  PrirodexTextView  \"R533.75\"", Until(phone, "tap prirodex_refresh", "R533.75"));
         }
+
+        [Fact]
+        public void TooLittleAirtimeIsRefusedAndBothCancelLinksCloseThePaymentWithoutPaying()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            Until(phone, "tap tabLayoutTextView#2", "topupLabelButton");
+            Until(phone, "tap topupLabelButton", "Buy airtime by card.");
+            Until(phone, "tap command_centre_item_name#4", "GetAirtimeActivity");
+            phone.Send("type amountEditText 20");
+            Assert.Contains("Payment amount must be at least R50", phone.Send("tap nextButton"));
+
+            phone.Send("type amountEditText 60");
+            Until(phone, "tap nextButton", "purchaseairtime.html");
+            Assert.DoesNotContain("PaymentWebViewPopupTablet", phone.Send("tap cancel"));
+            Until(phone, "tap nextButton", "purchaseairtime.html");
+            Until(phone, "tap continue", "cardNumber");
+            Assert.DoesNotContain("PaymentWebViewPopupTablet", phone.Send("tap cancel"));
+            Assert.Contains("GetAirtimeActivity", phone.Screen);
+        }
     }
 }
