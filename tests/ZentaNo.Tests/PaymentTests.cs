@@ -73,7 +73,7 @@ namespace ZentaNo.Tests
             phone.Send("tap close_img");
             phone.Send("back");
             phone.Send("back");
-            Assert.Contains("\"R95.5\"", Until(phone, "tap prirodex_refresh", "R95.5"));
+            Assert.Contains("\"R95.5\"", Until(phone, "tap general_refresh", "R95.5"));
         }
 
         [Fact]
@@ -102,7 +102,7 @@ namespace ZentaNo.Tests
             phone.Send("back");
             phone.Send("back");
             // 2048 MB left and the 1024 MB bought
-            Assert.Contains("remainingAmountLabel  TextView  \"3\"", Until(phone, "tap prirodex_refresh", "remainingAmountLabel  TextView  \"3\""));
+            Assert.Contains("remainingAmountLabel  TextView  \"3\"", Until(phone, "tap general_refresh", "remainingAmountLabel  TextView  \"3\""));
         }
 
         [Fact]

@@ -150,10 +150,16 @@ namespace Android.Webkit
             var text = string.Empty;
             var hasScript = false;
 
-            void AddText()
+            string TakeText()
             {
                 var line = Regex.Replace(WebUtility.HtmlDecode(text), @"\s+", " ").Trim();
                 text = string.Empty;
+                return line;
+            }
+
+            void AddText()
+            {
+                var line = TakeText();
                 if (line.Length > 0)
                     AddView(new TextView(Context) { Text = line });
             }
@@ -185,8 +191,7 @@ namespace Android.Webkit
                 if (closing && tag == "a" && link != null)
                 {
                     var href = Get(link, "href");
-                    var linkView = new TextView(Context) { Text = Regex.Replace(WebUtility.HtmlDecode(text), @"\s+", " ").Trim(), Clickable = true };
-                    text = string.Empty;
+                    var linkView = new TextView(Context) { Text = TakeText(), Clickable = true };
                     Name(linkView, link);
                     linkView.Click += (s, e) => Navigate(Resolve(url, href), HttpMethod.Get, null);
                     AddView(linkView);
@@ -195,8 +200,7 @@ namespace Android.Webkit
                 }
                 if (closing && tag == "button" && button != null)
                 {
-                    button.Text = Regex.Replace(WebUtility.HtmlDecode(text), @"\s+", " ").Trim();
-                    text = string.Empty;
+                    button.Text = TakeText();
                     AddView(button);
                     button = null;
                     continue;
