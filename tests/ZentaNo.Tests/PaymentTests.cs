@@ -106,6 +106,31 @@ namespace ZentaNo.Tests
         }
 
         [Fact]
+        public void ABillPaidByCardFromTheAccountOverviewIsDeclinedUntilTheGatewayApprovesAndThenTheAmountDueGoesDown()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            Until(phone, "tap tabLayoutTextView#3", "mybill_item_title");
+            Until(phone, "tap mybill_item_title", "account_total_pay_now");
+            Assert.Contains("amountOutstandingTextView  PrirodexTextView  \"733.75\"", Until(phone, "tap account_total_pay_now", "PayBillFragment"));
+            phone.Send("type amountEditText 100.50");
+            Until(phone, "tap continueButton", "paybill.html?amount=10050&stack=NGBSS&typestack=mobile&account=FA-700001");
+            Until(phone, "tap continue", "cardNumber");
+
+            Assert.Contains("\"Payment unsuccessful\"", PayByCard(phone));
+
+            Approve(server);
+            phone.Send("tap retry_button");
+            Assert.Contains("\"Payment successful\"", PayByCard(phone));
+
+            phone.Send("tap cancel_button");
+            phone.Send("tap close_img");
+            phone.Send("back");
+            Until(phone, "back", "mybill_item_amount");
+            Assert.Contains("mybill_item_amount  PrirodexTextView  \"R633.25\"", Until(phone, "tap menu_refresh", "R633.25"));
+        }
+
+        [Fact]
         public void ABillPaidByCardFromTheDashboardIsDeclinedUntilTheGatewayApprovesAndThenTheAmountDueGoesDown()
         {
             using var server = new PrirodexServer();
