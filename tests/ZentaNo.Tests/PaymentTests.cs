@@ -104,5 +104,77 @@ namespace ZentaNo.Tests
             // 2048 MB left and the 1024 MB bought
             Assert.Contains("remainingAmountLabel  TextView  \"3\"", Until(phone, "tap general_refresh", "remainingAmountLabel  TextView  \"3\""));
         }
+
+        [Fact]
+        public void ABillPaidByCardFromTheAccountOverviewIsDeclinedUntilTheGatewayApprovesAndThenTheAmountDueGoesDown()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            Until(phone, "tap tabLayoutTextView#3", "mybill_item_title");
+            Until(phone, "tap mybill_item_title", "account_total_pay_now");
+            Assert.Contains("amountOutstandingTextView  PrirodexTextView  \"733.75\"", Until(phone, "tap account_total_pay_now", "PayBillFragment"));
+            phone.Send("type amountEditText 100.50");
+            Until(phone, "tap continueButton", "paybill.html?amount=10050&stack=NGBSS&typestack=mobile&account=FA-700001");
+            Until(phone, "tap continue", "cardNumber");
+
+            Assert.Contains("\"Payment unsuccessful\"", PayByCard(phone));
+
+            Approve(server);
+            phone.Send("tap retry_button");
+            Assert.Contains("\"Payment successful\"", PayByCard(phone));
+
+            phone.Send("tap cancel_button");
+            phone.Send("tap close_img");
+            phone.Send("back");
+            Until(phone, "back", "mybill_item_amount");
+            Assert.Contains("mybill_item_amount  PrirodexTextView  \"R633.25\"", Until(phone, "tap menu_refresh", "R633.25"));
+        }
+
+        [Fact]
+        public void ABillPaidByCardFromTheDashboardIsDeclinedUntilTheGatewayApprovesAndThenTheAmountDueGoesDown()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            Until(phone, "screen", "spinner_item#3");
+            Until(phone, "tap spinner_item#3", "pay_now_button");
+            var payBill = Until(phone, "tap pay_now_button", "PayBillFragment");
+            Assert.Contains("amountOutstandingTextView  PrirodexTextView  \"733.75\"", payBill);
+            phone.Send("type amountEditText 200");
+            Until(phone, "tap continueButton", "paybill.html?amount=20000&stack=NGBSS&typestack=mobile&account=FA-700001");
+            Assert.Contains("Bill payment of R 200.00 to account FA-700001", Until(phone, "tap continue", "cardNumber"));
+
+            Assert.Contains("\"Payment unsuccessful\"", PayByCard(phone));
+
+            Approve(server);
+            phone.Send("tap retry_button");
+            var approved = PayByCard(phone);
+            Assert.Contains("\"Payment successful\"", approved);
+            Assert.Contains("*Please note that it will take up to 3 days to reflect.", approved);
+
+            phone.Send("tap cancel_button");
+            phone.Send("tap close_img");
+            phone.Send("back");
+            Assert.Contains("bill_amount  PrirodexTextView  \"R533.75\"", Until(phone, "tap prirodex_refresh", "R533.75"));
+        }
+
+        [Fact]
+        public void TooLittleAirtimeIsRefusedAndBothCancelLinksCloseThePaymentWithoutPaying()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            Until(phone, "tap tabLayoutTextView#2", "topupLabelButton");
+            Until(phone, "tap topupLabelButton", "Buy airtime by card.");
+            Until(phone, "tap command_centre_item_name#4", "GetAirtimeActivity");
+            phone.Send("type amountEditText 20");
+            Assert.Contains("Payment amount must be at least R50", phone.Send("tap nextButton"));
+
+            phone.Send("type amountEditText 60");
+            Until(phone, "tap nextButton", "purchaseairtime.html");
+            Assert.DoesNotContain("PaymentWebViewPopupTablet", phone.Send("tap cancel"));
+            Until(phone, "tap nextButton", "purchaseairtime.html");
+            Until(phone, "tap continue", "cardNumber");
+            Assert.DoesNotContain("PaymentWebViewPopupTablet", phone.Send("tap cancel"));
+            Assert.Contains("GetAirtimeActivity", phone.Screen);
+        }
     }
 }
