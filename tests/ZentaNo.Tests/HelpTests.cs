@@ -97,6 +97,12 @@ namespace ZentaNo.Tests
             Assert.DoesNotContain("Your bill is ready", kept);
             Assert.Contains("inbox_message_status#2  PrirodexTextView  \"Read\"", kept);
             Assert.Contains("inbox_message_title#2  PrirodexTextView  \"Technician appointment\"", kept);
+
+            // Leaving archive mode counts the unread messages again for the side menu: only the welcome is left.
+            again.Send("tap ShowArchiveButton");
+            again.Send("tap ExitArchivingModeButton");
+            again.Send("back");
+            Assert.Contains("navInboxCount  PrirodexTextView  \"1\"", again.Send("tap home"));
         }
         [Fact]
         public void TheShopTabOpensTheDealsPage()
