@@ -66,27 +66,16 @@ namespace ZentaNo.Tests
         public async Task RegisteringWithTheOtpTheServerSentLetsTheNewSubscriberLogIn()
         {
             using var server = new PrirodexServer();
-            Environment.SetEnvironmentVariable("PRIRODEX_SERVER", server.Url);
-            try
-            {
-                ActivityHost.Reset();
-                MvxAndroidSetupSingleton.ClearSingleton();
-                ActivityHost.AppAssembly = typeof(Resource).Assembly;
-                MvxAndroidSetupSingleton.EnsureSingletonAvailable(ActivityHost.Application).EnsureInitialized();
-                var accounts = Mvx.Resolve<IUserAccountManager>();
+            using var app = new InProcessApp(server);
+            var accounts = Mvx.Resolve<IUserAccountManager>();
 
-                await accounts.GetRegistrationOTPAsync("nomsa.khumalo@mail.example", "Nomsa", "Khumalo", "Passport", "B7654321", "Nomsa2024",
-                    false, "0827778888", true, "test");
-                await Assert.ThrowsAnyAsync<Exception>(() => accounts.VerifyRegistrationOTPAsync("000000", "nomsa.khumalo@mail.example", "test"));
-                await accounts.VerifyRegistrationOTPAsync(server.OtpFor("0827778888"), "nomsa.khumalo@mail.example", "test");
-                await accounts.LoginAsync("nomsa.khumalo@mail.example", "Nomsa2024", "test");
+            await accounts.GetRegistrationOTPAsync("nomsa.khumalo@mail.example", "Nomsa", "Khumalo", "Passport", "B7654321", "Nomsa2024",
+                false, "0827778888", true, "test");
+            await Assert.ThrowsAnyAsync<Exception>(() => accounts.VerifyRegistrationOTPAsync("000000", "nomsa.khumalo@mail.example", "test"));
+            await accounts.VerifyRegistrationOTPAsync(server.OtpFor("0827778888"), "nomsa.khumalo@mail.example", "test");
+            await accounts.LoginAsync("nomsa.khumalo@mail.example", "Nomsa2024", "test");
 
-                Assert.True(Mvx.Resolve<ISettingsManager>().IsLoggedIn());
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
-            }
+            Assert.True(Mvx.Resolve<ISettingsManager>().IsLoggedIn());
         }
 
         [Fact]

@@ -1,11 +1,8 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Android.App;
-using MvvmCross.Droid.Platform;
 using MvvmCross.Platform;
 using Xunit;
-using ZentaNo.Droid;
 using ZentaNo.Managers;
 using ZentaNo.Services;
 
@@ -78,6 +75,7 @@ namespace ZentaNo.Tests
             Assert.Contains("CALL ME request to 31236", sms);
             Assert.Contains(Opened + "https://community.provider.example/", phone.Send("tap question2Text"));
         }
+
         [Fact]
         public void TheInboxShowsTheLastYearsMessagesAndKeepsReadAndArchivedAcrossRestarts()
         {
@@ -113,6 +111,7 @@ namespace ZentaNo.Tests
             again.Send("back");
             Assert.Contains("navInboxCount  PrirodexTextView  \"1\"", again.Send("tap home"));
         }
+
         [Fact]
         public void TheShopTabOpensTheDealsPage()
         {
@@ -135,32 +134,22 @@ namespace ZentaNo.Tests
             Assert.Contains(Opened + "https://community.provider.example/", phone.Send("tap get_help_item_title#13"));
             Assert.Contains(Opened + "http://deals.provider.example?mode=app", phone.Send("tap tabLayoutTextView#5"));
         }
+
         [Fact]
         public async Task TheBackendGivesOnlyTheSubscribersOwnInteractionsBetweenTheDatesAsked()
         {
             using var server = new PrirodexServer();
-            Environment.SetEnvironmentVariable("PRIRODEX_SERVER", server.Url);
-            try
-            {
-                ActivityHost.Reset();
-                MvxAndroidSetupSingleton.ClearSingleton();
-                ActivityHost.AppAssembly = typeof(Resource).Assembly;
-                MvxAndroidSetupSingleton.EnsureSingletonAvailable(ActivityHost.Application).EnsureInitialized();
-                await Mvx.Resolve<IUserAccountManager>().LoginAsync("thandi.mokoena@mail.example", "Prirodex123", "test");
-                var customers = Mvx.Resolve<ICustomerService>();
+            using var app = new InProcessApp(server);
+            await Mvx.Resolve<IUserAccountManager>().LoginAsync("thandi.mokoena@mail.example", "Prirodex123", "test");
+            var customers = Mvx.Resolve<ICustomerService>();
 
-                var twoYears = await customers.GetCustomerInteractionsAsync("CRMCU-500001", DateTime.Today.AddYears(-2), DateTime.Today, "test");
-                Assert.Equal(4, twoYears.Payload.CustomerInteractions.Count);
-                var week = await customers.GetCustomerInteractionsAsync("CRMCU-500001", DateTime.Today.AddDays(-7), DateTime.Today, "test");
-                Assert.Equal("Your bill is ready", week.Payload.CustomerInteractions.Single().InteractionTitle);
-                var others = await customers.GetCustomerInteractionsAsync("CRMCU-500002", DateTime.Today.AddYears(-1), DateTime.Today, "test");
-                Assert.NotEqual(0, others.ResultCode);
-                Assert.Null(others.Payload);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
-            }
+            var twoYears = await customers.GetCustomerInteractionsAsync("CRMCU-500001", DateTime.Today.AddYears(-2), DateTime.Today, "test");
+            Assert.Equal(4, twoYears.Payload.CustomerInteractions.Count);
+            var week = await customers.GetCustomerInteractionsAsync("CRMCU-500001", DateTime.Today.AddDays(-7), DateTime.Today, "test");
+            Assert.Equal("Your bill is ready", week.Payload.CustomerInteractions.Single().InteractionTitle);
+            var others = await customers.GetCustomerInteractionsAsync("CRMCU-500002", DateTime.Today.AddYears(-1), DateTime.Today, "test");
+            Assert.NotEqual(0, others.ResultCode);
+            Assert.Null(others.Payload);
         }
     }
 }

@@ -127,4 +127,19 @@ namespace ZentaNo.Tests
             return answer;
         }
     }
+
+    /// <summary>The app's Setup run in this process (its services and managers, no screen) against the server.</summary>
+    public sealed class InProcessApp : IDisposable
+    {
+        public InProcessApp(PrirodexServer server)
+        {
+            Environment.SetEnvironmentVariable("PRIRODEX_SERVER", server.Url);
+            Android.App.ActivityHost.Reset();
+            MvvmCross.Droid.Platform.MvxAndroidSetupSingleton.ClearSingleton();
+            Android.App.ActivityHost.AppAssembly = typeof(ZentaNo.Droid.Resource).Assembly;
+            MvvmCross.Droid.Platform.MvxAndroidSetupSingleton.EnsureSingletonAvailable(Android.App.ActivityHost.Application).EnsureInitialized();
+        }
+
+        public void Dispose() => Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
+    }
 }
