@@ -12,6 +12,28 @@ namespace PrirodexServer
         public Dictionary<string, List<string>> Feasibility { get; set; } = new Dictionary<string, List<string>>();
         public List<BundleCategory> BundleCatalogue { get; set; } = new List<BundleCategory>();
         public List<IspBundleCategory> IspBundles { get; set; } = new List<IspBundleCategory>();
+        public List<Voucher> Vouchers { get; set; } = new List<Voucher>();
+        public List<TransferableResource> TransferableResources { get; set; } = new List<TransferableResource>();
+    }
+
+    // A kind of allowance one mobile number may give another (job J36): its code, name, the balance it comes from
+    // ("data" in MB or "sms") and the amounts that can be given, with their unit.
+    public class TransferableResource
+    {
+        public string UnitsType { get; set; }
+        public string Name { get; set; }
+        public string Balance { get; set; }
+        public string Unit { get; set; }
+        public List<int> Denominations { get; set; } = new List<int>();
+    }
+
+    // An airtime or data voucher: its PIN, what it adds, and the number it was loaded on once redeemed.
+    public class Voucher
+    {
+        public string Pin { get; set; }
+        public decimal Airtime { get; set; }
+        public decimal DataMB { get; set; }
+        public string RedeemedBy { get; set; }
     }
 
     // A kind of bundle the Command Centre lists (its Description is the menu's value, e.g. ^databundles), for the
@@ -64,5 +86,18 @@ namespace PrirodexServer
     {
         // The ISP account's access user name (ISP products), which the recharge eligibility is asked with.
         public string IspAccessUserName { get; set; }
+    }
+
+    public partial class ServerState
+    {
+        // Airtime transfers waiting for the donor's OTP, by the requesting user.
+        public Dictionary<string, AirtimeTransfer> PendingAirtimeTransfers { get; } = new Dictionary<string, AirtimeTransfer>(StringComparer.OrdinalIgnoreCase);
+    }
+
+    public class AirtimeTransfer
+    {
+        public Service Donor { get; set; }
+        public Service Recipient { get; set; }
+        public decimal Amount { get; set; }
     }
 }
