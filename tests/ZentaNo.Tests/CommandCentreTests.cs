@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace ZentaNo.Tests
@@ -10,10 +11,20 @@ namespace ZentaNo.Tests
         {
             var phone = DashboardTests.LoggedIn(server, "sipho.dlamini@mail.example", "Sipho2024");
             phone.Send("tap tabLayoutTextView#2");
-            DashboardTests.Until(phone, button);
+            // The products load in the background; on a busy machine that can take longer than one wait.
+            for (var wait = 0; wait < 3 && !phone.Screen.Contains(button); wait++)
+                DashboardTests.Until(phone, button);
             phone.Send("tap " + button);
             DashboardTests.Until(phone, "command_centre_item_name");
             return phone;
+        }
+
+        /// <summary>The id of the shown Command Centre item of that name (command_centre_item_name#N).</summary>
+        static string Item(Phone phone, string name)
+        {
+            var names = phone.Screen.Split('\n').Where(line => line.Contains("command_centre_item_name")).ToList();
+            var index = names.FindIndex(line => line.EndsWith("\"" + name + "\""));
+            return "command_centre_item_name" + (index > 0 ? "#" + (index + 1) : "");
         }
 
         [Fact]
@@ -32,6 +43,24 @@ namespace ZentaNo.Tests
             Assert.Contains("\"Data Bundles\"", topUp);
             Assert.Contains("\"SMS/MMS Bundles\"", topUp);
             Assert.Contains("\"Emergency Top Up\"", topUp);
+        }
+
+        [Fact]
+        public void TheSideMenusTopUpOpensAnIspProductsCommandCentreWithNothingToSubscribeTo()
+        {
+            using var server = new PrirodexServer();
+            using var phone = DashboardTests.LoggedIn(server, "sipho.dlamini@mail.example", "Sipho2024");
+
+            phone.Send("tap home");
+            var products = phone.Send("tap quick_link");
+            Assert.Contains("TopupQuickLinkFragment", products);
+            Assert.Contains("\"Router\"", products);
+
+            phone.Send("tap topup_product_name#3");
+            var commandCentre = DashboardTests.Until(phone, "command_centre_item_name");
+            Assert.Contains("\"ISP Bundles\"", commandCentre);
+            Assert.DoesNotContain("\"Data Bundles\"", commandCentre);
+            Assert.Contains("\"We are unable to load your info at this point\"", phone.Send("tap android:text1#2"));
         }
 
         [Fact]
@@ -63,7 +92,7 @@ namespace ZentaNo.Tests
             using var server = new PrirodexServer();
             using var phone = CommandCentre(server);
 
-            phone.Send("tap command_centre_item_name#5");
+            phone.Send("tap " + Item(phone, "Redeem Voucher"));
             Assert.Contains("Voucher PIN can't be empty", phone.Send("tap NextButton"));
 
             phone.Send("type MobileNumberEditText 0731112222");
@@ -109,7 +138,7 @@ namespace ZentaNo.Tests
             using var server = new PrirodexServer();
             using var phone = CommandCentre(server, "manageLabelButton");
 
-            phone.Send("tap command_centre_item_name#2");
+            phone.Send("tap " + Item(phone, "Transfer Data Bundles"));
             Assert.Contains("Mobile Number can't be empty", phone.Send("tap transfer_data_step1_button"));
             phone.Send("type transfer_data_step1_mobile_number 0839876543");
             phone.Send("tap transfer_data_step1_button");
@@ -123,6 +152,49 @@ namespace ZentaNo.Tests
             phone.Send("tap transferAirtimeResultCancelButton");
             phone.Send("tap spinner_item#8");
             Assert.Contains("TransferDataFailureFragment", phone.Send("tap transfer_data_button"));
+        }
+    
+        [Fact]
+        public void AnAirtimeAdvanceIsAddedAndOwedAndListedAndAnotherIsRefused()
+        {
+            using var server = new PrirodexServer();
+            using var phone = CommandCentre(server);
+
+            phone.Send("tap " + Item(phone, "Emergency Top Up"));
+            DashboardTests.Until(phone, "\"R10\"");
+            phone.Send("tap spinner_item#3");
+            Assert.Contains("You need to accept the Terms and Conditions", phone.Send("tap btn_PurchaseAdvance"));
+            phone.Send("tap advance_terms");
+            Assert.Contains("TopupSuccessFragment", phone.Send("tap btn_PurchaseAdvance"));
+            Assert.Contains("10.00 airtime, owed R11.00", server.ConsoleLine("Advance ADV\\d+ for 0731112222.*"));
+
+            phone.Send("back");
+            phone.Send("tap advance_history_button");
+            phone.Send("type advance_history_start_date " + System.DateTime.Today.AddDays(-7).ToString("yyyy-MM-dd"));
+            phone.Send("type advance_history_end_date " + System.DateTime.Today.ToString("yyyy-MM-dd"));
+            var history = phone.Send("tap advance_history_view");
+            Assert.Contains("advance_transaction  PrirodexTextView  \"ADV", history);
+            Assert.Contains("\"11\"", history);
+
+            phone.Send("back");
+            phone.Send("back");
+            phone.Send("tap " + Item(phone, "Emergency Top Up"));
+            Assert.Contains("No Airtime options loaded", DashboardTests.Until(phone, "GenericModalPopup"));
+        }
+
+        [Fact]
+        public void TheNumbersProtectionShowsAndIsChanged()
+        {
+            using var server = new PrirodexServer();
+            using var phone = CommandCentre(server, "manageLabelButton");
+
+            phone.Send("tap " + Item(phone, "Protect Your Mobile Number"));
+            var screen = DashboardTests.Until(phone, "protection_enabled");
+            Assert.Contains("protection_enabled  CheckBox  [x]", screen);
+            phone.Send("tap protection_enabled");
+            phone.Send("back");
+            phone.Send("tap " + Item(phone, "Protect Your Mobile Number"));
+            Assert.Contains("protection_enabled  CheckBox  [ ]", DashboardTests.Until(phone, "protection_enabled"));
         }
     }
 }
