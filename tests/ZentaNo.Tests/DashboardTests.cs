@@ -221,6 +221,8 @@ namespace ZentaNo.Tests
                 MvxAndroidSetupSingleton.ClearSingleton();
                 ActivityHost.AppAssembly = typeof(Resource).Assembly;
                 MvxAndroidSetupSingleton.EnsureSingletonAvailable(ActivityHost.Application).EnsureInitialized();
+                // The app's caches outlive a test in this process: a login handle kept from another test's server is forgotten.
+                await ZentaNo.Helpers.CacheHelper.ClearCacheAsync();
                 await Mvx.Resolve<IUserAccountManager>().LoginAsync("thandi.mokoena@mail.example", "Prirodex123", "test");
                 var products = Mvx.Resolve<IProductsManager>();
 
@@ -233,6 +235,7 @@ namespace ZentaNo.Tests
             }
             finally
             {
+                await ZentaNo.Helpers.CacheHelper.ClearCacheAsync();
                 Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
             }
         }
