@@ -128,5 +128,27 @@ namespace ZentaNo.Tests
             var month = DateTime.Today.AddMonths(-1).ToString("MMMM yyyy");
             Assert.Contains("Your " + month + " invoice will arrive in your inbox shortly.", sent);
         }
+
+        [Fact]
+        public void ADisputeWithItsReasonIsLoggedAndShowsItsCaseNumber()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+            Until(phone, "tap account_total_current_bill", "current_bill_overview_dispute");
+            Until(phone, "tap current_bill_overview_dispute", "dispute_button");
+            phone.Send("tap spinner_item#2");   // 0821234567
+            phone.Send("tap spinner_item#10");  // November's invoice
+            phone.Send("tap spinner_item#15");  // Detailed Billing
+            phone.Send("type dispute_contact_number 0821234567");
+
+            var refused = phone.Send("tap dispute_button");
+            Assert.Contains("Please describe the nature of your dispute", refused);
+            Assert.DoesNotContain("DisputeLoggedFragment", refused);
+
+            phone.Send("type dispute_comments A call is charged twice");
+            var logged = Until(phone, "tap dispute_button", "dispute_logged_case_ref");
+            Assert.Matches("dispute_logged_case_ref  PrirodexTextView  \"TKT-\\d+\"", logged);
+        }
     }
 }

@@ -376,7 +376,7 @@ namespace ZentaNo.ViewModels
 
 									caseNumber = await CaseManager.CreateCaseAsync(CaseType.BillingDispute, associatedAccount.CRMContactId, associatedAccount.Source, nameof(DisputeBillViewModel), "", details);
 								}
-								ShowViewModel<DisputeLoggedViewModel>(new { caseNumber = caseNumber });
+								ShowViewModel<DisputeLoggedViewModel>(new { caseId = caseNumber });
 								return;
 							}
 
