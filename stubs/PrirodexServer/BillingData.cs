@@ -11,6 +11,33 @@ namespace PrirodexServer
     public partial class ServerData
     {
         public List<BillingAccount> BillingAccounts { get; set; } = new List<BillingAccount>();
+        public List<CrmContact> CrmContacts { get; set; } = new List<CrmContact>();
+    }
+
+    // What the CRM holds of a contact (data.json "crmContacts"): title, street address and electronic addresses (type M
+    // mobile, PH home phone, E e-mail, ...).
+    public class CrmContact
+    {
+        public string CrmContactId { get; set; }
+        public string Title { get; set; }
+        public StreetAddress StreetAddress { get; set; }
+        public List<ElectronicAddress> ElectronicAddresses { get; set; } = new List<ElectronicAddress>();
+    }
+
+    public class StreetAddress
+    {
+        public string StreetNumber { get; set; }
+        public string StreetName { get; set; }
+        public string Suburb { get; set; }
+        public string City { get; set; }
+        public string PostalCode { get; set; }
+        public string Province { get; set; }
+    }
+
+    public class ElectronicAddress
+    {
+        public string Type { get; set; }
+        public string Value { get; set; }
     }
 
     public class BillingAccount
@@ -18,6 +45,7 @@ namespace PrirodexServer
         public string BanNumber { get; set; }
         public string EftReference { get; set; }
         public int PaymentTermDays { get; set; } = 25;
+        public StreetAddress BillingAddress { get; set; }
         public List<Invoice> Invoices { get; set; } = new List<Invoice>();
         public List<Payment> Payments { get; set; } = new List<Payment>();
 

@@ -1,8 +1,9 @@
 // Stand-in for the Prirodex backend's billing services (eportal eCustomer and eBilling): an account's amount due
 // (getAccountOutstandingBalance, jobs J13 and J21) and its financial summary - the bills of a period with the balances
 // carried and the payments made towards each (getAccountFinancialSummary, jobs J13 and J22-J24, J26); e-mailing an
-// invoice (getInvoices, sendInvoiceOTP, sendInvoicePDF; J27), the OTP and the "sent" mail going to the console. Only
-// the subscriber's own accounts are answered.
+// invoice (getInvoices, sendInvoiceOTP, sendInvoicePDF; J27), the OTP and the "sent" mail going to the console; the
+// account settings' contact details and billing addresses (getCRMContactDetails, getCustomerBillingAccountInformation;
+// J29). Only the subscriber's own accounts and contact are answered.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -86,6 +87,8 @@ namespace PrirodexServer
             Api.Protected(app, state, "/eportal/eBilling/api/getInvoices", (subscriber, values, context) => Invoices(state, subscriber, values));
             Api.Protected(app, state, "/eportal/eBilling/api/sendInvoiceOTP", (subscriber, values, context) => SendInvoiceOtp(state, subscriber, values));
             Api.Protected(app, state, "/eportal/eBilling/api/sendInvoicePDF", (subscriber, values, context) => SendInvoicePdf(state, subscriber, values));
+            Api.Protected(app, state, "/eportal/eCustomer/api/getCRMContactDetails", (subscriber, values, context) => ContactDetails(state, subscriber, values));
+            Api.Protected(app, state, "/eportal/eCustomer/api/getCustomerBillingAccountInformation", (subscriber, values, context) => BillingInformation(state, subscriber, values));
         }
 
         // The account's invoices dated from fromdate to todate (yyyy-MM-dd), newest first.
@@ -128,6 +131,69 @@ namespace PrirodexServer
             var (invoice, email) = mail.Value;
             Console.WriteLine("Invoice " + invoice.InvoiceNumber + " (" + invoice.BillDate.ToString("MMMM yyyy", CultureInfo.InvariantCulture) + ", " + invoice.DocId + ") e-mailed to " + email);
             return Reply.Ok(null, "Your invoice is on its way to " + email + ".");
+        }
+
+        // The CRM's record of the subscriber's own contact: ID, title, street address and electronic addresses.
+        private static IResult ContactDetails(ServerState state, Subscriber subscriber, RequestValues values)
+        {
+            if (values["crmContactId"] != subscriber.CrmContactId)
+                return Reply.Refused("crm-001", "Contact unknown", "We could not find your contact details.");
+            var contact = state.Data.CrmContacts.FirstOrDefault(c => c.CrmContactId == subscriber.CrmContactId) ?? new CrmContact();
+            var street = contact.StreetAddress;
+            return Reply.Ok(new
+            {
+                personalIdentification = new[] { new { documentType = subscriber.IdType, documentNumber = subscriber.IdNumber, isDefault = true } },
+                personalDetails = new { title = contact.Title ?? "EMPTY", firstName = subscriber.Firstname, lastName = subscriber.Lastname },
+                addresses = new
+                {
+                    electronicAddress = contact.ElectronicAddresses.Select(e => new { electronicAddressType = e.Type, electronicAddressValue = e.Value, isPrimaryInd = false }).ToList(),
+                    streetAddress = street == null ? null : new
+                    {
+                        addressType = "Street",
+                        streetNumber = street.StreetNumber,
+                        streetName = street.StreetName,
+                        suburb = street.Suburb,
+                        postalcode = street.PostalCode,
+                        city = street.City,
+                        province = street.Province,
+                        country = "South Africa"
+                    }
+                }
+            });
+        }
+
+        // The billing arrangements of the customer, or of the account one of the subscriber's services is on (the app
+        // sends an account's service id under crmCustomerId), with their billing addresses.
+        private static IResult BillingInformation(ServerState state, Subscriber subscriber, RequestValues values)
+        {
+            var id = values["crmCustomerId"];
+            var accounts = subscriber.Accounts.Where(a => id != null && (id == subscriber.CrmCustomerId || a.Services.Any(s => s.ServiceId == id))).ToList();
+            if (accounts.Count == 0)
+                return NotYourAccount();
+            return Reply.Ok(accounts.Select(account =>
+            {
+                var address = state.Billing(account).BillingAddress;
+                return new
+                {
+                    billingArangementId = account.BanNumber,
+                    baDetails = new
+                    {
+                        accountNumber = account.BanNumber,
+                        bANumber = account.BanNumber,
+                        billingArrangementStatus = account.Status,
+                        billingArrangementBillInfo = new { billFormat = "Email", billLanguage = "English", emailAddress = subscriber.Username },
+                        addressInformation = address == null ? null : new
+                        {
+                            physicalStreetNumber = address.StreetNumber,
+                            physicalStreetName = address.StreetName,
+                            physicalSuburb = address.Suburb,
+                            physicalTown = address.City,
+                            physicalPostalCode = address.PostalCode
+                        }
+                    },
+                    contactInfo = new { customerID = subscriber.CrmCustomerId, customerName = subscriber.Firstname + " " + subscriber.Lastname }
+                };
+            }).ToList());
         }
 
         public static IResult NotYourAccount() =>

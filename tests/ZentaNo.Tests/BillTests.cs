@@ -150,5 +150,27 @@ namespace ZentaNo.Tests
             var logged = Until(phone, "tap dispute_button", "dispute_logged_case_ref");
             Assert.Matches("dispute_logged_case_ref  PrirodexTextView  \"TKT-\\d+\"", logged);
         }
+
+        [Fact]
+        public void AccountSettingsShowTheCrmDetailsAndAChangeRequestLogsACase()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+            Until(phone, "tap menu_account_settings", "account_settings_billing_address");
+
+            var billing = Until(phone, "tap account_settings_billing_address", "billing_address_code");
+            Assert.Contains("billing_address_address  PrirodexTextView  \"27 Fourth Street\"", billing);
+            phone.Send("back");
+            var personal = Until(phone, "tap account_settings_personal_details", "personal_details_id_number");
+            Assert.Contains("personal_details_title  PrirodexTextView  \"Ms\"", personal);
+            phone.Send("back");
+
+            Until(phone, "tap account_settings_contact_details", "contact_details_request_change");
+            Until(phone, "tap contact_details_request_change", "case_contact_request");
+            phone.Send("type case_contact_number 0821234567");
+            var done = Until(phone, "tap case_contact_request", "Case reference number");
+            Assert.Matches("Case reference number: CAS-\\d+", done);
+        }
     }
 }

@@ -233,9 +233,9 @@ namespace ZentaNo.ViewModels
 
 				ShowViewModel<AccountSettingsPersonalDetailsViewModel>(new
 				{
-					personalDetails = JsonConvert.SerializeObject(data),
+					tabData = JsonConvert.SerializeObject(data),
 					accountNumber = AccountNumber,
-					title = BillAccount.Title
+					accountTitle = BillAccount.Title
 				});
 			}));
 
@@ -250,9 +250,9 @@ namespace ZentaNo.ViewModels
 
 				ShowViewModel<AccountSettingsBillingAddressViewModel>(new
 				{
-					address = JsonConvert.SerializeObject(BillingAddress),
+					tabData = JsonConvert.SerializeObject(BillingAddress),
 					accountNumber = AccountNumber,
-					title = BillAccount.Title
+					accountTitle = BillAccount.Title
 				});
 			}));
 
@@ -267,9 +267,9 @@ namespace ZentaNo.ViewModels
 
 				ShowViewModel<AccountSettingsPhysicalAddressViewModel>(new
 				{
-					address = JsonConvert.SerializeObject(PhysicalAddress),
+					tabData = JsonConvert.SerializeObject(PhysicalAddress),
 					accountNumber = AccountNumber,
-					title = BillAccount.Title
+					accountTitle = BillAccount.Title
 				});
 			}));
 
@@ -284,9 +284,9 @@ namespace ZentaNo.ViewModels
 
 				ShowViewModel<AccountSettingsContactDetailsViewModel>(new
 				{
-					contactDetails = JsonConvert.SerializeObject(ContactDetails),
+					tabData = JsonConvert.SerializeObject(ContactDetails),
 					accountNumber = AccountNumber,
-					title = BillAccount.Title
+					accountTitle = BillAccount.Title
 				});
 			}));
 

@@ -327,7 +327,8 @@ namespace Android.App
 
         internal bool DispatchOptionsItemSelected(IMenuItem item)
         {
-            foreach (TFragment fragment in Engine.Added)
+            // An item may show another fragment: the fragments are taken as they were when it was selected.
+            foreach (TFragment fragment in Engine.Added.ToList())
             {
                 if (fragment.HasOptionsMenu && !fragment.IsHidden && fragment.OnOptionsItemSelected(item))
                     return true;

@@ -84,12 +84,12 @@ namespace ZentaNo.ViewModels
 							(
 								new
 								{
-									tab = AccountSettingsTab.BillingAddress,
+									previousTab = AccountSettingsTab.BillingAddress,
 									tabData = JsonConvert.SerializeObject(AddressModel),
 									accountNumber = AccountNumber,
 									accountTitle = AccountTitle,
 									caseType = CaseType.UpdateCRMCustomerDetails,
-									subject = "Request for a billing address change."
+									caseString = "Request for a billing address change."
 								}
 							);
 						}));

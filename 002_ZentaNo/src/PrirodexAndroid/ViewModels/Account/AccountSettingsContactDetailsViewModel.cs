@@ -137,12 +137,12 @@ namespace ZentaNo.ViewModels
 							(
 								new
 								{
-									tab = AccountSettingsTab.ContactDetails,
+									previousTab = AccountSettingsTab.ContactDetails,
 									tabData = JsonConvert.SerializeObject(ContactDetails),
 									accountNumber = AccountNumber,
 									accountTitle = AccountTitle,
 									caseType = CaseType.UpdateCRMContactDetails,
-									subject = "Request for a contact detail change."
+									caseString = "Request for a contact detail change."
 								}
 							);
 						}));

@@ -82,12 +82,12 @@ namespace ZentaNo.ViewModels
 							(
 								new
 								{
-									tab = AccountSettingsTab.PhysicalAddress,
+									previousTab = AccountSettingsTab.PhysicalAddress,
 									tabData = JsonConvert.SerializeObject(AddressModel),
 									accountNumber = AccountNumber,
 									accountTitle = AccountTitle,
 									caseType = CaseType.UpdateCRMCustomerDetails,
-									subject = "Request for a physical address change."
+									caseString = "Request for a physical address change."
 								}
 							);
 						}));

@@ -146,7 +146,7 @@ namespace ZentaNo.ViewModels
         {
             get
             {
-                return _requestChangeCommand ?? (_requestChangeCommand = new MvxCommand(() => ShowViewModel<AccountSettingsCaseContactViewModel>(new { tab = AccountSettingsTab.PersonalDetails, tabData = JsonConvert.SerializeObject(_details), accountNumber = AccountNumber, accountTitle = AccountTitle, caseType = CaseType.UpdateCRMCustomerDetails, description = "Request for a personal details change." })));
+                return _requestChangeCommand ?? (_requestChangeCommand = new MvxCommand(() => ShowViewModel<AccountSettingsCaseContactViewModel>(new { previousTab = AccountSettingsTab.PersonalDetails, tabData = JsonConvert.SerializeObject(_details), accountNumber = AccountNumber, accountTitle = AccountTitle, caseType = CaseType.UpdateCRMCustomerDetails, caseString = "Request for a personal details change." })));
             }
         }
     }
