@@ -529,6 +529,8 @@ namespace ZentaNo.Droid
 		}
 		public partial class Layout
 		{
+			// A product found for linking (LinkAccountStep4's list): a layout file of its own, so Android gives it an id.
+			public const int link_account_item_template = 2130969950;
 			public const int AccessAppModalPopup = 2130969025;
 			public const int AccountSettingsBillingAddressView = 2130969026;
 			public const int AccountSettingsCaseContactView = 2130969027;
@@ -801,6 +803,8 @@ namespace ZentaNo.Droid
 			public const int usage_history_fragment = 2130969294;
 			// A month of the usage history chart: a layout file of its own, so Android gives it an id.
 			public const int usage_history_month_item = 2130969909;
+			// A quick link of the side menu: a layout file of its own, so Android gives it an id.
+			public const int slide_out_menu_item = 2130969910;
 			public const int welcome_fragment_tablet = 2130969295;
 		}
 		public partial class Menu
