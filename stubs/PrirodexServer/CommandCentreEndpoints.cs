@@ -1,7 +1,11 @@
-// Stand-in for the Prirodex backend's Command Centre services (job J20): the feasibility matrix of a product (onnet
-// feasibilityMatrix), the bundles it may buy (onnet getEligibleBundles) and an ISP account's recharge eligibility
-// (eportal getISPRechargeEligibility). Logged in (protected paths) a number must be one of the user's products;
-// logged out (public paths) it must be the number the phone is on-net as.
+// Stand-in for the Prirodex backend's Command Centre and top-up services: a product's feasibility matrix and eligible
+// bundles (onnet feasibilityMatrix, getEligibleBundles) and an ISP account's recharge eligibility (eportal
+// getISPRechargeEligibility) for the Command Centre (job J20); buying a bundle with airtime (purchaseBundle, J31);
+// vouchers (redeemVoucher, J34); airtime transfers with the donor's OTP, or at once on-net (initiateTransferAirtime,
+// completeTransferAirtime, transferAirtime, J35); data transfers (queryTransferableResources, transferData, J36);
+// airtime and data advances (getEmergencyTopUpEligibility, purchaseAirtimeAdvance, getAirtimeAdvanceHistory, J37).
+// Logged in (protected paths) a number must be one of the user's products; logged out (public paths) it must be the
+// number the phone is on-net as.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -305,14 +309,14 @@ namespace PrirodexServer
 
         // Maps an onnet Command Centre path (public or protected) whose request names a number: the handler gets that
         // number's product.
-        public static void OnNumber(WebApplication app, ServerState state, string access, string name, Func<Service, RequestValues, IResult> handler, string numberKey = "msisdn")
+        public static void OnNumber(WebApplication app, ServerState state, string access, string name, Func<Service, RequestValues, IResult> handler)
         {
             var path = "/onnet/" + access + "/api/" + name;
             if (access == "public")
             {
                 Api.Public(app, state, path, (values, context) =>
                 {
-                    var service = values[numberKey] == state.Data.Network.OnnetMsisdn ? FindService(state, values[numberKey]) : null;
+                    var service = values["msisdn"] == state.Data.Network.OnnetMsisdn ? FindService(state, values["msisdn"]) : null;
                     return service == null ? NotYours() : handler(service, values);
                 });
             }
@@ -320,7 +324,7 @@ namespace PrirodexServer
             {
                 Api.Protected(app, state, path, (subscriber, values, context) =>
                 {
-                    var service = subscriber.Accounts.SelectMany(a => a.Services).FirstOrDefault(s => s.ServiceNumber == values[numberKey]);
+                    var service = subscriber.Accounts.SelectMany(a => a.Services).FirstOrDefault(s => s.ServiceNumber == values["msisdn"]);
                     return service == null ? NotYours() : handler(service, values);
                 });
             }
