@@ -133,6 +133,24 @@ namespace ZentaNo.Tests
         }
     
         [Fact]
+        public void OnNetWithoutLoginThePhonesNumberTransfersAirtimeAtOnce()
+        {
+            using var server = new PrirodexServer("--onnet", "0731112222");
+            using var phone = new Phone(server);
+            DashboardTests.Until(phone, "top_up");
+            phone.Send("tap top_up");
+            DashboardTests.Until(phone, "command_centre_item_name");
+
+            phone.Send("tap android:text1#3");
+            phone.Send("tap " + Item(phone, "Transfer Airtime"));
+            phone.Send("type transfer_airtime_mobile_number 0839876543");
+            phone.Send("tap spinner_item#2");
+            phone.Send("tap transfer_airtime_terms");
+            Assert.Contains("TransferAirtimeSuccessFragment", phone.Send("tap transfer_airtime_button"));
+            Assert.Contains("from 0731112222 (R2.75) to 0839876543 (R10.00)", server.ConsoleLine("Airtime R10.00 moved.*"));
+        }
+
+        [Fact]
         public void DataIsTransferredFromWhatTheDonorHasAndTooMuchShowsTheFailureScreen()
         {
             using var server = new PrirodexServer();
