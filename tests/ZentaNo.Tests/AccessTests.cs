@@ -1,10 +1,14 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.App;
 using MvvmCross.Droid.Platform;
 using MvvmCross.Platform;
 using Xunit;
 using ZentaNo.Droid;
+using ZentaNo.Enumerations;
+using ZentaNo.Exceptions;
 using ZentaNo.Managers;
 
 namespace ZentaNo.Tests
@@ -66,27 +70,16 @@ namespace ZentaNo.Tests
         public async Task RegisteringWithTheOtpTheServerSentLetsTheNewSubscriberLogIn()
         {
             using var server = new PrirodexServer();
-            Environment.SetEnvironmentVariable("PRIRODEX_SERVER", server.Url);
-            try
-            {
-                ActivityHost.Reset();
-                MvxAndroidSetupSingleton.ClearSingleton();
-                ActivityHost.AppAssembly = typeof(Resource).Assembly;
-                MvxAndroidSetupSingleton.EnsureSingletonAvailable(ActivityHost.Application).EnsureInitialized();
-                var accounts = Mvx.Resolve<IUserAccountManager>();
+            using var app = new InProcessApp(server);
+            var accounts = Mvx.Resolve<IUserAccountManager>();
 
-                await accounts.GetRegistrationOTPAsync("nomsa.khumalo@mail.example", "Nomsa", "Khumalo", "Passport", "B7654321", "Nomsa2024",
-                    false, "0827778888", true, "test");
-                await Assert.ThrowsAnyAsync<Exception>(() => accounts.VerifyRegistrationOTPAsync("000000", "nomsa.khumalo@mail.example", "test"));
-                await accounts.VerifyRegistrationOTPAsync(server.OtpFor("0827778888"), "nomsa.khumalo@mail.example", "test");
-                await accounts.LoginAsync("nomsa.khumalo@mail.example", "Nomsa2024", "test");
+            await accounts.GetRegistrationOTPAsync("nomsa.khumalo@mail.example", "Nomsa", "Khumalo", "Passport", "B7654321", "Nomsa2024",
+                false, "0827778888", true, "test");
+            await Assert.ThrowsAnyAsync<Exception>(() => accounts.VerifyRegistrationOTPAsync("000000", "nomsa.khumalo@mail.example", "test"));
+            await accounts.VerifyRegistrationOTPAsync(server.OtpFor("0827778888"), "nomsa.khumalo@mail.example", "test");
+            await accounts.LoginAsync("nomsa.khumalo@mail.example", "Nomsa2024", "test");
 
-                Assert.True(Mvx.Resolve<ISettingsManager>().IsLoggedIn());
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
-            }
+            Assert.True(Mvx.Resolve<ISettingsManager>().IsLoggedIn());
         }
 
         [Fact]
@@ -298,6 +291,102 @@ namespace ZentaNo.Tests
             phone.Send("type edit_username sipho.dlamini@mail.example");
             phone.Send("type edit_secret Sipho2024");
             Assert.Contains("The username or password entered is incorrect", phone.Send("tap button"));
+        }
+
+        [Fact]
+        public void ASubscriberWithNoAccountsLinksHerMobileWithTheOtpAndItShowsAmongHerProducts()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LeratoStartingAgainAfterHerFirstLogin(server);
+            Assert.Contains("LinkAccountStep1Fragment", phone.Screen);
+            phone.Send("tap link_account_continue");
+            phone.Send("tap spinner_item#2");
+            phone.Send("tap spinner_item#8");
+            phone.Send("type link2_mobile 0845556666");
+            phone.Send("type link2_id_number A12345678");
+            phone.Send("type link2_friendly_name Lerato phone");
+            phone.Send("tap link2_terms");
+            phone.Send("tap link2_continue");
+            phone.Send("type link3_otp 000000");
+            Assert.Contains("The one-time PIN you entered is incorrect", phone.Send("tap link3_submit"));
+            phone.Send("tap defaultButton");
+            phone.Send("type link3_otp " + server.OtpFor("0845556666"));
+            Assert.Contains("link_item_number  PrirodexTextView  \"0845556666\"", phone.Send("tap link3_submit"));
+            Assert.Contains("\"Lerato phone\"", phone.Send("tap link4_continue"));
+        }
+
+        [Fact]
+        public void NotMyAccountLogsAnUnlinkCaseWhoseReferenceTheAppShows()
+        {
+            using var server = new PrirodexServer();
+            using var phone = LeratoStartingAgainAfterHerFirstLogin(server);
+            phone.Send("tap link_account_continue");
+            phone.Send("tap spinner_item#4");
+            phone.Send("tap spinner_item#8");
+            phone.Send("type link2_home_landline 0214441234");
+            phone.Send("type link2_home_account 4004441234");
+            phone.Send("type link2_id_number A12345678");
+            phone.Send("type link2_friendly_name Home");
+            phone.Send("tap link2_terms");
+            phone.Send("tap link2_continue");
+            phone.Send("tap android:text1#2");
+            Assert.Contains("Please confirm that 0214441234 is not your account", phone.Send("tap link_item_not_mine"));
+
+            var reference = Regex.Match(phone.Send("tap requestRemoval_button"), @"Case reference number: (CAS-\d+)").Groups[1].Value;
+            Assert.StartsWith("CAS-", reference);
+            Assert.NotEmpty(server.ConsoleLine("Case " + reference + " logged for CRMC-100003: Un-link a contact from a customer"));
+        }
+
+
+        [Fact]
+        public async Task CasesAndLinksFollowTheBackendsRecordsAndRefuseWhatTheyDoNotMatch()
+        {
+            using var server = new PrirodexServer();
+            using var app = new InProcessApp(server);
+            await Mvx.Resolve<IUserAccountManager>().LoginAsync("thandi.mokoena@mail.example", "Prirodex123", "test");
+            var cases = Mvx.Resolve<ICaseManager>();
+            var orders = Mvx.Resolve<IOrdersManager>();
+
+            var reference = await cases.CreateCaseAsync(CaseType.BillingDispute, "CRMC-100001", "CMSS", "test", null, "Charged twice", "Please call back");
+            var ticket = await cases.CreateTicketAsync("0821234567", "0821234567", "thandi.mokoena@mail.example", "test", "Roaming charges");
+            await Assert.ThrowsAsync<WebServiceException>(() => cases.CreateCaseAsync(CaseType.BillingDispute, "CRMC-100002", "IN", "test"));
+            await Assert.ThrowsAsync<WebServiceException>(() => cases.CreateTicketAsync("0731112222", "0731112222", "", "test", "Not hers"));
+
+            var byId = await orders.GetCustomerCasesDetailFromIdAsync("8501015800088", "test", DateTime.Now.AddYears(-1), DateTime.Now);
+            var logged = byId.Cases.Single(c => c.CaseReference == reference);
+            Assert.Equal("Lodge a billing dispute", logged.CaseTitle);
+            Assert.Equal("Charged twice" + Environment.NewLine + "Please call back", logged.LogNotes);
+            Assert.Same(TrackingItemStatus.Logged, logged.Status);
+            Assert.Contains(byId.Cases, c => c.CaseReference == ticket);
+            Assert.Equal(new[] { "CAS-100002" }, (await orders.GetCustomerCasesDetailFromMsisdnAsync("0117654321", "test")).Cases.Select(c => c.CaseReference));
+            Assert.Empty((await orders.GetCustomerCasesDetailFromIdAsync("9006150123089", "test")).Cases);
+            Assert.Equal("ORD-300001", (await orders.GetCustomerOrdersDetailsAsync("8501015800088", "test")).OrderDetails.Single().OrderNumber);
+
+            var accounts = Mvx.Resolve<IUserAccountManager>();
+            var wrongId = await Assert.ThrowsAsync<WebServiceException>(() => accounts.LinkAccountFixedLineAsync("thandi.mokoena@mail.example", "SA ID", "8501015800088", "0214441234", "4004441234", "Home", "test"));
+            Assert.Equal("The ID number does not match the account holder's.", wrongId.Message);
+            var wrongAccount = await Assert.ThrowsAsync<WebServiceException>(() => accounts.LinkAccountBusinessFixedLineAsync("thandi.mokoena@mail.example", "Passport", "A12345678", "4004441234", "0117778888", "2019/123456/07", "Studio", "test"));
+            Assert.Equal("The account number does not match this number's account.", wrongAccount.Message);
+            var wrongRegistration = await Assert.ThrowsAsync<WebServiceException>(() => accounts.LinkAccountBusinessFixedLineAsync("thandi.mokoena@mail.example", "Passport", "A12345678", "4007778888", "0117778888", "2000/000000/07", "Studio", "test"));
+            Assert.Equal("The business registration number does not match the account's.", wrongRegistration.Message);
+        }
+
+        /// <summary>
+        /// Lerato (no accounts yet) logs in remembered and passes the welcome screen; the app started again logs her in
+        /// and offers to link accounts.
+        /// </summary>
+        static Phone LeratoStartingAgainAfterHerFirstLogin(PrirodexServer server)
+        {
+            var storage = Phone.NewStorage();
+            using (var first = new Phone(server, storage))
+            {
+                first.Send("type edit_username lerato.nkosi@mail.example");
+                first.Send("type edit_secret Lerato2024");
+                first.Send("tap remember_me");
+                first.Send("tap button");
+                first.Send("tap welcome_next");
+            }
+            return new Phone(server, storage);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using Xunit;
 
@@ -10,7 +11,7 @@ namespace ZentaNo.Tests
         static string Until(Phone phone, string command, string expected)
         {
             var screen = phone.Send(command);
-            for (var i = 0; i < 60 && !screen.Contains(expected); i++)
+            for (var deadline = DateTime.UtcNow.AddSeconds(90); !screen.Contains(expected) && DateTime.UtcNow < deadline;)
             {
                 Thread.Sleep(250);
                 screen = phone.Send("screen");
@@ -28,6 +29,13 @@ namespace ZentaNo.Tests
             return Until(phone, "tap tabLayoutTextView#3", "mybill_item_amount");
         }
 
+        /// <summary>Logs Thandi in and opens her account's overview.</summary>
+        static string OpenOverview(Phone phone)
+        {
+            OpenAccounts(phone);
+            return Until(phone, "tap mybill_item_title", "account_item_title");
+        }
+
         [Fact]
         public void TheAccountsTabShowsEachBillingAccountWithItsAmountDue()
         {
@@ -36,10 +44,111 @@ namespace ZentaNo.Tests
 
             var screen = OpenAccounts(phone);
 
-            Assert.Contains("MyBillFragment", screen);
+            Assert.True(screen.Contains("MyBillFragment"), screen);
             Assert.Contains("\"Household\"", screen);
             // 3670.80 invoiced over six months less 2937.05 paid
             Assert.Contains("\"R733.75\"", screen);
+        }
+
+        [Fact]
+        public void AnAccountOpensItsOverviewWithItsTotalAndProducts()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            var screen = OpenOverview(phone);
+
+            Assert.Contains("MyBillAccountTotalFragment", screen);
+            Assert.Contains("\"R733.75\"", screen);
+            Assert.Contains("\"Home phone\"", screen);
+        }
+
+        [Fact]
+        public void HowToPayAndEftShowTheAccountsReference()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+
+            var popup = Until(phone, "tap account_total_how_do_i_pay", "eftRefLabel");
+            Assert.Contains("HowDoIPayPopup", popup);
+            Assert.Contains("eftRefLabel  PrirodexTextView  \"PRZ4001234567\"", popup);
+
+            phone.Send("tap defaultButton");
+            var eft = Until(phone, "tap account_total_eft", "eft_reference");
+            Assert.Contains("eft_reference  PrirodexTextView  \"PRZ4001234567\"", eft);
+        }
+
+        [Fact]
+        public void TheCurrentBillShowsLastMonthsBillWithTheBalanceCarried()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+
+            var screen = Until(phone, "tap account_total_current_bill", "current_bill_row_amount#6");
+
+            Assert.Contains("current_bill_total  PrirodexTextView  \"R733.75\"", screen);
+            // October's 612.40 less the 500.00 paid towards it, carried into November's bill
+            Assert.Contains("current_bill_row_amount  TextView  \"R 112.40\"", screen);
+            Assert.Contains("current_bill_row_amount#6  TextView  \"R 733.75\"", screen);
+        }
+
+        [Fact]
+        public void PaymentHistoryListsThePaymentsAndOneOpensItsDetails()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+
+            var history = Until(phone, "tap account_total_payment_history", "payment_item_amount#6");
+            Assert.Contains("payment_item_type#2  PrirodexTextView  \"Card\"", history);
+
+            var details = Until(phone, "tap payment_item_date#2", "PaymentHistoryInvoicePopup");
+            Assert.Contains("\"R 290.00\"", details);
+            Assert.Contains("\"Invoice Number: INV-70000103\"", details);
+        }
+
+        [Fact]
+        public void EmailingABillNeedsTheOtpTheServerSent()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+            Until(phone, "tap account_total_current_bill", "current_bill_overview_email");
+            Until(phone, "tap current_bill_overview_email", "email_bill_send");
+            Until(phone, "tap email_bill_send", "email_bill_otp_submit");
+            var otp = server.OtpFor("0821234567");
+
+            phone.Send("type email_bill_otp " + (otp == "000000" ? "111111" : "000000"));
+            var refused = Until(phone, "tap email_bill_otp_submit", "email_bill_otp_submit");
+            Assert.DoesNotContain("EmailBillFinalFragment", refused);
+
+            phone.Send("type email_bill_otp " + otp);
+            var sent = Until(phone, "tap email_bill_otp_submit", "email_bill_final_text");
+            var month = DateTime.Today.AddMonths(-1).ToString("MMMM yyyy");
+            Assert.Contains("Your " + month + " invoice will arrive in your inbox shortly.", sent);
+        }
+
+        [Fact]
+        public void ADisputeWithItsReasonIsLoggedAndShowsItsCaseNumber()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+            Until(phone, "tap account_total_current_bill", "current_bill_overview_dispute");
+            Until(phone, "tap current_bill_overview_dispute", "dispute_button");
+            phone.Send("tap spinner_item#2");   // 0821234567
+            phone.Send("tap spinner_item#10");  // November's invoice
+            phone.Send("tap spinner_item#15");  // Detailed Billing
+            phone.Send("type dispute_contact_number 0821234567");
+
+            var refused = phone.Send("tap dispute_button");
+            Assert.Contains("Please describe the nature of your dispute", refused);
+            Assert.DoesNotContain("DisputeLoggedFragment", refused);
+
+            phone.Send("type dispute_comments A call is charged twice");
+            var logged = Until(phone, "tap dispute_button", "dispute_logged_case_ref");
+            Assert.Matches("dispute_logged_case_ref  PrirodexTextView  \"TKT-\\d+\"", logged);
         }
     }
 }

@@ -1,4 +1,10 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using MvvmCross.Platform;
 using Xunit;
+using ZentaNo.Managers;
+using ZentaNo.Services;
 
 namespace ZentaNo.Tests
 {
@@ -69,6 +75,7 @@ namespace ZentaNo.Tests
             Assert.Contains("CALL ME request to 31236", sms);
             Assert.Contains(Opened + "https://community.provider.example/", phone.Send("tap question2Text"));
         }
+
         [Fact]
         public void TheInboxShowsTheLastYearsMessagesAndKeepsReadAndArchivedAcrossRestarts()
         {
@@ -97,7 +104,14 @@ namespace ZentaNo.Tests
             Assert.DoesNotContain("Your bill is ready", kept);
             Assert.Contains("inbox_message_status#2  PrirodexTextView  \"Read\"", kept);
             Assert.Contains("inbox_message_title#2  PrirodexTextView  \"Technician appointment\"", kept);
+
+            // Leaving archive mode counts the unread messages again for the side menu: only the welcome is left.
+            again.Send("tap ShowArchiveButton");
+            again.Send("tap ExitArchivingModeButton");
+            again.Send("back");
+            Assert.Contains("navInboxCount  PrirodexTextView  \"1\"", again.Send("tap home"));
         }
+
         [Fact]
         public void TheShopTabOpensTheDealsPage()
         {
@@ -119,6 +133,23 @@ namespace ZentaNo.Tests
             Assert.Contains("get_help_item_title#13  PrirodexTextView  \"Ask The Community\"", phone.Send("tap tabLayoutTextView#4"));
             Assert.Contains(Opened + "https://community.provider.example/", phone.Send("tap get_help_item_title#13"));
             Assert.Contains(Opened + "http://deals.provider.example?mode=app", phone.Send("tap tabLayoutTextView#5"));
+        }
+
+        [Fact]
+        public async Task TheBackendGivesOnlyTheSubscribersOwnInteractionsBetweenTheDatesAsked()
+        {
+            using var server = new PrirodexServer();
+            using var app = new InProcessApp(server);
+            await Mvx.Resolve<IUserAccountManager>().LoginAsync("thandi.mokoena@mail.example", "Prirodex123", "test");
+            var customers = Mvx.Resolve<ICustomerService>();
+
+            var twoYears = await customers.GetCustomerInteractionsAsync("CRMCU-500001", DateTime.Today.AddYears(-2), DateTime.Today, "test");
+            Assert.Equal(4, twoYears.Payload.CustomerInteractions.Count);
+            var week = await customers.GetCustomerInteractionsAsync("CRMCU-500001", DateTime.Today.AddDays(-7), DateTime.Today, "test");
+            Assert.Equal("Your bill is ready", week.Payload.CustomerInteractions.Single().InteractionTitle);
+            var others = await customers.GetCustomerInteractionsAsync("CRMCU-500002", DateTime.Today.AddYears(-1), DateTime.Today, "test");
+            Assert.NotEqual(0, others.ResultCode);
+            Assert.Null(others.Payload);
         }
     }
 }
