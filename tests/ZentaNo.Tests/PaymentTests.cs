@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Threading;
 using Xunit;
 
 namespace ZentaNo.Tests
@@ -9,26 +8,11 @@ namespace ZentaNo.Tests
     /// card gateway declines a payment unless the test has it approve.</summary>
     public class PaymentTests
     {
-        /// <summary>Gives the command, then looks again while the app is still at work, until the screen shows the text.</summary>
+        /// <summary>Gives the command; the screen once it shows the text.</summary>
         static string Until(Phone phone, string command, string expected)
         {
-            var screen = phone.Send(command);
-            for (var i = 0; i < 60 && !screen.Contains(expected); i++)
-            {
-                Thread.Sleep(250);
-                screen = phone.Send("screen");
-            }
-            return screen;
-        }
-
-        static Phone LoggedIn(PrirodexServer server, string username, string password)
-        {
-            var phone = new Phone(server);
-            phone.Send("type edit_username " + username);
-            phone.Send("type edit_secret " + password);
-            Until(phone, "tap button", "welcome_next");
-            Until(phone, "tap welcome_next", "LoggedInTabActivity");
-            return phone;
+            phone.Send(command);
+            return DashboardTests.Until(phone, expected);
         }
 
         /// <summary>The test's own call to the card gateway: approve the payments that follow.</summary>
@@ -52,7 +36,7 @@ namespace ZentaNo.Tests
         public void AirtimeByCardIsDeclinedUntilTheGatewayApprovesAndThenTheAirtimeBalanceGoesUp()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            using var phone = DashboardTests.LoggedIn(server);
             Until(phone, "tap tabLayoutTextView#2", "topupLabelButton");
             Until(phone, "tap topupLabelButton", "Buy airtime by card.");
             Until(phone, "tap command_centre_item_name#4", "GetAirtimeActivity");
@@ -80,7 +64,7 @@ namespace ZentaNo.Tests
         public void ADataBundleByCardIsDeclinedUntilTheGatewayApprovesAndThenTheProductHasItsData()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            using var phone = DashboardTests.LoggedIn(server);
             Until(phone, "tap tabLayoutTextView#2", "topupLabelButton");
             Until(phone, "tap topupLabelButton", "command_centre_item_name");
             Until(phone, "tap command_centre_item_name", "GPRSBundlesActivity");
@@ -109,7 +93,7 @@ namespace ZentaNo.Tests
         public void ABillPaidByCardFromTheAccountOverviewIsDeclinedUntilTheGatewayApprovesAndThenTheAmountDueGoesDown()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            using var phone = DashboardTests.LoggedIn(server);
             Until(phone, "tap tabLayoutTextView#3", "mybill_item_title");
             Until(phone, "tap mybill_item_title", "account_total_pay_now");
             Assert.Contains("amountOutstandingTextView  PrirodexTextView  \"733.75\"", Until(phone, "tap account_total_pay_now", "PayBillFragment"));
@@ -134,7 +118,7 @@ namespace ZentaNo.Tests
         public void ABillPaidByCardFromTheDashboardIsDeclinedUntilTheGatewayApprovesAndThenTheAmountDueGoesDown()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            using var phone = DashboardTests.LoggedIn(server);
             Until(phone, "screen", "spinner_item#3");
             Until(phone, "tap spinner_item#3", "pay_now_button");
             var payBill = Until(phone, "tap pay_now_button", "PayBillFragment");
@@ -161,7 +145,7 @@ namespace ZentaNo.Tests
         public void TooLittleAirtimeIsRefusedAndBothCancelLinksCloseThePaymentWithoutPaying()
         {
             using var server = new PrirodexServer();
-            using var phone = LoggedIn(server, "thandi.mokoena@mail.example", "Prirodex123");
+            using var phone = DashboardTests.LoggedIn(server);
             Until(phone, "tap tabLayoutTextView#2", "topupLabelButton");
             Until(phone, "tap topupLabelButton", "Buy airtime by card.");
             Until(phone, "tap command_centre_item_name#4", "GetAirtimeActivity");
@@ -175,6 +159,36 @@ namespace ZentaNo.Tests
             Until(phone, "tap continue", "cardNumber");
             Assert.DoesNotContain("PaymentWebViewPopupTablet", phone.Send("tap cancel"));
             Assert.Contains("GetAirtimeActivity", phone.Screen);
+        }
+
+        [Fact]
+        public void AnIspTopUpByCardIsDeclinedUntilTheGatewayApprovesAndThenTheProductHasTheData()
+        {
+            using var server = new PrirodexServer();
+            using var phone = DashboardTests.LoggedIn(server, "sipho.dlamini@mail.example", "Sipho2024");
+            Until(phone, "screen", "spinner_item#4");
+            Assert.Contains("amount_left_value  PrirodexTextView  \"2\"", Until(phone, "tap spinner_item#4", "GB LEFT"));
+            phone.Send("tap home");
+            Until(phone, "tap quick_link", "topup_product_name#3");
+            Until(phone, "tap topup_product_name#3", "ISP Bundles");
+            Until(phone, "tap command_centre_item_name", "FixedLineBundlesActivity");
+            phone.Send("tap spinner_item#2");
+            phone.Send("tap spinner_item#4");
+            Until(phone, "tap fixed_line_bundle_next", "isptopup.html?tiUsername=sipho.d@isp.prirodex.example&product=ISP-10GB&amount=14900");
+            Until(phone, "tap continue", "cardNumber");
+
+            Assert.Contains("\"Payment unsuccessful\"", PayByCard(phone));
+
+            Approve(server);
+            phone.Send("tap retry_button");
+            Assert.Contains("\"Payment successful\"", PayByCard(phone));
+
+            phone.Send("tap cancel_button");
+            phone.Send("tap close_img");
+            phone.Send("back");
+            Until(phone, "back", "DashboardFragment");
+            // 2 GB left and the 10 GB bought
+            Assert.Contains("amount_left_value  PrirodexTextView  \"12\"", Until(phone, "tap prirodex_refresh", "amount_left_value  PrirodexTextView  \"12\""));
         }
     }
 }
