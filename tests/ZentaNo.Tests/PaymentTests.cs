@@ -32,6 +32,20 @@ namespace ZentaNo.Tests
             return Until(phone, "tap pay", "PayBillFinalPopUp");
         }
 
+        /// <summary>From the app's payment page on to the card gateway's: the card declined, then, after the test's own call
+        /// approves, paid again; the gateway's page and the two results. The result and the payment dialogs are closed.</summary>
+        static (string Gateway, string Declined, string Approved) PayDeclinedThenApproved(PrirodexServer server, Phone phone)
+        {
+            var gateway = Until(phone, "tap continue", "cardNumber");
+            var declined = PayByCard(phone);
+            Approve(server);
+            phone.Send("tap retry_button");
+            var approved = PayByCard(phone);
+            phone.Send("tap cancel_button");
+            phone.Send("tap close_img");
+            return (gateway, declined, approved);
+        }
+
         [Fact]
         public void AirtimeByCardIsDeclinedUntilTheGatewayApprovesAndThenTheAirtimeBalanceGoesUp()
         {
@@ -42,19 +56,12 @@ namespace ZentaNo.Tests
             Until(phone, "tap command_centre_item_name#4", "GetAirtimeActivity");
             phone.Send("type amountEditText 60");
             Until(phone, "tap nextButton", "purchaseairtime.html?telNumber=0821234567&amount=6000");
-            Assert.Contains("Airtime of R 60.00 for 0821234567", Until(phone, "tap continue", "cardNumber"));
-
-            var declined = PayByCard(phone);
+            var (gateway, declined, approved) = PayDeclinedThenApproved(server, phone);
+            Assert.Contains("Airtime of R 60.00 for 0821234567", gateway);
             Assert.Contains("title  PrirodexTextView  \"Failed\"", declined);
             Assert.Contains("Please try again.", declined);
-
-            Approve(server);
-            phone.Send("tap retry_button");
-            var approved = PayByCard(phone);
             Assert.Contains("You have successfully purchased Airtime.", approved);
 
-            phone.Send("tap cancel_button");
-            phone.Send("tap close_img");
             phone.Send("back");
             phone.Send("back");
             Assert.Contains("\"R95.5\"", Until(phone, "tap general_refresh", "R95.5"));
@@ -72,17 +79,11 @@ namespace ZentaNo.Tests
             phone.Send("tap spinner_item#5");
             phone.Send("tap spinner_item#9");
             Until(phone, "tap data_bundle_next", "purchasebundle.html?msisdn=0821234567&spCode=DATA-M-1024");
-            Assert.Contains("1GB Monthly (Data Bundles) for 0821234567: R 85.00", Until(phone, "tap continue", "cardNumber"));
-
-            var declined = PayByCard(phone);
+            var (gateway, declined, approved) = PayDeclinedThenApproved(server, phone);
+            Assert.Contains("1GB Monthly (Data Bundles) for 0821234567: R 85.00", gateway);
             Assert.Contains("title  PrirodexTextView  \"Failed\"", declined);
+            Assert.Contains("You have successfully purchased a 1GB Monthly bundle!", approved);
 
-            Approve(server);
-            phone.Send("tap retry_button");
-            Assert.Contains("You have successfully purchased a 1GB Monthly bundle!", PayByCard(phone));
-
-            phone.Send("tap cancel_button");
-            phone.Send("tap close_img");
             phone.Send("back");
             phone.Send("back");
             // 2048 MB left and the 1024 MB bought
@@ -99,16 +100,10 @@ namespace ZentaNo.Tests
             Assert.Contains("amountOutstandingTextView  PrirodexTextView  \"733.75\"", Until(phone, "tap account_total_pay_now", "PayBillFragment"));
             phone.Send("type amountEditText 100.50");
             Until(phone, "tap continueButton", "paybill.html?amount=10050&stack=NGBSS&typestack=mobile&account=FA-700001");
-            Until(phone, "tap continue", "cardNumber");
+            var (_, declined, approved) = PayDeclinedThenApproved(server, phone);
+            Assert.Contains("\"Payment unsuccessful\"", declined);
+            Assert.Contains("\"Payment successful\"", approved);
 
-            Assert.Contains("\"Payment unsuccessful\"", PayByCard(phone));
-
-            Approve(server);
-            phone.Send("tap retry_button");
-            Assert.Contains("\"Payment successful\"", PayByCard(phone));
-
-            phone.Send("tap cancel_button");
-            phone.Send("tap close_img");
             phone.Send("back");
             Until(phone, "back", "mybill_item_amount");
             Assert.Contains("mybill_item_amount  PrirodexTextView  \"R633.25\"", Until(phone, "tap menu_refresh", "R633.25"));
@@ -125,18 +120,12 @@ namespace ZentaNo.Tests
             Assert.Contains("amountOutstandingTextView  PrirodexTextView  \"733.75\"", payBill);
             phone.Send("type amountEditText 200");
             Until(phone, "tap continueButton", "paybill.html?amount=20000&stack=NGBSS&typestack=mobile&account=FA-700001");
-            Assert.Contains("Bill payment of R 200.00 to account FA-700001", Until(phone, "tap continue", "cardNumber"));
-
-            Assert.Contains("\"Payment unsuccessful\"", PayByCard(phone));
-
-            Approve(server);
-            phone.Send("tap retry_button");
-            var approved = PayByCard(phone);
+            var (gateway, declined, approved) = PayDeclinedThenApproved(server, phone);
+            Assert.Contains("Bill payment of R 200.00 to account FA-700001", gateway);
+            Assert.Contains("\"Payment unsuccessful\"", declined);
             Assert.Contains("\"Payment successful\"", approved);
             Assert.Contains("*Please note that it will take up to 3 days to reflect.", approved);
 
-            phone.Send("tap cancel_button");
-            phone.Send("tap close_img");
             phone.Send("back");
             Assert.Contains("bill_amount  PrirodexTextView  \"R533.75\"", Until(phone, "tap prirodex_refresh", "R533.75"));
         }
@@ -175,16 +164,10 @@ namespace ZentaNo.Tests
             phone.Send("tap spinner_item#2");
             phone.Send("tap spinner_item#4");
             Until(phone, "tap fixed_line_bundle_next", "isptopup.html?tiUsername=sipho.d@isp.prirodex.example&product=ISP-10GB&amount=14900");
-            Until(phone, "tap continue", "cardNumber");
+            var (_, declined, approved) = PayDeclinedThenApproved(server, phone);
+            Assert.Contains("\"Payment unsuccessful\"", declined);
+            Assert.Contains("\"Payment successful\"", approved);
 
-            Assert.Contains("\"Payment unsuccessful\"", PayByCard(phone));
-
-            Approve(server);
-            phone.Send("tap retry_button");
-            Assert.Contains("\"Payment successful\"", PayByCard(phone));
-
-            phone.Send("tap cancel_button");
-            phone.Send("tap close_img");
             phone.Send("back");
             Until(phone, "back", "DashboardFragment");
             // 2 GB left and the 10 GB bought
