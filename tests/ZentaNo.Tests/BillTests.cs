@@ -128,5 +128,49 @@ namespace ZentaNo.Tests
             var month = DateTime.Today.AddMonths(-1).ToString("MMMM yyyy");
             Assert.Contains("Your " + month + " invoice will arrive in your inbox shortly.", sent);
         }
+
+        [Fact]
+        public void ADisputeWithItsReasonIsLoggedAndShowsItsCaseNumber()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+            Until(phone, "tap account_total_current_bill", "current_bill_overview_dispute");
+            Until(phone, "tap current_bill_overview_dispute", "dispute_button");
+            phone.Send("tap spinner_item#2");   // 0821234567
+            phone.Send("tap spinner_item#10");  // November's invoice
+            phone.Send("tap spinner_item#15");  // Detailed Billing
+            phone.Send("type dispute_contact_number 0821234567");
+
+            var refused = phone.Send("tap dispute_button");
+            Assert.Contains("Please describe the nature of your dispute", refused);
+            Assert.DoesNotContain("DisputeLoggedFragment", refused);
+
+            phone.Send("type dispute_comments A call is charged twice");
+            var logged = Until(phone, "tap dispute_button", "dispute_logged_case_ref");
+            Assert.Matches("dispute_logged_case_ref  PrirodexTextView  \"TKT-\\d+\"", logged);
+        }
+
+        [Fact]
+        public void AccountSettingsShowTheCrmDetailsAndAChangeRequestLogsACase()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            OpenOverview(phone);
+            Until(phone, "tap menu_account_settings", "account_settings_billing_address");
+
+            var billing = Until(phone, "tap account_settings_billing_address", "billing_address_code");
+            Assert.Contains("billing_address_address  PrirodexTextView  \"27 Fourth Street\"", billing);
+            phone.Send("back");
+            var personal = Until(phone, "tap account_settings_personal_details", "personal_details_id_number");
+            Assert.Contains("personal_details_title  PrirodexTextView  \"Ms\"", personal);
+            phone.Send("back");
+
+            Until(phone, "tap account_settings_contact_details", "contact_details_request_change");
+            Until(phone, "tap contact_details_request_change", "case_contact_request");
+            phone.Send("type case_contact_number 0821234567");
+            var done = Until(phone, "tap case_contact_request", "Case reference number");
+            Assert.Matches("Case reference number: CAS-\\d+", done);
+        }
     }
 }
