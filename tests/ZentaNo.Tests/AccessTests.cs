@@ -373,7 +373,8 @@ namespace ZentaNo.Tests
 
         /// <summary>
         /// Lerato (no accounts yet) logs in remembered and passes the welcome screen; the app started again logs her in
-        /// and offers to link accounts.
+        /// and offers to link accounts. (Right after the welcome screen the link step is lost, as on a real phone: Welcome's
+        /// NextCommand shows it in Welcome's own GenericContainerActivity, still on top, which the LoggedInTab's ClearTask closes.)
         /// </summary>
         static Phone LeratoStartingAgainAfterHerFirstLogin(PrirodexServer server)
         {
