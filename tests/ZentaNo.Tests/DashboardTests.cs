@@ -67,6 +67,10 @@ namespace ZentaNo.Tests
             Assert.Contains("remainingAmountLabel  TextView  \"2\"", screen);
             Assert.Contains("\"66% LEFT\"", screen);
             Assert.Contains("\"R35.5\"", screen);
+
+            var home = phone.Send("tap android:text1#3");
+            Assert.Contains("\"Home phone\"", home);
+            Assert.DoesNotContain("\"My phone\"", home);
         }
 
         [Fact]

@@ -7,7 +7,8 @@ namespace ZentaNo.Droid.Bindings
 {
     /// <summary>
     /// "SelectedIndex" of a TTabLayout, both ways: the source's index selects that tab, and the tab the user selects
-    /// goes back as its position.
+    /// goes back as its index.
+    /// The layout's first tab is a blank one that stands for no choice (index -1): index 0 is the tab at position 1.
     /// </summary>
     public class TTabLayoutSelectTargetBinding : MvxConvertingTargetBinding
     {
@@ -26,11 +27,11 @@ namespace ZentaNo.Droid.Bindings
         protected override void SetValueImpl(object target, object value)
         {
             var tabLayout = (TTabLayout)target;
-            var index = (int)value;
+            var position = (int)value + 1;
 
-            if (index != tabLayout.SelectedTabPosition)
+            if (position != tabLayout.SelectedTabPosition)
             {
-                tabLayout.GetTabAt(index)?.Select();
+                tabLayout.GetTabAt(position)?.Select();
             }
         }
 
@@ -47,7 +48,7 @@ namespace ZentaNo.Droid.Bindings
 
         private void TabLayout_TabSelected(object sender, TTabLayout.TabSelectedEventArgs e)
         {
-            FireValueChanged(e.Tab.Position);
+            FireValueChanged(e.Tab.Position - 1);
         }
 
         protected override void Dispose(bool isDisposing)
