@@ -35,7 +35,7 @@ namespace ZentaNo.Tests
             Assert.Contains("spend_limit_confirm_amount  PrirodexTextView  \"500\"", phone.Send("tap spend_limit_set"));
             Assert.Contains("SetSpendLimitSuccessFragment", phone.Send("tap spend_limit_confirm"));
 
-            phone.Send("back");
+            Assert.Contains("CommandCentreManageFragment", phone.Send("tap spend_limit_success_close"));
             Assert.Contains("spend_limit_permanent  PrirodexTextView  \"500\"", phone.Send("tap command_centre_item_name"));
         }
 

@@ -167,7 +167,7 @@ namespace ZentaNo.Tests
             Assert.Contains("TransferDataSuccesPopup", phone.Send("tap transfer_data_button"));
             Assert.Contains("from 0731112222 (250) to 0839876543 (10490)", server.ConsoleLine("Data 250 MB moved.*"));
 
-            phone.Send("tap transferAirtimeResultCancelButton");
+            phone.Send("back");
             phone.Send("tap spinner_item#8");
             Assert.Contains("TransferDataFailureFragment", phone.Send("tap transfer_data_button"));
         }

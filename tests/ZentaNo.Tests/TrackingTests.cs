@@ -82,7 +82,6 @@ namespace ZentaNo.Tests
             Assert.Contains("Your case ID is: CAS-100003", phone.Send("tap query_log"));
             phone.Send("tap defaultButton");
             phone.Send("back");
-            phone.Send("back");
             phone.Send("tap track_refresh");
             Assert.Contains("CAS-100003", phone.Send("tap track_kind_title"));
         }
