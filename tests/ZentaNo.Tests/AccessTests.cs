@@ -312,7 +312,8 @@ namespace ZentaNo.Tests
             phone.Send("tap defaultButton");
             phone.Send("type link3_otp " + server.OtpFor("0845556666"));
             Assert.Contains("link_item_number  PrirodexTextView  \"0845556666\"", phone.Send("tap link3_submit"));
-            Assert.Contains("\"Lerato phone\"", phone.Send("tap link4_continue"));
+            phone.Send("tap link4_continue");
+            Assert.Contains("\"Lerato phone\"", DashboardTests.Until(phone, "\"Lerato phone\""));
         }
 
         [Fact]

@@ -218,30 +218,16 @@ namespace ZentaNo.Tests
         public async Task TheBackendAnswersForTheSubscribersOwnProductsOnlyAndKeepsNoEmptyName()
         {
             using var server = new PrirodexServer();
-            Environment.SetEnvironmentVariable("PRIRODEX_SERVER", server.Url);
-            try
-            {
-                ActivityHost.Reset();
-                MvxAndroidSetupSingleton.ClearSingleton();
-                ActivityHost.AppAssembly = typeof(Resource).Assembly;
-                MvxAndroidSetupSingleton.EnsureSingletonAvailable(ActivityHost.Application).EnsureInitialized();
-                // The app's caches outlive a test in this process: a login handle kept from another test's server is forgotten.
-                await ZentaNo.Helpers.CacheHelper.ClearCacheAsync();
-                await Mvx.Resolve<IUserAccountManager>().LoginAsync("thandi.mokoena@mail.example", "Prirodex123", "test");
-                var products = Mvx.Resolve<IProductsManager>();
+            using var app = new InProcessApp(server);
+            await Mvx.Resolve<IUserAccountManager>().LoginAsync("thandi.mokoena@mail.example", "Prirodex123", "test");
+            var products = Mvx.Resolve<IProductsManager>();
 
-                Assert.Equal(24, (await products.GetAccountDetailsAsync("PRD-SMART200", "test")).MonthsTotal);
-                Assert.Equal("My phone", (await products.GetSubscriptionDetailsAsync("0821234567", "test")).Payload.Name);
-                await Assert.ThrowsAnyAsync<Exception>(() => products.GetSubscriptionDetailsAsync("0731112222", "test"));
-                await Assert.ThrowsAnyAsync<Exception>(() => products.GetAccountDetailsAsync("PRD-PREPAID", "test"));
-                await Assert.ThrowsAnyAsync<Exception>(() => products.UpdateAccountServiceFriendlyNameAsync("serviceNumber", "0731112222", "Mine now", "test"));
-                await Assert.ThrowsAnyAsync<Exception>(() => products.UpdateAccountServiceFriendlyNameAsync("serviceNumber", "0821234567", " ", "test"));
-            }
-            finally
-            {
-                await ZentaNo.Helpers.CacheHelper.ClearCacheAsync();
-                Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
-            }
+            Assert.Equal(24, (await products.GetAccountDetailsAsync("PRD-SMART200", "test")).MonthsTotal);
+            Assert.Equal("My phone", (await products.GetSubscriptionDetailsAsync("0821234567", "test")).Payload.Name);
+            await Assert.ThrowsAnyAsync<Exception>(() => products.GetSubscriptionDetailsAsync("0731112222", "test"));
+            await Assert.ThrowsAnyAsync<Exception>(() => products.GetAccountDetailsAsync("PRD-PREPAID", "test"));
+            await Assert.ThrowsAnyAsync<Exception>(() => products.UpdateAccountServiceFriendlyNameAsync("serviceNumber", "0731112222", "Mine now", "test"));
+            await Assert.ThrowsAnyAsync<Exception>(() => products.UpdateAccountServiceFriendlyNameAsync("serviceNumber", "0821234567", " ", "test"));
         }
     }
 }

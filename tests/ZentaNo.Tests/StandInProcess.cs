@@ -142,10 +142,13 @@ namespace ZentaNo.Tests
             MvvmCross.Droid.Platform.MvxAndroidSetupSingleton.ClearSingleton();
             Android.App.ActivityHost.AppAssembly = typeof(ZentaNo.Droid.Resource).Assembly;
             MvvmCross.Droid.Platform.MvxAndroidSetupSingleton.EnsureSingletonAvailable(Android.App.ActivityHost.Application).EnsureInitialized();
+            // The app's caches outlive a test in this process: a login handle kept from another test's server is forgotten.
+            ZentaNo.Helpers.CacheHelper.ClearCacheAsync().Wait();
         }
 
         public void Dispose()
         {
+            ZentaNo.Helpers.CacheHelper.ClearCacheAsync().Wait();
             Environment.SetEnvironmentVariable("PRIRODEX_SERVER", null);
             One.Release();
         }
