@@ -97,7 +97,7 @@ namespace ZentaNo.Tests
         }
 
         [Fact]
-        public void BlacklistingADeviceLogsACaseAndShowsItsNumber()
+        public void BlacklistingADeviceAndItsSimLogsACaseForEachAndShowsTheirNumbers()
         {
             using var server = new PrirodexServer();
             using var phone = OpenCommandCentre(server);
@@ -105,10 +105,12 @@ namespace ZentaNo.Tests
             Assert.Contains("Please select a reason for blacklisting.", phone.Send("tap blacklist_button"));
 
             phone.Send("tap blacklist_device");
+            phone.Send("tap blacklist_sim");
             phone.Send("tap spinner_item#3");
             phone.Send("type blacklist_contact_number 0821234567");
             var done = phone.Send("tap blacklist_button");
-            Assert.Contains("Blacklist Device create case: '" + server.ConsoleLine(@"CAS-\d+(?= logged)") + "'", done);
+            Assert.Contains("Blacklist SIM create case: 'CAS-100004'", done);
+            Assert.Contains("Blacklist Device create case: 'CAS-100003'", done);
         }
 
         [Fact]

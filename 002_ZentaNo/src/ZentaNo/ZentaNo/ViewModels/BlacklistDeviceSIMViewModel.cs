@@ -144,6 +144,16 @@ namespace ZentaNo.ViewModels
                             "Please contact the customer on " + ContactNumber + (!string.IsNullOrEmpty(ContactEmail) ? " or " + ContactEmail : ""));
                     }
 
+                    if (BlacklistSim)
+                    {
+                        responseSIM = await CaseManager.CreateCaseAsync(CaseType.BlacklistSIM, ContactId, AccountSource, "BlacklistDeviceSIMViewModel", SelectedBlacklistReason.Title,
+                            SelectedBlacklistReason.Tag,
+                            "Additional Info: " + (AdditionalInfo ?? "N/A"),
+                            "SIM Number: " + (SimNumber ?? "N/A"),
+                            "Service no " + PlanNumber,
+                            "Please contact the customer on " + ContactNumber + (!string.IsNullOrEmpty(ContactEmail) ? " or " + ContactEmail : ""));
+                    }
+
                     if (BlacklistSim || BlacklistDevice)
                     {
                         InvokeOnMainThread(() => ShowModalPopup("Success", BuildSuccessMessage(responseSIM, responseDevice)));
