@@ -91,6 +91,8 @@ namespace ZentaNo.Tests
             using var again = LoggedIn(server, storage: storage);
             Assert.Contains("\"MINS left\"", Until(again, "MINS left"));
             Assert.Contains("\"My phone\"", again.Screen);
+            again.Send("tap spinner_item#3");
+            Assert.Contains("filter_spinner  PrirodexTextView  \"Home phone\"", Until(again, "amount_left_value  PrirodexTextView  \"500\""));
         }
 
         [Fact]
@@ -159,6 +161,8 @@ namespace ZentaNo.Tests
             phone.Send("tap mybill_item_title");
             Until(phone, "account_item_title");
 
+            phone.Send("type account_total_name");
+            Assert.Contains("account_total_name_error  PrirodexTextView  \"* Plan name can't be empty\"", phone.Send("done account_total_name"));
             phone.Send("type account_total_name Family account");
             phone.Send("done account_total_name");
             phone.Send("tap account_item_title");
