@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.App;
+using AutoMapper;
 using MvvmCross.Droid.Platform;
 using MvvmCross.Platform;
 using Xunit;
@@ -10,6 +11,7 @@ using ZentaNo.Droid;
 using ZentaNo.Enumerations;
 using ZentaNo.Exceptions;
 using ZentaNo.Managers;
+using ZentaNo.ViewModels;
 
 namespace ZentaNo.Tests
 {
@@ -170,6 +172,8 @@ namespace ZentaNo.Tests
             phone.Send("type fc_id_number 8501015800088");
             Assert.Contains("Your credentials have been sent to th************@mail.example", phone.Send("tap fc_send"));
             Assert.NotEmpty(server.ConsoleLine("Email to thandi.mokoena@mail.example: your Prirodex username is"));
+            phone.Send("tap fcs_continue");
+            Assert.Contains("==== LoggedOutTabActivity", phone.Send("back"));
         }
 
         [Fact]
@@ -305,6 +309,7 @@ namespace ZentaNo.Tests
             phone.Send("type link2_mobile 0845556666");
             phone.Send("type link2_id_number A12345678");
             phone.Send("type link2_friendly_name Lerato phone");
+            Assert.Contains("link2_terms_error  PrirodexTextView  \"* You need to accept the Terms and Conditions\"", phone.Send("tap link2_continue"));
             phone.Send("tap link2_terms");
             phone.Send("tap link2_continue");
             phone.Send("type link3_otp 000000");
@@ -370,6 +375,10 @@ namespace ZentaNo.Tests
             Assert.Equal("The account number does not match this number's account.", wrongAccount.Message);
             var wrongRegistration = await Assert.ThrowsAsync<WebServiceException>(() => accounts.LinkAccountBusinessFixedLineAsync("thandi.mokoena@mail.example", "Passport", "A12345678", "4007778888", "0117778888", "2000/000000/07", "Studio", "test"));
             Assert.Equal("The business registration number does not match the account's.", wrongRegistration.Message);
+            await accounts.LinkAccountBusinessFixedLineAsync("thandi.mokoena@mail.example", "Passport", "A12345678", "4007778888", "0117778888", "2019/123456/07", "Studio", "test");
+            var studio = (await accounts.GetAssociatedServicesAsync("test")).Single(s => s.ServiceNumber == "0117778888");
+            Assert.Equal("Studio", studio.FriendlyName);
+            Assert.Equal(AccountType.Business, Mapper.Map<LinkAccountItemViewModel>(studio).AccountType);
         }
 
         /// <summary>

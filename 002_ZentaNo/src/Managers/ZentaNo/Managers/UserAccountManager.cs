@@ -259,6 +259,7 @@ namespace ZentaNo.Managers
         BAN = ban,
         BusinessRegNumber = businessRegNumber,
         Dn = businessTel,
+        FriendlyName = friendlyName
       };
       var linkAccountResponse = await AccountService.PostLinkAccountAsync(linkAccountRequest, viewName);
       CheckServiceResponse(linkAccountResponse);
