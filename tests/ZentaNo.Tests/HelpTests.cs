@@ -83,7 +83,7 @@ namespace ZentaNo.Tests
             var storage = Phone.NewStorage();
             using (var phone = LoggedIn(server, storage))
             {
-                phone.Send("tap home");
+                Assert.Contains("navInboxCount  PrirodexTextView  \"3\"", phone.Send("tap home"));
                 var inbox = phone.Send("tap navInbox");
                 Assert.Contains("inbox_message_title  PrirodexTextView  \"Your bill is ready\"", inbox);
                 Assert.Contains("\"Welcome to Prirodex Smart 200\"", inbox);

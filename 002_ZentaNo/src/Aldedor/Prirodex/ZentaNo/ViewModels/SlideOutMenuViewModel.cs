@@ -73,6 +73,8 @@ namespace ZentaNo.ViewModels
         {
             base.Start();
             LoadMenuItemsAsync().ConfigureAwait(false);
+            if (IsLoggedIn)
+                SharedInboxMessageCountHelper.RefreshMessageCountCommand.Execute(nameof(SlideOutMenuViewModel));
         }
 
         public async Task LoadMenuItemsAsync()
