@@ -23,5 +23,11 @@ namespace ZentaNo.Droid.Views
             // Keep a handle back down to the main activity
             ((GenericContainerActivity)Activity).SetOnBackPressedListener(this);
         }
+
+        public override void OnDestroyView()
+        {
+            ((GenericContainerActivity)Activity).ClearOnBackPressedListener();
+            base.OnDestroyView();
+        }
     }
 }
