@@ -1,5 +1,6 @@
 // Stand-in for the support library's RecyclerView: a list whose adapter makes a view holder per item. Without
-// scrolling on a screen, every item is made and bound (no recycling); NotifyDataSetChanged rebuilds the items.
+// scrolling on a screen, every item is made and bound (no recycling); as on Android, the items are made at the next
+// layout pass, so a new adapter or NotifyDataSetChanged rebuilds them there.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -14,6 +15,7 @@ namespace Android.Support.V7.Widget
     public class RecyclerView : ViewGroup
     {
         private Adapter _adapter;
+        private bool _itemsChanged;
         private readonly List<ViewHolder> _holders = new List<ViewHolder>();
         private readonly List<ItemDecoration> _decorations = new List<ItemDecoration>();
 
@@ -32,14 +34,22 @@ namespace Android.Support.V7.Widget
             _adapter?.Detach(this);
             _adapter = adapter;
             _adapter?.Attach(this);
-            Rebuild();
+            ItemsChanged();
         }
 
         public void AddItemDecoration(ItemDecoration decor) => _decorations.Add(decor);
 
+        // The items are made again at the next layout pass.
+        internal void ItemsChanged()
+        {
+            _itemsChanged = true;
+            RequestLayout();
+        }
+
         // Makes and binds a holder for every item.
         internal void Rebuild()
         {
+            _itemsChanged = false;
             foreach (var holder in _holders)
                 _adapter?.OnViewRecycled(holder);
             _holders.Clear();
@@ -61,7 +71,12 @@ namespace Android.Support.V7.Widget
             }
         }
 
-        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) => Android.Widget.ListView.StackMeasure(this, widthMeasureSpec, heightMeasureSpec);
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            if (_itemsChanged)
+                Rebuild();
+            Android.Widget.ListView.StackMeasure(this, widthMeasureSpec, heightMeasureSpec);
+        }
 
         protected override void OnLayout(bool changed, int l, int t, int r, int b) => Android.Widget.ListView.StackLayout(this);
 
@@ -110,7 +125,7 @@ namespace Android.Support.V7.Widget
             private void Changed()
             {
                 foreach (var view in _views.ToArray())
-                    view.Rebuild();
+                    view.ItemsChanged();
             }
         }
 
