@@ -111,6 +111,7 @@ namespace ZentaNo.Tests
             var done = phone.Send("tap blacklist_button");
             Assert.Contains("Blacklist SIM create case: 'CAS-100004'", done);
             Assert.Contains("Blacklist Device create case: 'CAS-100003'", done);
+            Assert.DoesNotContain("Please select a", done);
         }
 
         [Fact]

@@ -1,13 +1,15 @@
 // Stand-in for MvvmCross 4.x (MvvmCross.Binding.Bindings): the binding engine's binding between a target object and
 // the source description evaluated on the data context. Source to target (OneWay, TwoWay, OneTime): the source value,
-// through the converter, is set on the target binding whenever the source changes; while the source has no value
-// (no data context, or a null along the path) the target is left alone, or gets the fallback value. Target to source
-// (TwoWay, OneWayToSource, for a plain path): the target binding's ValueChanged goes back through ConvertBack to the
-// source property. Problems are reported (MvxBindingLog) and leave the binding inert rather than throw.
+// through the converter, is set on the target binding whenever the source changes; without a data context the target
+// is left alone, and while the path does not resolve (a null or a missing key along it) the target gets the fallback
+// value, else its type's default (empty text). Target to source (TwoWay, OneWayToSource, for a plain path): the target
+// binding's ValueChanged goes back through ConvertBack to the source property. Problems are reported (MvxBindingLog)
+// and leave the binding inert rather than throw.
 using System;
 using System.Globalization;
 using MvvmCross.Binding.Bindings.Source;
 using MvvmCross.Binding.Bindings.Target;
+using MvvmCross.Platform;
 using MvvmCross.Platform.Converters;
 
 namespace MvvmCross.Binding.Bindings
@@ -157,12 +159,7 @@ namespace MvvmCross.Binding.Bindings
 
                 if (value == MvxBindingConstant.UnsetValue)
                 {
-                    if (_description.FallbackValue == null)
-                    {
-                        return;
-                    }
-
-                    value = _description.FallbackValue;
+                    value = _description.FallbackValue ?? MvxValueConversion.DefaultOf(_targetBinding.TargetType);
                 }
 
                 if (value == MvxBindingConstant.DoNothing)
