@@ -17,7 +17,8 @@ namespace PrirodexServer
         {
             Api.Protected(app, state, "/eportal/eCustomer/api/createCase", (subscriber, values, context) =>
             {
-                if (values["contactid"] != subscriber.CrmContactId)
+                // Without a contact id (a query on an order) the case is the logged-in subscriber's own.
+                if (!string.IsNullOrEmpty(values["contactid"]) && values["contactid"] != subscriber.CrmContactId)
                     return Reply.Refused("case-001", "Case not logged", "We could not find your contact details. Please try again later.");
                 if (string.IsNullOrEmpty(values["casetitle"]) || string.IsNullOrEmpty(values["casetypelevel1referenceid"]))
                     return Reply.BadRequest("The case has no type.");

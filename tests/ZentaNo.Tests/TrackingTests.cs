@@ -87,6 +87,23 @@ namespace ZentaNo.Tests
         }
 
         [Fact]
+        public void AQueryOnAnOrderInProgressIsLoggedAsACaseOfTheUsersOwn()
+        {
+            using var server = new PrirodexServer();
+            using var phone = new Phone(server);
+            LogIn(phone, "sipho.dlamini@mail.example", "Sipho2024");
+            phone.Send("tap home");
+            phone.Send("tap navTrack");
+            Assert.Contains("ORD-300002", phone.Send("tap track_kind_title#2"));
+            phone.Send("tap track_item_reference");
+            phone.Send("tap queryButton");
+            phone.Send("type query_text Where is my router?");
+            phone.Send("type query_contact_number 0839876543");
+            Assert.Contains("Your case ID is: CAS-100003", phone.Send("tap query_log"));
+            Assert.NotEmpty(server.ConsoleLine("Case CAS-100003 logged for CRMC-100002"));
+        }
+
+        [Fact]
         public void OnNetASearchByReferenceFindsTheCaseOrNothing()
         {
             using var server = new PrirodexServer("--onnet", "0731112222");
