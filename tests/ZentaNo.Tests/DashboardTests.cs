@@ -193,6 +193,8 @@ namespace ZentaNo.Tests
             Assert.Contains("wallet_product_name  PrirodexTextView  \"Prirodex Prepaid\"", wallet);
             Assert.Contains("wallet_msisdn  PrirodexTextView  \"0731112222\"", wallet);
             Assert.Matches("balanceDescription  PrirodexTextView  \"Airtime\"\\s+balanceAmount  PrirodexTextView  \"R12.75\"", wallet);
+            phone.Send("tap tabLayoutTextView#2");
+            Assert.Matches("left_amount  PrirodexTextView  \"500\"\\s+left_title  PrirodexTextView  \"MB left\"", Until(phone, "MB left"));
         }
     
         [Fact]

@@ -84,6 +84,8 @@ namespace ZentaNo.Tests
             phone.Send("back");
             phone.Send("tap track_refresh");
             Assert.Contains("CAS-100003", phone.Send("tap track_kind_title"));
+            phone.Send("tap track_search");
+            Assert.Contains("track_item_reference  PrirodexTextView  \"CAS-100001\"", phone.Send("type txt_InputSearch CAS-100001"));
         }
 
         [Fact]
