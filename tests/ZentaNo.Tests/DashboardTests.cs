@@ -132,6 +132,7 @@ namespace ZentaNo.Tests
 
             Assert.Contains("PersonalDashboardContainerFragment", data);
             Assert.Matches("left_amount  PrirodexTextView  \"2\"\\s+left_title  PrirodexTextView  \"GB left\"", data);
+            Assert.Matches("usage_month#6  PrirodexTextView  \"" + DateTime.Today.AddMonths(-1).ToString("MMM yyyy") + "\"\\s+usage_amount#6  PrirodexTextView  \"2900\"", phone.Send("tap btnUsageLeft"));
             Assert.Matches("left_amount  PrirodexTextView  \"200\"\\s+left_title  PrirodexTextView  \"MINS left\"", phone.Send("tap android:text1#2"));
             Assert.Matches("used_amount  PrirodexTextView  \"50\"\\s+used_title  PrirodexTextView  \"SMS used\"", phone.Send("tap android:text1#3"));
         }
