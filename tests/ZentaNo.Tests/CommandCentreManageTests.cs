@@ -170,12 +170,17 @@ namespace ZentaNo.Tests
             Assert.Contains("coverage_fibre  CheckBox  [x] \"Fibre (100Mbps)\"", phone.Send("tap check_coverage_button"));
             Assert.Contains("move_product  CheckBox  [x] \"0118765432\"", phone.Send("tap move_proceed"));
 
+            var moveDate = System.DateTime.Today.AddDays(30);
+            phone.Send("tap dateChanger");
+            phone.Send("type android:text1 " + moveDate.ToString("yyyy-MM-dd"));
+            phone.Send("tap android:button1");
             Assert.Contains("How can we get hold of you", phone.Send("tap move_request"));
             phone.Send("type move_contact_number 0731112222");
             phone.Send("tap move_terms");
             Assert.Contains("successfully submitted", phone.Send("tap move_request"));
             var summary = phone.Send("tap move_ok");
             Assert.Contains("MoveLineStep5Fragment", summary);
+            Assert.Contains("move_summary_date  PrirodexTextView  \"" + moveDate + "\"", summary);
             Assert.Contains(server.ConsoleLine(@"CAS-\d+(?= logged for CRMC-100002: Request to move)"), summary);
         }
 
