@@ -134,6 +134,7 @@ namespace ZentaNo.Tests
 
             Assert.Contains("PersonalDashboardContainerFragment", data);
             Assert.Matches("left_amount  PrirodexTextView  \"2\"\\s+left_title  PrirodexTextView  \"GB left\"", data);
+            Assert.Matches("usage_month#6  PrirodexTextView  \"" + DateTime.Today.AddMonths(-1).ToString("MMM yyyy") + "\"\\s+usage_amount#6  PrirodexTextView  \"2900\"", phone.Send("tap btnUsageLeft"));
             Assert.Matches("left_amount  PrirodexTextView  \"200\"\\s+left_title  PrirodexTextView  \"MINS left\"", phone.Send("tap android:text1#2"));
             Assert.Matches("used_amount  PrirodexTextView  \"50\"\\s+used_title  PrirodexTextView  \"SMS used\"", phone.Send("tap android:text1#3"));
         }
@@ -197,6 +198,8 @@ namespace ZentaNo.Tests
             Assert.Contains("wallet_product_name  PrirodexTextView  \"Prirodex Prepaid\"", wallet);
             Assert.Contains("wallet_msisdn  PrirodexTextView  \"0731112222\"", wallet);
             Assert.Matches("balanceDescription  PrirodexTextView  \"Airtime\"\\s+balanceAmount  PrirodexTextView  \"R12.75\"", wallet);
+            phone.Send("tap tabLayoutTextView#2");
+            Assert.Matches("left_amount  PrirodexTextView  \"500\"\\s+left_title  PrirodexTextView  \"MB left\"", Until(phone, "MB left"));
         }
     
         [Fact]
