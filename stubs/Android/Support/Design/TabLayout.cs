@@ -1,7 +1,8 @@
 // Stand-in for the design library's TabLayout: a horizontal scroll view whose first child is the strip of tab views
 // (each a TabView holding an icon and a text view, or the tab's custom view), as in the real widget. Tapping a tab
 // view selects the tab: TabSelected / TabUnselected / TabReselected are raised. SetupWithViewPager keeps the tabs and
-// the pager's pages in step.
+// the pager's pages in step: a selected tab moves the pager before TabSelected is raised, so a handler that selects
+// another tab is not undone by the pager.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -137,9 +138,9 @@ namespace Android.Support.Design.Widget
                 TabUnselected?.Invoke(this, new TabUnselectedEventArgs(previous));
             }
             tab.View.Selected = true;
-            TabSelected?.Invoke(this, new TabSelectedEventArgs(tab));
             if (_viewPager != null && _viewPager.CurrentItem != tab.Position)
                 _viewPager.SetCurrentItem(tab.Position, true);
+            TabSelected?.Invoke(this, new TabSelectedEventArgs(tab));
         }
 
         internal int PositionOf(Tab tab) => _tabs.IndexOf(tab);
