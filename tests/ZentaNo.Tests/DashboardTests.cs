@@ -137,6 +137,9 @@ namespace ZentaNo.Tests
             Assert.Matches("usage_month#6  PrirodexTextView  \"" + DateTime.Today.AddMonths(-1).ToString("MMM yyyy") + "\"\\s+usage_amount#6  PrirodexTextView  \"2900\"", phone.Send("tap btnUsageLeft"));
             Assert.Matches("left_amount  PrirodexTextView  \"200\"\\s+left_title  PrirodexTextView  \"MINS left\"", phone.Send("tap android:text1#2"));
             Assert.Matches("used_amount  PrirodexTextView  \"50\"\\s+used_title  PrirodexTextView  \"SMS used\"", phone.Send("tap android:text1#3"));
+            phone.Send("back");
+            phone.Send("tap android:text1#3");
+            Assert.Contains("NotificationTextView  TextView  \"You are due for an upgrade!\"", phone.Send("tap usageLabelButton"));
         }
 
         [Fact]
