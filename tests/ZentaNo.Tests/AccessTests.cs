@@ -134,11 +134,14 @@ namespace ZentaNo.Tests
             using var phone = new Phone(server);
 
             phone.Send("tap register_button");
+            phone.Send("tap reg_continue");
+            var picked = phone.Send("tap spinner_item#3");
+            Assert.Contains("* Remember the password!", picked);
+            Assert.DoesNotContain("* What's your ID type?", picked);
             foreach (var field in new[] { "reg_email", "reg_confirm_email" })
                 phone.Send("type " + field + " thandi.mokoena@mail.example");
             phone.Send("type reg_firstname Nomsa");
             phone.Send("type reg_surname Khumalo");
-            phone.Send("tap spinner_item#3");
             phone.Send("type reg_id_number B7654321");
             phone.Send("type reg_password Nomsa2024");
             phone.Send("type reg_confirm_password Nomsa2024");

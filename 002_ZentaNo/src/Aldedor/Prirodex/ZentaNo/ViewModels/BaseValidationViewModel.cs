@@ -76,12 +76,21 @@ namespace ZentaNo.ViewModels
             var result = Validator.Validate(propertyExpression);
             var results = result.AsObservableDictionary();
 
-            this.Errors = new ObservableDictionary<string, TValidationError>(results.ToDictionary(x => x.Key, x =>
-                           new TValidationError
+            var unaryExpression = propertyExpression.Body as UnaryExpression;
+            var memberExpression = (unaryExpression != null ? unaryExpression.Operand : propertyExpression.Body) as MemberExpression;
+            var propertyName = memberExpression.Member.Name;
+
+            var errors = this.Errors.Where(x => x.Key != propertyName).ToDictionary(x => x.Key, x => x.Value);
+            foreach (var x in results)
+            {
+                errors[x.Key] = new TValidationError
                            {
                                ForceValidate = true,
                                Message = "* " + x.Value
-                           }));
+                           };
+            }
+
+            this.Errors = new ObservableDictionary<string, TValidationError>(errors);
 
             return result.IsValid;
         }
