@@ -107,6 +107,8 @@ namespace ZentaNo.ViewModels
             }
             catch (WebException)
             {
+                this.FetchMenuItemsStatus = LoadingStateType.CompletedFailed;
+
                 PrirodexNotReachableModalPopup();
             }
             catch (Exception ex)
