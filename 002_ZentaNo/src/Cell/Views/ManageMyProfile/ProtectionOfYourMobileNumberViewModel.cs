@@ -60,6 +60,7 @@ namespace ZentaNo.ViewModels
             finally
             {
                 IsBusy = false;
+                _valueDidChange = true;
             }
         }
         #endregion
