@@ -35,10 +35,10 @@ namespace ZentaNo.Net {
       using (var handler = new System.Net.Http.HttpClientHandler()) {
         var cookies = new CookieContainer();
         handler.CookieContainer = cookies;
-        using (client = new HttpClient(handler)) {
+        using (var postClient = new HttpClient(handler)) {
 
-          client.DefaultRequestHeaders.Add("Upgrade-Insecure-Requests", "1");
-          client.DefaultRequestHeaders.Add("Cache-Control", "max-age=0");
+          postClient.DefaultRequestHeaders.Add("Upgrade-Insecure-Requests", "1");
+          postClient.DefaultRequestHeaders.Add("Cache-Control", "max-age=0");
           // manually construct the POST data to post to login
           var httpContent = new FormUrlEncodedContent(new[]
           {
@@ -55,11 +55,11 @@ namespace ZentaNo.Net {
           string postUrlString = Uri.UnescapeDataString(values["p_submit_url"]);
           LoginResponse response = new LoginResponse();
 
-          using (var loginPostResponse = await client.PostAsync(postUrlString, httpContent)) {
+          using (var loginPostResponse = await postClient.PostAsync(postUrlString, httpContent)) {
 
 
             if (!string.IsNullOrEmpty(OnnetProtectedURL)) {
-              using (var googleResponse = await client.GetAsync(OnnetProtectedURL + "getBalance")) {
+              using (var googleResponse = await postClient.GetAsync(OnnetProtectedURL + "getBalance")) {
                 // dont care about the response, since its an onnet specific request that may or may not fail.
               }
               
