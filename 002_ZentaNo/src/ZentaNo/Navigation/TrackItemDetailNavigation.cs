@@ -119,7 +119,7 @@ namespace ZentaNo.Navigation
             {
                 if (TrackType == TrackingItemType.Appointments || TrackType == TrackingItemType.YourOrders)
                     return true;
-                return !Status.IsPositive;
+                return !(Status?.IsPositive ?? false);
             }
             set { SetProperty(ref _changeAllowed, value); }
         }

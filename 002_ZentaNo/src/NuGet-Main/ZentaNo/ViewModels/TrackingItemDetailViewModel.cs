@@ -230,7 +230,7 @@ namespace ZentaNo.ViewModels
 				{
 					return true;
 				}
-				return !Status.IsPositive;
+				return !(Status?.IsPositive ?? false);
 			}
 			set { SetProperty(ref _changeAllowed, value); }
 		}
