@@ -37,7 +37,7 @@ namespace ZentaNo.Services
 		protected string TRANSFER_DATA = BaseService.ONNET_PROTECTED_HTTPS + "transferData";
 		protected string INITIATE_TRANSFER_AIRTIME_PROTECTED = BaseService.ONNET_PROTECTED_HTTPS + "initiateTransferAirtime";
 		protected string INITIATE_QUERYTRANSFEABLERESOURCES_PROTECTED = BaseService.ONNET_PROTECTED_HTTPS + "initiateQueryTransferableResources";
-		protected string COMPLETE_QUERYTRANSFEABLERESOURCES_PUBLIC = BaseService.ONNET_PROTECTED_HTTPS + "CompleteQueryTransferableResourcesResponse";
+		protected string COMPLETE_QUERYTRANSFEABLERESOURCES_PUBLIC = BaseService.ONNET_PUBLIC_HTTPS + "CompleteQueryTransferableResourcesResponse";
 		protected string COMPLETE_TRANSFER_AIRTIME_PUBLIC = BaseService.ONNET_PUBLIC_HTTPS + "completeTransferAirtime";
 		protected string COMPLETE_TRANSFER_DATA_PUBLIC = BaseService.ONNET_PUBLIC_HTTPS + "completeTransferData";
 		protected string COMPLETE_TRANSFER_AIRTIME_PROTECTED = BaseService.ONNET_PROTECTED_HTTPS + "completeTransferAirtime";
