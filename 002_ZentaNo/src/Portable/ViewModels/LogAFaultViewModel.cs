@@ -231,9 +231,10 @@ namespace ZentaNo.ViewModels
 				ShowWebServiceErrorModalPopup(webEx);
                 return;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                noError = true;
+                noError = false;
+                ShowGenericErrorModalPopup(ex);
                 return;
             }
             finally
