@@ -46,7 +46,7 @@ namespace ZentaNo.Helpers
 			if (unitOfMearsure.Contains(DataSizeFormatter.DataSizes.MB.ToString())
 				|| unitOfMearsure.Contains(DataSizeFormatter.DataSizes.KB.ToString()))
 			{
-				return string.Format("{0:####}", amount);
+				return string.Format("{0:###0}", amount);
 			}
 
 			if (unitOfMearsure.Contains("MINS") && amount > 1000)
