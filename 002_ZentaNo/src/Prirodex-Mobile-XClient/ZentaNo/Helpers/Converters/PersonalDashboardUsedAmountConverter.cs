@@ -19,12 +19,12 @@ namespace ZentaNo.Helpers
 			var unitOfMeasure = viewModel.UsedTitle.ToLower();
 			if (unitOfMeasure.Contains("mb") || unitOfMeasure.Contains("kb"))
 			{
-				return string.Format("{0:####}", value);
+				return string.Format("{0:###0}", value);
 			}
 
 			if (unitOfMeasure.Contains("gb") || unitOfMeasure.Contains("tb"))
 			{
-				return string.Format("{0:####.0}", value);
+				return string.Format("{0:###0.0}", value);
 			}
 
 			if (unitOfMeasure.Contains("mins"))
