@@ -222,6 +222,11 @@ namespace ZentaNo.ViewModels
                     });
                 }
 
+                if (allOrders.SelectMany(x => x.TotalListOfOrders).Any())
+                {
+                    allEmpty = false;
+                }
+
                 TrackingItems.Insert(0, new TrackItemNavigation
                 {
                     Title = "Your Orders",
