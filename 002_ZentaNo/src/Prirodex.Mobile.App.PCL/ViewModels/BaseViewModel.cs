@@ -239,7 +239,7 @@ namespace ZentaNo.ViewModels
 	            {
 					await CacheHelper.ClearCacheAsync();
 
-					SettingsManager.DeleteProfile ();
+					await SettingsManager.DeleteProfile ();
 					SettingsManager.SetRememberMe(false);
 
 					Mvx.Resolve<IUserAccountManager>().DeleteCredentials();
