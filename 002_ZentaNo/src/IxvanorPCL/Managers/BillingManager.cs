@@ -376,7 +376,7 @@ namespace ZentaNo.Managers
             var billingItemList = new List<MyBillItemViewModel>();
             foreach (var task in billTasks)
             {
-                if (task.Exception == null)
+                if (task.Status == TaskStatus.RanToCompletion)
                 {
                     billingItemList.Add(task.Result);
                 }
@@ -384,7 +384,7 @@ namespace ZentaNo.Managers
                 {
                     //show an error has occured
                     result.HasErrors = true;
-                    Mvx.Warning("Error fetching GetAccountOutstandingBalanceAsync Ex:" + task.Exception.Message);
+                    Mvx.Warning("Error fetching GetAccountOutstandingBalanceAsync Ex:" + task.Exception?.Message);
                 }
             }
             result.BillingItems = billingItemList;

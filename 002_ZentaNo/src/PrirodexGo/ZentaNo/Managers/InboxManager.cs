@@ -155,7 +155,7 @@ namespace ZentaNo.Managers
                 {
                     foreach (var response in serviceRequests)
                     {
-                        if (response.Exception == null)
+                        if (response.Status == TaskStatus.RanToCompletion)
                         {
                             messages.AddRange(Mapper.Map<List<InboxMessageViewModel>>(response.Result.Payload.CustomerInteractions));
                         }
