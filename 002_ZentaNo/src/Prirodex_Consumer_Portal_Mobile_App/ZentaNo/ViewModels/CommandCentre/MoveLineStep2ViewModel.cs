@@ -34,7 +34,26 @@ namespace ZentaNo.ViewModels
         {
             base.Start();
 
-            MoveLineModel = await MoveLineManager.GetMoveLineModelAsync();
+            try
+            {
+                MoveLineModel = await MoveLineManager.GetMoveLineModelAsync();
+            }
+            catch (NotConnectedException)
+            {
+                ShowNotConnectedModalPopup();
+            }
+            catch (NotLoggedInException)
+            {
+                LoginSessionExpiredCommand.Execute();
+            }
+            catch (WebServiceException wex)
+            {
+                ShowWebServiceErrorModalPopup(wex);
+            }
+            catch (Exception ex)
+            {
+                ShowGenericErrorModalPopup(ex);
+            }
         }
         #endregion
 
