@@ -33,7 +33,7 @@ namespace ZentaNo.Requests
                 case CaseType.SIMSwap:
                     CaseTypeLevel1RefId = "Generic_Case";
                     CaseTypeLevel2RefId = "Request";
-                    CaseTypeLevel3RefId = "SIMSwap ";
+                    CaseTypeLevel3RefId = "SIMSwap";
                     Status = "Active";
                     CaseTitle = "SIM swap request";
                     break;
