@@ -85,7 +85,7 @@ namespace ZentaNo.ViewModels
             {
                 IsBusy = true;
 
-                var contentServices = await ProductsManager.GetContentServicesAsync(plan, "ContentSubscriptionsOverviewViewModel").ConfigureAwait(false);
+                var contentServices = await ProductsManager.GetContentServicesAsync(plan, "ContentSubscriptionsOverviewViewModel");
 
                 if (contentServices?.Count > 0)
                 {
