@@ -54,17 +54,17 @@ namespace ZentaNo.Tests
             Until(phone, "tap tabLayoutTextView#2", "topupLabelButton");
             Until(phone, "tap topupLabelButton", "Buy airtime by card.");
             Until(phone, "tap command_centre_item_name#4", "GetAirtimeActivity");
-            phone.Send("type amountEditText 60");
-            Until(phone, "tap nextButton", "purchaseairtime.html?telNumber=0821234567&amount=6000");
+            phone.Send("type amountEditText 69.99");
+            Until(phone, "tap nextButton", "purchaseairtime.html?telNumber=0821234567&amount=6999");
             var (gateway, declined, approved) = PayDeclinedThenApproved(server, phone);
-            Assert.Contains("Airtime of R 60.00 for 0821234567", gateway);
+            Assert.Contains("Airtime of R 69.99 for 0821234567", gateway);
             Assert.Contains("title  PrirodexTextView  \"Failed\"", declined);
             Assert.Contains("Please try again.", declined);
             Assert.Contains("You have successfully purchased Airtime.", approved);
 
             phone.Send("back");
             phone.Send("back");
-            Assert.Contains("\"R95.5\"", Until(phone, "tap general_refresh", "R95.5"));
+            Assert.Contains("\"R105.49\"", Until(phone, "tap general_refresh", "R105.49"));
         }
 
         [Fact]

@@ -65,11 +65,11 @@ namespace ZentaNo.ViewModels
         private double ConvertToCents(string value)
         {
 
-            double number;
-            var success = double.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out number);
+            decimal number;
+            var success = decimal.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out number);
             if (success)
             {
-                return number * 100;
+                return (double)(number * 100);
             }
             return 0;
         }
@@ -107,7 +107,7 @@ namespace ZentaNo.ViewModels
         private bool AmountLargeEnough()
         {
             decimal amount;
-            if (!Decimal.TryParse(PaymentAmount, out amount))
+            if (!Decimal.TryParse(PaymentAmount, NumberStyles.Any, CultureInfo.InvariantCulture, out amount))
                 return false;
 
             return Math.Floor(amount) >= 50;
@@ -116,7 +116,7 @@ namespace ZentaNo.ViewModels
         private bool AmountSmallEnough()
         {
             decimal amount;
-            if (!Decimal.TryParse(PaymentAmount, out amount))
+            if (!Decimal.TryParse(PaymentAmount, NumberStyles.Any, CultureInfo.InvariantCulture, out amount))
                 return false;
 
             return Math.Ceiling(amount) <= 2000;
