@@ -12,5 +12,6 @@ namespace MvvmCross.Platform
         Instance = 4,
         Static = 8,
         Public = 16,
+        NonPublic = 32,
     }
 }

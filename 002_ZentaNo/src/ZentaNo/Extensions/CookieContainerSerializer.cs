@@ -66,7 +66,7 @@ namespace ZentaNo.Extensions
 				if (type == typeof(Cookie) || type == typeof(CookieCollection) || type == typeof(System.Collections.Generic.KeyValuePair<string, CookieCollection>))
 					return base.CreateProperties(type, memberSerialization);
 
-				var properties = type.GetFields(BindingFlags.Instance)
+				var properties = type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
 					.Select(f => this.CreateProperty(f, memberSerialization))
 					.ToList();
 
