@@ -22,12 +22,12 @@ namespace ZentaNo.Extensions
 		{
 			//We start at bytes
 			var size = startingSize;
-			var myFileSize = fileSize;
+			double myFileSize = fileSize;
 
 			//We keep increasing the unit size by bit_shifter
 			while ((myFileSize >= bit_shifter) && (size < maxEndingSize))
 			{
-				myFileSize = myFileSize >> 10;
+				myFileSize = myFileSize / bit_shifter;
 				size++;
 			}
 
