@@ -628,9 +628,9 @@ namespace ZentaNo.ViewModels
                 {
                     items.Remove(items.FirstOrDefault(x => x.ItemName == "subscriptiondetails"));
                 }
-                if (items.Any(x => x.ItemName == "contentservices"))
+                if (items.Any(x => x.ItemName == "Content Services"))
                 {
-                    items.Remove(items.FirstOrDefault(x => x.ItemName == "contentservices"));
+                    items.Remove(items.FirstOrDefault(x => x.ItemName == "Content Services"));
                 }
             }
 
