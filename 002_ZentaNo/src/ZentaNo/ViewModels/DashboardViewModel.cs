@@ -719,8 +719,8 @@ private BaseResourceModel _voiceResourcesModel = new BaseResourceModel();
                             p.SubscriberFreeResource.Type == "5080" ||
                             p.SubscriberFreeResource.Type == "5149");
 
-                        var dataEnumerable = gprsEnumeration as IList<GetFreeResourceModel> ??
-                                             gprsEnumeration.ToList();
+                        var dataEnumerable = gprsDataEnumeration as IList<GetFreeResourceModel> ??
+                                             gprsDataEnumeration.ToList();
                         if (dataEnumerable.FirstOrDefault() != null)
                         {
                             var totalData = gprsDataEnumeration.Sum(a => a.SubscriberFreeResource.TotalRemainingAmount);
@@ -818,8 +818,10 @@ private BaseResourceModel _voiceResourcesModel = new BaseResourceModel();
                             ProductErrorMsg =
                                 "Your bundles have expired or you haven't bought bundles for a while. Get data now and stay connected.";
                         }
-
-                        ProductErrorMsg = string.Empty;
+                        else
+                        {
+                            ProductErrorMsg = string.Empty;
+                        }
                     }
                     catch (NotLoggedInException ex)
                     {
@@ -850,8 +852,10 @@ private BaseResourceModel _voiceResourcesModel = new BaseResourceModel();
                             ProductErrorMsg =
                                 "Your bundles have expired or you haven't bought bundles for a while. Get data now and stay connected.";
                         }
-
-                        ProductErrorMsg = string.Empty;
+                        else
+                        {
+                            ProductErrorMsg = string.Empty;
+                        }
                     }
                     catch (NotLoggedInException ex)
                     {
@@ -880,8 +884,10 @@ private BaseResourceModel _voiceResourcesModel = new BaseResourceModel();
                             ProductErrorMsg =
                                 "Your bundles have expired or you haven't bought bundles for a while. Get data now and stay connected.";
                         }
-
-                        ProductErrorMsg = string.Empty;
+                        else
+                        {
+                            ProductErrorMsg = string.Empty;
+                        }
                     }
                     catch (Exception ex)
                     {
