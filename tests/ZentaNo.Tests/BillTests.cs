@@ -137,7 +137,7 @@ namespace ZentaNo.Tests
             OpenOverview(phone);
             Until(phone, "tap account_total_current_bill", "current_bill_overview_dispute");
             Until(phone, "tap current_bill_overview_dispute", "dispute_button");
-            phone.Send("tap spinner_item#2");   // 0821234567
+            // No service number: the form asks for none.
             phone.Send("tap spinner_item#10");  // November's invoice
             phone.Send("tap spinner_item#15");  // Detailed Billing
             phone.Send("type dispute_contact_number 0821234567");

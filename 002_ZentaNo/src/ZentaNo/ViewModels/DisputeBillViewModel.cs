@@ -39,6 +39,8 @@ namespace ZentaNo.ViewModels
 		private string _serviceNumber;
 		public async void Init(string financialAccountStr)
         {
+          try
+          {
             var financialAccount = JsonConvert.DeserializeObject<FinancialAccount>(financialAccountStr);
             AccountName = financialAccount?.AccountNumber;
             ServiceNumber = financialAccount?.ServiceId;
@@ -83,6 +85,23 @@ namespace ZentaNo.ViewModels
 			{
 				Invoices = new ObservableCollection<DropDownItem>();
 			}
+          }
+          catch (NotConnectedException)
+          {
+            ShowNotConnectedModalPopup();
+          }
+          catch (NotLoggedInException)
+          {
+            LoginSessionExpiredCommand.Execute();
+          }
+          catch (WebServiceException e)
+          {
+            ShowWebServiceErrorModalPopup(e);
+          }
+          catch (Exception e)
+          {
+            ShowGenericErrorModalPopup(e);
+          }
         }
 
         public string ServiceNumber
@@ -362,12 +381,12 @@ namespace ZentaNo.ViewModels
 													   "Contact number:" + ContactNumber,
                                                        "Email address:" + ContactEmail,
 													   "AdditionalComments:" + AdditionalComments};
-                                    caseNumber = await CaseManager.CreateTicketAsync(SelectedServiceNumber.Title, ContactNumber, ContactEmail, nameof(DisputeBillViewModel), details);
+                                    caseNumber = await CaseManager.CreateTicketAsync(SelectedServiceNumber?.Title ?? ServiceNumber, ContactNumber, ContactEmail, nameof(DisputeBillViewModel), details);
 								}
 								else
 								{
 									string[] details = { "Account:" + AccountName,
-									               "ServiceNumber:" + SelectedServiceNumber.Title,
+									               "ServiceNumber:" + (SelectedServiceNumber?.Title ?? ServiceNumber),
                                                    "InvoiceNumber:" +  SelectedInvoice.Title,
 									               "Amount:" + Amount,
                                                    "DisputeNature:" + SelectedDisputeNature.Title,
