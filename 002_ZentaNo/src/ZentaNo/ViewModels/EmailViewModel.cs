@@ -51,7 +51,10 @@ namespace ZentaNo.ViewModels
             set
             {
                 if (SetProperty(ref _selectedDepartmentType, value))
+                {
                     Subjects = SubjectsByDepartment();
+                    SelectedSubject = null;
+                }
             }
         }
 
