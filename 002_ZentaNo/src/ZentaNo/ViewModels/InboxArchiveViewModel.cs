@@ -85,7 +85,8 @@ namespace ZentaNo.ViewModels
 					_showMessageScreenCommand = new MvxCommand<InboxMessageViewModel>((vm) =>{
 
 						var currentMessageIDs = UserSettings.GetStringSetting("ReadMessageIDs");
-						UserSettings.SetStringSetting("ReadMessageIDs",currentMessageIDs==null?vm.MessageID.ToString():currentMessageIDs+","+vm.MessageID);
+						if (currentMessageIDs == null || Array.IndexOf(currentMessageIDs.Split(','), vm.MessageID) < 0)
+							UserSettings.SetStringSetting("ReadMessageIDs",currentMessageIDs==null?vm.MessageID.ToString():currentMessageIDs+","+vm.MessageID);
 						ShowViewModel<InboxMessageViewModel>(vm);
 					});
 				}

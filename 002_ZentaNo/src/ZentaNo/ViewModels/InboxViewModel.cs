@@ -153,7 +153,13 @@ namespace ZentaNo.ViewModels
                     }
 
                     var existing = UserSettings.GetStringSetting("ArchivedMessageIDs");
-                    UserSettings.SetStringSetting("ArchivedMessageIDs", existing == null ? sb.ToString().TrimEnd(',') : existing + "," + sb.ToString().TrimEnd(','));
+                    var archivedIds = (existing ?? string.Empty).Split(',')
+                        .Where(id => !InboxMessages.Any(m => m.MessageID == id))
+                        .Concat(sb.ToString().Split(','))
+                        .Where(id => !string.IsNullOrEmpty(id))
+                        .Distinct()
+                        .ToArray();
+                    UserSettings.SetStringSetting("ArchivedMessageIDs", string.Join(",", archivedIds));
                         
                     InArchivingMode = false;
 

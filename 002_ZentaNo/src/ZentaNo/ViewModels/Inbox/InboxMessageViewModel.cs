@@ -100,7 +100,8 @@ namespace ZentaNo.ViewModels
                 {
                     var archivedMessages = UserSettings.GetStringSetting("ArchivedMessageIDs");
 
-                    UserSettings.SetStringSetting("ArchivedMessageIDs", archivedMessages == null ? MessageID : archivedMessages + "," + MessageID);
+                    if (archivedMessages == null || Array.IndexOf(archivedMessages.Split(','), MessageID) < 0)
+                        UserSettings.SetStringSetting("ArchivedMessageIDs", archivedMessages == null ? MessageID : archivedMessages + "," + MessageID);
 
                     NavigateBackCommand.Execute();
                 })); }
