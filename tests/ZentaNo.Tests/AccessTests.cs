@@ -308,11 +308,13 @@ namespace ZentaNo.Tests
             Assert.Contains("LinkAccountStep1Fragment", phone.Screen);
             phone.Send("tap link_account_continue");
             phone.Send("tap spinner_item#2");
-            phone.Send("tap spinner_item#8");
             phone.Send("type link2_mobile 0845556666");
             phone.Send("type link2_id_number A12345678");
             phone.Send("type link2_friendly_name Lerato phone");
-            Assert.Contains("link2_terms_error  PrirodexTextView  \"* You need to accept the Terms and Conditions\"", phone.Send("tap link2_continue"));
+            var refused = phone.Send("tap link2_continue");
+            Assert.Contains("link2_terms_error  PrirodexTextView  \"* You need to accept the Terms and Conditions\"", refused);
+            Assert.Contains("What's your ID type?", refused);
+            phone.Send("tap spinner_item#8");
             phone.Send("tap link2_terms");
             phone.Send("tap link2_continue");
             phone.Send("type link3_otp 000000");

@@ -348,12 +348,12 @@ namespace ZentaNo.ViewModels
 
             Validator.AddRule(() => this.IdPassportNumber, () =>
             {
-                return MvvmValidation.RuleResult.Assert((this.SelectedIdType.Tag == "SA ID" && ZentaNo.Helpers.SAIDValidator.IsValid(this.IdPassportNumber)) || (this.SelectedIdType.Tag == "Passport" && !string.IsNullOrWhiteSpace(this.IdPassportNumber)) || (this.SelectedIdType.Tag == "Refugee" && !string.IsNullOrWhiteSpace(this.IdPassportNumber)) || this.SelectedIdType.Tag == string.Empty, "This is not a valid ID/Passport/Refugee number");
+                return MvvmValidation.RuleResult.Assert(this.SelectedIdType == null || (this.SelectedIdType.Tag == "SA ID" && ZentaNo.Helpers.SAIDValidator.IsValid(this.IdPassportNumber)) || (this.SelectedIdType.Tag == "Passport" && !string.IsNullOrWhiteSpace(this.IdPassportNumber)) || (this.SelectedIdType.Tag == "Refugee" && !string.IsNullOrWhiteSpace(this.IdPassportNumber)) || this.SelectedIdType.Tag == string.Empty, "This is not a valid ID/Passport/Refugee number");
             });
 
             Validator.AddRule(() => this.IdPassportNumber, () =>
             {
-                return MvvmValidation.RuleResult.Assert(this.SelectedIdType.Tag != string.Empty, "Please select a ID/Passport type");
+                return MvvmValidation.RuleResult.Assert(this.SelectedIdType == null || this.SelectedIdType.Tag != string.Empty, "Please select a ID/Passport type");
             });
 
             Validator.AddRule(() => this.LandlineNumber, () =>
