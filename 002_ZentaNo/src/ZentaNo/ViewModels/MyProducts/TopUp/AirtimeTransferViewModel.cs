@@ -108,7 +108,7 @@ namespace ZentaNo.ViewModels
                     }
                     else
                     {
-                        InvokeOnMainThread(() => BaseViewModel.ShowModalPopup("An Error Occurred", response.FriendlyCustomerMessage));
+                        InvokeOnMainThread(() => BaseViewModel.ShowModalPopup("An Error Occurred", response?.FriendlyCustomerMessage));
                     }
                 }
                 else if(SettingsManager.GetONNET())
