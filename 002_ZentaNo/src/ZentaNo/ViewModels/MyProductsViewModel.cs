@@ -98,7 +98,7 @@ namespace ZentaNo.ViewModels
 
         public bool LoadedAndHasProducts =>
             FetchProductsStatus == LoadingStateType.CompletedSuccess &&
-            NoProducts;
+            !NoProducts;
 
 
         public ObservableCollection<MyProductItemViewModel> ProductItems
