@@ -98,15 +98,15 @@ namespace ZentaNo.Tests
             Until(phone, "tap tabLayoutTextView#3", "mybill_item_title");
             Until(phone, "tap mybill_item_title", "account_total_pay_now");
             Assert.Contains("amountOutstandingTextView  PrirodexTextView  \"733.75\"", Until(phone, "tap account_total_pay_now", "PayBillFragment"));
-            phone.Send("type amountEditText 100.50");
-            Until(phone, "tap continueButton", "paybill.html?amount=10050&stack=NGBSS&typestack=mobile&account=FA-700001");
+            phone.Send("type amountEditText 19.99");
+            Until(phone, "tap continueButton", "paybill.html?amount=1999&stack=NGBSS&typestack=mobile&account=FA-700001");
             var (_, declined, approved) = PayDeclinedThenApproved(server, phone);
             Assert.Contains("\"Payment unsuccessful\"", declined);
             Assert.Contains("\"Payment successful\"", approved);
 
             phone.Send("back");
             Until(phone, "back", "mybill_item_amount");
-            Assert.Contains("mybill_item_amount  PrirodexTextView  \"R633.25\"", Until(phone, "tap menu_refresh", "R633.25"));
+            Assert.Contains("mybill_item_amount  PrirodexTextView  \"R713.76\"", Until(phone, "tap menu_refresh", "R713.76"));
         }
 
         [Fact]

@@ -92,10 +92,10 @@ namespace ZentaNo.ViewModels
 
         double ConvertToCents(string value)
         {
-            double result;
-            if(double.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out result))
+            decimal result;
+            if(decimal.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out result))
             {
-                return Math.Truncate(result * 100);
+                return (double)Math.Truncate(result * 100);
             }
             return 0;
         }
