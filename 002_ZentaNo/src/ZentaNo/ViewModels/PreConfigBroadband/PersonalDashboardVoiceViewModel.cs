@@ -32,7 +32,7 @@ namespace ZentaNo.ViewModels
 
         public bool HasBundles
         {
-            get { return Bundles.Count != 0; }
+            get { return Bundles != null && Bundles.Count != 0; }
         }
 
         public bool IsHistoryVisible
