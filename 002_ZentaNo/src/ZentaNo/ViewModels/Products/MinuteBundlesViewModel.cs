@@ -210,7 +210,9 @@ namespace ZentaNo.ViewModels
 
                 MinuteBundleTypes = new ObservableCollection<BundleTypeDropDownModel>();
 
-                var bundleTypesAdd = eligibleBundlesJson.FirstOrDefault(x => x.Name.ToLower() == "minutes").BundleTypes;
+                var bundleTypesAdd = eligibleBundlesJson.FirstOrDefault(x => x.Name.ToLower() == "minutes")?.BundleTypes;
+                if (bundleTypesAdd == null)
+                    return;
 
                 foreach (var bundleType in bundleTypesAdd)
                 {

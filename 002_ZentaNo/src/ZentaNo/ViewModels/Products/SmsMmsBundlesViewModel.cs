@@ -167,7 +167,9 @@ namespace ZentaNo.ViewModels
 
                 SmsMmsBundles = new ObservableCollection<BundleDropDownModel>();
 
-                var bundleTypesAdd = eligibleBundlesJson.FirstOrDefault(x => x.Name.ToLower() == "sms/mms bundles").Bundles;
+                var bundleTypesAdd = eligibleBundlesJson.FirstOrDefault(x => x.Name.ToLower() == "sms/mms bundles")?.Bundles;
+                if (bundleTypesAdd == null)
+                    return;
 
                 foreach (var _bundle in bundleTypesAdd)
                 {                    
