@@ -402,6 +402,7 @@ namespace ZentaNo.ViewModels
 							FinancialAccountSummary.Add(new CurrentBillMonthlySummaryModel { ForDate = DateTime.Now.AddMonths(-i) });
 						}
 					}
+					FinancialAccountSummary.Sort((a, b) => a.ForDate.CompareTo(b.ForDate));
 					SelectedMonthSummary = FinancialAccountSummary?.LastOrDefault() ?? new CurrentBillMonthlySummaryModel();
 				}
 			}
@@ -485,6 +486,8 @@ namespace ZentaNo.ViewModels
             {
                 return _payNowCommand ?? (_payNowCommand = new MvxCommand(() =>
                                                                  {
+                                                                     if (FinancialAccount == null || MyBillItem == null)
+                                                                         return;
                                                                      var request =  PaymentNavigation.CreatePayBillRequest(FinancialAccount.AccountNumber, Source, GetLineType(MyBillItem?.AccountType ?? AccountType.None),MyBillItem.Amount,false);
                                                                      string requestJson = JsonConvert.SerializeObject(request);
 
