@@ -189,7 +189,7 @@ namespace ZentaNo.Droid.Views
             txt.Text = "Coins Discontinued";
             txtvw = layout4.GetChildAt(1) as TextView;
             double p = 0.0;
-            double.TryParse((value?.AccountSummaries[0]?.CoinDiscontinued ?? "0"), out p);
+            double.TryParse((value?.AccountSummaries[0]?.CoinDiscontinued ?? "0"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p);
             txtvw.Text = ConvertToCurrencyString(p);
             _linLay.AddView(layout4, i++);
 
@@ -206,7 +206,7 @@ namespace ZentaNo.Droid.Views
             txt.Text = "VAT";
             txtvw = layout5.GetChildAt(1) as TextView;
             p = 0.0;
-            double.TryParse((value?.AccountSummaries[0]?.VatPayment ?? "0"), out p);
+            double.TryParse((value?.AccountSummaries[0]?.VatPayment ?? "0"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p);
             txtvw.Text = ConvertToCurrencyString(p);
             _linLay.AddView(layout5, i++);
 
