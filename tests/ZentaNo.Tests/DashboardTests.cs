@@ -86,6 +86,9 @@ namespace ZentaNo.Tests
                 Assert.Contains("\"R35.5\"", screen);
                 Assert.Contains("\"2\"", phone.Send("tap arrow_right"));
                 Assert.Contains("\"GB LEFT\"", phone.Screen);
+                ProductsTab(phone);
+                phone.Send("tap tabLayoutTextView#1");
+                Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(Until(phone, "ProgressChartFragment"), "fragment +ProgressChartFragment").Count);
             }
 
             using var again = LoggedIn(server, storage: storage);

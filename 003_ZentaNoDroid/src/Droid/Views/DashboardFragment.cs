@@ -67,7 +67,7 @@ namespace ZentaNo.Droid.Views
                         charts.Add(new MvxCachingFragmentStatePagerAdapter.FragmentInfo(model.SelectedChart, typeof(ProgressChartFragment), model, null));
                     }
 
-                    adapter = new DashboardChartAdapter(Activity, FragmentManager, charts);
+                    adapter = new DashboardChartAdapter(Activity, ChildFragmentManager, charts);
 
                     _carousel.Adapter = adapter;
 
