@@ -16,9 +16,16 @@ namespace ZentaNo.Droid.Views
     {
         string _eftRef;
 
+        public EftFragmentTablet() : base()
+        {
+        }
+
         public EftFragmentTablet(string eftRef) : base()
         {
             _eftRef = eftRef;
+            var args = new Bundle();
+            args.PutString("eftRef", eftRef);
+            Arguments = args;
         }
     
         protected override int FragmentId => Resource.Layout.eft_fragment;
@@ -28,9 +35,11 @@ namespace ZentaNo.Droid.Views
         {
 
 
+            if (_eftRef == null)
+                _eftRef = Arguments?.GetString("eftRef");
             var view = base.OnCreateView(inflater, container, savedInstanceState);
             var eftReferenceTextView = view.FindViewById<Controls.PrirodexTextView>(Resource.Id.EftReferenceTextView);
-            eftReferenceTextView.Text = _eftRef;
+            eftReferenceTextView.Text = _eftRef ?? ViewModel?.EftReference;
             return view;
         }
     }
