@@ -232,7 +232,7 @@ namespace ZentaNo.Droid.Views
 
                 }
 
-            });
+            }, ex => { });
         }
 
         private void LoadGif()
