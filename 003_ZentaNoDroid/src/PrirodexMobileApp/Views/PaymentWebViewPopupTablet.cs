@@ -43,7 +43,7 @@ namespace ZentaNo.Droid.Views
         public override void SetContentView(int layoutResID)
         {
             var View = this.BindingInflate(layoutResID, null);
-            base.SetContentView(layoutResID);
+            base.SetContentView(View);
         }
 
         public PaymentWebViewViewModel ViewModel
