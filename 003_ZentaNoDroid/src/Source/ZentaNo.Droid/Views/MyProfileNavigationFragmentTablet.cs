@@ -22,15 +22,24 @@ namespace ZentaNo.Droid.Views
 
         protected override bool CanBindHud => false;
 
+        public MyProfileNavigationFragmentTablet()
+        {
+        }
+
         public MyProfileNavigationFragmentTablet(int selectedIndex)
         {
             _selectedIndex = selectedIndex;
+            var args = new Bundle();
+            args.PutInt("selectedIndex", selectedIndex);
+            Arguments = args;
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             CanBindTitle = false;
             base.OnCreate(savedInstanceState);
+            if (Arguments != null)
+                _selectedIndex = Arguments.GetInt("selectedIndex", _selectedIndex);
             ViewModel = new MyProfileNavigationViewModel(_selectedIndex);
         }
 
