@@ -132,7 +132,7 @@ namespace ZentaNo.Droid.Views
             }
 
             int tab = StartingTab();
-            if (tab == (int)DashboardBundleType.None)
+            if (tab >= (int)DashboardBundleType.DataPackageWifi)
             {
                 NoDataMessage.Visibility = ViewStates.Visible;
                 BundleTypeViewPager.Visibility = ViewStates.Gone;

@@ -158,7 +158,7 @@ namespace ZentaNo.Droid.Views
             }
 
             var startingTab = StartingTab();
-            if (startingTab == 4)
+            if (startingTab >= 3)
             {
                 NoDataMessage.Visibility = ViewStates.Visible;
                 BundleTypeViewPager.Visibility = ViewStates.Gone;
