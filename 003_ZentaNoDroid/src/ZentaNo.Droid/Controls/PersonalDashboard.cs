@@ -267,7 +267,7 @@ namespace ZentaNo.Droid.Controls
             switch (ItemsSource?.ContentType)
             {
                 case UsageHistoryType.SMS:
-                    return DataSizeFormatter.ToPrettyByteSize(historyMonthData.UsageAmount, 0, DataSizes.MB, DataSizes.MB, true);
+                    return historyMonthData.UsageAmount.ToString();
                 case UsageHistoryType.Voice:
                     return historyMonthData.UsageAmount.ToString();
                 case UsageHistoryType.Data:
@@ -316,6 +316,7 @@ namespace ZentaNo.Droid.Controls
             set
             {
                 _itemsSource = value;
+                RemoveAllViews();
                 CreateItems();
             }
         }
