@@ -29,7 +29,7 @@ namespace ZentaNo.Droid.Controls
         {
         }
 
-        public TDropDown(Context context) : base(context)
+        public TDropDown(Context context) : this(context, null)
         {
         }
 
@@ -45,6 +45,8 @@ namespace ZentaNo.Droid.Controls
 
         public TDropDown(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
         {
+            InitialiseFields(attrs, defStyleAttr);
+            InitialiseControls();
         }
 
         private void InitialiseFields(IAttributeSet attrs, int defStyleAttr)
@@ -170,7 +172,7 @@ namespace ZentaNo.Droid.Controls
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
             var rootParentGroup = GetChildAt(0) as RelativeLayout;
-            rootParentGroup.Layout(0, 0, r, b);
+            rootParentGroup.Layout(0, 0, r - l, b - t);
         }
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
@@ -181,12 +183,12 @@ namespace ZentaNo.Droid.Controls
             var divider = rootParentGroup.GetChildAt(2);
             var errorLabel = rootParentGroup.GetChildAt(3);
 
+            rootParentGroup.Measure(widthMeasureSpec, MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
             var totalHeight = label.MeasuredHeight;
             totalHeight += spinner.MeasuredHeight;
             totalHeight += divider.MeasuredHeight;
             totalHeight += errorLabel.MeasuredHeight;
-            rootParentGroup.Measure(widthMeasureSpec, totalHeight);
-            SetMeasuredDimension(widthMeasureSpec, totalHeight);
+            SetMeasuredDimension(rootParentGroup.MeasuredWidth, totalHeight);
         }
 
         public IEnumerable ItemsSource
