@@ -22,7 +22,7 @@ namespace ZentaNo.Droid.Helpers
         public override bool ShouldOverrideUrlLoading(WebView view, string url)
         {
             view.LoadUrl(CreateWebiewFormatedUrl(url));
-            return false;
+            return true;
         }
 
         public override void OnPageStarted(WebView view, string url, Bitmap favicon)
@@ -44,9 +44,9 @@ namespace ZentaNo.Droid.Helpers
 
         private String CreateWebiewFormatedUrl(string url)
         {
-            if (!url.ToLower().Contains("?format=webview"))
+            if (!url.ToLower().Contains("?format=webview") && !url.ToLower().Contains("&format=webview"))
             {
-                return url + "?format=webview";
+                return url + (url.Contains("?") ? "&" : "?") + "format=webview";
 
             }
             return url;
