@@ -164,7 +164,9 @@ namespace ZentaNo.Tests
             Assert.DoesNotContain("\"1024 MB\"", phone.Screen);
 
             phone.Send("tap spinner_item#7");
-            Assert.Contains("TransferDataSuccesPopup", phone.Send("tap transfer_data_button"));
+            var popup = phone.Send("tap transfer_data_button");
+            Assert.Contains("TransferDataSuccesPopup", popup);
+            Assert.Contains("transferAirtimeResultTitle  PrirodexTextView  \"Transfer Data\"", popup);
             Assert.Contains("from 0731112222 (250) to 0839876543 (10490)", server.ConsoleLine("Data 250 MB moved.*"));
 
             phone.Send("back");

@@ -129,7 +129,7 @@ namespace ZentaNo.Droid.ModalPopups
         public override void SetContentView(int layoutResID)
         {
             var parent = BindingContext.BindingInflate(layoutResID, null);
-            base.SetContentView(layoutResID);
+            base.SetContentView(parent);
         }
 
 
@@ -254,7 +254,7 @@ namespace ZentaNo.Droid.ModalPopups
         public override void SetContentView(int layoutResID)
         {
             var parent = BindingContext.BindingInflate(layoutResID, null);
-            base.SetContentView(layoutResID);
+            base.SetContentView(parent);
         }
 
 
@@ -379,7 +379,7 @@ namespace ZentaNo.Droid.ModalPopups
         public override void SetContentView(int layoutResID)
         {
             var parent = BindingContext.BindingInflate(layoutResID, null);
-            base.SetContentView(layoutResID);
+            base.SetContentView(parent);
         }
 
 
