@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Android.App;
 using Android.Views;
 using Android.Widget;
@@ -34,14 +35,27 @@ namespace ZentaNo.Droid.Plugins
                 return null;
             }
 
-            activity.RunOnUiThread(() =>
+            GenericModalPopup shownPopup = null;
+            using (var shown = new ManualResetEventSlim())
             {
-                DismissPopup();
-                _popup = new GenericModalPopup(activity, title, message, GetIconResourceId(activity, iconImagePath));
-                _popup.Show();
-            });
+                activity.RunOnUiThread(() =>
+                {
+                    try
+                    {
+                        DismissPopup();
+                        _popup = new GenericModalPopup(activity, title, message, GetIconResourceId(activity, iconImagePath));
+                        _popup.Show();
+                        shownPopup = _popup;
+                    }
+                    finally
+                    {
+                        shown.Set();
+                    }
+                });
+                shown.Wait();
+            }
 
-            return _popup;
+            return shownPopup;
         }
 
         public void HideModalPopup()
