@@ -51,11 +51,11 @@ namespace ZentaNo.Droid.Views
         {
             if (value != null && ViewModel.UsageMonths != null)
             {
-                ViewModel.SelectedUsage = ViewModel.UsageMonths.First(x => x.BillMonth.Month == value.ForDate.Month);
+                ViewModel.SelectedUsage = ViewModel.UsageMonths.FirstOrDefault(x => x.BillMonth.Month == value.ForDate.Month);
                 mainHandler.Post(() =>
                 {
-                    List<GetBillingUsageHistoryDetailResponse.UsageHistoryDetailModel> usage = ViewModel.SelectedUsage.ConsolidatedUsage;
-                    _graph.ItemsSource = new ObservableCollection<GetBillingUsageHistoryDetailResponse.UsageHistoryDetailModel>(usage);
+                    List<GetBillingUsageHistoryDetailResponse.UsageHistoryDetailModel> usage = ViewModel.SelectedUsage?.ConsolidatedUsage;
+                    _graph.ItemsSource = new ObservableCollection<GetBillingUsageHistoryDetailResponse.UsageHistoryDetailModel>(usage ?? new List<GetBillingUsageHistoryDetailResponse.UsageHistoryDetailModel>());
                 });
             }
         }

@@ -50,7 +50,7 @@ namespace ZentaNo.Droid.Views
                 ViewModel.SelectedUsage = ViewModel.UsageMonths.FirstOrDefault(x => x.BillMonth.Month == value.ForDate.Month);
                 this.mainHandler.Post(() => {
 
-                    var listItems = ViewModel.SelectedUsage.ConsolidatedUsage;
+                    var listItems = ViewModel.SelectedUsage?.ConsolidatedUsage;
 
                     _graph.ItemsSource = new ObservableCollection<ZentaNo.Responses.GetBillingUsageHistoryDetailResponse.UsageHistoryDetailModel>(listItems ?? new List<ZentaNo.Responses.GetBillingUsageHistoryDetailResponse.UsageHistoryDetailModel>());
                 });
