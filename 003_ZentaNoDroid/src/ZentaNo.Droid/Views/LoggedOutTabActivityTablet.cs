@@ -20,7 +20,10 @@ namespace ZentaNo.Droid.Views
 
             this.Title = string.Empty;
 
-            ViewModel.ShowLogin();
+            if (bundle == null)
+            {
+                ViewModel.ShowLogin();
+            }
         }
 
         protected override void OnResume()
