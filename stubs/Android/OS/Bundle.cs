@@ -1,4 +1,4 @@
-// Stand-in for android.os.Bundle: a map from string keys to (string) values, as activities, fragments and intents
+// Stand-in for android.os.Bundle: a map from string keys to (string and int) values, as activities, fragments and intents
 // pass them.
 using System.Collections.Generic;
 
@@ -31,6 +31,10 @@ namespace Android.OS
         public string GetString(string key) => GetString(key, null);
 
         public string GetString(string key, string defaultValue) => Value(key, defaultValue);
+
+        public void PutInt(string key, int value) => _values[key] = value;
+
+        public int GetInt(string key, int defaultValue) => Value(key, defaultValue);
 
         // The value under the key if it is a T, else the default.
         private T Value<T>(string key, T defaultValue) => _values.TryGetValue(key, out var value) && value is T typed ? typed : defaultValue;

@@ -42,9 +42,24 @@ namespace ZentaNo.Droid.Views
             return view;
         }
 
+        public DashboardNavigationFragmentTablet()
+        {
+        }
+
         public DashboardNavigationFragmentTablet(bool isOnnet, string loginMessage = "") 
         {
             this.ViewModel = new DashboardNavigationViewModel(isOnnet, loginMessage);
+            var args = new Bundle();
+            args.PutString("isOnnet", isOnnet.ToString());
+            args.PutString("loginMessage", loginMessage);
+            Arguments = args;
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            if (ViewModel == null && Arguments != null)
+                ViewModel = new DashboardNavigationViewModel(Arguments.GetString("isOnnet") == bool.TrueString, Arguments.GetString("loginMessage"));
+            base.OnCreate(savedInstanceState);
         }
     }
 }

@@ -38,13 +38,22 @@ namespace ZentaNo.Droid.Views
 		}
 
 
+		public MyBillNavigationFragmentTablet()
+		{
+		}
+
 		public MyBillNavigationFragmentTablet(int selectedIndex)
 		{
 			_selectedIndex = selectedIndex;
+			var args = new Bundle();
+			args.PutInt("selectedIndex", selectedIndex);
+			Arguments = args;
 		}
 
 		public override void OnCreate(Bundle savedInstanceState){
             base.OnCreate(savedInstanceState);
+			if (Arguments != null)
+				_selectedIndex = Arguments.GetInt("selectedIndex", _selectedIndex);
 			ViewModel = new MyBillNavigationTabletViewModel(_selectedIndex);
 		}
 

@@ -16,9 +16,23 @@ namespace ZentaNo.Droid.Views
 
         protected override bool CanBindHud => false;
 
+        public PersonalDashboardNavigationFragmentTablet()
+        {
+        }
+
         public PersonalDashboardNavigationFragmentTablet(ProductBaseNavigation product)
         {
             ViewModel = new PersonalDashboardNavigationViewModel(product);
+            var args = new Bundle();
+            args.PutString("product", Newtonsoft.Json.JsonConvert.SerializeObject(product));
+            Arguments = args;
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            if (ViewModel == null && Arguments != null)
+                ViewModel = new PersonalDashboardNavigationViewModel(Newtonsoft.Json.JsonConvert.DeserializeObject<ProductBaseNavigation>(Arguments.GetString("product")));
+            base.OnCreate(savedInstanceState);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
