@@ -40,6 +40,9 @@ namespace ZentaNo.Droid.Views
         TabLayout _tabLayout;
         RelativeLayout _tutorialLanding;
         ImageButton _closeButton;
+        View _rootView;
+        EventHandler<View.TouchEventArgs> _touchHandler;
+        EventHandler _closeHandler;
 
         protected override int FragmentId
         {
@@ -58,6 +61,7 @@ namespace ZentaNo.Droid.Views
 			var view = base.OnCreateView(inflater, container, savedInstanceState);
 			HasOptionsMenu = true;
 
+            _rootView = view;
             _productFriendlyName = view.FindViewById<PrirodexTextView>(Resource.Id.product_name);
             _detailedBillList = view.FindViewById<MvxRecyclerView>(Resource.Id.detailedBillList);
 
@@ -75,7 +79,7 @@ namespace ZentaNo.Droid.Views
             _scrollView = view.FindViewById<ScrollView>(Resource.Id.ScrollView);
             _tutorialLanding = Activity.FindViewById<RelativeLayout>(Resource.Id.TutorialLanding);
             _closeButton = Activity.FindViewById<ImageButton>(Resource.Id.CloseButton);
-            _closeButton.Click += (s, e) =>
+            _closeButton.Click += _closeHandler = (s, e) =>
             {
                 ViewModel.CloseTutorialCommand.Execute();
             };
@@ -97,17 +101,9 @@ namespace ZentaNo.Droid.Views
                 PopulateCharts();
             }
 
-            ViewModel.DataReadyEvent += (s, e) =>
-            {
-                PopulateCharts();
-            };
+            ViewModel.DataReadyEvent += OnDataReady;
 
-            ViewModel.TutorialCompletedEvent += (s, e) =>
-            {
-                _clickBlocker.Visibility = ViewStates.Gone;
-                _tutorialLanding.Visibility = ViewStates.Gone;
-                ViewModel.NavigateToDashboardCommand.Execute();
-            };
+            ViewModel.TutorialCompletedEvent += OnTutorialCompleted;
 
             CreateSwipeListener();
             LayoutBubble();
@@ -123,7 +119,7 @@ namespace ZentaNo.Droid.Views
 
         private void CreateSwipeListener()
         {
-            _clickBlocker.Touch += (s, e) =>
+            _clickBlocker.Touch += _touchHandler = (s, e) =>
             {
                 if (e.Event.Action == MotionEventActions.Down)
                 {
@@ -207,6 +203,27 @@ namespace ZentaNo.Droid.Views
             }
         }
 
+        public override void OnDestroyView()
+        {
+            base.OnDestroyView();
+            ViewModel.DataReadyEvent -= OnDataReady;
+            ViewModel.TutorialCompletedEvent -= OnTutorialCompleted;
+            _clickBlocker.Touch -= _touchHandler;
+            _closeButton.Click -= _closeHandler;
+        }
+
+        private void OnDataReady(object sender, EventArgs e)
+        {
+            PopulateCharts();
+        }
+
+        private void OnTutorialCompleted(object sender, EventArgs e)
+        {
+            _clickBlocker.Visibility = ViewStates.Gone;
+            _tutorialLanding.Visibility = ViewStates.Gone;
+            ViewModel.NavigateToDashboardCommand.Execute();
+        }
+
         void LayoutBubble()
         {
             int[] location = new int[2];
@@ -240,7 +257,7 @@ namespace ZentaNo.Droid.Views
                     break;
 				case DashboardTutorialStep.HIGHLIGHT:
 
-					frag1 = View.FindViewById<View>(Resource.Id.productRecommendation);
+					frag1 = _rootView.FindViewById<View>(Resource.Id.productRecommendation);
 					frag1.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + (frag1.Width / 2) - (_triangleUp.Width / 2) + TypedValue.ApplyDimension(ComplexUnitType.Dip, 4, Context.Resources.DisplayMetrics));
 					_triangleUp.SetY(location[1] + frag1.Height);
@@ -274,7 +291,7 @@ namespace ZentaNo.Droid.Views
                     _scrollView.ScrollTo(0, _scrollView.Height);
 
                     _triangleUp.Rotation = 180;
-                    frag1 = View.FindViewById<View>(Resource.Id.HTBHeader);
+                    frag1 = _rootView.FindViewById<View>(Resource.Id.HTBHeader);
                     frag1.GetLocationInWindow(location);
 
                     _triangleUp.SetX(location[0] + (frag1.Width / 2) - (_triangleUp.Width / 2));
@@ -284,7 +301,7 @@ namespace ZentaNo.Droid.Views
                     _tutorialBubble.SetY(location[1] - (_triangleUp.Height) - bubbleHeight);
                     break;
                 case DashboardTutorialStep.ADD_ONS:
-                    frag1 = View.FindViewById<View>(Resource.Id.AOHeader);
+                    frag1 = _rootView.FindViewById<View>(Resource.Id.AOHeader);
                     _triangleUp.Rotation = 180;
                     frag1.GetLocationInWindow(location);
 
@@ -362,7 +379,7 @@ namespace ZentaNo.Droid.Views
                 fragments.Add(new MvxCachingFragmentStatePagerAdapter.FragmentInfo(model.SelectedChart, typeof(ProgressChartFragmentTablet), model, null));
             }
 
-            adapter = new DashboardChartAdapter(Activity, FragmentManager, fragments);
+            adapter = new DashboardChartAdapter(Activity, ChildFragmentManager, fragments);
 
             _carousel.Adapter = adapter;
 

@@ -41,6 +41,9 @@ namespace ZentaNo.Droid.Views
 		TabLayout _tabLayout;
 		RelativeLayout _tutorialLanding;
 		ImageButton _closeButton;
+		View _rootView;
+		EventHandler<View.TouchEventArgs> _touchHandler;
+		EventHandler _closeHandler;
 		float _x1, _x2;
 		float _y1, _y2;
 
@@ -57,6 +60,7 @@ namespace ZentaNo.Droid.Views
 
 			HasOptionsMenu = true;
 
+			_rootView = view;
 			_detailedBillList = view.FindViewById<MvxRecyclerView>(Resource.Id.recyclerView);
 			_carousel = view.FindViewById<ViewPager>(Resource.Id.carousel);
 			_carousel.OffscreenPageLimit = 3;
@@ -69,7 +73,7 @@ namespace ZentaNo.Droid.Views
 			_tutorialLanding = Activity.FindViewById<RelativeLayout>(Resource.Id.landing_layout);
 			_tabLayout = view.FindViewById<TabLayout>(Resource.Id.tabLayout);
 			_closeButton = Activity.FindViewById<ImageButton>(Resource.Id.close_button);
-			_closeButton.Click += (s, e) => { ViewModel.CloseTutorialCommand.Execute(); };
+			_closeButton.Click += _closeHandler = (s, e) => { ViewModel.CloseTutorialCommand.Execute(); };
 			_detailedBillList.ItemsSource = ViewModel.BillItems;
 
 			var callUsButton = Activity.FindViewById<Android.Support.V7.Widget.AppCompatImageView>(Resource.Id.tab_call_us_button);
@@ -86,14 +90,9 @@ namespace ZentaNo.Droid.Views
 			{
 				PopulateCharts();
 			}
-			ViewModel.DataReadyEvent += (s, e) => { PopulateCharts(); };
+			ViewModel.DataReadyEvent += OnDataReady;
 
-			ViewModel.TutorialCompletedEvent += (s, e) =>
-			{
-				_clickBlocker.Visibility = ViewStates.Gone;
-				_tutorialLanding.Visibility = ViewStates.Gone;
-				Activity.Finish();
-			};
+			ViewModel.TutorialCompletedEvent += OnTutorialCompleted;
 
 			CreateSwipeListener();
             SetupTabLayout();
@@ -104,7 +103,7 @@ namespace ZentaNo.Droid.Views
 
 		void CreateSwipeListener()
 		{
-			_clickBlocker.Touch += (s, e) =>
+			_clickBlocker.Touch += _touchHandler = (s, e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
@@ -141,6 +140,27 @@ namespace ZentaNo.Droid.Views
 					_x1 = _x2 = _y1 = _y2 = 0;
 				}
 			};
+		}
+
+		public override void OnDestroyView()
+		{
+			base.OnDestroyView();
+			ViewModel.DataReadyEvent -= OnDataReady;
+			ViewModel.TutorialCompletedEvent -= OnTutorialCompleted;
+			_clickBlocker.Touch -= _touchHandler;
+			_closeButton.Click -= _closeHandler;
+		}
+
+		void OnDataReady(object sender, EventArgs e)
+		{
+			PopulateCharts();
+		}
+
+		void OnTutorialCompleted(object sender, EventArgs e)
+		{
+			_clickBlocker.Visibility = ViewStates.Gone;
+			_tutorialLanding.Visibility = ViewStates.Gone;
+			Activity.Finish();
 		}
 
 		public override void OnResume()
@@ -185,7 +205,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetY(TypedValue.ApplyDimension(ComplexUnitType.Dip, 60, Resources.DisplayMetrics) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 5, Resources.DisplayMetrics) + _triangleUp.Height - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
 				case DashboardTutorialStep.Tutorial_2:
-					view = View.FindViewById<View>(Resource.Id.view_all_products);
+					view = _rootView.FindViewById<View>(Resource.Id.view_all_products);
 					view.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + (view.Width / 2) - (_triangleUp.Width / 2) + TypedValue.ApplyDimension(ComplexUnitType.Dip, 4, Resources.DisplayMetrics));
 					_triangleUp.SetY(location[1] + view.Height - TypedValue.ApplyDimension(ComplexUnitType.Dip, 10, Resources.DisplayMetrics) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
@@ -213,7 +233,7 @@ namespace ZentaNo.Droid.Views
 				case DashboardTutorialStep.Tutorial_5:
 					_scrollView.ScrollTo(0, _scrollView.Height);
 					_triangleUp.Rotation = 180f;
-					view = View.FindViewById<View>(Resource.Id.add_new_payg_bundle_button);
+					view = _rootView.FindViewById<View>(Resource.Id.add_new_payg_bundle_button);
 					view.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + view.Width / 2 - _triangleUp.Width / 2);
 					_triangleUp.SetY(location[1] - _triangleUp.Height - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
@@ -221,7 +241,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetY(location[1] - _triangleUp.Height - bubbleHeight - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
 				case DashboardTutorialStep.Tutorial_6:
-					view = View.FindViewById<View>(Resource.Id.buy_hsi_package_button);
+					view = _rootView.FindViewById<View>(Resource.Id.buy_hsi_package_button);
 					view.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + view.Width / 2 - _triangleUp.Width / 2);
 					_triangleUp.SetY(location[1] - _triangleUp.Height - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
@@ -283,7 +303,7 @@ namespace ZentaNo.Droid.Views
 			{
 				chartFragments.Add(new MvvmCross.Droid.Support.V4.MvxCachingFragmentStatePagerAdapter.FragmentInfo(chart.SelectedChart, typeof(ProgressChartFragment), chart, null));
 			}
-			adapter = new DashboardChartAdapter(Activity, this.FragmentManager, chartFragments);
+			adapter = new DashboardChartAdapter(Activity, ChildFragmentManager, chartFragments);
 			_carousel.Adapter = adapter;
 
 			if (ViewModel.ChartModel.Any(x => x.UsageHistoryType == UsageHistoryType.Internet))

@@ -98,7 +98,7 @@ namespace ZentaNo.Droid.Views
                         pages.Add(new MvxCachingFragmentStatePagerAdapter.FragmentInfo(model.SelectedChart, typeof(ProgressChartFragmentTablet), model));
                     }
 
-                    adapter = new DashboardChartAdapter(this.Activity, this.FragmentManager, pages);
+                    adapter = new DashboardChartAdapter(this.Activity, this.ChildFragmentManager, pages);
 
                     _carousel.Adapter = adapter;
 
