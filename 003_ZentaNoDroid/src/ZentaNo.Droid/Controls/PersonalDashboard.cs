@@ -77,7 +77,7 @@ namespace ZentaNo.Droid.Controls
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
             var child = GetChildAt(0) as LinearLayout;
-            child?.Layout(0, 0, r, b);
+            child?.Layout(0, 0, r - l, b - t);
         }
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)

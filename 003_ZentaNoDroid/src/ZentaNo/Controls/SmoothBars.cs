@@ -73,7 +73,7 @@ namespace ZentaNo.Droid.Controls
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
             LinearLayout table = (LinearLayout)GetChildAt(0);
-            table.Layout(0, 0, r, b);
+            table.Layout(0, 0, r - l, b - t);
         }
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
         {

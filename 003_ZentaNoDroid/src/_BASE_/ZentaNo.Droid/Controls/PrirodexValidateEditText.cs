@@ -223,7 +223,7 @@ namespace ZentaNo.Droid.Controls
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
             var relativeLayout = GetChildAt(0) as RelativeLayout;
-            relativeLayout.Layout(0, 0, r, b);
+            relativeLayout.Layout(0, 0, r - l, b - t);
         }
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)

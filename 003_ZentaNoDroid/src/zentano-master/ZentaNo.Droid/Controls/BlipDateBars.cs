@@ -166,10 +166,10 @@ namespace ZentaNo.Droid.Controls
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
             RelativeLayout relativeLayout = (RelativeLayout)GetChildAt(0);
-            relativeLayout.Layout(0, 0, r, b);
+            relativeLayout.Layout(0, 0, r - l, b - t);
 
             LinearLayout linearLayout = (LinearLayout)relativeLayout.GetChildAt(0);
-            linearLayout.Layout(0, 0, r, b);
+            linearLayout.Layout(0, 0, r - l, b - t);
         }
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)

@@ -51,7 +51,7 @@ namespace ZentaNo.Droid.Controls
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
             LinearLayout linearLayout = GetChildAt(0) as LinearLayout;
-            linearLayout.Layout(0, 0, r, b);
+            linearLayout.Layout(0, 0, r - l, b - t);
         }
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)

@@ -15,7 +15,7 @@ namespace ZentaNo.Droid.Controls
         Android.Graphics.Color _textColor;
         DateTime? _monthName;
 
-        public CalendarMonthImage(Context context) : base(context)
+        public CalendarMonthImage(Context context) : this(context, null)
         {
         }
 
@@ -33,6 +33,10 @@ namespace ZentaNo.Droid.Controls
 
         public CalendarMonthImage(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
         {
+            int defaultColor = ContextCompat.GetColor(context, Resource.Color.clrTextEnabled);
+            var typedArray = context.ObtainStyledAttributes(attrs, Resource.Styleable.CalendarMonthImage, defStyleAttr, defStyleRes);
+            _textColor = typedArray.GetColor(Resource.Styleable.CalendarMonthImage_calendarMonth_textColor, defaultColor);
+            Init();
         }
 
         protected CalendarMonthImage(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
@@ -43,7 +47,7 @@ namespace ZentaNo.Droid.Controls
         {
             var child = GetChildAt(0);
 
-            child.Layout(0, 0, r, b);
+            child.Layout(0, 0, r - l, b - t);
         }
 
         private void Init()
