@@ -11,6 +11,7 @@ namespace ZentaNo.Droid.Controls
     {
         Context context;
         bool start;
+        bool centered;
         View childOfScrollView;
         int screenWidth;
         int prevScrollX;
@@ -77,7 +78,15 @@ namespace ZentaNo.Droid.Controls
 
             ChildOfScrollView = GetChildAt(0);
             AddLeftRightPadding();
-            CenterScrollViewChild();
+            if (!centered)
+            {
+                CenterScrollViewChild();
+                centered = true;
+            }
+            else
+            {
+                ScrollToActiveItem();
+            }
         }
 
         View ChildOfScrollView
