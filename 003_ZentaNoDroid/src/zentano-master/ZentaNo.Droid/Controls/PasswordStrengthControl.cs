@@ -42,7 +42,7 @@ namespace ZentaNo.Droid.Controls
 
         public PasswordStrengthControl(Context context, IAttributeSet attrs, int defStyleAttr,
          int defStyleRes)
-            : base(context, attrs, defStyleAttr, defStyleRes) { }
+            : base(context, attrs, defStyleAttr, defStyleRes) { Init(); }
 
         protected PasswordStrengthControl(IntPtr javaReference, JniHandleOwnership transfer)
             : base(javaReference, transfer)

@@ -25,7 +25,7 @@ namespace ZentaNo.Droid.Controls
 
         protected DashboardDropDown(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public DashboardDropDown(Context context) : base(context) { }
+        public DashboardDropDown(Context context) : this(context, null, 0) { }
 
         public DashboardDropDown(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
 
@@ -35,7 +35,11 @@ namespace ZentaNo.Droid.Controls
             InitialiseControls();
         }
 
-        public DashboardDropDown(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
+        public DashboardDropDown(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
+        {
+            InitialiseFields(attrs, defStyleAttr);
+            InitialiseControls();
+        }
 
         private void InitialiseFields(IAttributeSet attrs, int defStyleAttr)
         {
@@ -144,7 +148,7 @@ namespace ZentaNo.Droid.Controls
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
             RelativeLayout containedView = GetChildAt(0) as RelativeLayout;
-            containedView.Layout(0, 0, r, b);
+            containedView.Layout(0, 0, r - l, b - t);
         }
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
@@ -155,6 +159,7 @@ namespace ZentaNo.Droid.Controls
             var dividerControl = containedView.GetChildAt(2);
             var errorLabelControl = containedView.GetChildAt(3);
 
+            containedView.Measure(widthMeasureSpec, MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
             int totalControlsMeasuredHeight = labelControl.MeasuredHeight;
             totalControlsMeasuredHeight += spinnerControl.MeasuredHeight;
             totalControlsMeasuredHeight += dividerControl.MeasuredHeight;
@@ -162,7 +167,7 @@ namespace ZentaNo.Droid.Controls
 
             containedView.Measure(widthMeasureSpec, totalControlsMeasuredHeight);
 
-            SetMeasuredDimension(widthMeasureSpec, totalControlsMeasuredHeight);
+            SetMeasuredDimension(MeasureSpec.GetSize(widthMeasureSpec), totalControlsMeasuredHeight);
         }
 
         public IEnumerable ItemsSource
