@@ -26,9 +26,9 @@ namespace ZentaNo.Droid.Controls
 
         private int _numberOfBarsPerPage;
 
-        private static int _dataIndex;
+        private int _dataIndex;
 
-        private static int _barIndex;
+        private int _barIndex;
 
         private DateTime _dayIntTracker;
         private int _startingPercentage = 20;

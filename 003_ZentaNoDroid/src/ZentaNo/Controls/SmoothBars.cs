@@ -31,7 +31,7 @@ namespace ZentaNo.Droid.Controls
         private ObservableCollection<UsageHistoryDetailModel> _itemsSource;
         private string _headerText;
         public int _numberOfBarsPerPage;
-        private static int _dataIndex, _barIndex;
+        private int _dataIndex, _barIndex;
         private DateTime _dayIntTracker;
         double _maxSpend;
 
@@ -390,7 +390,7 @@ namespace ZentaNo.Droid.Controls
             set
             {
                 _itemsSource = value;
-                if (_itemsSource.Count > 0)
+                if (_itemsSource != null && _itemsSource.Count > 0)
                     _maxSpend = _itemsSource.DefaultIfEmpty(new UsageHistoryDetailModel { Cost = 1 }).Max(x => x.Cost);
                 else
                     this._maxSpend = 1;
