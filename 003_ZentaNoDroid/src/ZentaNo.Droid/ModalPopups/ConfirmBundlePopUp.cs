@@ -152,7 +152,7 @@ namespace ZentaNo.Droid.ModalPopups
         public override void SetContentView(int layoutResID)
         {
             var contentView = this.BindingInflate(layoutResID, null);
-            base.SetContentView(layoutResID);
+            base.SetContentView(contentView);
         }
     }
 }

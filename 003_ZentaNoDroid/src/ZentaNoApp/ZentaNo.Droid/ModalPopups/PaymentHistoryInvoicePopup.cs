@@ -131,7 +131,7 @@ namespace ZentaNo.Droid.ModalPopups
         public override void SetContentView(int layoutResID)
         {
             var view = this.BindingInflate(layoutResID, null);
-            base.SetContentView(layoutResID);
+            base.SetContentView(view);
         }
         public PaymentHistoryDetailsViewModel ViewModel {
             get { return this.DataContext; }

@@ -118,7 +118,7 @@ namespace ZentaNo.Droid.ModalPopups
         public override void SetContentView(int layoutResID)
         {
             var view = this.BindingInflate(layoutResID, null);
-            base.SetContentView(layoutResID);
+            base.SetContentView(view);
         }
         public RedeemVoucherSuccessViewModel ViewModel {
             get { return this.DataContext; }
