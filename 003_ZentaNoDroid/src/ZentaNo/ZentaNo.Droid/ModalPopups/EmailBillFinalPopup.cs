@@ -98,7 +98,7 @@ namespace ZentaNo.Droid.ModalPopups
 		public override void SetContentView(int layoutResID)
 		{
 			var view = this.BindingInflate(layoutResID, null);
-			base.SetContentView (layoutResID);
+			base.SetContentView (view);
 		}
 
 		public new EmailBillFinalViewModel ViewModel
