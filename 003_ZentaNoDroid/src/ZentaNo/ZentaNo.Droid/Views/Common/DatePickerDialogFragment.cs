@@ -14,12 +14,21 @@ namespace ZentaNo.Droid.Views
         private readonly int _month;
         private readonly int _day;
 
+        public DatePickerDialogFragment()
+        {
+        }
+
         public DatePickerDialogFragment(int year, int month, int day)
         {
             _year = year;
             _month = month;
             _day = day;
             Date = new DateTime(year, month + 1, day);
+            var args = new Bundle();
+            args.PutInt("year", year);
+            args.PutInt("month", month);
+            args.PutInt("day", day);
+            Arguments = args;
         }
 
         public event EventHandler DateChanged;
@@ -28,7 +37,13 @@ namespace ZentaNo.Droid.Views
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            return new DatePickerDialog(Activity, OnDateSet, _year, _month, _day);
+            var args = Arguments;
+            int year = args != null ? args.GetInt("year", _year) : _year;
+            int month = args != null ? args.GetInt("month", _month) : _month;
+            int day = args != null ? args.GetInt("day", _day) : _day;
+            if (Date == default(DateTime))
+                Date = new DateTime(year, month + 1, day);
+            return new DatePickerDialog(Activity, OnDateSet, year, month, day);
         }
 
         private void OnDateSet(object sender, DatePickerDialog.DateSetEventArgs e)
