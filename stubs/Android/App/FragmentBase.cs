@@ -378,6 +378,9 @@ namespace Android.App
             return _manager.Engine.BackStackCount;
         }
 
+        // No state is saved here, so none can be lost.
+        public int CommitAllowingStateLoss() => Commit();
+
         public void CommitNow() => _manager.Engine.CommitNow(_record);
 
         private TTransaction Op(FragmentOpKind kind, TFragment fragment, int containerId, string tag)

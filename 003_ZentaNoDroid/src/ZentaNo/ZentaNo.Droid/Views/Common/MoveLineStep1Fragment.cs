@@ -219,7 +219,7 @@ namespace ZentaNo.Droid.Views
             transaction.Remove(fragmentManager.FindFragmentById(Resource.Id.map));
             _map = null;
             if (!Activity.IsDestroyed)
-                transaction.Commit();
+                transaction.CommitAllowingStateLoss();
         }
         #endregion
     }

@@ -100,7 +100,7 @@ namespace ZentaNo.Droid.Views
             transaction.Remove(fragmentManager.FindFragmentById(Resource.Id.newPhoneMap));
 
             if (!Activity.IsDestroyed)
-                transaction.Commit();
+                transaction.CommitAllowingStateLoss();
         }
         #endregion
     }
