@@ -92,10 +92,10 @@ namespace ZentaNo.Tests
                 Assert.Contains("A technician will visit on Friday", phone.Send("tap inbox_message_title#2"));
                 Assert.Contains("inbox_message_status#3  PrirodexTextView  \"Read\"", phone.Send("back"));
 
-                phone.Send("tap ShowArchiveButton");
+                phone.Send("tap EnterArchivingModeButton");
                 phone.Send("tap inbox_message_title");
                 phone.Send("tap SaveSelectedMessagesButton");
-                Assert.Contains("inbox_archive_title  PrirodexTextView  \"Your bill is ready\"", phone.Send("tap EnterArchivingModeButton"));
+                Assert.Contains("inbox_archive_title  PrirodexTextView  \"Your bill is ready\"", phone.Send("tap ShowArchiveButton"));
             }
 
             using var again = LoggedIn(server, storage);
@@ -106,7 +106,7 @@ namespace ZentaNo.Tests
             Assert.Contains("inbox_message_title#2  PrirodexTextView  \"Technician appointment\"", kept);
 
             // Leaving archive mode counts the unread messages again for the side menu: only the welcome is left.
-            again.Send("tap ShowArchiveButton");
+            again.Send("tap EnterArchivingModeButton");
             again.Send("tap ExitArchivingModeButton");
             again.Send("back");
             Assert.Contains("navInboxCount  PrirodexTextView  \"1\"", again.Send("tap home"));

@@ -28,10 +28,10 @@ namespace ZentaNo.Droid.Views
             var bindingSet = this.CreateBindingSet<InboxActivity, InboxViewModel>();
 
             bindingSet.Bind(enterArchivingModeButton).For(b => b.Visibility).To(vm => vm.InArchivingMode).WithConversion("InvertedVisibility");
-            bindingSet.Bind(enterArchivingModeButton).For("Click").To(vm => vm.ShowArchivedMessagesCommand);
+            bindingSet.Bind(enterArchivingModeButton).For("Click").To(vm => vm.EnterArchivingMode);
 
             bindingSet.Bind(showArchiveButton).For(b => b.Visibility).To(vm => vm.InArchivingMode).WithConversion("InvertedVisibility");
-            bindingSet.Bind(showArchiveButton).For("Click").To(vm => vm.EnterArchivingMode);
+            bindingSet.Bind(showArchiveButton).For("Click").To(vm => vm.ShowArchivedMessagesCommand);
 
             bindingSet.Bind(exitArchivingModeButton).For("Visible").To(vm => vm.InArchivingMode);
             bindingSet.Bind(exitArchivingModeButton).For("Click").To(vm => vm.ExitArchivingMode);
@@ -104,10 +104,10 @@ namespace ZentaNo.Droid.Views
             var bindingSet = this.CreateBindingSet<InboxActivityTablet, InboxViewModel>();
 
             bindingSet.Bind(enterArchivingModeButton).For(b => b.Visibility).To(vm => vm.InArchivingMode).WithConversion("InvertedVisibility");
-            bindingSet.Bind(enterArchivingModeButton).For("Click").To(vm => vm.ShowArchivedMessagesCommand);
+            bindingSet.Bind(enterArchivingModeButton).For("Click").To(vm => vm.EnterArchivingMode);
 
             bindingSet.Bind(showArchiveButton).For(b => b.Visibility).To(vm => vm.InArchivingMode).WithConversion("InvertedVisibility");
-            bindingSet.Bind(showArchiveButton).For("Click").To(vm => vm.EnterArchivingMode);
+            bindingSet.Bind(showArchiveButton).For("Click").To(vm => vm.ShowArchivedMessagesCommand);
 
             bindingSet.Bind(exitArchivingModeButton).For("Visible").To(vm => vm.InArchivingMode);
             bindingSet.Bind(exitArchivingModeButton).For("Click").To(vm => vm.ExitArchivingMode);
