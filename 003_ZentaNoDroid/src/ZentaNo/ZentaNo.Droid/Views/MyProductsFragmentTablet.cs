@@ -44,7 +44,7 @@ namespace ZentaNo.Droid.Views
             var set = this.CreateBindingSet<MyProductsFragmentTablet, MyProductsViewModel>();
             set.Bind(productList).For(c => c.ItemsSource).To(vm => vm.ProductItems);
             set.Bind(productLayout).For(c => c.Visibility).To(vm => vm.LoadedAndHasProducts).WithConversion(new MvxVisibilityValueConverter(), null);
-            set.Bind(emptyProductLayout).For(c => c.Visibility).To(vm => vm.LoadedAndHasProducts).WithConversion(new MvxVisibilityValueConverter(), null);
+            set.Bind(emptyProductLayout).For(c => c.Visibility).To(vm => vm.NoProducts).WithConversion(new MvxVisibilityValueConverter(), null);
             set.Apply();
 
             return view;
