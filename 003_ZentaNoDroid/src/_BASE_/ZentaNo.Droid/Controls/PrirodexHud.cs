@@ -85,47 +85,50 @@ namespace ZentaNo.Droid.Controls
 
         private void DismissCurrent(Context context = null)
         {
+            Dialog dialog;
             lock (_dialogLock)
             {
-                if (CurrentDialog != null)
-                {
-                    waitDismiss.Set();
-                    var actionDismiss = new Action(() =>
-                    {
-                        CurrentDialog.Hide();
-                        CurrentDialog.Dismiss();
-                        CurrentDialog = null;
-                        waitDismiss.Reset();
-                    });
+                dialog = CurrentDialog;
+                CurrentDialog = null;
+            }
 
-                    if (Application.SynchronizationContext != null)
+            if (dialog != null)
+            {
+                waitDismiss.Set();
+                var actionDismiss = new Action(() =>
+                {
+                    dialog.Hide();
+                    dialog.Dismiss();
+                    waitDismiss.Reset();
+                });
+
+                if (Application.SynchronizationContext != null)
+                {
+                    Application.SynchronizationContext.Send((state) =>
                     {
-                        Application.SynchronizationContext.Send((state) =>
-                        {
-                            actionDismiss();
-                        }, null);
+                        actionDismiss();
+                    }, null);
+                    return;
+                }
+
+                if (dialog.Window != null && dialog.Window.Context != null)
+                {
+                    var activity = dialog.Window.Context as Activity;
+
+                    if (activity != null)
+                    {
+                        activity.RunOnUiThread(actionDismiss);
                         return;
                     }
+                }
 
-                    if (CurrentDialog != null && CurrentDialog.Window != null && CurrentDialog.Window.Context != null)
+                if (context != null)
+                {
+                    var activity = context as Activity;
+
+                    if (activity != null)
                     {
-                        var activity = CurrentDialog.Window.Context as Activity;
-
-                        if (activity != null)
-                        {
-                            activity.RunOnUiThread(actionDismiss);
-                            return;
-                        }
-                    }
-
-                    if (context != null)
-                    {
-                        var activity = context as Activity;
-
-                        if (activity != null)
-                        {
-                            activity.RunOnUiThread(actionDismiss);
-                        }
+                        activity.RunOnUiThread(actionDismiss);
                     }
                 }
             }
