@@ -76,7 +76,7 @@ namespace ZentaNo.Droid.Controls
 
         #region Constructors
 
-        public PrirodexValidateEditText(Context context) : base(context)
+        public PrirodexValidateEditText(Context context) : this(context, null)
         { }
 
         public PrirodexValidateEditText(Context context, IAttributeSet attrs) : this(context, attrs, 0)
@@ -231,9 +231,9 @@ namespace ZentaNo.Droid.Controls
             var relativeLayout = GetChildAt(0) as RelativeLayout;
             var editTextLayout = relativeLayout.GetChildAt(0) as TextInputLayout;
 
+            relativeLayout.Measure(widthMeasureSpec, MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
             var editTextMeasuredHeight = editTextLayout.MeasuredHeight;
-            relativeLayout.Measure(widthMeasureSpec, editTextMeasuredHeight);
-            SetMeasuredDimension(widthMeasureSpec, editTextMeasuredHeight);
+            SetMeasuredDimension(ResolveSize(relativeLayout.MeasuredWidth, widthMeasureSpec), ResolveSize(editTextMeasuredHeight, heightMeasureSpec));
         }
 
         protected override void Dispose(bool disposing)

@@ -27,7 +27,7 @@ namespace ZentaNo.Droid.Controls
         private bool? _passwordHasEightCharacters;
 
         public PasswordStrengthControl(Context context)
-            : base(context)
+            : this(context, null)
         { }
 
         public PasswordStrengthControl(Context context, IAttributeSet attrs)
@@ -64,15 +64,15 @@ namespace ZentaNo.Droid.Controls
             PrirodexTextView hasOneNumberTextView = (PrirodexTextView)linearLayout.GetChildAt(3);
             PrirodexTextView hasEightMinCharactersTextView = (PrirodexTextView)linearLayout.GetChildAt(4);
 
+            linearLayout.Measure(widthMeasureSpec, MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
+
             int h = errorPasswordTextView.MeasuredHeight;
             h += hasOneLetterTextView.MeasuredHeight;
             h += hasOneCapitalTextView.MeasuredHeight;
             h += hasOneNumberTextView.MeasuredHeight;
             h += hasEightMinCharactersTextView.MeasuredHeight;
 
-            linearLayout.Measure(widthMeasureSpec, h);
-
-            SetMeasuredDimension(widthMeasureSpec, h);
+            SetMeasuredDimension(ResolveSize(linearLayout.MeasuredWidth, widthMeasureSpec), ResolveSize(h, heightMeasureSpec));
         }
 
         private void Init()
