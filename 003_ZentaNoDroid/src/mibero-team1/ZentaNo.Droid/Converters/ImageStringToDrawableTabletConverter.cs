@@ -38,7 +38,12 @@ namespace ZentaNo.Droid.Converters
 
             int resID = activity.Resources.GetIdentifier(imgName, "drawable", activity.PackageName);
 
-            return (ContextCompat.GetDrawable(activity, resID) as BitmapDrawable).Bitmap;
+            if (resID == 0)
+            {
+                return null;
+            }
+
+            return (ContextCompat.GetDrawable(activity, resID) as BitmapDrawable)?.Bitmap;
         }
     }
 }
