@@ -151,7 +151,7 @@ namespace ZentaNo.Droid.Controls
                     {
                         LayoutParameters = new LinearLayout.LayoutParams(0, LayoutParams.MatchParent)
                         {
-                            Weight = 1f / 6
+                            Weight = 1f / _itemSource.Months.Count
                         }
                     });
                 }
@@ -225,7 +225,7 @@ namespace ZentaNo.Droid.Controls
                 _itemSource = value;
                 if (_itemSource?.Months.Count > 0)
                 {
-                    _maxBarValue = _itemSource.Months.Max(x => x.UsageAmount);
+                    _maxBarValue = _itemSource.Months.Max(m => _itemSource.Months.Where(x => x.MonthDate.Month == m.MonthNumber).Sum(x => x.UsageAmount));
                     BindData();
                 }
             }
