@@ -97,15 +97,15 @@ namespace ZentaNo.Droid.Controls
                 var barWidth = width/_numberOfBarsPerPage;
                 var barWidthSpec = MeasureSpec.MakeMeasureSpec(barWidth, MeasureSpecMode.Exactly);
 
-                var bigDeal = (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, 60, this.Resources.DisplayMetrics);
-                var bigDealSpec = MeasureSpec.MakeMeasureSpec(bigDeal, MeasureSpecMode.Exactly);
+                var titleHeight = (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, 60, this.Resources.DisplayMetrics);
+                var titleHeightSpec = MeasureSpec.MakeMeasureSpec(titleHeight, MeasureSpecMode.Exactly);
 
-                title.Measure(widthMeasureSpec, bigDealSpec);
+                title.Measure(widthMeasureSpec, titleHeightSpec);
 
                 var previousWidthMeasureSpec = widthMeasureSpec;
 
-                var parentBarSectionHeight = height - bigDeal;
-                var barSectionHeight = height - bigDeal;
+                var parentBarSectionHeight = height - titleHeight;
+                var barSectionHeight = height - titleHeight;
                 var barSectionHeightSpec = MeasureSpec.MakeMeasureSpec(parentBarSectionHeight,
                     MeasureSpecMode.Exactly);
                 var totalBarSectionWidth = barWidth * 6;
@@ -114,27 +114,27 @@ namespace ZentaNo.Droid.Controls
                 barSection.Measure(MeasureSpec.MakeMeasureSpec(totalBarSectionWidth, MeasureSpecMode.Exactly),
                     barSectionHeightSpec);
 
-                var bigBoy = (LinearLayout)barSection.GetChildAt(0);
+                var barColumn = (LinearLayout)barSection.GetChildAt(0);
 
-                var odd = (ImageView)bigBoy.GetChildAt(1);
-                var text = (PrirodexTextView)bigBoy.GetChildAt(2);
+                var xAxisLine = (ImageView)barColumn.GetChildAt(1);
+                var text = (PrirodexTextView)barColumn.GetChildAt(2);
 
-                bigBoy.Measure(barWidthSpec, barSectionHeightSpec);
+                barColumn.Measure(barWidthSpec, barSectionHeightSpec);
 
-                var oddLabelSpecHeight = barSectionHeight - (text.MeasuredHeight + text.PaddingTop);
-                var oddLabelSpec = MeasureSpec.MakeMeasureSpec(oddLabelSpecHeight,
+                var barHeight = barSectionHeight - (text.MeasuredHeight + text.PaddingTop);
+                var barHeightSpec = MeasureSpec.MakeMeasureSpec(barHeight,
                     MeasureSpecMode.Exactly);
 
-                ((Bars)bigBoy.GetChildAt(0)).Measure(barSectionWidthSpec, oddLabelSpec);
+                ((Bars)barColumn.GetChildAt(0)).Measure(barSectionWidthSpec, barHeightSpec);
 
                 for (var i = 1; i < _numberOfBarsPerPage; i++)
                 {
-                    bigBoy = (LinearLayout)barSection.GetChildAt(i);
+                    barColumn = (LinearLayout)barSection.GetChildAt(i);
 
-                    odd = (ImageView)bigBoy.GetChildAt(1);
-                    text = (PrirodexTextView)bigBoy.GetChildAt(2);
-                    bigBoy.Measure(barWidthSpec, barSectionHeightSpec);
-                    ((Bars)bigBoy.GetChildAt(0)).Measure(barSectionWidthSpec, oddLabelSpec);
+                    xAxisLine = (ImageView)barColumn.GetChildAt(1);
+                    text = (PrirodexTextView)barColumn.GetChildAt(2);
+                    barColumn.Measure(barWidthSpec, barSectionHeightSpec);
+                    ((Bars)barColumn.GetChildAt(0)).Measure(barSectionWidthSpec, barHeightSpec);
                 }
             }
 
@@ -175,8 +175,8 @@ namespace ZentaNo.Droid.Controls
                 int textHeight = (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, 100, this.Resources.DisplayMetrics);
                 int textWidth = (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, 20, this.Resources.DisplayMetrics);
 
-                var ss = new LinearLayout.LayoutParams(textWidth, textHeight);
-                ss.Gravity = GravityFlags.CenterHorizontal;
+                var barLayoutParams = new LinearLayout.LayoutParams(textWidth, textHeight);
+                barLayoutParams.Gravity = GravityFlags.CenterHorizontal;
 
                 var sbar = new Bars(childLayout.Context, null, Android.Resource.Attribute.ProgressDrawable)
                 {
@@ -193,11 +193,11 @@ namespace ZentaNo.Droid.Controls
 
                 int topPaddingDp = (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, 10, this.Resources.DisplayMetrics);
                 dayLabel.SetPadding(0, topPaddingDp, 0, 0);
-                var tt = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
-                tt.Gravity = GravityFlags.CenterHorizontal;
+                var dayLabelLayoutParams = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
+                dayLabelLayoutParams.Gravity = GravityFlags.CenterHorizontal;
                 int topMargin = (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, 5, this.Resources.DisplayMetrics);
-                tt.TopMargin = topMargin;
-                dayLabel.LayoutParameters = tt;
+                dayLabelLayoutParams.TopMargin = topMargin;
+                dayLabel.LayoutParameters = dayLabelLayoutParams;
                 dayLabel.Gravity = GravityFlags.CenterHorizontal;
 
                 if (ItemsSource != null && i < _numberOfBarsPerPage)
@@ -397,9 +397,9 @@ namespace ZentaNo.Droid.Controls
                     var metrics = resources.DisplayMetrics;
                     var dp = ConvertPixelsToDp(metrics.WidthPixels);
 
-                    var ss = MeasureSpec.MakeMeasureSpec(dp, MeasureSpecMode.AtMost);
-                    var sd = MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
-                    tooltiplabel.Measure(ss, sd);
+                    var widthSpec = MeasureSpec.MakeMeasureSpec(dp, MeasureSpecMode.AtMost);
+                    var heightSpec = MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
+                    tooltiplabel.Measure(widthSpec, heightSpec);
                     var width = tooltiplabel.MeasuredWidth;
                     var lp = modalView.Window.Attributes;
                     lp.Flags = lp.Flags & ~WindowManagerFlags.DimBehind;

@@ -108,8 +108,8 @@ namespace ZentaNo.Droid.Controls
             header.Measure(widthMeasureSpec, headerHeight);
 
             int heightNp = height;
-            var heightf = height - headerHeightNp;
-            var heightSpec = View.MeasureSpec.MakeMeasureSpec(heightf, MeasureSpecMode.Exactly);
+            var chartHeight = height - headerHeightNp;
+            var heightSpec = View.MeasureSpec.MakeMeasureSpec(chartHeight, MeasureSpecMode.Exactly);
 
             var barsFixedWidth = barsWidth * _numberOfBarsPerPage;
             chartView.Measure(View.MeasureSpec.MakeMeasureSpec(width, MeasureSpecMode.Exactly), heightSpec);
@@ -122,10 +122,10 @@ namespace ZentaNo.Droid.Controls
 
             item1.Measure(barsPercentageWidth, heightSpec);
 
-            int tempheight = heightf - (itemXAxisInfo.MeasuredHeight + itemXAxisInfo.PaddingTop);
-            var khamasiSpec = View.MeasureSpec.MakeMeasureSpec(tempheight, MeasureSpecMode.Exactly);
+            int barHeight = chartHeight - (itemXAxisInfo.MeasuredHeight + itemXAxisInfo.PaddingTop);
+            var barHeightSpec = View.MeasureSpec.MakeMeasureSpec(barHeight, MeasureSpecMode.Exactly);
 
-            item1Bar.Measure(yAxisWidth, khamasiSpec);
+            item1Bar.Measure(yAxisWidth, barHeightSpec);
 
 
             for (int i = 1; i < _numberOfBarsPerPage; i++)
@@ -135,7 +135,7 @@ namespace ZentaNo.Droid.Controls
                 itemXAxisInfo = (PrirodexTextView)item1.GetChildAt(2);
                 item1Bar = (Bars)item1.GetChildAt(0);
                 item1.Measure(barsPercentageWidth, heightSpec);
-                item1Bar.Measure(yAxisWidth, khamasiSpec);
+                item1Bar.Measure(yAxisWidth, barHeightSpec);
             }
             previousButton.Measure(btnSpec, heightSpec);
             nextButton.Measure(btnSpec, heightSpec);
