@@ -423,8 +423,8 @@ namespace ZentaNo.ViewModels
 
                     if (billingUsageSummary != null && billingUsageSummary.Count > 0)
                     {
-                        List<BillingUsageSummaryItemModel> bsim = billingUsageSummary.Where(x => x.EventType.ToUpper() == "VOICE").ToList();
-                        if (bsim != null && bsim.Count > 0)
+                        List<BillingUsageSummaryItemModel> voiceUsageSummaries = billingUsageSummary.Where(x => x.EventType.ToUpper() == "VOICE").ToList();
+                        if (voiceUsageSummaries != null && voiceUsageSummaries.Count > 0)
                         {
                             var usageHistoryModel = new UsageHistoryDetailViewModel(UsageHistoryType.Voice);
 
@@ -437,15 +437,15 @@ namespace ZentaNo.ViewModels
                                 usageHistoryModel.Months.Add(temp);
                             }
 
-                            foreach (BillingUsageSummaryItemModel month in bsim)
+                            foreach (BillingUsageSummaryItemModel month in voiceUsageSummaries)
                             {
                                 usageHistoryModel.Months.Where(x => x.MonthDate.Year == month.BillMonth.Year && x.MonthDate.Month == month.BillMonth.Month).FirstOrDefault().UsageAmount = month.CallDuration;
                             }
                             _voiceResourcesModel.UsageHistory = usageHistoryModel;
                         }
 
-                        List<BillingUsageSummaryItemModel> bsid = billingUsageSummary.Where(x => x.EventType.ToUpper() == "DATA").ToList();
-                        if (bsid != null && bsid.Count > 0)
+                        List<BillingUsageSummaryItemModel> dataUsageSummaries = billingUsageSummary.Where(x => x.EventType.ToUpper() == "DATA").ToList();
+                        if (dataUsageSummaries != null && dataUsageSummaries.Count > 0)
                         {
                             var usageHistoryModel = new UsageHistoryDetailViewModel(UsageHistoryType.Data);
 
@@ -458,15 +458,15 @@ namespace ZentaNo.ViewModels
                                 usageHistoryModel.Months.Add(temp);
                             }
 
-                            foreach (BillingUsageSummaryItemModel month in bsid)
+                            foreach (BillingUsageSummaryItemModel month in dataUsageSummaries)
                             {
                                 usageHistoryModel.Months.Where(x => x.MonthDate.Year == month.BillMonth.Year && x.MonthDate.Month == month.BillMonth.Month).FirstOrDefault().UsageAmount = month.UsageMb;
                             }
                             _dataResourcesModel.UsageHistory = usageHistoryModel;
                         }
 
-                        List<BillingUsageSummaryItemModel> bsis = billingUsageSummary.Where(x => x.EventType.ToUpper() == "SMS" || x.EventType.ToUpper() == "SMS/MMS" || x.EventType.ToUpper() == "MMS").ToList();
-                        if (bsis != null && bsis.Count > 0)
+                        List<BillingUsageSummaryItemModel> smsUsageSummaries = billingUsageSummary.Where(x => x.EventType.ToUpper() == "SMS" || x.EventType.ToUpper() == "SMS/MMS" || x.EventType.ToUpper() == "MMS").ToList();
+                        if (smsUsageSummaries != null && smsUsageSummaries.Count > 0)
                         {
                             var usageHistoryModel = new UsageHistoryDetailViewModel(UsageHistoryType.SMS);
 
@@ -479,15 +479,15 @@ namespace ZentaNo.ViewModels
                                 usageHistoryModel.Months.Add(temp);
                             }
 
-                            foreach (BillingUsageSummaryItemModel month in bsis)
+                            foreach (BillingUsageSummaryItemModel month in smsUsageSummaries)
                             {
                                 usageHistoryModel.Months.Where(x => x.MonthDate.Year == month.BillMonth.Year && x.MonthDate.Month == month.BillMonth.Month).FirstOrDefault().UsageAmount = month.Total;
                             }
                             _smsResourcesModel.UsageHistory = usageHistoryModel;
                         }
 
-                        List<BillingUsageSummaryItemModel> bswifis = billingUsageSummary.Where(x => x.EventType.ToUpper() == "WIFI").ToList();
-                        if (bswifis != null && bswifis.Count > 0)
+                        List<BillingUsageSummaryItemModel> wifiUsageSummaries = billingUsageSummary.Where(x => x.EventType.ToUpper() == "WIFI").ToList();
+                        if (wifiUsageSummaries != null && wifiUsageSummaries.Count > 0)
                         {
                             var usageHistoryModel = new UsageHistoryDetailViewModel(UsageHistoryType.Wifi);
 
@@ -500,7 +500,7 @@ namespace ZentaNo.ViewModels
                                 usageHistoryModel.Months.Add(temp);
                             }
 
-                            foreach (BillingUsageSummaryItemModel month in bswifis)
+                            foreach (BillingUsageSummaryItemModel month in wifiUsageSummaries)
                             {
                                 usageHistoryModel.Months.Where(x => x.MonthDate.Year == month.BillMonth.Year
                                 && x.MonthDate.Month == month.BillMonth.Month).FirstOrDefault().UsageAmount = month.UsageMb;
@@ -536,8 +536,8 @@ namespace ZentaNo.ViewModels
 
                     if (billingUsageSummary != null && billingUsageSummary.Count > 0)
                     {
-                        List<BillingUsageSummaryItemModel> bsim = billingUsageSummary.Where(x => x.EventType.ToUpper() == "VOICE").ToList();
-                        if (bsim != null && bsim.Count > 0)
+                        List<BillingUsageSummaryItemModel> voiceUsageSummaries = billingUsageSummary.Where(x => x.EventType.ToUpper() == "VOICE").ToList();
+                        if (voiceUsageSummaries != null && voiceUsageSummaries.Count > 0)
                         {
                             var usageHistoryModel = new UsageHistoryDetailViewModel(UsageHistoryType.Voice);
 
@@ -550,7 +550,7 @@ namespace ZentaNo.ViewModels
                                 usageHistoryModel.Months.Add(temp);
                             }
 
-                            foreach (BillingUsageSummaryItemModel month in bsim)
+                            foreach (BillingUsageSummaryItemModel month in voiceUsageSummaries)
                             {
                                 usageHistoryModel.Months.Where(x => x.MonthDate.Year == month.BillMonth.Year && x.MonthDate.Month == month.BillMonth.Month).FirstOrDefault().UsageAmount = month.CallDuration;
                             }
