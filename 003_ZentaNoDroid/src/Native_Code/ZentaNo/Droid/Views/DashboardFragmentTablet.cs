@@ -218,13 +218,13 @@ namespace ZentaNo.Droid.Views
 
         private void CheckIfAdvertClosed()
         {
-            var setDefaultBetaValue = BlobCache.InMemory.Get("Closed").Subscribe(item =>
+            BlobCache.InMemory.Get("Closed").Subscribe(item =>
             {
                 if (item.Length > 0)
                 {
-                    Boolean closedAdvert= System.Convert.ToBoolean(item[0]);
+                    Boolean advertStillShown= System.Convert.ToBoolean(item[0]);
 
-                    if (!closedAdvert)
+                    if (!advertStillShown)
                     {
                         //Remove the advert if the user clicked the close button previously and didnt close the app between sessions
                         _advertParent.RemoveViewInLayout(_advert);
