@@ -242,13 +242,13 @@ namespace ZentaNo.ViewModels
 
                     try
                     {
-                        DateTime previousMonth5 = DateTime.Now.AddMonths(-6);
+                        DateTime date6MonthsAgo = DateTime.Now.AddMonths(-6);
                         DateTime previousMonth = DateTime.Now.AddMonths(-1);
 
-                        string m = previousMonth5.Year.ToString() + (previousMonth5.Month < 10 ? "0" : "") + previousMonth5.Month.ToString();
-                        string t = previousMonth.Year.ToString() + (previousMonth.Month < 10 ? "0" : "") + previousMonth.Month.ToString();
+                        string billingMonthFrom = date6MonthsAgo.Year.ToString() + (date6MonthsAgo.Month < 10 ? "0" : "") + date6MonthsAgo.Month.ToString();
+                        string billingMonthTo = previousMonth.Year.ToString() + (previousMonth.Month < 10 ? "0" : "") + previousMonth.Month.ToString();
 
-                        var response = await BillingManager.GetAccountFinancialSummaryAsync(SelectedBill.BanNumber, m, t, m, t, nameof(MyBillAccountTotalViewModel));
+                        var response = await BillingManager.GetAccountFinancialSummaryAsync(SelectedBill.BanNumber, billingMonthFrom, billingMonthTo, billingMonthFrom, billingMonthTo, nameof(MyBillAccountTotalViewModel));
                         eftReference = response?.Payload?.FinancialAccount?.EftReference;
                     }
                     catch (Exception)
@@ -277,12 +277,12 @@ namespace ZentaNo.ViewModels
 
                     try
                     {
-                        DateTime previousMonth5 = DateTime.Now.AddMonths(-6);
+                        DateTime date6MonthsAgo = DateTime.Now.AddMonths(-6);
                         DateTime previousMonth = DateTime.Now.AddMonths(-1);
 
-                        string m = previousMonth5.Year.ToString() + (previousMonth5.Month < 10 ? "0" : "") + previousMonth5.Month.ToString();
-                        string t = previousMonth.Year.ToString() + (previousMonth.Month < 10 ? "0" : "") + previousMonth.Month.ToString();
-                        var response = await BillingManager.GetAccountFinancialSummaryAsync(SelectedBill.BanNumber, m, t, m, t, nameof(MyBillAccountTotalViewModel));
+                        string billingMonthFrom = date6MonthsAgo.Year.ToString() + (date6MonthsAgo.Month < 10 ? "0" : "") + date6MonthsAgo.Month.ToString();
+                        string billingMonthTo = previousMonth.Year.ToString() + (previousMonth.Month < 10 ? "0" : "") + previousMonth.Month.ToString();
+                        var response = await BillingManager.GetAccountFinancialSummaryAsync(SelectedBill.BanNumber, billingMonthFrom, billingMonthTo, billingMonthFrom, billingMonthTo, nameof(MyBillAccountTotalViewModel));
                         var eftReference = response.Payload.FinancialAccount.EftReference;
                         ShowViewModel<EFTDetailsViewModel>(new { eftReference });
                     }
@@ -322,12 +322,12 @@ namespace ZentaNo.ViewModels
 
                     try
                     {
-                        DateTime previousMonth5 = DateTime.Now.AddMonths(-6);
+                        DateTime date6MonthsAgo = DateTime.Now.AddMonths(-6);
                         DateTime previousMonth = DateTime.Now;
 
-                        string m = previousMonth5.Year.ToString() + (previousMonth5.Month < 10 ? "0" : "") + previousMonth5.Month.ToString();
-                        string t = previousMonth.Year.ToString() + (previousMonth.Month < 10 ? "0" : "") + previousMonth.Month.ToString();
-                        var response = await BillingManager.GetAccountFinancialSummaryAsync(SelectedBill.BanNumber, m, t, m, t, nameof(MyBillAccountTotalViewModel));
+                        string billingMonthFrom = date6MonthsAgo.Year.ToString() + (date6MonthsAgo.Month < 10 ? "0" : "") + date6MonthsAgo.Month.ToString();
+                        string billingMonthTo = previousMonth.Year.ToString() + (previousMonth.Month < 10 ? "0" : "") + previousMonth.Month.ToString();
+                        var response = await BillingManager.GetAccountFinancialSummaryAsync(SelectedBill.BanNumber, billingMonthFrom, billingMonthTo, billingMonthFrom, billingMonthTo, nameof(MyBillAccountTotalViewModel));
                         var eftReference = response.Payload.FinancialAccount.EftReference;
                         ShowViewModel<HowDoIPayViewModel>(new { eftReference });
                     }
