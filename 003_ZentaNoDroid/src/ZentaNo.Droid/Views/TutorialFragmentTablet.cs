@@ -242,20 +242,20 @@ namespace ZentaNo.Droid.Views
 
             switch (ViewModel.CurrentTutorialStep)
             {
-                case DashboardTutorialStep.WELCOME:
+                case DashboardTutorialStep.TutorialLanding:
                     _triangleUp.Visibility = ViewStates.Gone;
                     _tutorialBubble.Visibility = ViewStates.Gone;
                     _tutorialLanding.Visibility = ViewStates.Visible;
                     _closeButton.Visibility = ViewStates.Gone;
                     break;
-                case DashboardTutorialStep.EYEBROW:
+                case DashboardTutorialStep.Hamburger:
                     _triangleUp.SetX(TypedValue.ApplyDimension(ComplexUnitType.Dip, 22, Context.Resources.DisplayMetrics));
                     _triangleUp.SetY(TypedValue.ApplyDimension(ComplexUnitType.Dip, 60, Context.Resources.DisplayMetrics) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 5, Context.Resources.DisplayMetrics));
 
                     _tutorialBubble.SetX(TypedValue.ApplyDimension(ComplexUnitType.Dip, 10, Context.Resources.DisplayMetrics));
                     _tutorialBubble.SetY(TypedValue.ApplyDimension(ComplexUnitType.Dip, 60, Context.Resources.DisplayMetrics) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 5, Context.Resources.DisplayMetrics) + (_triangleUp.Height));
                     break;
-				case DashboardTutorialStep.HIGHLIGHT:
+				case DashboardTutorialStep.ProductSelection:
 
 					frag1 = _rootView.FindViewById<View>(Resource.Id.productRecommendation);
 					frag1.GetLocationInWindow(location);
@@ -265,7 +265,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetX(location[0] + frag1.Width / 2 + TypedValue.ApplyDimension(ComplexUnitType.Dip, 4, Context.Resources.DisplayMetrics) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 100, Context.Resources.DisplayMetrics));
 					_tutorialBubble.SetY(location[1] + frag1.Height + _triangleUp.Height);
 					break;
-                case DashboardTutorialStep.BILL:
+                case DashboardTutorialStep.UsageChart:
                     frag1 = firstScreen.FindViewById<View>(Resource.Id.cardMoreBill);
                     frag1.GetLocationInWindow(location);
 
@@ -275,7 +275,7 @@ namespace ZentaNo.Droid.Views
                     _tutorialBubble.SetX(location[0] + (frag1.Width / 2) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 100, Context.Resources.DisplayMetrics));
                     _tutorialBubble.SetY(location[1] + frag1.Height + (_triangleUp.Height));
                     break;
-                case DashboardTutorialStep.BILL_DETAIL:
+                case DashboardTutorialStep.UsageHistoryButton:
                     _scrollView.ScrollTo(0, 0);
                     _triangleUp.Rotation = 0;
                     frag1 = firstScreen.FindViewById<View>(Resource.Id.card_more_bill_detail);
@@ -287,7 +287,7 @@ namespace ZentaNo.Droid.Views
                     _tutorialBubble.SetX((float)(location[0] + frag1.Width / 2 - _triangleUp.Width / 2 + TypedValue.ApplyDimension(ComplexUnitType.Dip, 5, Context.Resources.DisplayMetrics) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 150, Context.Resources.DisplayMetrics)));
                     _tutorialBubble.SetY((float)(location[1] + frag1.Height - TypedValue.ApplyDimension(ComplexUnitType.Dip, 5, Context.Resources.DisplayMetrics) + _triangleUp.Height));
                     break;
-                case DashboardTutorialStep.BOOSTERS:
+                case DashboardTutorialStep.DetailedBillButton:
                     _scrollView.ScrollTo(0, _scrollView.Height);
 
                     _triangleUp.Rotation = 180;
@@ -300,7 +300,7 @@ namespace ZentaNo.Droid.Views
                     _tutorialBubble.SetX(location[0] + frag1.Width / 2 + (_triangleUp.Width / 2) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 290, Context.Resources.DisplayMetrics));
                     _tutorialBubble.SetY(location[1] - (_triangleUp.Height) - bubbleHeight);
                     break;
-                case DashboardTutorialStep.ADD_ONS:
+                case DashboardTutorialStep.PayNowButton:
                     frag1 = _rootView.FindViewById<View>(Resource.Id.AOHeader);
                     _triangleUp.Rotation = 180;
                     frag1.GetLocationInWindow(location);
@@ -311,7 +311,7 @@ namespace ZentaNo.Droid.Views
                     _tutorialBubble.SetX(location[0] + frag1.Width / 2 + (_triangleUp.Width / 2) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 290, Context.Resources.DisplayMetrics));
                     _tutorialBubble.SetY(location[1] - (_triangleUp.Height) - bubbleHeight);
                     break;
-                case DashboardTutorialStep.DASHBOARD:
+                case DashboardTutorialStep.DashboardTab:
                     var view = _tabLayout.GetTabAt(0).CustomView;
                     _triangleUp.Rotation = 0;
                     view.GetLocationInWindow(location);
@@ -321,7 +321,7 @@ namespace ZentaNo.Droid.Views
                     _tutorialBubble.SetX(location[0] + view.Width / 2 - _triangleUp.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 10, Context.Resources.DisplayMetrics));
                     _tutorialBubble.SetY((float)(location[1] + view.Height + _triangleUp.Height));
                     break;
-                case DashboardTutorialStep.PROFILE:
+                case DashboardTutorialStep.ProductTab:
                     var view1 = _tabLayout.GetTabAt(1).CustomView;
 
                     view1.GetLocationInWindow(location);
@@ -331,7 +331,7 @@ namespace ZentaNo.Droid.Views
                     _tutorialBubble.SetX(location[0] + view1.Width / 2 - _triangleUp.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 10, Context.Resources.DisplayMetrics));
                     _tutorialBubble.SetY((float)(location[1] + view1.Height + _triangleUp.Height));
                     break;
-                case DashboardTutorialStep.SHOP:
+                case DashboardTutorialStep.AccountTab:
                     var view2 = _tabLayout.GetTabAt(2).CustomView;
 
                     view2.GetLocationInWindow(location);
@@ -341,7 +341,7 @@ namespace ZentaNo.Droid.Views
                     _tutorialBubble.SetX(location[0] + view2.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 100, Context.Resources.DisplayMetrics));
                     _tutorialBubble.SetY((float)(location[1] + view2.Height + _triangleUp.Height));
                     break;
-                case DashboardTutorialStep.SYARIE:
+                case DashboardTutorialStep.HelpTab:
                     var view3 = _tabLayout.GetTabAt(3).CustomView;
 
                     view3.GetLocationInWindow(location);
@@ -351,7 +351,7 @@ namespace ZentaNo.Droid.Views
                     _tutorialBubble.SetX(location[0] + view3.Width / 2 + _triangleUp.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 190, Context.Resources.DisplayMetrics));
                     _tutorialBubble.SetY((float)(location[1] + view3.Height + _triangleUp.Height));
                     break;
-                case DashboardTutorialStep.HELP:
+                case DashboardTutorialStep.ShopTab:
                     var view4 = _tabLayout.GetTabAt(4).CustomView;
 
                     view4.GetLocationInWindow(location);

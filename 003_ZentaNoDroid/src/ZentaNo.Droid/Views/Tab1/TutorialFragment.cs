@@ -192,19 +192,19 @@ namespace ZentaNo.Droid.Views
 
 			switch (ViewModel.CurrentTutorialStep)
 			{
-				case DashboardTutorialStep.Tutorial_0:
+				case DashboardTutorialStep.TutorialLanding:
 					_triangleUp.Visibility = ViewStates.Gone;
 					_tutorialBubble.Visibility = ViewStates.Gone;
 					_tutorialLanding.Visibility = ViewStates.Visible;
 					_closeButton.Visibility = ViewStates.Gone;
 					break;
-				case DashboardTutorialStep.Tutorial_1:
+				case DashboardTutorialStep.Hamburger:
 					_triangleUp.SetX(TypedValue.ApplyDimension(ComplexUnitType.Dip, 13, Resources.DisplayMetrics));
 					_triangleUp.SetY(TypedValue.ApplyDimension(ComplexUnitType.Dip, 60, Resources.DisplayMetrics) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 5, Resources.DisplayMetrics) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					_tutorialBubble.SetX(TypedValue.ApplyDimension(ComplexUnitType.Dip, 8, Resources.DisplayMetrics));
 					_tutorialBubble.SetY(TypedValue.ApplyDimension(ComplexUnitType.Dip, 60, Resources.DisplayMetrics) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 5, Resources.DisplayMetrics) + _triangleUp.Height - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
-				case DashboardTutorialStep.Tutorial_2:
+				case DashboardTutorialStep.ProductSelection:
 					view = _rootView.FindViewById<View>(Resource.Id.view_all_products);
 					view.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + (view.Width / 2) - (_triangleUp.Width / 2) + TypedValue.ApplyDimension(ComplexUnitType.Dip, 4, Resources.DisplayMetrics));
@@ -212,7 +212,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetX(location[0] + (view.Width / 2) + TypedValue.ApplyDimension(ComplexUnitType.Dip, 4, Resources.DisplayMetrics) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 100, Resources.DisplayMetrics));
 					_tutorialBubble.SetY(location[1] + view.Height - TypedValue.ApplyDimension(ComplexUnitType.Dip, 10, Resources.DisplayMetrics) + _triangleUp.Height - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
-				case DashboardTutorialStep.Tutorial_3:
+				case DashboardTutorialStep.UsageChart:
 					view = vg.FindViewById<View>(Resource.Id.see_all_internet);
 					view.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + view.Width / 2 - _triangleUp.Width / 2);
@@ -220,7 +220,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetX(location[0] + view.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 100, Resources.DisplayMetrics));
 					_tutorialBubble.SetY(location[1] + view.Height + _triangleUp.Height - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
-				case DashboardTutorialStep.Tutorial_4:	
+				case DashboardTutorialStep.UsageHistoryButton:	
 					_scrollView.ScrollTo(0, 0);
 					_triangleUp.Rotation = 0f;
 					view = vg.FindViewById<View>(Resource.Id.broadband_adhoc_button);
@@ -230,7 +230,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetX(location[0] + view.Width / 2 - _triangleUp.Width / 2 + TypedValue.ApplyDimension(ComplexUnitType.Dip, 5, Resources.DisplayMetrics) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 150, Resources.DisplayMetrics));
 					_tutorialBubble.SetY(location[1] + view.Height - TypedValue.ApplyDimension(ComplexUnitType.Dip, 5, Resources.DisplayMetrics) + _triangleUp.Height - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
-				case DashboardTutorialStep.Tutorial_5:
+				case DashboardTutorialStep.DetailedBillButton:
 					_scrollView.ScrollTo(0, _scrollView.Height);
 					_triangleUp.Rotation = 180f;
 					view = _rootView.FindViewById<View>(Resource.Id.add_new_payg_bundle_button);
@@ -240,7 +240,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetX(location[0] + view.Width / 2 + _triangleUp.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 190, Resources.DisplayMetrics));
 					_tutorialBubble.SetY(location[1] - _triangleUp.Height - bubbleHeight - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
-				case DashboardTutorialStep.Tutorial_6:
+				case DashboardTutorialStep.PayNowButton:
 					view = _rootView.FindViewById<View>(Resource.Id.buy_hsi_package_button);
 					view.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + view.Width / 2 - _triangleUp.Width / 2);
@@ -248,7 +248,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetX(location[0] + view.Width / 2 + _triangleUp.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 190, Resources.DisplayMetrics));
 					_tutorialBubble.SetY(location[1] - _triangleUp.Height - bubbleHeight - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
-				case DashboardTutorialStep.Tutorial_7:
+				case DashboardTutorialStep.DashboardTab:
 					view = _tabLayout.GetTabAt(0).CustomView;
 					view.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + (view.Width / 2) - (_triangleUp.Width / 2));
@@ -256,7 +256,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetX(location[0] + (view.Width / 2) - (_triangleUp.Width / 2) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 10, Resources.DisplayMetrics));
 					_tutorialBubble.SetY(location[1] - _triangleUp.Height - bubbleHeight - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
-				case DashboardTutorialStep.Tutorial_8:
+				case DashboardTutorialStep.ProductTab:
 					view = _tabLayout.GetTabAt(1).CustomView;
 					view.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + (view.Width / 2) - (_triangleUp.Width / 2));
@@ -264,7 +264,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetX(location[0] + (view.Width / 2) - (_triangleUp.Width / 2) - TypedValue.ApplyDimension(ComplexUnitType.Dip, 10, Resources.DisplayMetrics));
 					_tutorialBubble.SetY(location[1] - _triangleUp.Height - bubbleHeight - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
-				case DashboardTutorialStep.Tutorial_9:
+				case DashboardTutorialStep.AccountTab:
 					view = _tabLayout.GetTabAt(2).CustomView;
 					view.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + view.Width / 2 - _triangleUp.Width / 2);
@@ -272,7 +272,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetX(location[0] + view.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 100, Resources.DisplayMetrics));
 					_tutorialBubble.SetY(location[1] - _triangleUp.Height - bubbleHeight - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
-				case DashboardTutorialStep.Tutorial_10:
+				case DashboardTutorialStep.HelpTab:
 					view = _tabLayout.GetTabAt(3).CustomView;
 					view.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + view.Width / 2 - _triangleUp.Width / 2);
@@ -280,7 +280,7 @@ namespace ZentaNo.Droid.Views
 					_tutorialBubble.SetX(location[0] + view.Width / 2 + _triangleUp.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 190, Resources.DisplayMetrics));
 					_tutorialBubble.SetY(location[1] - _triangleUp.Height - bubbleHeight - TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.DisplayMetrics));
 					break;
-				case DashboardTutorialStep.Tutorial_11:
+				case DashboardTutorialStep.ShopTab:
 					view = _tabLayout.GetTabAt(4).CustomView;
 					view.GetLocationInWindow(location);
 					_triangleUp.SetX(location[0] + view.Width / 2 - _triangleUp.Width / 2);
