@@ -10,7 +10,6 @@ namespace ZentaNo.Enumerations
         CloseSyntheticModal,
         CloseLogAnIssueJourney,
         CloseModalViewController,
-        PopAccountSettings,
-        HIT1 = PopToCommandCentre
+        PopAccountSettings
     }
 }

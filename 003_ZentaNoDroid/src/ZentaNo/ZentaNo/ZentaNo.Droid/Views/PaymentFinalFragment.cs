@@ -24,7 +24,7 @@ namespace ZentaNo.Droid.Views
 
         public void HandleBackPress()
         {
-            if (ViewModel.CloseType == Enumerations.CloseType.HIT1)
+            if (ViewModel.CloseType == Enumerations.CloseType.PopToCommandCentre)
             {
                 ViewModel.ShowCommandCentreCommand.Execute();
                 return;
