@@ -184,7 +184,7 @@ namespace ZentaNo.Droid
 			public const int AmountRemainingValue = 2131494089;
 			public const int AmountUsedText = 2131494090;
 			public const int AmountUsedValue = 2131494091;
-			// The tab activities' content frame (content_frame), which MyProductsFragment and PersonalDashboardContainerFragment name so.
+			// The tab activities' content frame (content_frame) under another name, which activity_onnet_tabbed.axml gives a frame.
 			public const int Andomaindetected = 2131493130;
 			public const int AsOfDateTextView = 2131494093;
 			public const int BlacklistWarningLabel = 2131494094;

@@ -13,8 +13,8 @@ using MvvmCross.Binding.Droid.BindingContext;
 
 namespace ZentaNo.Droid.Views
 {
-    [MvxFragment(typeof(LoggedInTabViewModel), Resource.Id.Andomaindetected, false)]
-    [MvxFragment(typeof(ONNETTabViewModel), Resource.Id.Andomaindetected, false)]
+    [MvxFragment(typeof(LoggedInTabViewModel), Resource.Id.content_frame, false)]
+    [MvxFragment(typeof(ONNETTabViewModel), Resource.Id.content_frame, false)]
     [Register ("zentano.droid.views.MyProductsFragment")]
     public class MyProductsFragment : BaseFragment<MyProductsViewModel>
     {

@@ -20,7 +20,7 @@ using static ZentaNo.Droid.Adapters.WrapContentViewPagerFragmentAdapter;
 namespace ZentaNo.Droid.Views
 {
     [MvxFragment(typeof(GenericContainerViewModel), Resource.Id.container, false)]
-    [MvxFragment(typeof(ONNETTabViewModel), Resource.Id.Andomaindetected, false)]
+    [MvxFragment(typeof(ONNETTabViewModel), Resource.Id.content_frame, false)]
     [Register ("zentano.droid.views.PersonalDashboardContainerFragment")]
     public class PersonalDashboardContainerFragment : BaseFragment<PersonalDashboardContainerViewModel>
     {
