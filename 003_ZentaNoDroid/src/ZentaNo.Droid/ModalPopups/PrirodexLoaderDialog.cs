@@ -54,10 +54,10 @@ namespace ZentaNo.Droid.ModalPopups
             SetContentView(Resource.Layout.customer_modal_loading);
             Window.SetBackgroundDrawable(new ColorDrawable(Android.Graphics.Color.Transparent));
             FetchingDataTitle.Text = "Please be patient while we fetch your info...";
-            SetGitImage();
+            SetGifImage();
         }
 
-        private void SetGitImage()
+        private void SetGifImage()
         {
             byte[] bytes = null;
             using (var stream = TopActivity.Assets.Open("prirodex_no_text_loader.gif"))
