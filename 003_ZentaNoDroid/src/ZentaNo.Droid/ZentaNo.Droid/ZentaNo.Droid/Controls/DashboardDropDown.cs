@@ -178,10 +178,10 @@ namespace ZentaNo.Droid.Controls
                 if (value is IList list && (list.Count == 0 || (list[0] as DropDownItem)?.Id != DropDownItem.DEFAULT_VALUE_ID))
                 {
                     var type = list.GetType().GetGenericArguments();
-                    var pErrorItem = Activator.CreateInstance(type.FirstOrDefault()) as DropDownItem;
-                    pErrorItem.Id = DropDownItem.DEFAULT_VALUE_ID;
-                    pErrorItem.Title = TextHint;
-                    list.Insert(0, pErrorItem);
+                    var defaultItem = Activator.CreateInstance(type.FirstOrDefault()) as DropDownItem;
+                    defaultItem.Id = DropDownItem.DEFAULT_VALUE_ID;
+                    defaultItem.Title = TextHint;
+                    list.Insert(0, defaultItem);
                 }
                 Spinner.ItemsSource = value;
             }
