@@ -24,7 +24,7 @@ namespace ZentaNo.Droid.ModalPopups
         TextView _caseNumberLabel;
         ImageView _closeImageButton;
         Button _cancelButton;
-        Button _requestRemovalButton;
+        Button _trackButton;
         RelativeLayout _headerLayout;
 
         /**
@@ -34,7 +34,7 @@ namespace ZentaNo.Droid.ModalPopups
 		protected TextView CaseNumberLabel => _caseNumberLabel ?? (_caseNumberLabel = FindViewById<TextView>(Resource.Id.case_number_label));
 		protected ImageView CloseImageButton => _closeImageButton ?? (_closeImageButton = FindViewById<ImageView>(Resource.Id.close_img));
 		protected Button CancelButton => _cancelButton ?? (_cancelButton = FindViewById<Button>(Resource.Id.book_button));
-		protected Button RequestRemovalButton => _requestRemovalButton ?? (_requestRemovalButton = FindViewById<Button>(2131493513));
+		protected Button TrackButton => _trackButton ?? (_trackButton = FindViewById<Button>(2131493513));
         protected RelativeLayout HeaderLayout => _headerLayout ?? (_headerLayout = FindViewById<RelativeLayout>(Resource.Id.header_layout));
 
         /**
@@ -87,11 +87,11 @@ namespace ZentaNo.Droid.ModalPopups
 
 			set.Bind(BindableHUD).For(b => b.Visible).To(vm => vm.IsBusy);
 
-			set.Bind(RequestRemovalButton).For("Click").To(vm => vm.TrackCommand);
+			set.Bind(TrackButton).For("Click").To(vm => vm.TrackCommand);
 
             CancelButton.Click += (s, e) => { Dismiss(); };
 			CloseImageButton.Click += (s, e) => { Dismiss(); };
-			RequestRemovalButton.Click += (s, e) => { Dismiss(); };
+			TrackButton.Click += (s, e) => { Dismiss(); };
 
 			set.Bind(CaseNumberLabel).For(v => v.Text).To(vm => vm.CaseId);
 
