@@ -87,49 +87,49 @@ namespace ZentaNo.Droid.Views
             var inflater = (LayoutInflater)Context.GetSystemService(Android.Content.Context.LayoutInflaterService);
 
             var grandChild1 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_coloured, null);
-            var PrirodexTextView = (PrirodexTextView)grandChild1.GetChildAt(0);
-            PrirodexTextView.SetText("Previous Invoice", Android.Widget.TextView.BufferType.Normal);
-            var TextView = grandChild1.GetChildAt(1) as TextView;
-            TextView.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().PrevOutstandingBalanceAmt);
+            var label = (PrirodexTextView)grandChild1.GetChildAt(0);
+            label.SetText("Previous Invoice", Android.Widget.TextView.BufferType.Normal);
+            var amountText = grandChild1.GetChildAt(1) as TextView;
+            amountText.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().PrevOutstandingBalanceAmt);
             _linLay.AddView(grandChild1, grandChildIndex++);
 
             var grandChild2 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_plain, null);
-            PrirodexTextView = (PrirodexTextView)grandChild2.GetChildAt(0);
-            PrirodexTextView.SetText("Previous Payment", TextView.BufferType.Normal);
-            TextView = grandChild2.GetChildAt(1) as TextView;
-            TextView.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().TotalPaymentAmt);
+            label = (PrirodexTextView)grandChild2.GetChildAt(0);
+            label.SetText("Previous Payment", TextView.BufferType.Normal);
+            amountText = grandChild2.GetChildAt(1) as TextView;
+            amountText.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().TotalPaymentAmt);
             _linLay.AddView(grandChild2, grandChildIndex++);
 
             var grandChild3 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_coloured, null);
-            PrirodexTextView = (PrirodexTextView)grandChild3.GetChildAt(0);
-            PrirodexTextView.Text = "Opening Balance";
-            TextView = grandChild3.GetChildAt(1) as TextView;
-            TextView.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().OpeningBalanceAmt);
+            label = (PrirodexTextView)grandChild3.GetChildAt(0);
+            label.Text = "Opening Balance";
+            amountText = grandChild3.GetChildAt(1) as TextView;
+            amountText.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().OpeningBalanceAmt);
             _linLay.AddView(grandChild3, grandChildIndex++);
 
             var grandChild4 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_plain, null);
-            PrirodexTextView = (PrirodexTextView)grandChild4.GetChildAt(0);
-            PrirodexTextView.Text = "Coins Discontinued";
-            TextView = grandChild4.GetChildAt(1) as TextView;
+            label = (PrirodexTextView)grandChild4.GetChildAt(0);
+            label.Text = "Coins Discontinued";
+            amountText = grandChild4.GetChildAt(1) as TextView;
             double value1 = 0;
             double.TryParse(value?.AccountSummaries[0]?.CoinDiscontinued ?? "0", System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out value1);
-            TextView.Text = ConvertToCurrencyString(value1);
+            amountText.Text = ConvertToCurrencyString(value1);
             _linLay.AddView(grandChild4, grandChildIndex++);
 
             var grandChild5 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_coloured, null);
-            PrirodexTextView = (PrirodexTextView)grandChild5.GetChildAt(0);
-            PrirodexTextView.Text = "VAT";
-            TextView = grandChild5.GetChildAt(1) as TextView;
+            label = (PrirodexTextView)grandChild5.GetChildAt(0);
+            label.Text = "VAT";
+            amountText = grandChild5.GetChildAt(1) as TextView;
             double value2 = 0;
             double.TryParse(value?.AccountSummaries[0]?.VatPayment ?? "0", System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out value2);
-            TextView.Text = ConvertToCurrencyString(value2);
+            amountText.Text = ConvertToCurrencyString(value2);
             _linLay.AddView(grandChild5, grandChildIndex++);
 
             var grandChild6 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_plain, null);
-            PrirodexTextView = (PrirodexTextView)grandChild6.GetChildAt(0);
-            PrirodexTextView.Text = "TOTAL DUE";
-            TextView = grandChild6.GetChildAt(1) as TextView;
-            TextView.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().TotalOutstandingAmt);
+            label = (PrirodexTextView)grandChild6.GetChildAt(0);
+            label.Text = "TOTAL DUE";
+            amountText = grandChild6.GetChildAt(1) as TextView;
+            amountText.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().TotalOutstandingAmt);
             _linLay.AddView(grandChild6, grandChildIndex);
         }
 
@@ -146,10 +146,10 @@ namespace ZentaNo.Droid.Views
 
 
             var grandChild1 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_coloured, null);
-            var PrirodexTextView = (PrirodexTextView)grandChild1.GetChildAt(0);
-            PrirodexTextView.SetText("Previous Invoice", Android.Widget.TextView.BufferType.Normal);
-            var TextView = grandChild1.GetChildAt(1) as TextView;
-            TextView.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().PrevOutstandingBalanceAmt);
+            var label = (PrirodexTextView)grandChild1.GetChildAt(0);
+            label.SetText("Previous Invoice", Android.Widget.TextView.BufferType.Normal);
+            var amountText = grandChild1.GetChildAt(1) as TextView;
+            amountText.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().PrevOutstandingBalanceAmt);
             _linLay.AddView(grandChild1, grandChildIndex++);
 
             int accSumIndex = 0;
@@ -165,10 +165,10 @@ namespace ZentaNo.Droid.Views
                     dynamicChild = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_coloured, null);
                 }
 
-                PrirodexTextView = (PrirodexTextView)dynamicChild.GetChildAt(0);
-                PrirodexTextView.SetText("Previous Payment", TextView.BufferType.Normal);
-                TextView = dynamicChild.GetChildAt(1) as TextView;
-                TextView.Text = ConvertToCurrencyString(value.AccountSummaries[accSumIndex++].TotalPaymentAmt);
+                label = (PrirodexTextView)dynamicChild.GetChildAt(0);
+                label.SetText("Previous Payment", TextView.BufferType.Normal);
+                amountText = dynamicChild.GetChildAt(1) as TextView;
+                amountText.Text = ConvertToCurrencyString(value.AccountSummaries[accSumIndex++].TotalPaymentAmt);
                 _linLay.AddView(dynamicChild, grandChildIndex++);
             }
 
@@ -182,10 +182,10 @@ namespace ZentaNo.Droid.Views
             {
                 grandChild3 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_coloured, null);
             }
-            PrirodexTextView = (PrirodexTextView)grandChild3.GetChildAt(0);
-            PrirodexTextView.Text = "Opening Balance";
-            TextView = grandChild3.GetChildAt(1) as TextView;
-            TextView.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().OpeningBalanceAmt);
+            label = (PrirodexTextView)grandChild3.GetChildAt(0);
+            label.Text = "Opening Balance";
+            amountText = grandChild3.GetChildAt(1) as TextView;
+            amountText.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().OpeningBalanceAmt);
             _linLay.AddView(grandChild3, grandChildIndex++);
 
             RelativeLayout grandChild4;
@@ -197,12 +197,12 @@ namespace ZentaNo.Droid.Views
             {
                 grandChild4 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_coloured, null);
             }
-            PrirodexTextView = (PrirodexTextView)grandChild4.GetChildAt(0);
-            PrirodexTextView.Text = "Coins Discontinued";
-            TextView = grandChild4.GetChildAt(1) as TextView;
+            label = (PrirodexTextView)grandChild4.GetChildAt(0);
+            label.Text = "Coins Discontinued";
+            amountText = grandChild4.GetChildAt(1) as TextView;
             double value1 = 0;
             double.TryParse(value?.AccountSummaries[0]?.CoinDiscontinued ?? "0", System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out value1);
-            TextView.Text = ConvertToCurrencyString(value1);
+            amountText.Text = ConvertToCurrencyString(value1);
             _linLay.AddView(grandChild4, grandChildIndex++);
 
             RelativeLayout grandChild5;
@@ -214,12 +214,12 @@ namespace ZentaNo.Droid.Views
             {
                 grandChild5 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_coloured, null);
             }
-            PrirodexTextView = (PrirodexTextView)grandChild5.GetChildAt(0);
-            PrirodexTextView.Text = "VAT";
-            TextView = grandChild5.GetChildAt(1) as TextView;
+            label = (PrirodexTextView)grandChild5.GetChildAt(0);
+            label.Text = "VAT";
+            amountText = grandChild5.GetChildAt(1) as TextView;
             double value2 = 0;
             double.TryParse(value?.AccountSummaries[0]?.VatPayment ?? "0", System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out value2);
-            TextView.Text = ConvertToCurrencyString(value2);
+            amountText.Text = ConvertToCurrencyString(value2);
 
             _linLay.AddView(grandChild5, grandChildIndex++);
 
@@ -232,10 +232,10 @@ namespace ZentaNo.Droid.Views
             {
                 grandChild6 = (RelativeLayout)inflater.Inflate(Resource.Layout.current_bill_overview_row_coloured, null);
             }
-            PrirodexTextView = (PrirodexTextView)grandChild6.GetChildAt(0);
-            PrirodexTextView.Text = "TOTAL DUE";
-            TextView = grandChild6.GetChildAt(1) as TextView;
-            TextView.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().TotalOutstandingAmt);
+            label = (PrirodexTextView)grandChild6.GetChildAt(0);
+            label.Text = "TOTAL DUE";
+            amountText = grandChild6.GetChildAt(1) as TextView;
+            amountText.Text = ConvertToCurrencyString(value.AccountSummaries.FirstOrDefault().TotalOutstandingAmt);
             _linLay.AddView(grandChild6, grandChildIndex);
         }
 
