@@ -28,7 +28,7 @@ namespace ZentaNo.Droid.ModalPopups
         TextView _bundleDescription;
         TextView _bundleName;
         TextView _bundleTypeLabel;
-        TextView _bundlBlurb;
+        TextView _bundleBlurb;
         RelativeLayout _headerLayout;
 
         /**
@@ -40,7 +40,7 @@ namespace ZentaNo.Droid.ModalPopups
         protected TextView BundleDescription => _bundleDescription ?? (_bundleDescription = FindViewById<TextView> (Resource.Id.bundle_description_label));
         protected TextView BundleName => _bundleName ?? (_bundleName = FindViewById<TextView> (Resource.Id.bundle_name_label));
         protected TextView BundleTypeLabel => _bundleTypeLabel ?? (_bundleTypeLabel = FindViewById<TextView> (Resource.Id.bundle_title_label));
-        protected TextView BundlBlurb => _bundlBlurb ?? (_bundlBlurb = FindViewById<TextView> (2131493882));
+        protected TextView BundleBlurb => _bundleBlurb ?? (_bundleBlurb = FindViewById<TextView> (2131493882));
         protected RelativeLayout HeaderLayout => _headerLayout ?? (_headerLayout = FindViewById<RelativeLayout> (Resource.Id.header_layout));
 
         /**
@@ -128,7 +128,7 @@ namespace ZentaNo.Droid.ModalPopups
             set.Bind(BundleName).For(c => c.Visibility).To(vm => vm.LoginRequired).WithConversion (new MvxInvertedVisibilityValueConverter());
             set.Bind(BundleTypeLabel).SourceDescribed("BundleType + '.'");
 			set.Bind(BundleTypeLabel).For(c => c.Visibility).To(vm => vm.LoginRequired).WithConversion(new MvxInvertedVisibilityValueConverter());
-            set.Bind(BundlBlurb).For(c => c.Visibility).To(vm => vm.LoginRequired).WithConversion(new MvxInvertedVisibilityValueConverter());
+            set.Bind(BundleBlurb).For(c => c.Visibility).To(vm => vm.LoginRequired).WithConversion(new MvxInvertedVisibilityValueConverter());
 
 			GoBackButton.Click += (s, e) => { Dismiss(); };
 			CloseImageButton.Click += (s, e) => { Dismiss(); };

@@ -75,10 +75,10 @@ namespace ZentaNo.ViewModels
 		{
 			get
 			{
-				var x = LinkAccountItems.Count(i => i.AccountType == AccountType.Mobile);
-				var xString = "";
-				if (x != 0) { xString = " (" + x + ")"; }
-				return "Mobile" + xString;
+				var count = LinkAccountItems.Count(i => i.AccountType == AccountType.Mobile);
+				var countSuffix = "";
+				if (count != 0) { countSuffix = " (" + count + ")"; }
+				return "Mobile" + countSuffix;
 			}
 		}
 
@@ -86,10 +86,10 @@ namespace ZentaNo.ViewModels
 		{
 			get
 			{
-				var x = LinkAccountItems.Count(i => i.AccountType == AccountType.FixedLine);
-				var xString = "";
-				if (x != 0) { xString = " (" + x + ")"; }
-				return "Home" + xString;
+				var count = LinkAccountItems.Count(i => i.AccountType == AccountType.FixedLine);
+				var countSuffix = "";
+				if (count != 0) { countSuffix = " (" + count + ")"; }
+				return "Home" + countSuffix;
 			}
 		}
 
@@ -97,10 +97,10 @@ namespace ZentaNo.ViewModels
 		{
 			get
 			{
-				var x = LinkAccountItems.Count(i => i.AccountType == AccountType.Business);
-				var xString = "";
-				if (x != 0) { xString = " (" + x + ")"; }
-				return "Business" + xString;
+				var count = LinkAccountItems.Count(i => i.AccountType == AccountType.Business);
+				var countSuffix = "";
+				if (count != 0) { countSuffix = " (" + count + ")"; }
+				return "Business" + countSuffix;
 			}
 		}
 

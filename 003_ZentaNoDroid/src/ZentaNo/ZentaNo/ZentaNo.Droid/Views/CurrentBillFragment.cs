@@ -82,11 +82,11 @@ namespace ZentaNo.Droid.Views
             for (int i = 0; i < tabLayout.TabCount; i++)
             {
                 ViewGroup vg = (ViewGroup)tabLayout.GetChildAt(0);
-                TabLayout.TabView vgg = vg.GetChildAt(i) as TabLayout.TabView;
+                TabLayout.TabView tabView = vg.GetChildAt(i) as TabLayout.TabView;
 
                 int spacing = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 4, Resources.DisplayMetrics);
-                ((ViewGroup.MarginLayoutParams)vgg.LayoutParameters).SetMargins(spacing, spacing, spacing, spacing);
-                vgg.RequestLayout();
+                ((ViewGroup.MarginLayoutParams)tabView.LayoutParameters).SetMargins(spacing, spacing, spacing, spacing);
+                tabView.RequestLayout();
             }
         }
 
