@@ -55,7 +55,7 @@ namespace ZentaNo.ViewModels
         }
         #endregion
 
-        #region MonitrEvents
+        #region GAnalytics
         public override string GoogleAnalyticsTitle => "My Products";
         #endregion
         #region Events
