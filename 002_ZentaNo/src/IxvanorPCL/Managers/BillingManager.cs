@@ -215,7 +215,7 @@ namespace ZentaNo.Managers
         }
         #endregion
 
-        #region PCLS 25.5
+        #region Billing accounts and invoices
         public async Task<GetCustomerBillingAccountInformationResponse> GetCustomerBillingAccountInformationAsync(string crmCustomerId, string source, string viewName)
         {
             return await BillingService.GetCustomerBillingAccountInformationAsync(crmCustomerId, source, viewName).ConfigureAwait(false);
