@@ -249,7 +249,7 @@ namespace ZentaNo.ViewModels
                             {
                                 case AccountType.Mobile:
                                     await AccountManager.LinkAccountMobileOTPAsync(SettingsManager.GetUserName(), SelectedIdType.Tag, IdPassportNumber, MobileNumber, FriendlyName, nameof(LinkAccountStep2ViewModel));
-                                    ShowViewModel<LinkAccountStep3ViewModel>(new { associationIdType = SelectedIdType.Tag, associationId = (string)IdPassportNumber,  friendlyName = (string)FriendlyName,  msisdn = (string)MobileNumber});
+                                    ShowViewModel<LinkAccountStep3ViewModel>(new { associationIdType = SelectedIdType.Tag, associationId = IdPassportNumber,  friendlyName = FriendlyName,  msisdn = MobileNumber});
                                     break;
                                 case AccountType.Business:
                                     await AccountManager.LinkAccountBusinessFixedLineAsync(SettingsManager.GetUserName(), SelectedIdType.Tag, IdPassportNumber, AccountNumber, LandlineNumber, BusinessRegNumber, FriendlyName, nameof(LinkAccountStep2ViewModel));

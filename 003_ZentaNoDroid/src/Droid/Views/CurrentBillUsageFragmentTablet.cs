@@ -39,7 +39,7 @@ namespace ZentaNo.Droid.Views
             var view = base.OnCreateView(inflater, container, savedInstanceState);
             mainHandler = new Handler(Activity.MainLooper);
 
-            _graph = view.FindViewById<SmoothBars>(Resource.Id.cbug_graph) as SmoothBars;
+            _graph = view.FindViewById<SmoothBars>(Resource.Id.cbug_graph);
             _graph._numberOfBarsPerPage = 10;
             _graph.Invalidate();
             (ParentFragment as CurrentBillFragmentTablet).ViewModel.ValueChanged += HandleSelectionChanged;

@@ -203,7 +203,7 @@ namespace ZentaNo.Droid.Controls
                 if (ItemsSource != null && i < _numberOfBarsPerPage)
                 {
                     var barDate = ItemsSource.Months[i].MonthDate;
-                    var barMonth = (int)barDate.Month;
+                    var barMonth = barDate.Month;
 
                     var historyMonthData = ItemsSource.Months.FirstOrDefault(x => x.MonthNumber == barMonth);
 

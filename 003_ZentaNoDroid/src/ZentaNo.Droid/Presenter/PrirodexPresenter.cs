@@ -401,7 +401,7 @@ namespace ZentaNo.Droid.Presenter
             {
                 var popup = new ModalPopups.GenericModalTwoButtonPopup(
                     TopActivity,
-                    viewModel as IMvxViewModel,
+                    viewModel,
                     true,
                     "Oh no!",
                     "Please check if you have any outstanding bills. View the 'My Bill' section or contact us to find out more.",
@@ -421,7 +421,7 @@ namespace ZentaNo.Droid.Presenter
             var viewModel = MvxViewModelLoader.LoadViewModel(request, null) as AccountLockedViewModel;
             var popup = new ModalPopups.GenericModalTwoButtonPopup(
                 TopActivity,
-                viewModel as IMvxViewModel,
+                viewModel,
                 false,
                 "Forgot your password?",
                 "Due to 3 unsuccessful login attempts, we have locked your Prirodex account.",
@@ -484,7 +484,7 @@ namespace ZentaNo.Droid.Presenter
             {
                 var popup = new ModalPopups.GenericModalTwoButtonPopup(
                     TopActivity,
-                    viewModel as IMvxViewModel,
+                    viewModel,
                     false,
                     "Issue Logged",
                     "Your issue has been logged. You will receive an SMS with more info shortly.",

@@ -145,7 +145,7 @@ namespace ZentaNo.Droid.Views
         //http://stackoverflow.com/questions/13861950/use-findviewbyid-in-activity-to-find-view-from-fragment-attached-to-activity-but
         protected T FindElementActivity<T>(ref T control, int resourceId) where T : View
         {
-            return control ?? (control = ((Android.App.Activity)Activity).FindViewById<T>(resourceId));
+            return control ?? (control = Activity.FindViewById<T>(resourceId));
         }
 
         protected T FindElementFragment<T>(ref T control, int resourceId) where T : View

@@ -62,13 +62,13 @@ namespace ZentaNo.Droid.Views
             var view = base.OnCreateView(inflater, container, savedInstanceState);
 
 			_accountTotalMenuItem = view.FindViewById<PrirodexTextView>(Resource.Id.accountTotalMenuItem);
-			_accountTotalToken = ((INotifyPropertyChanged)ViewModel).WeakSubscribe<bool>(() => ViewModel.AccountTotalIsSelected, (sender, args) =>  AdjustSelectionColors());
+			_accountTotalToken = ViewModel.WeakSubscribe<bool>(() => ViewModel.AccountTotalIsSelected, (sender, args) =>  AdjustSelectionColors());
 
             _currentBillMenuItem = view.FindViewById<PrirodexTextView>(Resource.Id.currentBillMenuItem);
-            _currentBillToken = ((INotifyPropertyChanged)ViewModel).WeakSubscribe<bool>(() => ViewModel.CurrentBillIsSelected, (sender, args) => AdjustSelectionColors());
+            _currentBillToken = ViewModel.WeakSubscribe<bool>(() => ViewModel.CurrentBillIsSelected, (sender, args) => AdjustSelectionColors());
 
             _paymentHistoryMenuItem = view.FindViewById<PrirodexTextView>(Resource.Id.paymentHistoryMenuItem);
-            _paymentHistoryToken = ((INotifyPropertyChanged)ViewModel).WeakSubscribe<bool>(() => ViewModel.PaymentHistoryIsSelected, (sender, args) => AdjustSelectionColors());
+            _paymentHistoryToken = ViewModel.WeakSubscribe<bool>(() => ViewModel.PaymentHistoryIsSelected, (sender, args) => AdjustSelectionColors());
 
 			AdjustSelectionColors();
             return view;

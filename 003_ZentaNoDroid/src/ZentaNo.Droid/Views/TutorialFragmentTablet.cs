@@ -228,7 +228,7 @@ namespace ZentaNo.Droid.Views
         {
             int[] location = new int[2];
 
-            ViewGroup firstScreen = (ViewGroup)((ViewGroup)_carousel).GetChildAt(0);
+            ViewGroup firstScreen = (ViewGroup)_carousel.GetChildAt(0);
             View frag1;
 
 
@@ -315,51 +315,51 @@ namespace ZentaNo.Droid.Views
                     var view = _tabLayout.GetTabAt(0).CustomView;
                     _triangleUp.Rotation = 0;
                     view.GetLocationInWindow(location);
-                    _triangleUp.SetX((float)(location[0] + view.Width / 2 - _triangleUp.Width / 2));
-                    _triangleUp.SetY((float)(location[1] + view.Height));
+                    _triangleUp.SetX(location[0] + view.Width / 2 - _triangleUp.Width / 2);
+                    _triangleUp.SetY(location[1] + view.Height);
 
                     _tutorialBubble.SetX(location[0] + view.Width / 2 - _triangleUp.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 10, Context.Resources.DisplayMetrics));
-                    _tutorialBubble.SetY((float)(location[1] + view.Height + _triangleUp.Height));
+                    _tutorialBubble.SetY(location[1] + view.Height + _triangleUp.Height);
                     break;
                 case DashboardTutorialStep.ProductTab:
                     var view1 = _tabLayout.GetTabAt(1).CustomView;
 
                     view1.GetLocationInWindow(location);
-                    _triangleUp.SetX((float)(location[0] + view1.Width / 2 - _triangleUp.Width / 2));
-                    _triangleUp.SetY((float)(location[1] + view1.Height));
+                    _triangleUp.SetX(location[0] + view1.Width / 2 - _triangleUp.Width / 2);
+                    _triangleUp.SetY(location[1] + view1.Height);
 
                     _tutorialBubble.SetX(location[0] + view1.Width / 2 - _triangleUp.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 10, Context.Resources.DisplayMetrics));
-                    _tutorialBubble.SetY((float)(location[1] + view1.Height + _triangleUp.Height));
+                    _tutorialBubble.SetY(location[1] + view1.Height + _triangleUp.Height);
                     break;
                 case DashboardTutorialStep.AccountTab:
                     var view2 = _tabLayout.GetTabAt(2).CustomView;
 
                     view2.GetLocationInWindow(location);
-                    _triangleUp.SetX((float)(location[0] + view2.Width / 2 - _triangleUp.Width / 2));
-                    _triangleUp.SetY((float)(location[1] + view2.Height));
+                    _triangleUp.SetX(location[0] + view2.Width / 2 - _triangleUp.Width / 2);
+                    _triangleUp.SetY(location[1] + view2.Height);
 
                     _tutorialBubble.SetX(location[0] + view2.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 100, Context.Resources.DisplayMetrics));
-                    _tutorialBubble.SetY((float)(location[1] + view2.Height + _triangleUp.Height));
+                    _tutorialBubble.SetY(location[1] + view2.Height + _triangleUp.Height);
                     break;
                 case DashboardTutorialStep.HelpTab:
                     var view3 = _tabLayout.GetTabAt(3).CustomView;
 
                     view3.GetLocationInWindow(location);
-                    _triangleUp.SetX((float)(location[0] + view3.Width / 2 - _triangleUp.Width / 2));
-                    _triangleUp.SetY((float)(location[1] + view3.Height));
+                    _triangleUp.SetX(location[0] + view3.Width / 2 - _triangleUp.Width / 2);
+                    _triangleUp.SetY(location[1] + view3.Height);
 
                     _tutorialBubble.SetX(location[0] + view3.Width / 2 + _triangleUp.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 190, Context.Resources.DisplayMetrics));
-                    _tutorialBubble.SetY((float)(location[1] + view3.Height + _triangleUp.Height));
+                    _tutorialBubble.SetY(location[1] + view3.Height + _triangleUp.Height);
                     break;
                 case DashboardTutorialStep.ShopTab:
                     var view4 = _tabLayout.GetTabAt(4).CustomView;
 
                     view4.GetLocationInWindow(location);
-                    _triangleUp.SetX((float)(location[0] + view4.Width / 2 - _triangleUp.Width / 2));
-                    _triangleUp.SetY((float)(location[1] + view4.Height));
+                    _triangleUp.SetX(location[0] + view4.Width / 2 - _triangleUp.Width / 2);
+                    _triangleUp.SetY(location[1] + view4.Height);
 
                     _tutorialBubble.SetX(location[0] + view4.Width / 2 + _triangleUp.Width / 2 - TypedValue.ApplyDimension(ComplexUnitType.Dip, 190, Context.Resources.DisplayMetrics));
-                    _tutorialBubble.SetY((float)(location[1] + view4.Height + _triangleUp.Height));
+                    _tutorialBubble.SetY(location[1] + view4.Height + _triangleUp.Height);
                     break;
                 default:
                     _triangleUp.Visibility = ViewStates.Gone;

@@ -315,7 +315,7 @@ namespace ZentaNo.ViewModels
 				returnList.Add (new GetBillingUsageHistoryDetailResponse.UsageHistoryDetailModel () 
 					{ 
 						Cost = 0,
-						UsageDateTime = (DateTime)date,
+						UsageDateTime = date,
 					});
 			}
 

@@ -89,12 +89,12 @@ namespace ZentaNo.Droid.Controls
                     if (isBold)
                     {
                         var tf = Typeface.CreateFromAsset(Context.Assets, "fonts/Prirodex123-Bold.ttf");
-                        ((TextView)tabChildAt).SetTypeface(tf, TypefaceStyle.Bold);
+                        tabChildAt.SetTypeface(tf, TypefaceStyle.Bold);
                     }
                     else
                     {
                         var tf = Typeface.CreateFromAsset(Context.Assets, "fonts/Prirodex123-Regular.ttf");
-                        ((TextView)tabChildAt).SetTypeface(tf, TypefaceStyle.Normal);
+                        tabChildAt.SetTypeface(tf, TypefaceStyle.Normal);
                     }
                 }
             }

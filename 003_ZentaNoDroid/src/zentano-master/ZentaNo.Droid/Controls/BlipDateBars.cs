@@ -268,7 +268,7 @@ namespace ZentaNo.Droid.Controls
 
         private string CreateBubbleLabel(double UsageAmount)
         {
-            switch ((UsageHistoryType)_itemSource.ContentType)
+            switch (_itemSource.ContentType)
             {
                 case UsageHistoryType.DataAmount:
                     return new DataSizeFormatter().ToPrettyByteSize(UsageAmount, 1);

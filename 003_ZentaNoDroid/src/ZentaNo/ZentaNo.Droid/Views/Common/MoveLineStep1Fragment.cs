@@ -149,7 +149,7 @@ namespace ZentaNo.Droid.Views
 
                     _selectedPosition.Lat = pos.Latitude;
                     _selectedPosition.Long = pos.Longitude;
-                    ViewModel.MoveLineModel.LatLong = (LatLong)_selectedPosition;
+                    ViewModel.MoveLineModel.LatLong = _selectedPosition;
                     ViewModel.AddressSelected = true;
 
                     updateCameraPosition(pos);
