@@ -13,11 +13,10 @@ namespace ZentaNo.AutoMapper
 	{
 		public int Convert (string source, int destination, ResolutionContext context)
 		{
-			var output = source;
-			if (output == "-") {
+			if (source == "-") {
 				return 0;
 			}
-			return Int32.Parse (output, CultureInfo.InvariantCulture);
+			return Int32.Parse (source, CultureInfo.InvariantCulture);
 		}
 	}
 

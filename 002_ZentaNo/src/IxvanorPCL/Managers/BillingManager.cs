@@ -396,8 +396,7 @@ namespace ZentaNo.Managers
         public async Task<MyBillItemViewModel> GetMyBillItemModelAsync()
         {
             
-            var myBillItemModel = await Akavache.BlobCache.LocalMachine.GetObject<MyBillItemViewModel>("billing:billingitem");
-            return myBillItemModel;
+            return await Akavache.BlobCache.LocalMachine.GetObject<MyBillItemViewModel>("billing:billingitem");
         }
 
         public async Task SetMyBillItemModelAsync(MyBillItemViewModel myBillItemModel)

@@ -821,8 +821,7 @@ namespace ZentaNo.ViewModels
                     _productDetail.PlanType,
                     "CommandCenterViewModel");
 
-                var rs = await Akavache.BlobCache.InMemory.GetObject<List<FeasibilityMatrixItem>>("products:feasibilitymatrix");
-                FeasibilityMatrix = rs;
+                FeasibilityMatrix = await Akavache.BlobCache.InMemory.GetObject<List<FeasibilityMatrixItem>>("products:feasibilitymatrix");
 
             }
             catch (NotConnectedException)

@@ -425,14 +425,12 @@ namespace ZentaNo.Droid.Controls
 
             private int ConvertDpToPixels(float dp)
             {
-                var pixels = (int)(dp * Resources.DisplayMetrics.Density + 0.5f);
-                return pixels;
+                return (int)(dp * Resources.DisplayMetrics.Density + 0.5f);
             }
 
             private int ConvertPixelsToDp(float pixelValue)
             {
-                var dp = (int)(pixelValue / Resources.DisplayMetrics.Density);
-                return dp;
+                return (int)(pixelValue / Resources.DisplayMetrics.Density);
             }
         }      
     }

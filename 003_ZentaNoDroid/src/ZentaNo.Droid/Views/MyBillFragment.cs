@@ -18,10 +18,10 @@ namespace ZentaNo.Droid.Views
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var fview = base.OnCreateView(inflater, container, savedInstanceState);
+            var view = base.OnCreateView(inflater, container, savedInstanceState);
             HasOptionsMenu = true;
 
-            return fview;
+            return view;
         }
 
         public override void OnResume()

@@ -48,9 +48,7 @@ namespace ZentaNo.Services
 
 			string url = ShouldUsePublicEndpoint () ? GET_CUSTOMER_CASES_DETAIL_PUBLIC : GET_CUSTOMER_CASES_DETAIL;
 
-			var response = await RestService.PostAsync<GetCustomerCasesDetailResponse>(url, !ShouldUsePublicEndpoint(), par, null, 0, viewName).ConfigureAwait(true);
-
-			return response;
+			return await RestService.PostAsync<GetCustomerCasesDetailResponse>(url, !ShouldUsePublicEndpoint(), par, null, 0, viewName).ConfigureAwait(true);
 		}
 			
 	}

@@ -155,8 +155,7 @@ namespace ZentaNo.Managers
     {
       var getCustomerAssociatedAccountResponse = await CustomerService.GetCustomerAssociatedAccountsAsync(viewName);
       CheckServiceResponse(getCustomerAssociatedAccountResponse);
-      List<CustomerAssociatedAccountsModel> customerAssociatedAccountsModel = Mapper.Map<List<CustomerAssociatedAccountsModel>>(getCustomerAssociatedAccountResponse.Payload);
-      return customerAssociatedAccountsModel;
+      return Mapper.Map<List<CustomerAssociatedAccountsModel>>(getCustomerAssociatedAccountResponse.Payload);
     }
 
     public async Task<List<GetCustomerAssociatedServicesResponse.AssociatedServices>> GetAssociatedServicesAsync(string viewName, [CallerMemberName] string callerName = "")
@@ -173,8 +172,7 @@ namespace ZentaNo.Managers
         LoggerService.LogCacheRequest(viewName, callerName);
       if (associatedServices?.Count == 0)
         await BlobCache.InMemory.Invalidate("associated:services");
-      List<GetCustomerAssociatedServicesResponse.AssociatedServices> associatedLinkedServices = Mapper.Map<List<GetCustomerAssociatedServicesResponse.AssociatedServices>>(associatedServices);
-      return associatedLinkedServices;
+      return Mapper.Map<List<GetCustomerAssociatedServicesResponse.AssociatedServices>>(associatedServices);
     }
 
     public async Task<LinkAccountModel> LinkAccountFixedLineAsync(string username, string associationIdType, string associationId, string userTelNumber, string ban, string friendlyName, string viewName)
@@ -191,8 +189,7 @@ namespace ZentaNo.Managers
       };
       var linkAccountResponse = await AccountService.PostLinkAccountAsync(linkAccountRequest, viewName);
       CheckServiceResponse(linkAccountResponse);
-      LinkAccountModel linkAccountModel = Mapper.Map<LinkAccountModel>(linkAccountResponse.Payload);
-      return linkAccountModel;
+      return Mapper.Map<LinkAccountModel>(linkAccountResponse.Payload);
     }
 
     public async Task<LinkAccountModel> LinkAccountMobileAsync(string username, string associationIdType, string associationId, string msisdn, string prirodexAccountNumber, string friendlyName, string viewName)
@@ -209,8 +206,7 @@ namespace ZentaNo.Managers
       };
       var linkAccountResponse = await AccountService.PostLinkAccountAsync(linkAccountRequest, viewName);
       CheckServiceResponse(linkAccountResponse);
-      LinkAccountModel linkAccountModel = Mapper.Map<LinkAccountModel>(linkAccountResponse.Payload);
-      return linkAccountModel;
+      return Mapper.Map<LinkAccountModel>(linkAccountResponse.Payload);
     }
 
     public async Task<LinkAccountModel> LinkAccountMobileOTPAsync(string username, string associationIdType, string associationId, string msisdn, string friendlyName, string viewName)
@@ -226,8 +222,7 @@ namespace ZentaNo.Managers
       };
       var linkAccountResponse = await AccountService.PostLinkAccountAsync(linkAccountRequest, viewName);
       CheckServiceResponse(linkAccountResponse);
-      LinkAccountModel linkAccountModel = Mapper.Map<LinkAccountModel>(linkAccountResponse.Payload);
-      return linkAccountModel;
+      return Mapper.Map<LinkAccountModel>(linkAccountResponse.Payload);
     }
 
     public async Task<LinkAccountModel> LinkAccountMobileVerifyOTPAsync(string username, string associationIdType, string associationId, string otp, string msisdn, string friendlyName, string viewName)
@@ -244,8 +239,7 @@ namespace ZentaNo.Managers
       };
       var linkAccountResponse = await AccountService.PostLinkAccountAsync(linkAccountRequest, viewName);
       CheckServiceResponse(linkAccountResponse);
-      LinkAccountModel linkAccountModel = Mapper.Map<LinkAccountModel>(linkAccountResponse.Payload);
-      return linkAccountModel;
+      return Mapper.Map<LinkAccountModel>(linkAccountResponse.Payload);
     }
 
     public async Task<LinkAccountModel> LinkAccountBusinessFixedLineAsync(string username, string associationIdType, string associationId, string ban, string businessTel, string businessRegNumber, string friendlyName, string viewName)
@@ -263,8 +257,7 @@ namespace ZentaNo.Managers
       };
       var linkAccountResponse = await AccountService.PostLinkAccountAsync(linkAccountRequest, viewName);
       CheckServiceResponse(linkAccountResponse);
-      LinkAccountModel linkAccountModel = Mapper.Map<LinkAccountModel>(linkAccountResponse.Payload);
-      return linkAccountModel;
+      return Mapper.Map<LinkAccountModel>(linkAccountResponse.Payload);
     }
 
     public void SaveCredentials(string userName, string password)

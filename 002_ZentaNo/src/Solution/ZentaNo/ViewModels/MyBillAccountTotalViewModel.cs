@@ -83,8 +83,7 @@ namespace ZentaNo.ViewModels
             BanNumber = SelectedBill.BanNumber;
             AccountNumber = SelectedBill.BanOrCrmFaId;
             FriendlyName = SelectedBill.Title;
-            var test = DateTime.Now.ToString("dd MMMM yyyy");
-            DateFromBill = "as of " + test;
+            DateFromBill = "as of " + DateTime.Now.ToString("dd MMMM yyyy");
             AmountOutstanding = SelectedBill.Amount;
             AmountOutstandingString = SelectedBill.Amount.ToString();
             IsMobileType = SelectedBill.AccountType == AccountType.Mobile;

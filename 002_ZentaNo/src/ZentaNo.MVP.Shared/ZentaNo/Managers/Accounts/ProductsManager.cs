@@ -756,9 +756,7 @@ namespace ZentaNo.Managers
 			if (!double.TryParse(usedStr, out usedData))
 				return 0;
 
-			var percent = (int)Math.Floor(usedData / totalData * 100);
-
-			return percent;
+			return (int)Math.Floor(usedData / totalData * 100);
 		}
 
 		private bool StringToBool(string str)
