@@ -40,7 +40,7 @@ namespace ZentaNo.Droid.ModalPopups
         protected TextView BundleDescription => _bundleDescription ?? (_bundleDescription = FindViewById<TextView> (Resource.Id.bundle_description_label));
         protected TextView BundleName => _bundleName ?? (_bundleName = FindViewById<TextView> (Resource.Id.bundle_name_label));
         protected TextView BundleTypeLabel => _bundleTypeLabel ?? (_bundleTypeLabel = FindViewById<TextView> (Resource.Id.bundle_title_label));
-        protected TextView BundleBlurb => _bundleBlurb ?? (_bundleBlurb = FindViewById<TextView> (2131493882));
+        protected TextView BundleBlurb => _bundleBlurb ?? (_bundleBlurb = FindViewById<TextView> (Resource.Id.bundle_blurb));
         protected RelativeLayout HeaderLayout => _headerLayout ?? (_headerLayout = FindViewById<RelativeLayout> (Resource.Id.header_layout));
 
         /**

@@ -34,7 +34,7 @@ namespace ZentaNo.Droid.ModalPopups
 		protected TextView CaseNumberLabel => _caseNumberLabel ?? (_caseNumberLabel = FindViewById<TextView>(Resource.Id.case_number_label));
 		protected ImageView CloseImageButton => _closeImageButton ?? (_closeImageButton = FindViewById<ImageView>(Resource.Id.close_img));
 		protected Button CancelButton => _cancelButton ?? (_cancelButton = FindViewById<Button>(Resource.Id.book_button));
-		protected Button TrackButton => _trackButton ?? (_trackButton = FindViewById<Button>(2131493513));
+		protected Button TrackButton => _trackButton ?? (_trackButton = FindViewById<Button>(Resource.Id.btn_yes));
         protected RelativeLayout HeaderLayout => _headerLayout ?? (_headerLayout = FindViewById<RelativeLayout>(Resource.Id.header_layout));
 
         /**

@@ -13,7 +13,7 @@ using Android.Widget;
 
 namespace ZentaNo.Droid.Views
 {
-    [MvxFragment(typeof(LoggedInTabViewModel), 2131493380, false)]
+    [MvxFragment(typeof(LoggedInTabViewModel), Resource.Id.menu_frame, false)]
     [Register("zentano.droid.views.TopupQuickLinkFragmentTablet")]
     public class TopupQuickLinkFragmentTablet : BaseFragment<TopupQuickLinkViewModel>
     {

@@ -21,7 +21,7 @@ namespace ZentaNo.Droid.Views
         {
             get
             {
-                return 2130969010;
+                return Resource.Layout.track_fragment_menu;
             }
         }
 

@@ -21,7 +21,7 @@ namespace ZentaNo.Droid.Views
 		{
 			get
 			{
-				return 2130969016;
+				return Resource.Layout.track_fragment_side_menu_loggedin__tablet;
 			}
 		}
 

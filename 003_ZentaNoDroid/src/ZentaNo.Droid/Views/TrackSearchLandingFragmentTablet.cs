@@ -22,7 +22,7 @@ namespace ZentaNo.Droid.Views
 	{
 		protected override int FragmentId {
 			get {
-				return 2130969014;
+				return Resource.Layout.track_fragment_search__tablet;
 			}
 		}
 

@@ -74,9 +74,9 @@ namespace ZentaNo.Droid.Views
                 case TrackingItemType.YourOrders:
                 case TrackingItemType.Appointments:
                 case TrackingItemType.InProgress:
-                    return 2130969008;
+                    return Resource.Layout.track_fragment_listing;
                 case TrackingItemType.Completed:
-                    return 2130969008;
+                    return Resource.Layout.track_fragment_listing;
                 case TrackingItemType.ReadyForService:
                     return Resource.Layout.readyfortrackingitemlistfragment;
                 default:

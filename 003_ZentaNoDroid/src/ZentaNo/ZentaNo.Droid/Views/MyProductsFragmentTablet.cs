@@ -13,8 +13,8 @@ using Android.Widget;
 
 namespace ZentaNo.Droid.Views
 {
-    [MvxFragment(typeof(LoggedInTabViewModel), 2131493381, false)]
-    [MvxFragment(typeof(ONNETTabViewModel), 2131493130, false)]
+    [MvxFragment(typeof(LoggedInTabViewModel), Resource.Id.full_frame, false)]
+    [MvxFragment(typeof(ONNETTabViewModel), Resource.Id.content_frame, false)]
     [Register("zentano.droid.views.MyProductsFragmentTablet")]
     public class MyProductsFragmentTablet : BaseFragment<MyProductsViewModel>
     {

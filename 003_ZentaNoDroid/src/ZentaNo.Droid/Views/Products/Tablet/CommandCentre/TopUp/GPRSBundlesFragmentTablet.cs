@@ -17,7 +17,7 @@ namespace ZentaNo.Droid.Views.Products.Tablet.CommandCentre.TopUp
     {
         protected override int FragmentId
         {
-            get { return 2130968943; }
+            get { return Resource.Layout.products_fragment_topup_data_bundles__tablet; }
         }
     }
 }
