@@ -7,7 +7,7 @@ namespace ZentaNo.Models
             get
             {
                 var title = BundleName ?? base.Title;
-                if (Id != -1)
+                if (Id != DropDownItem.DEFAULT_VALUE_ID)
                     title += " (R" + Price.ToString("N2") + ")";
                 return title;
             }

@@ -320,10 +320,10 @@ namespace ZentaNo.ViewModels
         protected override void ConfigureValidation()
         {
 			Validator.AddRequiredRule(() => SelectedInvoice, "Please select");
-			Validator.AddRule(nameof(SelectedInvoice), () => RuleResult.Assert(SelectedInvoice != null && SelectedInvoice.Id != -1, "Please select"));
+			Validator.AddRule(nameof(SelectedInvoice), () => RuleResult.Assert(SelectedInvoice != null && SelectedInvoice.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select"));
 
 			Validator.AddRequiredRule(() => SelectedDisputeNature, "Please select");
-			Validator.AddRule(nameof(SelectedDisputeNature), () => RuleResult.Assert(SelectedDisputeNature != null && SelectedDisputeNature.Id != -1, "Please select"));
+			Validator.AddRule(nameof(SelectedDisputeNature), () => RuleResult.Assert(SelectedDisputeNature != null && SelectedDisputeNature.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select"));
 
 			Validator.AddRequiredRule(() => ContactNumber, "How can we get hold of you");
 			Validator.AddRule(nameof(ContactNumber), () => RuleResult.Assert(string.IsNullOrEmpty(ContactNumber) || Helpers.MobileNumberValidator.FormatIsValid(ContactNumber), "Contact number format incorrect"));

@@ -138,8 +138,8 @@ namespace ZentaNo.ViewModels
 
         protected override void ConfigureValidation()
         {
-            Validator.AddRule(() => SelectedDepartmentType, () => RuleResult.Assert(SelectedDepartmentType != null && SelectedDepartmentType.Id != -1, "A department must be selected"));
-            Validator.AddRule(() => SelectedSubject, () => RuleResult.Assert(SelectedSubject != null && SelectedSubject.Id != -1, "A subject must be selected"));
+            Validator.AddRule(() => SelectedDepartmentType, () => RuleResult.Assert(SelectedDepartmentType != null && SelectedDepartmentType.Id != DropDownItem.DEFAULT_VALUE_ID, "A department must be selected"));
+            Validator.AddRule(() => SelectedSubject, () => RuleResult.Assert(SelectedSubject != null && SelectedSubject.Id != DropDownItem.DEFAULT_VALUE_ID, "A subject must be selected"));
         }
     }
 }

@@ -166,7 +166,7 @@ namespace ZentaNo.ViewModels
             Validator.AddRequiredRule(() => PreferredContactNumber, "How can we get hold of you");
 
             Validator.AddRule(() => SelectedSymptom,
-                () => RuleResult.Assert(SelectedSymptom != null && SelectedSymptom.Id != -1, "Please select"));
+                () => RuleResult.Assert(SelectedSymptom != null && SelectedSymptom.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select"));
             Validator.AddRule(() => PreferredContactNumber,
                 () => RuleResult.Assert(MobileNumberValidator.FormatIsValid(PreferredContactNumber), "Number format incorrect"));
             Validator.AddRule(() => EmailAddress,

@@ -167,14 +167,14 @@ namespace ZentaNo.ViewModels
 			Validator.AddRule(() => this.SelectedWifiBundle,
 				() =>
 				{
-					return RuleResult.Assert(this.SelectedWifiBundle != null && this.SelectedWifiBundle.Id != -1, "Please select a bundle");
+					return RuleResult.Assert(this.SelectedWifiBundle != null && this.SelectedWifiBundle.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a bundle");
 				}
 			);
 
 			Validator.AddRule(() => this.SelectedPaymentMethodType,
 				() =>
 				{
-					return RuleResult.Assert(this.SelectedPaymentMethodType != null && this.SelectedPaymentMethodType.Id != -1, "Please select a payment method");
+					return RuleResult.Assert(this.SelectedPaymentMethodType != null && this.SelectedPaymentMethodType.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a payment method");
 				}
 			);
 		}

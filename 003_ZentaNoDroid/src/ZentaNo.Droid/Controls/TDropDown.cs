@@ -198,11 +198,11 @@ namespace ZentaNo.Droid.Controls
                 var items = value as IList;
                 if (items != null)
                 {
-                    if (items.Count == 0||(items[0] as DropDownItem)?.Id!=-1)
+                    if (items.Count == 0||(items[0] as DropDownItem)?.Id!=DropDownItem.DEFAULT_VALUE_ID)
                     {
                         var arguments = items.GetType().GetGenericArguments();
                         var defaultItem = Activator.CreateInstance(arguments.FirstOrDefault()) as DropDownItem;
-                        defaultItem.Id = -1;
+                        defaultItem.Id = DropDownItem.DEFAULT_VALUE_ID;
                         defaultItem.Title = TextHint;
                         items.Insert(0, defaultItem);
                     }

@@ -25,14 +25,14 @@ namespace ZentaNo.Droid.Views
             base.OnCreate(bundle);
 
             var departments = ViewModel.Departments;
-            departments.Insert(0, new DropDownItem { Id = -1, Title = "Department" });
+            departments.Insert(0, new DropDownItem { Id = DropDownItem.DEFAULT_VALUE_ID, Title = "Department" });
 
             _itemSelectedToken = ViewModel.WeakSubscribe(() => ViewModel.Subjects, (sender, args) =>
             {
                 var subjects = ViewModel.Subjects;
                 if (subjects.Count != 1)
                 {
-                    subjects.Insert(0, new DropDownItem { Id = -1, Title = "Subject" });
+                    subjects.Insert(0, new DropDownItem { Id = DropDownItem.DEFAULT_VALUE_ID, Title = "Subject" });
                 }
             });
         }

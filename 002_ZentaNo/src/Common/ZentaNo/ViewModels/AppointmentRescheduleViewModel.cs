@@ -7,6 +7,7 @@ using MvvmCross.Core.ViewModels;
 using MvvmValidation;
 using ZentaNo.Exceptions;
 using ZentaNo.Interfaces;
+using ZentaNo.Models;
 using static ZentaNo.Models.RescheduleAppointments;
 using ZentaNo.Managers;
 
@@ -216,8 +217,8 @@ namespace ZentaNo.ViewModels
 		{
 			Validator.AddRequiredRule(() => SelectedDate, "Don’t forget to set that date!");
 			Validator.AddRequiredRule(() => SelectedTime, "And the new time?");
-			Validator.AddRule(() => SelectedDate, () => RuleResult.Assert(SelectedDate.Id != -1, "Don’t forget to set that date!"));
-			Validator.AddRule(() => SelectedTime, () => RuleResult.Assert(SelectedTime.Id != -1, "And the new time?"));
+			Validator.AddRule(() => SelectedDate, () => RuleResult.Assert(SelectedDate.Id != DropDownItem.DEFAULT_VALUE_ID, "Don’t forget to set that date!"));
+			Validator.AddRule(() => SelectedTime, () => RuleResult.Assert(SelectedTime.Id != DropDownItem.DEFAULT_VALUE_ID, "And the new time?"));
 		}
 
 		#endregion

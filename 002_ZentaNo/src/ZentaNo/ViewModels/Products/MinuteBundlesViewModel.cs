@@ -157,13 +157,13 @@ namespace ZentaNo.ViewModels
         protected override void ConfigureValidation()
         {
             Validator.AddRule(() => SelectedMinuteBundleType,
-                   () => RuleResult.Assert(SelectedMinuteBundleType != null && SelectedMinuteBundleType.Id != -1, "Please select a bundle type"));
+                   () => RuleResult.Assert(SelectedMinuteBundleType != null && SelectedMinuteBundleType.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a bundle type"));
 
             Validator.AddRule(() => SelectedMinuteBundle,
-                   () => RuleResult.Assert(SelectedMinuteBundle != null && SelectedMinuteBundle.Id != -1, "Please select a bundle"));
+                   () => RuleResult.Assert(SelectedMinuteBundle != null && SelectedMinuteBundle.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a bundle"));
 
             Validator.AddRule(() => SelectedPaymentMethodType,
-                   () => RuleResult.Assert(SelectedPaymentMethodType != null && SelectedPaymentMethodType.Id != -1, "Please select a payment method"));
+                   () => RuleResult.Assert(SelectedPaymentMethodType != null && SelectedPaymentMethodType.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a payment method"));
         }
 
         protected IProductsManager ProductsManager { get; }

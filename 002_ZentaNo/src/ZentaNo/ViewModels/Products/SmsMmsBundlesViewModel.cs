@@ -116,10 +116,10 @@ namespace ZentaNo.ViewModels
         {
             
             Validator.AddRule(() => SelectedSmsMmsBundle,
-                   () => RuleResult.Assert(SelectedSmsMmsBundle != null && SelectedSmsMmsBundle.Id != -1, "Please select a bundle"));
+                   () => RuleResult.Assert(SelectedSmsMmsBundle != null && SelectedSmsMmsBundle.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a bundle"));
 
             Validator.AddRule(() => SelectedPaymentMethodType,
-                   () => RuleResult.Assert(SelectedPaymentMethodType != null && SelectedPaymentMethodType.Id != -1, "Please select a payment method"));
+                   () => RuleResult.Assert(SelectedPaymentMethodType != null && SelectedPaymentMethodType.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a payment method"));
         }
 
         protected IProductsManager ProductsManager { get; }

@@ -206,7 +206,7 @@ namespace ZentaNo.ViewModels
         protected override void ConfigureValidation()
         {
             Validator.AddRule(() => SelectedBlacklistReason,
-                () => RuleResult.Assert(SelectedBlacklistReason != null && SelectedBlacklistReason.Id != -1, "Please select a reason for blacklisting."));
+                () => RuleResult.Assert(SelectedBlacklistReason != null && SelectedBlacklistReason.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a reason for blacklisting."));
 
             Validator.AddRule(() => BlacklistSelected,
                 () => RuleResult.Assert(BlacklistSelected, "Please select a blacklist option."));

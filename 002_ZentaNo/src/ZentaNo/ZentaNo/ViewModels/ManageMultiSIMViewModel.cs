@@ -197,7 +197,7 @@ namespace ZentaNo.ViewModels
         protected override void ConfigureValidation()
         {
             Validator.AddRule(() => SelectedPrimarySim,
-                () => MvvmValidation.RuleResult.Assert(SelectedPrimarySim != null && SelectedPrimarySim.Id != -1, "Please select a primary SIM number."));
+                () => MvvmValidation.RuleResult.Assert(SelectedPrimarySim != null && SelectedPrimarySim.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a primary SIM number."));
         }
     }
 }

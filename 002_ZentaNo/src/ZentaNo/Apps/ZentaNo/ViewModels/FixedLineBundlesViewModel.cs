@@ -132,11 +132,11 @@ namespace ZentaNo.ViewModels
         protected override void ConfigureValidation()
         {
             Validator.AddRule(() => SelectedFixedLineBundleType,
-                () => RuleResult.Assert(SelectedFixedLineBundleType != null && SelectedFixedLineBundleType.Id != -1,
+                () => RuleResult.Assert(SelectedFixedLineBundleType != null && SelectedFixedLineBundleType.Id != DropDownItem.DEFAULT_VALUE_ID,
                     "Please select a bundle type"));
 
             Validator.AddRule(() => SelectedFixedLineBundle,
-                () => RuleResult.Assert(SelectedFixedLineBundle != null && SelectedFixedLineBundle.Id != -1,
+                () => RuleResult.Assert(SelectedFixedLineBundle != null && SelectedFixedLineBundle.Id != DropDownItem.DEFAULT_VALUE_ID,
                     "Please select a bundle"));
         }
 

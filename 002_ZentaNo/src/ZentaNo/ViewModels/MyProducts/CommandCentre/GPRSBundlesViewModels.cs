@@ -347,13 +347,13 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.TopUp
         protected override void ConfigureValidation()
         {
             Validator.AddRule(() => SelectedDataBundleType, () => RuleResult.Assert(SelectedDataBundleType != null
-                && SelectedDataBundleType.Id != -1, "Please select a bundle type"));
+                && SelectedDataBundleType.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a bundle type"));
 
             Validator.AddRule(() => SelectedDataBundle, () => RuleResult.Assert(SelectedDataBundle != null
-                && SelectedDataBundle.Id != -1, "Please select a bundle"));
+                && SelectedDataBundle.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a bundle"));
 
             Validator.AddRule(() => SelectedPaymentMethodType, () => RuleResult.Assert(SelectedPaymentMethodType != null
-                && SelectedPaymentMethodType.Id != -1, "Please select a payment method"));
+                && SelectedPaymentMethodType.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a payment method"));
         }
     }
 

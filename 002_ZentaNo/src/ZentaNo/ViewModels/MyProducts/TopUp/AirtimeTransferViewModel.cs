@@ -78,7 +78,7 @@ namespace ZentaNo.ViewModels
 
             Validator.AddRule(
                 () => SelectedTransferAmount,
-                () => RuleResult.Assert(SelectedTransferAmount != null && SelectedTransferAmount.Id != -1, "You need to select a transfer amount")
+                () => RuleResult.Assert(SelectedTransferAmount != null && SelectedTransferAmount.Id != DropDownItem.DEFAULT_VALUE_ID, "You need to select a transfer amount")
             );
 
             Validator.AddRequiredRule(() => MobileNumber, "Mobile Number can't be empty");

@@ -142,10 +142,10 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.TopUp
         {
 
             Validator.AddRule(() => SelectedFixedLineLookAlikeBundle, () => RuleResult.Assert(SelectedFixedLineLookAlikeBundle != null
-                && SelectedFixedLineLookAlikeBundle.Id != -1, "Please select a bundle type"));
+                && SelectedFixedLineLookAlikeBundle.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a bundle type"));
 
             Validator.AddRule(() => SelectedFixedLineLookAlikeBundle, () => RuleResult.Assert(SelectedFixedLineLookAlikeBundle != null
-                && SelectedFixedLineLookAlikeBundle.Id != -1, "Please select a bundle"));
+                && SelectedFixedLineLookAlikeBundle.Id != DropDownItem.DEFAULT_VALUE_ID, "Please select a bundle"));
         }
 
 

@@ -201,7 +201,7 @@ namespace ZentaNo.ViewModels
 		protected override void ConfigureValidation ()
 		{
 			Validator.AddRule (() => SelectedMaxSpendAmount,
-				() => MvvmValidation.RuleResult.Assert (SelectedMaxSpendAmount != null && SelectedMaxSpendAmount.Id != -1, "Please set maximum spend limit"));
+				() => MvvmValidation.RuleResult.Assert (SelectedMaxSpendAmount != null && SelectedMaxSpendAmount.Id != DropDownItem.DEFAULT_VALUE_ID, "Please set maximum spend limit"));
 
 			Validator.AddRule (() => TermsAndConditions,
 				() => {

@@ -231,10 +231,10 @@ namespace ZentaNo.ViewModels.MyProducts.CommandCentre.TopUp
 		{
 
 
-			Validator.AddRule(() => SelectedType, () => RuleResult.Assert((SelectedType != null && !(SelectedType.Id == -1)), "You need to select a bundle type"));
+			Validator.AddRule(() => SelectedType, () => RuleResult.Assert((SelectedType != null && !(SelectedType.Id == DropDownItem.DEFAULT_VALUE_ID)), "You need to select a bundle type"));
 			if (typeOption == 2 && typeOption == 3)
 			{
-				Validator.AddRule(() => SelectedAmount, () => RuleResult.Assert((SelectedAmount != null && !(SelectedAmount.Id == -1)), "You need to select a bundle amount"));
+				Validator.AddRule(() => SelectedAmount, () => RuleResult.Assert((SelectedAmount != null && !(SelectedAmount.Id == DropDownItem.DEFAULT_VALUE_ID)), "You need to select a bundle amount"));
 			}
 			Validator.AddRule(() => TermsAndConditionsAccepted, () => RuleResult.Assert(TermsAndConditionsAccepted, "You need to accept the Terms and Conditions"));
 		}
