@@ -821,7 +821,7 @@ namespace ZentaNo.ViewModels
                     _productDetail.PlanType,
                     "CommandCenterViewModel");
 
-                FeasibilityMatrix = await Akavache.BlobCache.InMemory.GetObject<List<FeasibilityMatrixItem>>("products:feasibilitymatrix");
+                FeasibilityMatrix = await Akavache.BlobCache.InMemory.GetObject<List<FeasibilityMatrixItem>>(Constants.CacheConstants.FeasibilityMatrix);
 
             }
             catch (NotConnectedException)

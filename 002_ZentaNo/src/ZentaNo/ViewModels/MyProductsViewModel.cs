@@ -227,7 +227,7 @@ namespace ZentaNo.ViewModels
                                                              {
                                                                  return;
                                                              }
-                                                             await BlobCache.InMemory.Invalidate("associated:services");
+                                                             await BlobCache.InMemory.Invalidate(Constants.CacheConstants.GetCustomerAssociatedServices);
                                                              await LoadCustomerProductsAsync();
                                                          }));
 

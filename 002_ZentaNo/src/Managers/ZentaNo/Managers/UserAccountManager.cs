@@ -161,7 +161,7 @@ namespace ZentaNo.Managers
     public async Task<List<GetCustomerAssociatedServicesResponse.AssociatedServices>> GetAssociatedServicesAsync(string viewName, [CallerMemberName] string callerName = "")
     {
       var isCleanRequest = false;
-      var associatedServices = await BlobCache.InMemory.GetOrFetchObject("associated:services", async () =>
+      var associatedServices = await BlobCache.InMemory.GetOrFetchObject(Constants.CacheConstants.GetCustomerAssociatedServices, async () =>
       {
         isCleanRequest = true;
         var getCustomerAssociatedServicesResponse = await CustomerService.GetCustomerAssociatedServicesAsync(viewName);
@@ -171,7 +171,7 @@ namespace ZentaNo.Managers
       if (!isCleanRequest)
         LoggerService.LogCacheRequest(viewName, callerName);
       if (associatedServices?.Count == 0)
-        await BlobCache.InMemory.Invalidate("associated:services");
+        await BlobCache.InMemory.Invalidate(Constants.CacheConstants.GetCustomerAssociatedServices);
       return Mapper.Map<List<GetCustomerAssociatedServicesResponse.AssociatedServices>>(associatedServices);
     }
 
