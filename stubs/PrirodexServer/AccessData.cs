@@ -1,6 +1,6 @@
 // Stand-in for the Prirodex backend's records of accounts not yet linked to a profile (data.json's
 // "linkableAccounts"): each account with its holder's ID (and, for a business, its registration number), which a
-// profile links by proving it knows them (linkAccount, job J10).
+// profile links by proving it knows them (linkAccount).
 using System.Collections.Generic;
 
 namespace PrirodexServer

@@ -1,4 +1,4 @@
-// Stand-in for the Prirodex backend's services behind the access jobs (J01-J11): the CRM cases and orders
+// Stand-in for the Prirodex backend's services behind the access jobs: the CRM cases and orders
 // (CaseEndpoints), linking an account to a profile (eportal linkAccount), changing a password and deregistering
 // (iam user api changePassword, deregister).
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the Prirodex backend's technician appointments (jobs J51, J53): the bands a technician can be booked
+// Stand-in for the Prirodex backend's technician appointments: the bands a technician can be booked
 // in (with how many visits each band of a day takes) and each line's appointment, kept as requests change it.
 using System;
 using System.Collections.Generic;

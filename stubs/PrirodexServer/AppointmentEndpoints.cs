@@ -1,4 +1,4 @@
-// Stand-in for the Prirodex backend's appointment service (jaguar manageCustomerAppointment, jobs J51, J53): for a
+// Stand-in for the Prirodex backend's appointment service (jaguar manageCustomerAppointment): for a
 // line (dn), Query its appointment, List the free slots of the working days between two dates (a band's capacity less
 // the visits booked in it), Schedule the appointment in a free slot, or Cancel it. Every reply is worked out from
 // the appointments kept, which Schedule and Cancel change.

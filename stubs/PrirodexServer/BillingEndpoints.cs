@@ -1,9 +1,9 @@
 // Stand-in for the Prirodex backend's billing services (eportal eCustomer and eBilling): an account's amount due
-// (getAccountOutstandingBalance, jobs J13 and J21) and its financial summary - the bills of a period with the balances
-// carried and the payments made towards each (getAccountFinancialSummary, jobs J13 and J22-J24, J26); e-mailing an
-// invoice (getInvoices, sendInvoiceOTP, sendInvoicePDF; J27), the OTP and the "sent" mail going to the console; the
-// account settings' contact details and billing addresses (getCRMContactDetails, getCustomerBillingAccountInformation;
-// J29). Only the subscriber's own accounts and contact are answered.
+// (getAccountOutstandingBalance) and its financial summary - the bills of a period with the balances carried and the
+// payments made towards each (getAccountFinancialSummary); e-mailing an invoice (getInvoices, sendInvoiceOTP,
+// sendInvoicePDF), the OTP and the "sent" mail going to the console; the account settings' contact details and billing
+// addresses (getCRMContactDetails, getCustomerBillingAccountInformation). Only the subscriber's own accounts and
+// contact are answered.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,6 +1,6 @@
-// Stand-in for the Prirodex backend's CRM cases and fulfilment orders (eportal): logging a case (createCase; jobs
-// J11, J28, J29, J43, J44, J46, J52) or a ticket (createTicket; J28), and listing a customer's cases
-// (getCustomerCaseDetail, by ID number or service number) and orders (getCustomerOrders) for tracking (J50, J51).
+// Stand-in for the Prirodex backend's CRM cases and fulfilment orders (eportal): logging a case (createCase) or a
+// ticket (createTicket), and listing a customer's cases (getCustomerCaseDetail, by ID number or service number) and
+// orders (getCustomerOrders) for tracking.
 // Logged out, the Public paths find them by the ID number alone; logged in, only the user's own are found.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the Prirodex backend's Command Centre records (jobs J20, J31, J34-J37): which self-service options each
+// Stand-in for the Prirodex backend's Command Centre records: which self-service options each
 // kind of product has (the feasibility matrix), the bundles a product may buy (the bundle catalogue), the ISP
 // recharge bundles, the airtime vouchers, and what the state keeps per number (OTPs of airtime transfers, advances).
 using System;
@@ -17,7 +17,7 @@ namespace PrirodexServer
         public AdvanceOffers AdvanceOffers { get; set; } = new AdvanceOffers();
     }
 
-    // What a prepaid number may take as an airtime or data advance ("emergency top-up", job J37), for the plan types
+    // What a prepaid number may take as an airtime or data advance ("emergency top-up"), for the plan types
     // named, and the fee added to what is owed.
     public class AdvanceOffers
     {
@@ -47,7 +47,7 @@ namespace PrirodexServer
         public decimal Paid { get; set; }
     }
 
-    // A kind of allowance one mobile number may give another (job J36): its code, name, the balance it comes from
+    // A kind of allowance one mobile number may give another: its code, name, the balance it comes from
     // ("data" in MB or "sms") and the amounts that can be given, with their unit.
     public class TransferableResource
     {
@@ -118,7 +118,7 @@ namespace PrirodexServer
         // The ISP account's access user name (ISP products), which the recharge eligibility is asked with.
         public string IspAccessUserName { get; set; }
 
-        // The airtime and data advances the number took (job J37).
+        // The airtime and data advances the number took.
         public List<AdvanceLoan> Advances { get; set; } = new List<AdvanceLoan>();
     }
 

@@ -1,9 +1,9 @@
 // Stand-in for the Prirodex backend's Command Centre and top-up services: a product's feasibility matrix and eligible
 // bundles (onnet feasibilityMatrix, getEligibleBundles) and an ISP account's recharge eligibility (eportal
-// getISPRechargeEligibility) for the Command Centre (job J20); buying a bundle with airtime (purchaseBundle, J31);
-// vouchers (redeemVoucher, J34); airtime transfers with the donor's OTP, or at once on-net (initiateTransferAirtime,
-// completeTransferAirtime, transferAirtime, J35); data transfers (queryTransferableResources, transferData, J36);
-// airtime and data advances (getEmergencyTopUpEligibility, purchaseAirtimeAdvance, getAirtimeAdvanceHistory, J37).
+// getISPRechargeEligibility) for the Command Centre; buying a bundle with airtime (purchaseBundle); vouchers
+// (redeemVoucher); airtime transfers with the donor's OTP, or at once on-net (initiateTransferAirtime,
+// completeTransferAirtime, transferAirtime); data transfers (queryTransferableResources, transferData); airtime and
+// data advances (getEmergencyTopUpEligibility, purchaseAirtimeAdvance, getAirtimeAdvanceHistory).
 // Logged in (protected paths) a number must be one of the user's products; logged out (public paths) it must be the
 // number the phone is on-net as.
 using System;
@@ -61,7 +61,7 @@ namespace PrirodexServer
                 });
 
                 // Buys an eligible bundle with the product's airtime: the price comes off the airtime and the bundle's
-                // data, SMSs and minutes are added to the product's allowances (job J31).
+                // data, SMSs and minutes are added to the product's allowances.
                 OnNumber(app, state, access, "purchaseBundle", (service, values) =>
                 {
                     var offer = EligibleBundles(state, service).SelectMany(c => c.Bundles.Concat(c.Groups.SelectMany(g => g.Bundles)))
@@ -80,7 +80,7 @@ namespace PrirodexServer
                 });
             }
 
-            // Loads a voucher onto any Prirodex number (job J34): its airtime or data is added; each PIN works once.
+            // Loads a voucher onto any Prirodex number: its airtime or data is added; each PIN works once.
             Api.Public(app, state, "/onnet/public/api/redeemVoucher", (values, context) =>
             {
                 var service = FindService(state, values["msisdn"]?.Replace(" ", ""));
@@ -99,7 +99,7 @@ namespace PrirodexServer
                 return Reply.Ok(null, voucher.Airtime > 0 ? Rand(voucher.Airtime) + " airtime was loaded on " + service.ServiceNumber + "." : voucher.DataMB + " MB data was loaded on " + service.ServiceNumber + ".");
             });
 
-            // Airtime transfer, logged in (job J35): the donor (one of the user's numbers) asks to give an amount of its
+            // Airtime transfer, logged in: the donor (one of the user's numbers) asks to give an amount of its
             // airtime to another Prirodex number; an OTP goes to the donor, and the transfer is made when it comes back.
             Api.Protected(app, state, "/onnet/protected/api/initiateTransferAirtime", (subscriber, values, context) =>
             {
@@ -140,7 +140,7 @@ namespace PrirodexServer
                 return refusal ?? MoveAirtime(donor, recipient, amount);
             });
 
-            // Data transfer (job J36): what the donor can give the recipient (each kind of allowance it has, with the
+            // Data transfer: what the donor can give the recipient (each kind of allowance it has, with the
             // amounts it has enough for), and the transfer itself, which moves the amount from one number to the other.
             Api.Protected(app, state, "/onnet/protected/api/queryTransferableResources", (subscriber, values, context) =>
             {
@@ -192,7 +192,7 @@ namespace PrirodexServer
                 return Reply.Ok(new { }, amount + " " + resource.Unit + " was transferred to " + recipient.ServiceNumber + ".");
             });
 
-            // Airtime and data advances (job J37): a prepaid number that owes nothing may take one; it is added at once
+            // Airtime and data advances: a prepaid number that owes nothing may take one; it is added at once
             // and owed with its fee; the history lists each with what is still owed.
             OnNumber(app, state, "protected", "getEmergencyTopUpEligibility", (service, values) =>
             {

@@ -1,4 +1,4 @@
-// Stand-in for the Prirodex backend's records behind the Command Centre's manage and subscription items (jobs J38-J46):
+// Stand-in for the Prirodex backend's records behind the Command Centre's manage and subscription items:
 // for each mobile number its spend limits, out-of-bundle behaviour, SIM PUK, device (IMEI, make, model), content
 // subscriptions (double opt-in) and multi-SIM group; and the addresses the GIS coverage service and the map search know.
 using System;

@@ -1,7 +1,7 @@
 // Stand-in for the Prirodex backend's Command Centre manage and subscription services: spend limits (getSpendLimit,
-// setAdditionalSpendLimit, setPermanentSpendLimit; job J38), out-of-bundle behaviour (J39), content subscriptions with
-// double opt-in (getDoubleOptInHistory, updateDoubleOptInStatus, requestSubscriberOptOut; J40), the SIM's PUK (J41),
-// device details (getIMEI, getModelDevice; J42), multi-SIM (J45) and the GIS coverage service (ucmTechAPI; J46).
+// setAdditionalSpendLimit, setPermanentSpendLimit), out-of-bundle behaviour, content subscriptions with double opt-in
+// (getDoubleOptInHistory, updateDoubleOptInStatus, requestSubscriberOptOut), the SIM's PUK, device details (getIMEI,
+// getModelDevice), multi-SIM and the GIS coverage service (ucmTechAPI).
 // Each works on the logged-in subscriber's own lines.
 using System;
 using System.Globalization;

@@ -1,7 +1,7 @@
 // Stand-in for the Prirodex backend's identity services (iam public api): registering a profile with a one-time PIN
-// (sendRegistrationOTP, verifyRegistrationOTP; job J04), resetting a forgotten password with one (sendForgotOTP,
-// verifyForgotOTP, changeForgotOTP; J05), sending a PIN again (resendOTP, both uses) and reminding a user of the
-// username that belongs to an ID number (forgotCredentials; J06). PINs and e-mails go to the server's console.
+// (sendRegistrationOTP, verifyRegistrationOTP), resetting a forgotten password with one (sendForgotOTP,
+// verifyForgotOTP, changeForgotOTP), sending a PIN again (resendOTP, both uses) and reminding a user of the
+// username that belongs to an ID number (forgotCredentials). PINs and e-mails go to the server's console.
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;

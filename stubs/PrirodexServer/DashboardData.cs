@@ -1,4 +1,4 @@
-// Stand-in for the Prirodex backend's usage records (jobs J13-J19, J30): for each product, by its service number, what
+// Stand-in for the Prirodex backend's usage records: for each product, by its service number, what
 // it has used this month, its contract period, its ISP access user name and what it used in each of the last months.
 // The remaining allowances are the product's Balances; an allowance is what remains plus what has been used.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the Prirodex backend's product and usage services (jobs J13-J19, J30): a product's details (eCustomer
+// Stand-in for the Prirodex backend's product and usage services: a product's details (eCustomer
 // getProduct) and its or its account's name (updateFriendlyName), its wallet (onnet getBalance), its subscription
 // (onnet getSubscriptionDetails), its remaining allowances (onnet getFreeResources, eBilling getFixedVoiceFreeResources,
 // getPrirodexInternetServiceUsage) and its usage by month (eBilling getBillingUsageHistorySummary and Detail). Every

@@ -1,5 +1,5 @@
 // Stand-in for Google's Places autocomplete and Geocoding APIs (maps.googleapis.com), which the move-line map calls
-// directly (job J46): both answer from the addresses the server's data knows (CoverageAddresses), in Google's reply
+// directly: both answer from the addresses the server's data knows (CoverageAddresses), in Google's reply
 // shapes (status, predictions; results with geometry.location). The API key is not checked.
 using System;
 using System.Linq;

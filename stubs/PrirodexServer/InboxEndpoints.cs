@@ -1,6 +1,6 @@
 // Stand-in for the Prirodex backend's CRM interactions (eportal getCustomerInteractionsDetail): the messages of a CRM
 // customer whose start lies between the request's startDate and endDate (dd-MM-yyyy), newest first, a page of them
-// (startingIndex, pageSize). Only the logged-in subscriber's own CRM customer id is answered (J54 inbox).
+// (startingIndex, pageSize). Only the logged-in subscriber's own CRM customer id is answered.
 using System;
 using System.Globalization;
 using System.Linq;

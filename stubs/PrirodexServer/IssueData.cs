@@ -1,4 +1,4 @@
-// Stand-in for the Prirodex backend's fault-management records (job J50): the state of each line as the network sees
+// Stand-in for the Prirodex backend's fault-management records: the state of each line as the network sees
 // it (area, registration and signal of a mobile line, sync and noise of a fixed line, a bar for unpaid bills), the
 // network outages of an area, the line tests each kind of product has, the symptoms a fault can be logged with, and,
 // in the server's state, the line tests started. A logged fault is kept as a case (CaseData.cs).

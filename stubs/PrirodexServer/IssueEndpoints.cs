@@ -1,4 +1,4 @@
-// Stand-in for the Prirodex backend's fault management (jaguar public api, job J50): whether a line may have a fault
+// Stand-in for the Prirodex backend's fault management (jaguar public api): whether a line may have a fault
 // logged (entitlement), the outages affecting it, its line tests and their results, the symptoms of its kind of
 // product, the system it is billed on, and logging the fault ticket. Every reply is worked out from the line's
 // account, service and state in the data and from the tests kept; a fault ticket is kept as a case of the line's

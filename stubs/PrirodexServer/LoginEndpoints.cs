@@ -1,4 +1,4 @@
-// Stand-in for the Prirodex backend's login (job J03): the mobile OAM REST authentication the app uses (a client
+// Stand-in for the Prirodex backend's login: the mobile OAM REST authentication the app uses (a client
 // registration handle, then a user token; beta-login oic_rest), the older single sign-on form login (eservices),
 // and what the app fetches right after logging in: the profile (iam viewProfileDetails) and the linked accounts and
 // services (eportal getAssociatedCustomerAccounts, getCustomerAssociatedServices).

@@ -1,4 +1,4 @@
-// Stand-in for the Prirodex backend's slide-out menu (jaguar getMenuItems, job J19): the quick links the app lists
+// Stand-in for the Prirodex backend's slide-out menu (jaguar getMenuItems): the quick links the app lists
 // in its side menu, one menu for each app name the app asks with (logged in, on-net without login, logged out), and
 // their icons: an entry without icon addresses gets this server's, for screen scales 1, 2 and 3, one icon a quick link
 // (a blank placeholder image).

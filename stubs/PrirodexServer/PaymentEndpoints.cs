@@ -1,4 +1,4 @@
-// Stand-in for the card payment gateway (apps.carrier.example/fascis/cc/{pb,bp,ti,air}/mad, jobs J25 and J31-J33) and
+// Stand-in for the card payment gateway (apps.carrier.example/fascis/cc/{pb,bp,ti,air}/mad) and
 // the backend applying the card payments it approves: the gateway's page is a card form for the purchase its request
 // names (a bill, a bundle, an ISP or fixed-line look-alike top-up, airtime); on submit it redirects to the completion
 // URL the app's payment web view matches (apps.provider.example/fascis/cc/...: success, fail; cancel from the form's

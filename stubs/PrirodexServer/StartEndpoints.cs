@@ -1,6 +1,5 @@
-// Stand-in for the Prirodex backend's start-up services: the app version check (jaguar odaVersion, job J01) and the
-// on-net recognition of the phone's number (onnet checkOnnet, createOnnetSession and the number's protection level,
-// jobs J02 and J12).
+// Stand-in for the Prirodex backend's start-up services: the app version check (jaguar odaVersion) and the on-net
+// recognition of the phone's number (onnet checkOnnet, createOnnetSession and the number's protection level).
 using System;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace ZentaNo.Tests
 {
-    /// <summary>The bills jobs (J21-J24, J26-J29), from the app's start against the backend stand-in.</summary>
+    /// <summary>The bills jobs, from the app's start against the backend stand-in.</summary>
     public class BillTests
     {
         /// <summary>Gives the command, then looks again while the app is still fetching, until the screen shows the text.</summary>

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace ZentaNo.Tests
 {
-    /// <summary>The Command Centre's manage and subscription items (J38-J47) on the phone, against the backend stand-in.</summary>
+    /// <summary>The Command Centre's manage and subscription items on the phone, against the backend stand-in.</summary>
     public class CommandCentreManageTests
     {
         // Logs a subscriber in (Thandi unless named) and opens the Command Centre of the mobile (Manage page unless named)

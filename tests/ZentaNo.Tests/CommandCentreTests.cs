@@ -3,7 +3,7 @@ using Xunit;
 
 namespace ZentaNo.Tests
 {
-    /// <summary>The Command Centre and top-up jobs (J20, J31 airtime, J34-J37, J12), against the backend stand-in.</summary>
+    /// <summary>The Command Centre and top-up jobs, against the backend stand-in.</summary>
     public class CommandCentreTests
     {
         /// <summary>Logs Sipho (prepaid, R12.75 airtime) in and opens his phone's Command Centre from the Products tab.</summary>

@@ -11,7 +11,7 @@ using ZentaNo.Managers;
 
 namespace ZentaNo.Tests
 {
-    /// <summary>The dashboard and products jobs (J13-J19, J30), against the backend stand-in.</summary>
+    /// <summary>The dashboard and products jobs, against the backend stand-in.</summary>
     public class DashboardTests
     {
         /// <summary>Logs the subscriber (Thandi, postpaid, unless another is named) in to the logged-in tab.</summary>

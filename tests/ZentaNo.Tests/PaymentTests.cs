@@ -4,7 +4,7 @@ using Xunit;
 
 namespace ZentaNo.Tests
 {
-    /// <summary>The card payment jobs (J25, J31-J33 by card), from the app's start against the backend stand-in, whose
+    /// <summary>The card payment jobs, from the app's start against the backend stand-in, whose
     /// card gateway declines a payment unless the test has it approve.</summary>
     public class PaymentTests
     {

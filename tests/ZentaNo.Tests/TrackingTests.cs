@@ -2,7 +2,7 @@ using Xunit;
 
 namespace ZentaNo.Tests
 {
-    /// <summary>Faults, tracking and appointments (J50-J53) on the phone, against the backend stand-in.</summary>
+    /// <summary>Faults, tracking and appointments on the phone, against the backend stand-in.</summary>
     public class TrackingTests
     {
         static void LogIn(Phone phone, string username, string password)
