@@ -6,7 +6,7 @@ namespace ZentaNo.Services
 {
     public class ONNETService : BaseService, IONNETService
     {
-        protected string CHECK_ONNET_SESSION = "http://onnet.operator.example/onnet/public/api/checkOnnet";
+        protected string CHECK_ONNET_SESSION = "https://onnet.operator.example/onnet/public/api/checkOnnet";
 
         protected string CREATE_ONNET_SESSION
         {

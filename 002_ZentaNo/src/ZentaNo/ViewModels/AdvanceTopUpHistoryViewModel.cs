@@ -120,7 +120,7 @@ namespace ZentaNo.ViewModels
                                 {
                                     TransactionID = cost.LoanTransactionID,
                                     LoanDate = cost.loanTransactionDate.ToString("yyyy-MM-dd"),
-                                    Amount = cost.PaidAmount,
+                                    Amount = cost.InitialLoanAmount,
                                     Repayments = cost.PaidAmount,
                                     Balance = cost.remainingAmount
 

@@ -184,13 +184,13 @@ namespace ZentaNo.Droid.Controls
                 {
                     textview.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.prirodex_green));
                     textview.SetCompoundDrawablesRelativeWithIntrinsicBounds(null, null,
-                        ContextCompat.GetDrawable(Context, Resource.Drawable.ic_red_close_small), null);
+                        ContextCompat.GetDrawable(Context, Resource.Drawable.ic_green_), null);
                 }
                 else
                 {
                     textview.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.prirodex_light_red));
                     textview.SetCompoundDrawablesRelativeWithIntrinsicBounds(null, null,
-                        ContextCompat.GetDrawable(Context, Resource.Drawable.ic_green_), null);
+                        ContextCompat.GetDrawable(Context, Resource.Drawable.ic_red_close_small), null);
                 }
             }
             else

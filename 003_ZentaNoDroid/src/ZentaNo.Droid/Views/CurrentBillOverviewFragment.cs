@@ -112,7 +112,7 @@ namespace ZentaNo.Droid.Views
             label.Text = "Coins Discontinued";
             amountText = grandChild4.GetChildAt(1) as TextView;
             double value1 = 0;
-            double.TryParse(value?.AccountSummaries[0]?.CoinDiscontinued ?? "0", System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out value1);
+            double.TryParse(value?.AccountSummaries[0]?.CoinDiscontinued ?? "0", System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value1);
             amountText.Text = ConvertToCurrencyString(value1);
             _linLay.AddView(grandChild4, grandChildIndex++);
 
@@ -121,7 +121,7 @@ namespace ZentaNo.Droid.Views
             label.Text = "VAT";
             amountText = grandChild5.GetChildAt(1) as TextView;
             double value2 = 0;
-            double.TryParse(value?.AccountSummaries[0]?.VatPayment ?? "0", System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out value2);
+            double.TryParse(value?.AccountSummaries[0]?.VatPayment ?? "0", System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value2);
             amountText.Text = ConvertToCurrencyString(value2);
             _linLay.AddView(grandChild5, grandChildIndex++);
 
@@ -201,7 +201,7 @@ namespace ZentaNo.Droid.Views
             label.Text = "Coins Discontinued";
             amountText = grandChild4.GetChildAt(1) as TextView;
             double value1 = 0;
-            double.TryParse(value?.AccountSummaries[0]?.CoinDiscontinued ?? "0", System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out value1);
+            double.TryParse(value?.AccountSummaries[0]?.CoinDiscontinued ?? "0", System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value1);
             amountText.Text = ConvertToCurrencyString(value1);
             _linLay.AddView(grandChild4, grandChildIndex++);
 
@@ -218,7 +218,7 @@ namespace ZentaNo.Droid.Views
             label.Text = "VAT";
             amountText = grandChild5.GetChildAt(1) as TextView;
             double value2 = 0;
-            double.TryParse(value?.AccountSummaries[0]?.VatPayment ?? "0", System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out value2);
+            double.TryParse(value?.AccountSummaries[0]?.VatPayment ?? "0", System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value2);
             amountText.Text = ConvertToCurrencyString(value2);
 
             _linLay.AddView(grandChild5, grandChildIndex++);

@@ -104,7 +104,7 @@ namespace ZentaNo.Droid.Views
             txt.Text = "Coins Discontinued";
             txtvw = layout4.GetChildAt(1) as TextView;
             double p = 0.0;
-            double.TryParse((value?.AccountSummaries[0]?.CoinDiscontinued ?? "0"), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out p);
+            double.TryParse((value?.AccountSummaries[0]?.CoinDiscontinued ?? "0"), NumberStyles.Float, CultureInfo.InvariantCulture, out p);
             txtvw.Text = ConvertToCurrencyString(p);
             _linLay.AddView(layout4, i++);
 
@@ -113,7 +113,7 @@ namespace ZentaNo.Droid.Views
             txt.Text = "VAT";
             txtvw = layout5.GetChildAt(1) as TextView;
             p = 0.0;
-            double.TryParse((value?.AccountSummaries[0]?.VatPayment ?? "0"), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out p);
+            double.TryParse((value?.AccountSummaries[0]?.VatPayment ?? "0"), NumberStyles.Float, CultureInfo.InvariantCulture, out p);
             txtvw.Text = ConvertToCurrencyString(p);
             _linLay.AddView(layout5, i++);
 

@@ -37,11 +37,11 @@ namespace ZentaNo.Droid.Views
 	    {
 	        if (Resources.GetBoolean(Resource.Boolean.isTablet))
 	        {
-	            RequestedOrientation = ScreenOrientation.Portrait;
+	            RequestedOrientation = ScreenOrientation.UserLandscape;
 	        }
 	        else
 	        {
-	           RequestedOrientation = ScreenOrientation.UserLandscape;
+	           RequestedOrientation = ScreenOrientation.Portrait;
 	        }
 	    }
 	}
